@@ -1,0 +1,11 @@
+namespace QuateRel.Game.UI
+{
+    /// <summary>
+    /// Direction in which builder window entries are sorted.
+    /// </summary>
+    public enum BuilderWindowSortingOrder
+    {
+        Ascending,
+        Descending
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuateRel.Game.UI
+{
+    /// <summary>
+    /// Item that the company window refreshes on demand.
+    /// </summary>
+    public interface ICompanyWindowInvalidatableItem
+    {
+        void Invalidate();
+    }
+}

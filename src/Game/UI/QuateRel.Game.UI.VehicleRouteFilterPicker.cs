@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace QuateRel.Game.UI
+{
+	// Token: 0x02000502 RID: 1282
+	public class VehicleRouteFilterPickerTarget : PickerTarget<VehicleRouteFilterPicker>
+	{}
+}

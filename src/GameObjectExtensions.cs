@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace QuateRel
+{
+    public static class GameObjectExtensions
+    {
+        public static T AddComponentSingle<T>(this GameObject gameObject) where T : Component
+        {
+            // Throws rather than add a duplicate component.
+            ExceptionHelper.ThrowIfComponentAlreadyAdded<T>(gameObject);
+            return gameObject.AddComponent<T>();
+        }
+
+        public static GameObject AddMeshRenderer(this GameObject gameObject, Mesh mesh)
+        {
+            gameObject.AddComponent<MeshFilter>().sharedMesh = mesh;
+            // Every mesh gets the shared palette material from the asset library.
+            gameObject.AddComponent<MeshRenderer>().sharedMaterial = Manager<AssetLibrary>.Current.PaletteMaterial;
+            return gameObject;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using JetBrains.Annotations;
+
+namespace QuateRel
+{
+    public class HouseSharedData: QuateRel.Buildings.BuildingSharedData
+    {
+        public int Capacity { get; set; }
+    }
+}

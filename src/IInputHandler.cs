@@ -1,0 +1,10 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Returns true when the hotkey was handled.
+    /// </summary>
+    public interface IInputHandler
+    {
+        bool HandleInput(HotkeyValue hotkeyValue);
+    }
+}

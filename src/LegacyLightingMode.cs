@@ -1,0 +1,12 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Lighting mode of the older lighting setup.
+    /// </summary>
+    public enum LegacyLightingMode
+    {
+        Day,
+        Night,
+        Unlit,
+    }
+}

@@ -1,0 +1,14 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Casing applied to displayed text.
+    /// </summary>
+    public enum LetterCasing
+    {
+        PreserveOriginal,
+        Sentence,
+        Title,
+        LowerCase,
+        AllCaps,
+    }
+}

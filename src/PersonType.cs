@@ -1,0 +1,17 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Byte-backed; every value except Procedural is a supporter tier.
+    /// </summary>
+    public enum PersonType : byte
+    {
+        Procedural,
+        Tier0Supporter,
+        Tier1Supporter,
+        Tier2Supporter,
+        Tier3Supporter,
+        Tier4Supporter,
+        Tier5Supporter,
+        Tier6Supporter
+    }
+}

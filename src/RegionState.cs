@@ -1,0 +1,12 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Region states, ordered from hidden to unlocked.
+    /// </summary>
+    public enum RegionState
+    {
+        Hidden,
+        Visible,
+        Unlocked,
+    }
+}

@@ -1,0 +1,11 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Verbose includes more detailed progress reports.
+    /// </summary>
+    public enum ReportOperationLevel
+    {
+        Default,
+        Verbose,
+    }
+}

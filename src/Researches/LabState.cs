@@ -1,0 +1,12 @@
+namespace QuateRel.Researches
+{
+    /// <summary>
+    /// Lab work cycle.
+    /// </summary>
+    public enum LabState
+    {
+        Idle,
+        WaitingForResources,
+        Researching
+    }
+}

@@ -1,0 +1,12 @@
+namespace QuateRel
+{
+    /// <summary>
+    /// Reasons why cargo could not be spawned.
+    /// </summary>
+    public enum SpawnCargoFailCode
+    {
+        EmptyTargetStation,
+        TargetIsSame,
+        TargetIsCloseToSource,
+    }
+}

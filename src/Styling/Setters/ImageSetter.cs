@@ -1,0 +1,19 @@
+using UnityEngine.UI;
+using QuateRel.Theming;
+
+namespace QuateRel.Styling.Setters
+{
+  [UnityEngine.RequireComponent(typeof (Image))]
+  public class ImageSetter : ComponentSetter<Image>
+  {
+    public ColorVariable Color;
+
+    protected override void Apply(Image target)
+    {
+      // With no colour variable set, the image colour is left alone.
+      if (!(this.Color != (ColorVariable) null))
+        return;
+      target.color = (UnityEngine.Color) this.Color.Value;
+    }
+  }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+using QuateRel.Theming;
+
+namespace QuateRel.Styling.Setters
+{
+  [UnityEngine.RequireComponent(typeof (Text))]
+  public class TextSetter : ComponentSetter<Text>
+  {
+    public FontStyleVariable FontStyle;
+    public FontVariable Font;
+    public IntVariable FontSize;
+    public TextAnchorVariable Alignment;
+
+    /// <summary>
+    /// Values from FontStyle are applied first, so the separate Font, FontSize and Alignment
+    /// variables override them when set.
+    /// </summary>
+    protected override void Apply(Text target)
+    {
+      if (this.FontStyle != (FontStyleVariable) null)
+      {
+        if (this.FontStyle.Font != (FontVariable) null)
+          target.font = this.FontStyle.Font.Value;
+        if (this.FontStyle.FontSize != (IntVariable) null)
+          target.fontSize = this.FontStyle.FontSize.Value;
+        if (this.FontStyle.Alignment != (TextAnchorVariable) null)
+          target.alignment = this.FontStyle.Alignment.Value;
+      }
+      if (this.Font != (FontVariable) null)
+        target.font = this.Font.Value;
+      if (this.FontSize != (IntVariable) null)
+        target.fontSize = this.FontSize.Value;
+      if (!(this.Alignment != (TextAnchorVariable) null))
+        return;
+      target.alignment = this.Alignment.Value;
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace QuateRel.Styling
+{
+  /// <summary>
+  /// Holds no members.
+  /// </summary>
+  public class StyleHelper
+  {
+  }
+}

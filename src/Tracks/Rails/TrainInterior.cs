@@ -1,0 +1,6 @@
+namespace QuateRel.Tracks.Rails
+{
+    public class TrainInterior : VehicleInterior<TrainUnit, TrainInteriorSubmesh>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuateRel.Tracks.Rails
+{
+    public class TrainRecipe : VehicleRecipe
+    {
+        public override VehicleType VehicleType => VehicleType.Train;
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuateRel.Tracks;
+
+/// <summary>
+/// Vehicle category, road or rail.
+/// </summary>
+public enum VehicleType
+{
+    Car,
+    Train
+}

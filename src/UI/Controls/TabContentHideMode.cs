@@ -1,0 +1,10 @@
+namespace QuateRel.UI.Controls;
+
+/// <summary>
+/// Whether hidden tab content is deactivated or only hidden.
+/// </summary>
+public enum TabContentHideMode
+{
+    Deactivate,
+    Hide
+}

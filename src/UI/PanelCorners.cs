@@ -1,0 +1,21 @@
+using System;
+
+namespace QuateRel.UI;
+
+/// <summary>
+/// Flags: Top, Bottom, Left and Right combine two corners; All is 15.
+/// </summary>
+[Flags]
+public enum PanelCorners
+{
+    None = 0,
+    TopLeft = 1,
+    TopRight = 2,
+    BottomLeft = 4,
+    BottomRight = 8,
+    Top = TopLeft | TopRight,
+    Bottom = BottomLeft | BottomRight,
+    Left = TopLeft | BottomLeft,
+    Right = TopRight | BottomRight,
+    All = Top | Bottom
+}
