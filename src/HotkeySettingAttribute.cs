@@ -3,9 +3,9 @@ using System;
 namespace QuateRel
 {
     /// <summary>
-    /// Marks a field as a hotkey setting; names are localisation keys.
+    /// Marks a property as a hotkey setting; names are localisation keys.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Property)]
     public sealed class HotkeySettingAttribute : Attribute
     {
         public HotkeySettingAttribute(
