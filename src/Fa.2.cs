@@ -6,7 +6,6 @@ namespace QuateRel
     {
         public static partial class Solid
         {
-            public static FontIcon Font { get; }
     // Unicode: \u0030 "0"
     public static QuateRel.UI.FontIcon Icon0 { get {  return new QuateRel.UI.FontIcon() { Font = QuateRel.UI.FontIcon.FontIconFont.FontAwesome6Solid, Symbol = "0"}; }}
     // Unicode: \u0031 "1"

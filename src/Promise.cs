@@ -202,9 +202,4 @@ namespace QuateRel
             }
         }
     }
-
-    public interface ICancelToken
-    {
-        int Priority { get; }
-    }
 }

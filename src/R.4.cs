@@ -14,11 +14,11 @@ namespace QuateRel
 	/// R.Game.UI.CityWindow.DemandsTab maps to "Game/UI/CityWindow/DemandsTab/". Moving or renaming
 	/// a prefab means changing its path string here, since nothing else ties the two together.
 	/// </summary>
-	public static class R
+	public static partial class R
 	{
-		public static class Game
+		public static partial class Game
 		{
-			public static class UI
+			public static partial class UI
 			{
 				public static class CityWindow
 				{

@@ -257,11 +257,6 @@ namespace QuateRel {
 					/// </summary>
 					private static VehicleUnitPickerWindowContentView _VehicleUnitPickerWindowContent;
 					private static VehicleUnitPickerWindowItemView _VehicleUnitPickerWindowItem;
-					private static VehicleUnitPickerWindowItemCapacityIndicatorItem _VehicleUnitPickerWindowItemCapacityIndicatorItem;
-					private static VehicleUnitPickerWindowItemCapacityIndicatorTooltipItem _VehicleUnitPickerWindowItemCapacityIndicatorTooltipItem;
-					private static ScrollRect _VehicleUnitPickerWindowList;
-					private static VehicleUnitPickerWindowSeparatorView _VehicleUnitPickerWindowSeparator;
-					private static VehicleUnitPickerWindowSidebarCheckbox _VehicleUnitPickerWindowSidebarCheckbox;
 				
 					/// <summary>
 					/// All four properties follow the same load-once pattern as the other windows,

@@ -14,14 +14,14 @@ namespace QuateRel {
 	/// Copying a line and changing only one of the two names makes two properties share one field,
 	/// and whichever loads first decides what both return.
 	/// </summary>
-	public static class R {
+	public static partial class R {
 		/// <summary>
 		/// The nesting mirrors the folder layout of the path strings (Game/UI/...), so moving a
 		/// class to another level means editing every path inside it to match.
 		/// </summary>
-		public static class Game {
-			public static class UI {
-				public static class VehicleUnitPickerWindow {
+		public static partial class Game {
+			public static partial class UI {
+				public static partial class VehicleUnitPickerWindow {
 					private static VehicleUnitPickerWindowItemCapacityIndicatorItem _VehicleUnitPickerWindowItemCapacityIndicatorItem;
 					public static VehicleUnitPickerWindowItemCapacityIndicatorItem VehicleUnitPickerWindowItemCapacityIndicatorItem => RHelper.Load(ref _VehicleUnitPickerWindowItemCapacityIndicatorItem, "Game/UI/VehicleUnitPickerWindow/VehicleUnitPickerWindowItemCapacityIndicatorItem");
 
@@ -227,8 +227,8 @@ namespace QuateRel {
 				/// Typed as the Unity UI Text component, so the version frame is handed out as its
 				/// text element.
 				/// </summary>
-				private static Text _VersionFrameContent;
-				public static Text VersionFrameContent => RHelper.Load(ref _VersionFrameContent, "MainMenu/UI/VersionFrameContent");
+				private static UnityEngine.UI.Text _VersionFrameContent;
+				public static UnityEngine.UI.Text VersionFrameContent => RHelper.Load(ref _VersionFrameContent, "MainMenu/UI/VersionFrameContent");
 
 			}
 		}
@@ -237,7 +237,7 @@ namespace QuateRel {
 		/// changes it for every other holder of the same reference, so per-object tweaks belong on
 		/// a copy.
 		/// </summary>
-		public static class Materials {
+		public static partial class Materials {
 			/// <summary>
 			/// BorderedSelection, BorderedSelectionNoFill, OuterBorderedSelection, RegionSelection,
 			/// RegionSelectionNoFill, SimpleSelection, VoxelSelection and OreSelectionMaterial are

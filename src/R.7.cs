@@ -12,27 +12,6 @@ namespace QuateRel {
 		#region Materials
 		public static partial class Materials {
 			/// <summary>
-			/// Each property hands its backing field to RHelper.Load by reference, so the loader
-			/// can store the asset in it on first use and later reads return the kept instance. The
-			/// backing field must have the same type as the property, and the path string is the
-			/// only link to the asset. Renaming or moving the asset without updating this string
-			/// breaks the entry, and the compiler will not catch it.
-			/// </summary>
-			public static Material RainyDaySkybox => RHelper.Load(ref _RainyDaySkybox, "Materials/RainyDaySkybox");
-			public static Material RegionSelection => RHelper.Load(ref _RegionSelection, "Materials/RegionSelection");
-			public static Material RegionSelectionNoFill => RHelper.Load(ref _RegionSelectionNoFill, "Materials/RegionSelectionNoFill");
-			public static Material ShadowMaterial => RHelper.Load(ref _ShadowMaterial, "Materials/ShadowMaterial");
-			public static Material SimpleSelection => RHelper.Load(ref _SimpleSelection, "Materials/SimpleSelection");
-			public static Material SmokeMeshMaterial => RHelper.Load(ref _SmokeMeshMaterial, "Materials/SmokeMeshMaterial");
-			public static Material StorageNetworkConnectionInputMaterial => RHelper.Load(ref _StorageNetworkConnectionInputMaterial, "Materials/StorageNetworkConnectionInputMaterial");
-			public static Material StorageNetworkConnectionOutputMaterial => RHelper.Load(ref _StorageNetworkConnectionOutputMaterial, "Materials/StorageNetworkConnectionOutputMaterial");
-			public static Material SunnyDaySkybox => RHelper.Load(ref _SunnyDaySkybox, "Materials/SunnyDaySkybox");
-			public static Material UnknownSliceMaterial => RHelper.Load(ref _UnknownSliceMaterial, "Materials/UnknownSliceMaterial");
-			public static Material VoxelSelection => RHelper.Load(ref _VoxelSelection, "Materials/VoxelSelection");
-			public static Material WaterMaterial => RHelper.Load(ref _WaterMaterial, "Materials/WaterMaterial");
-			public static Material WireMaterial => RHelper.Load(ref _WireMaterial, "Materials/WireMaterial");
-
-			/// <summary>
 			/// Signal materials sit under their own folder, "Materials/Signals". Each name pairs a
 			/// block kind (Block or ChainBlock) with a colour. ChainBlock has a yellow variant that
 			/// plain Block does not.

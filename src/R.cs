@@ -230,7 +230,7 @@ namespace QuateRel
             /// </summary>
             private static PublishPackWindowContent _PublishPackChecklistWindowContent;
             private static HorizontalLayoutGroup _PublishPackCheckPreviewCheckContent;
-            private static Text _PublishPackCheckTextCheckContent;
+            private static UnityEngine.UI.Text _PublishPackCheckTextCheckContent;
             private static PublishPackWindowContent _PublishPackWindowContent;
             public static ScrollRect PackBrowserContent { get => RHelper.Load(ref _PackBrowserContent, "AssetManagement/PackBrowserContent"); }
             public static PackBrowserItem PackBrowserItem { get => RHelper.Load(ref _PackBrowserItem, "AssetManagement/PackBrowserItem"); }
@@ -240,7 +240,7 @@ namespace QuateRel
             public static VerticalLayoutGroup PublishPackCheck { get => RHelper.Load(ref _PublishPackCheck, "AssetManagement/PublishPackCheck"); }
             public static PublishPackWindowContent PublishPackChecklistWindowContent { get => RHelper.Load(ref _PublishPackChecklistWindowContent, "AssetManagement/PublishPackChecklistWindowContent"); }
             public static HorizontalLayoutGroup PublishPackCheckPreviewCheckContent { get => RHelper.Load(ref _PublishPackCheckPreviewCheckContent, "AssetManagement/PublishPackCheckPreviewCheckContent"); }
-            public static Text PublishPackCheckTextCheckContent { get => RHelper.Load(ref _PublishPackCheckTextCheckContent, "AssetManagement/PublishPackCheckTextCheckContent"); }
+            public static UnityEngine.UI.Text PublishPackCheckTextCheckContent { get => RHelper.Load(ref _PublishPackCheckTextCheckContent, "AssetManagement/PublishPackCheckTextCheckContent"); }
             public static PublishPackWindowContent PublishPackWindowContent { get => RHelper.Load(ref _PublishPackWindowContent, "AssetManagement/PublishPackWindowContent"); }
         }
         /// <summary>
@@ -264,7 +264,7 @@ namespace QuateRel
             private static PaletteSettingsView _PaletteSettingsView;
             private static PresetPicker _PresetPicker;
             private static VerticalLayoutGroup _RenameWindowContent;
-            private static Text _TrisCountText;
+            private static UnityEngine.UI.Text _TrisCountText;
             public static VerticalLayoutGroup AssetEditorPackPickerWindowContent { get => RHelper.Load(ref _AssetEditorPackPickerWindowContent, "AssetEditing/AssetEditorPackPickerWindowContent"); }
             public static AssetEditorPackPickerWindowGroup AssetEditorPackPickerWindowGroup { get => RHelper.Load(ref _AssetEditorPackPickerWindowGroup, "AssetEditing/AssetEditorPackPickerWindowGroup"); }
             public static AssetEditorPackPickerWindowItem AssetEditorPackPickerWindowItem { get => RHelper.Load(ref _AssetEditorPackPickerWindowItem, "AssetEditing/AssetEditorPackPickerWindowItem"); }
@@ -276,7 +276,7 @@ namespace QuateRel
             public static PaletteSettingsView PaletteSettingsView { get => RHelper.Load(ref _PaletteSettingsView, "AssetEditing/PaletteSettingsView"); }
             public static PresetPicker PresetPicker { get => RHelper.Load(ref _PresetPicker, "AssetEditing/PresetPicker"); }
             public static VerticalLayoutGroup RenameWindowContent { get => RHelper.Load(ref _RenameWindowContent, "AssetEditing/RenameWindowContent"); }
-            public static Text TrisCountText { get => RHelper.Load(ref _TrisCountText, "AssetEditing/TrisCountText"); }
+            public static UnityEngine.UI.Text TrisCountText { get => RHelper.Load(ref _TrisCountText, "AssetEditing/TrisCountText"); }
             /// <summary>
             /// Nested classes mirror subfolders. Every path in here starts with
             /// "AssetEditing/AssetPaintToolUI/", and a prefab moved between folders needs both the
