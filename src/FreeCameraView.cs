@@ -3,7 +3,6 @@ using UnityEngine;
 using QuateRel.Cameras.Playback.UI;
 using QuateRel.Game.UI;
 using QuateRel.UI;
-using QuateRel.UI.ControlFlow;
 
 namespace QuateRel
 {

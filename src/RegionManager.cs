@@ -7,7 +7,6 @@ using QuateRel.Game;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.UI;
-using QuateRel.UI.DebugPanel;
 
 namespace QuateRel
 {

@@ -4,8 +4,6 @@ using QuateRel.Cities;
 using Steamworks;
 using QuateRel.Serialization;
 using UnityEngine.UI;
-using QuateRel.Vehicles;
-using QuateRel.Tiles;
 
 namespace QuateRel
 {

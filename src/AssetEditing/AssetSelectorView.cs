@@ -13,7 +13,6 @@ using QuateRel.AssetLoading.Surrogates;
 using QuateRel.AssetManagement;
 using QuateRel.AssetManagement.UI;
 using QuateRel.Game.UI;
-using QuateRel.Game.UI.Hud;
 using QuateRel.Serialization;
 using QuateRel.UI;
 using QuateRel.UI.Controls;

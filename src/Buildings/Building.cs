@@ -6,8 +6,6 @@ using QuateRel.Audio;
 using QuateRel.Cities;
 using QuateRel.Serialization;
 using QuateRel.Tools.Remover;
-using QuateRel.Tutorial;
-using QuateRel.Xml;
 using UnityEngine;
 
 namespace QuateRel.Buildings

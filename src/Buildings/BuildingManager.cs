@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using QuateRel.Game;
-using QuateRel.Game.UI.Overviews;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 

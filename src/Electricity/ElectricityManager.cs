@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuateRel;
 using QuateRel.Buildings;
-using QuateRel.Debugging;
 using QuateRel.UI;
 
 namespace QuateRel.Electricity

@@ -9,7 +9,6 @@ using QuateRel.Game.UI;
 using QuateRel.Game.UI.ModernUI;
 using QuateRel.Game.UI.Notifications;
 using QuateRel.Localization;
-using QuateRel.RegionMaps;
 using QuateRel.Researches;
 using QuateRel.SceneControl;
 using QuateRel.Tools.Remover;

@@ -4,7 +4,7 @@ using QuateRel.AssetManagement;
 using QuateRel.Localization;
 using QuateRel.SceneControl;
 using QuateRel.UI;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.MainMenu {
     public class MainMenuLoadingIndicator : BasicSceneLoadingIndicator {

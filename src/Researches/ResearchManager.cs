@@ -7,7 +7,6 @@ using QuateRel.Researches.AssetLoading;
 using QuateRel.Serialization;
 using QuateRel.UI;
 using QuateRel.Utils;
-using QuateRel.Villages;
 
 namespace QuateRel.Researches
 {

@@ -22,7 +22,6 @@ using QuateRel.Tracks;
 using QuateRel.Tracks.Conveyors;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
-using QuateRel.Utilities;
 using QuateRel.Xmas;
 using Debug = UnityEngine.Debug;
 

@@ -1,6 +1,4 @@
-using QuateRel.Game.Items;
 using QuateRel.Game.UI;
-using QuateRel.Persistence;
 using UnityEngine;
 
 namespace QuateRel.Storages

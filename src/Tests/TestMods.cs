@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using QuateRel.Analytics;
 using QuateRel.Game;
-using QuateRel.Game.Lighting;
 using QuateRel.MainMenu;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;

@@ -1,4 +1,3 @@
-using QuateRel.World;
 using QuateRel.UI;
 
 namespace QuateRel.Tools

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using QuateRel.Buildings;
-using QuateRel.Game.UI.Views;
 using QuateRel.UI;
 
 namespace QuateRel.Tools

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using QuateRel.Buildings;
 using QuateRel.Game;
-using QuateRel.Game.UI.Views;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
 using QuateRel.UI;

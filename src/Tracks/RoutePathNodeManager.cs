@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using QuateRel.Buildings;
 using QuateRel.Cargo.Route;
 using QuateRel.Tracks.Tasks;
-using QuateRel.Tracks.Vehicles;
 using QuateRel.UI;
 using UnityEngine;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuateRel.Bindings;
 using QuateRel.Buildings;
-using QuateRel.CargoQuests;
 using QuateRel.Game.UI;
-using QuateRel.Toasts;
 using QuateRel.Tools;
 using QuateRel.Tools.Builder;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using QuateRel.Colors;
 using QuateRel.Game.UI;
 using QuateRel.Localization;
 

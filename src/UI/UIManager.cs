@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using QuateRel.Streaming3D;
 using QuateRel.UI.Windows;
 
 namespace QuateRel.UI

@@ -1,7 +1,6 @@
 using System;
 using QuateRel;
 using QuateRel.Buildings;
-using QuateRel.Logistics.Systems;
 using QuateRel.Localization;
 using QuateRel.Recipes;
 using QuateRel.UI;

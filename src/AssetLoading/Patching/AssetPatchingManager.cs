@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Newtonsoft.Json.Linq;
-using QuateRel.AssetLoading.Loading;
 
 namespace QuateRel.AssetLoading.Patching {
     /// <summary>

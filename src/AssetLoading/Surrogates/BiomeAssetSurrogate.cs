@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using QuateRel.AssetLoading.Loading;
 
 namespace QuateRel.AssetLoading.Surrogates {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
-using QuateRel.AssetLoading.Loading;
 
 namespace QuateRel.AssetLoading.Surrogates {
     /// <summary>

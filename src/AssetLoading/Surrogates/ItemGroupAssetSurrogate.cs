@@ -1,4 +1,3 @@
-using QuateRel.AssetLoading.Loading;
 
 namespace QuateRel.AssetLoading.Surrogates {
     /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
-using QuateRel.AssetLoading.Surrogates.Resolvers;
-using QuateRel.AssetLoading.Tools;
 
 namespace QuateRel.AssetLoading.Surrogates {
     /// <summary>

@@ -2,7 +2,6 @@ using QuateRel.Serialization;
 using QuateRel.AssetLoading;
 using QuateRel.Buildings;
 using QuateRel.Buildings.AssetLoading;
-using QuateRel.Serialization.Converters.Vectors;
 using Newtonsoft.Json;
 using UnityEngine;
 

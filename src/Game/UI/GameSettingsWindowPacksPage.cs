@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.AssetManagement;
-using QuateRel.Locations;
 using QuateRel.Serialization;
 using QuateRel.UI.Controls;
 

@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using QuateRel.Items;
 using QuateRel.UI;
 
 namespace QuateRel.Game.UI

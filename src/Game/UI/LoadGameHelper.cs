@@ -5,24 +5,12 @@ using QuateRel.AssetManagement;
 using QuateRel.Serialization;
 using QuateRel.UI.Windows;
 using QuateRel.Cities;
-using QuateRel.Cities.UI;
-using QuateRel.Cities.Widgets;
-using QuateRel.Cloud;
 using QuateRel.Localization;
 using QuateRel.Recipes;
 using QuateRel.Researches;
-using QuateRel.Services;
-using QuateRel.Tutorial.UI;
 using QuateRel.UI;
-using QuateRel.UI.Layouts;
-using QuateRel.UI.Widgets;
-using QuateRel.Threading;
 using QuateRel.Utils;
 using QuateRel.Audio;
-using QuateRel.GameSessions;
-using QuateRel.GameSessions.UI;
-using QuateRel.UI.Rollout;
-using QuateRel.Cities.Rollout;
 
 namespace QuateRel.Game.UI
 {

@@ -6,11 +6,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.AssetManagement;
-using QuateRel.UI.Widgets;
 using QuateRel.Serialization;
 using QuateRel.UI;
 using QuateRel.Localization;
-using QuateRel.UI.UIColors;
+using static QuateRel.UI.UIColors;
 using QuateRel.Utils;
 using QuateRel.UI.Windows;
 

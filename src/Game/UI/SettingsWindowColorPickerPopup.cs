@@ -6,14 +6,9 @@ using UnityEngine.UI;
 using QuateRel.AssetEditing;
 using QuateRel.Cities;
 using QuateRel.Localization;
-using QuateRel.Data;
 using QuateRel.UI;
-using QuateRel.UI.Rollout;
-using QuateRel.UI.Rollout.Widgets;
 using QuateRel.Utils;
 using Random = UnityEngine.Random;
-using QuateRel.UI.Layouts;
-using QuateRel.UI.Widgets;
 using QuateRel.UI.Windows;
 
 namespace QuateRel.Game.UI

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QuateRel.Settings;
+using static QuateRel.Settings;
 
 namespace QuateRel.Game.UI
 {

@@ -9,7 +9,6 @@ using QuateRel.Localization;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
 using QuateRel.Tracks.Tasks;
-using QuateRel.Tracks.VehicleTaskAppearances;
 using QuateRel.UI;
 using QuateRel.UI.Controls;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine.UI;
-using QuateRel.Grids;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
 using QuateRel.UI.Controls;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using QuateRel.Buildings;
-using QuateRel.Game.Map;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
 

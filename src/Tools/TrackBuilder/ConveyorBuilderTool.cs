@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Kino;
 using UnityEngine;
 using QuateRel;
-using QuateRel.Tools.UI;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Conveyors;
 

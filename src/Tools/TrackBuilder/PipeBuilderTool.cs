@@ -1,5 +1,4 @@
 using QuateRel;
-using QuateRel.Tools.UI;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Pipes;
 using Kino;

@@ -7,7 +7,6 @@ using UnityEngine.Rendering;
 using QuateRel;
 using QuateRel.AssetLoading;
 using QuateRel.AssetLoading.Surrogates;
-using QuateRel.IO;
 using QuateRel.Localization;
 using QuateRel.Researches;
 using QuateRel.UI;

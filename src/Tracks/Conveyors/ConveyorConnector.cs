@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using QuateRel.Buildings;
-using QuateRel.Buildings.Storages.Targeting;
 using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.Serialization;

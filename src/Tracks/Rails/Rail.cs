@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using QuateRel.Assets;
-using QuateRel.Binding;
 using QuateRel.Buildings;
 using QuateRel.Researches;
 using QuateRel.Serialization;
@@ -10,11 +8,7 @@ using QuateRel.Tools;
 using QuateRel.Tools.Builder;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
-using QuateRel.Tracks.Surfaces;
-using QuateRel.Tracks.UI;
 using QuateRel.UI;
-using QuateRel.UI.Controllers;
-using QuateRel.UI.Widgets;
 
 namespace QuateRel.Tracks.Rails {
 	public class Rail : Track, IElectrifiableTrack {

@@ -1,4 +1,3 @@
-using QuateRel.Tracks.Warehouses;
 
 namespace QuateRel.Tracks.Roads
 {

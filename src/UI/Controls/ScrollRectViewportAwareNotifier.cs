@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using QuateRel.Unity.Extensions;
 using QuateRel.Utils;
 
 namespace QuateRel.UI.Controls

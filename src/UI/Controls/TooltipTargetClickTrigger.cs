@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using QuateRel.UI.Diagram;
 using QuateRel.Utils;
 
 namespace QuateRel.UI.Controls

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using QuateRel.Controls;
 using QuateRel.Game.UI;
 using QuateRel.UI.Windows;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.UI.Controls;
-using QuateRel.UI.Popups;
 using Rect = UnityEngine.Rect;
 
 namespace QuateRel.UI.Windows

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.UI.Controls;
-using QuateRel.UI.Theming;
 
 namespace QuateRel.UI.Windows
 {

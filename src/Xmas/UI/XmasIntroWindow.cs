@@ -5,7 +5,7 @@ using QuateRel.Game.UI.ModernUI;
 using QuateRel.Localization;
 using QuateRel.UI;
 using QuateRel.UI.Controls;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 using QuateRel.UI.Windows;
 using Button = QuateRel.UI.Controls.RichView.Button;
 using Image = QuateRel.UI.Controls.RichView.Image;

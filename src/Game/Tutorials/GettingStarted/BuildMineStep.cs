@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using QuateRel.Buildings;
 using QuateRel.Localization;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.Game.Tutorials.GettingStarted
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using QuateRel.Buildings;
 using QuateRel.Localization;
 using QuateRel.Tracks.Roads;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.Game.Tutorials.GettingStarted
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.Game.Tutorials.GettingStarted
 {

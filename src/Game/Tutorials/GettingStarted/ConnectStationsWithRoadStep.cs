@@ -3,7 +3,7 @@ using UnityEngine;
 using QuateRel.Buildings;
 using QuateRel.Localization;
 using QuateRel.Tracks.Roads;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.Game.Tutorials.GettingStarted
 {

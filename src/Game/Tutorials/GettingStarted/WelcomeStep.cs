@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QuateRel.UI.Controls.RichView;
+using static QuateRel.UI.Controls.RichView;
 
 namespace QuateRel.Game.Tutorials.GettingStarted
 {

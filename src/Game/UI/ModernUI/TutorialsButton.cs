@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using QuateRel.Tutorials;
-using QuateRel.Tutorials.UI;
 using QuateRel.UI;
 using UIManager = QuateRel.UI.UIManager;
 

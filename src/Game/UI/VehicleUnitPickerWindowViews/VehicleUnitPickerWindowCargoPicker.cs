@@ -1,5 +1,5 @@
 using System;
-using QuateRel.Game.UI.GridPicker;
+using static QuateRel.Game.UI.GridPicker;
 using QuateRel.UI;
 using UnityEngine;
 using UnityEngine.Events;

@@ -4,7 +4,6 @@ using UnityEngine;
 using QuateRel.AssetLoading;
 using QuateRel.AssetLoading.Handlers;
 using QuateRel.Tracks.Rails.AssetLoading;
-using QuateRel.Tracks.Rails.Rolling;
 
 namespace QuateRel.Tracks.Rails.AssetLoading
 {

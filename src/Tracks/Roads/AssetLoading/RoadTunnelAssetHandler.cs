@@ -3,7 +3,6 @@ using QuateRel.Buildings.AssetLoading;
 using QuateRel.Tracks.AssetLoading;
 using QuateRel.Tracks.Rails;
 using QuateRel.Tracks.Roads.AssetLoading;
-using QuateRel.Tracks.Surfaces;
 
 namespace QuateRel.Tracks.Roads.AssetLoading {
 	public class RoadTunnelAssetHandler : TrackTunnelAssetHandler {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuateRel.Resources.Builtin;
 
 namespace QuateRel.UI.Controls.Views
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using QuateRel.Resources.Sets;
 using QuateRel.Tools;
 
 namespace QuateRel.UI.Controls.Views

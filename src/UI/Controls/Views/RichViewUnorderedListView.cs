@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using QuateRel.Resources.Builtin;
 
 namespace QuateRel.UI.Controls.Views
 {
