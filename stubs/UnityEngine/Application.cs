@@ -1,0 +1,81 @@
+// Stand-in for the Unity engine: Application (paths, platform facts, quitting, log events).
+using System;
+using System.IO;
+
+namespace UnityEngine {
+	public enum RuntimePlatform {
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		LinuxPlayer = 13,
+		LinuxEditor = 16
+	}
+
+	public static class Application {
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		static string s_PersistentDataPath;
+
+		public static event LogCallback logMessageReceived;
+		public static event LogCallback logMessageReceivedThreaded;
+		public static event Func<bool> wantsToQuit;
+		public static event Action quitting;
+
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isFocused { get; internal set; } = true;
+		public static bool runInBackground { get; set; } = true;
+		public static int targetFrameRate { get; set; } = -1;
+		public static string version { get; internal set; } = "1.0";
+		public static string productName { get; internal set; } = "QuateRel";
+		public static string companyName { get; internal set; } = "";
+		public static string unityVersion { get { return "stand-in"; } }
+
+		public static RuntimePlatform platform {
+			get {
+				if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
+				if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
+				return RuntimePlatform.LinuxPlayer;
+			}
+		}
+
+		// The folder for saves and settings: QUATEREL_DATA if set, else HeadlessHost.SetPersistentDataPath, else ~/.quaterel.
+		public static string persistentDataPath {
+			get {
+				if (s_PersistentDataPath == null) {
+					string env = Environment.GetEnvironmentVariable("QUATEREL_DATA");
+					s_PersistentDataPath = !string.IsNullOrEmpty(env)
+						? env
+						: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".quaterel");
+				}
+				Directory.CreateDirectory(s_PersistentDataPath);
+				return s_PersistentDataPath;
+			}
+		}
+
+		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
+
+		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+		public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), productName); } }
+
+		internal static void RaiseLog(string condition, string stackTrace, LogType type) {
+			logMessageReceived?.Invoke(condition, stackTrace, type);
+			logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
+		}
+
+		public static void Quit() { Quit(0); }
+		public static void Quit(int exitCode) {
+			if (wantsToQuit != null)
+				foreach (Func<bool> ask in wantsToQuit.GetInvocationList())
+					if (!ask()) return;
+			PlayerLoop.SendApplicationQuit();
+			quitting?.Invoke();
+			HeadlessHost.RequestQuit(exitCode);
+		}
+
+		public static void OpenURL(string url) { }
+	}
+}

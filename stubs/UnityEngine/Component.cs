@@ -1,0 +1,130 @@
+// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (lifecycle messages and coroutines).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public class Component : Object {
+		internal GameObject m_GameObject;
+
+		public GameObject gameObject { get { return m_GameObject; } }
+		public Transform transform { get { return m_GameObject?.transform; } }
+		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+
+		public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
+
+		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
+		public bool TryGetComponent<T>(out T component) { return m_GameObject.TryGetComponent(out component); }
+		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
+		public void GetComponents<T>(List<T> results) { m_GameObject.GetComponents(results); }
+		public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
+		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
+		public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
+		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+		public void GetComponentsInChildren<T>(List<T> results) { m_GameObject.GetComponentsInChildren(results); }
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { m_GameObject.GetComponentsInChildren(includeInactive, results); }
+		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
+		public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
+		public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
+		public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
+		public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
+		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) { m_GameObject.GetComponentsInParent(includeInactive, results); }
+
+		internal override void DestroyNow() {
+			if (m_Destroyed) return;
+			if (this is Transform) {
+				Debug.LogError("Can't destroy Transform component of '" + m_GameObject.name + "'.");
+				return;
+			}
+			if (this is MonoBehaviour mb) PlayerLoop.BehaviourDestroyed(mb);
+			m_GameObject?.RemoveComponent(this);
+			m_Destroyed = true;
+		}
+	}
+
+	public class Behaviour : Component {
+		internal bool m_Enabled = true;
+
+		public bool enabled {
+			get { return m_Enabled; }
+			set {
+				if (m_Enabled == value) return;
+				m_Enabled = value;
+				if (this is MonoBehaviour mb) PlayerLoop.EnabledChanged(mb);
+			}
+		}
+
+		public bool isActiveAndEnabled { get { return m_Enabled && !m_Destroyed && m_GameObject != null && m_GameObject.activeInHierarchy; } }
+	}
+
+	public class MonoBehaviour : Behaviour {
+		// lifecycle state, driven by PlayerLoop
+		internal bool m_Awoken;
+		internal bool m_EnabledCalled;
+		internal bool m_Started;
+		internal bool m_StartQueued;
+		internal bool m_InUpdateList;
+		internal long m_Sequence;
+		internal Action m_Update;
+		internal Action m_LateUpdate;
+		internal Action m_FixedUpdate;
+
+		public bool useGUILayout { get; set; } = true;
+
+		public Coroutine StartCoroutine(IEnumerator routine) {
+			if (routine == null) throw new NullReferenceException("routine is null");
+			if (m_GameObject == null || !m_GameObject.activeInHierarchy) {
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return CoroutineScheduler.Start(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value) {
+			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			if (method == null) {
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			var routine = (IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
+			if (m_GameObject == null || !m_GameObject.activeInHierarchy) {
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return CoroutineScheduler.Start(this, routine, methodName);
+		}
+
+		public void StopCoroutine(Coroutine routine) { CoroutineScheduler.Stop(this, routine); }
+		public void StopCoroutine(IEnumerator routine) { CoroutineScheduler.Stop(this, routine); }
+		public void StopCoroutine(string methodName) { CoroutineScheduler.Stop(this, methodName); }
+		public void StopAllCoroutines() { CoroutineScheduler.StopAll(this); }
+
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) {
+			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			if (method == null) {
+				Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
+				return;
+			}
+			CoroutineScheduler.Start(this, InvokeRoutine(method, time, repeatRate), "__invoke:" + methodName);
+		}
+		IEnumerator InvokeRoutine(System.Reflection.MethodInfo method, float time, float repeatRate) {
+			if (time > 0f) yield return new WaitForSeconds(time);
+			else yield return null;
+			while (true) {
+				if (isActiveAndEnabled) method.Invoke(this, null);
+				if (repeatRate < 0f) yield break;
+				yield return new WaitForSeconds(repeatRate);
+			}
+		}
+		public void CancelInvoke() { CoroutineScheduler.StopInvokes(this, null); }
+		public void CancelInvoke(string methodName) { CoroutineScheduler.StopInvokes(this, methodName); }
+		public bool IsInvoking(string methodName) { return CoroutineScheduler.IsInvoking(this, methodName); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+}

@@ -1,0 +1,53 @@
+// Stand-in for the Unity engine: Debug logging to standard output and error, raising Application.logMessageReceived.
+using System;
+using System.Diagnostics;
+
+namespace UnityEngine {
+	public enum LogType {
+		Error = 0,
+		Assert = 1,
+		Warning = 2,
+		Log = 3,
+		Exception = 4
+	}
+
+	public static class Debug {
+		public static bool isDebugBuild { get { return true; } }
+
+		static void Write(LogType type, object message, Object context) {
+			string text = message == null ? "Null" : message.ToString();
+			if (type == LogType.Log) Console.Out.WriteLine(text);
+			else Console.Error.WriteLine((type == LogType.Warning ? "Warning: " : type == LogType.Log ? "" : type + ": ") + text);
+			Application.RaiseLog(text, new StackTrace(2, false).ToString(), type);
+		}
+
+		public static void Log(object message) { Write(LogType.Log, message, null); }
+		public static void Log(object message, Object context) { Write(LogType.Log, message, context); }
+		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
+		public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
+		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, context); }
+		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
+		public static void LogError(object message) { Write(LogType.Error, message, null); }
+		public static void LogError(object message, Object context) { Write(LogType.Error, message, context); }
+		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
+
+		public static void LogException(Exception exception) { LogException(exception, null); }
+		public static void LogException(Exception exception, Object context) {
+			Console.Error.WriteLine(exception);
+			Application.RaiseLog(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
+		}
+
+		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
+		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message, null); }
+
+		// Lines are drawn in the editor's scene view only: nothing to draw here.
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+
+		public static void Break() { }
+	}
+}

@@ -1,0 +1,277 @@
+// Stand-in for the Unity engine: GameObject, a named node holding components, with active state, layer and tag.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine {
+	public sealed class GameObject : Object {
+		static readonly HashSet<GameObject> s_Live = new HashSet<GameObject>();
+		static long s_NextSequence;
+
+		internal readonly List<Component> m_Components = new List<Component>();
+		internal SceneData m_Scene;
+		internal readonly long m_Sequence = ++s_NextSequence;
+		bool m_ActiveSelf = true;
+
+		public int layer { get; set; }
+		public string tag { get; set; } = "Untagged";
+		public bool isStatic { get; set; }
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, (Type[])null) { }
+		public GameObject(string name, params Type[] components) {
+			this.name = name;
+			Init(typeof(Transform), SceneManager.ActiveSceneData);
+			if (components != null)
+				foreach (Type t in components) AddComponent(t);
+		}
+
+		// Used by the cloner: an object outside any scene, not yet active, whose Transform has the given type.
+		internal GameObject(string name, Type transformType, bool activeSelf) {
+			this.name = name;
+			m_ActiveSelf = false;
+			Init(transformType, null);
+			m_ActiveSelfAfterClone = activeSelf;
+		}
+		internal bool m_ActiveSelfAfterClone;
+
+		void Init(Type transformType, SceneData scene) {
+			m_Scene = scene;
+			var t = (Transform)Activator.CreateInstance(transformType, true);
+			t.m_GameObject = this;
+			m_Components.Add(t);
+			s_Live.Add(this);
+		}
+
+		internal static IEnumerable<GameObject> AllLive() { return s_Live.OrderBy(g => g.m_Sequence).ToArray(); }
+		internal static void Forget(GameObject go) { s_Live.Remove(go); }
+
+		public Transform transform { get { return (Transform)m_Components[0]; } }
+		public GameObject gameObject { get { return this; } }
+		public Scene scene {
+			get {
+				var root = transform.root.gameObject;
+				return new Scene(root.m_Scene);
+			}
+		}
+
+		public bool activeSelf { get { return m_ActiveSelf; } }
+		public bool activeInHierarchy {
+			get {
+				if (m_Destroyed || !m_ActiveSelf) return false;
+				Transform p = transform.parent;
+				return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
+			}
+		}
+
+		public void SetActive(bool value) {
+			if (m_ActiveSelf == value || m_Destroyed) return;
+			bool was = activeInHierarchy;
+			m_ActiveSelf = value;
+			bool now = activeInHierarchy;
+			if (was != now) PlayerLoop.HierarchyActiveChanged(this, now);
+		}
+
+		// used by the cloner to switch on a finished clone
+		internal void SetActiveSelfSilently(bool value) { m_ActiveSelf = value; }
+
+		public bool CompareTag(string tag) { return this.tag == tag; }
+
+		// Components ------------------------------------------------------------------------------------
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		public Component AddComponent(Type componentType) {
+			if (m_Destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed.");
+			if (typeof(Transform).IsAssignableFrom(componentType)) {
+				if (componentType == typeof(RectTransform) && !(transform is RectTransform)) {
+					ReplaceTransform(typeof(RectTransform));
+					return transform;
+				}
+				return null;
+			}
+			foreach (Type required in RequireComponentAttribute.RequiredTypes(componentType)) {
+				if (typeof(Transform).IsAssignableFrom(required)) {
+					if (required == typeof(RectTransform) && !(transform is RectTransform)) ReplaceTransform(typeof(RectTransform));
+					continue;
+				}
+				if (GetComponent(required) == null) {
+					Type concrete = required;
+					if (concrete.IsAbstract || concrete.IsInterface) continue;
+					AddComponent(concrete);
+				}
+			}
+			var c = (Component)Activator.CreateInstance(componentType, true);
+			c.m_GameObject = this;
+			m_Components.Add(c);
+			if (c is MonoBehaviour mb) PlayerLoop.ComponentAdded(mb);
+			return c;
+		}
+
+		void ReplaceTransform(Type transformType) {
+			Transform old = transform;
+			var t = (Transform)Activator.CreateInstance(transformType, true);
+			t.m_GameObject = this;
+			t.CopyTransformFrom(old);
+			m_Components[0] = t;
+			old.m_Destroyed = true;
+		}
+
+		internal void AddClonedComponent(Component c) {
+			c.m_GameObject = this;
+			m_Components.Add(c);
+		}
+
+		internal void RemoveComponent(Component c) { m_Components.Remove(c); }
+
+		public T GetComponent<T>() {
+			foreach (Component c in m_Components)
+				if (c is T t && !c.m_Destroyed) return t;
+			return default(T);
+		}
+		public Component GetComponent(Type type) {
+			foreach (Component c in m_Components)
+				if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
+			return null;
+		}
+		public Component GetComponent(string type) {
+			foreach (Component c in m_Components)
+				if (c.GetType().Name == type && !c.m_Destroyed) return c;
+			return null;
+		}
+		public bool TryGetComponent<T>(out T component) {
+			component = GetComponent<T>();
+			return component != null && !(component is Object o && o == null);
+		}
+		public bool TryGetComponent(Type type, out Component component) {
+			component = GetComponent(type);
+			return component != null;
+		}
+
+		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
+		public void GetComponents<T>(List<T> results) {
+			results.Clear();
+			results.AddRange(m_Components.Where(c => !c.m_Destroyed).OfType<T>());
+		}
+		public Component[] GetComponents(Type type) {
+			return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
+		}
+
+		IEnumerable<GameObject> SelfAndDescendants(bool includeInactive) {
+			if (!includeInactive && !activeInHierarchy) yield break;
+			yield return this;
+			foreach (Transform child in transform.m_Children.ToArray())
+				foreach (GameObject go in child.gameObject.SelfAndDescendants(includeInactive))
+					yield return go;
+		}
+
+		IEnumerable<GameObject> SelfAndAncestors(bool includeInactive) {
+			for (Transform t = transform; !ReferenceEquals(t, null); t = t.parent)
+				if (includeInactive || t.gameObject.activeInHierarchy) yield return t.gameObject;
+		}
+
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) {
+			foreach (GameObject go in SelfAndDescendants(includeInactive)) {
+				T c = go.GetComponent<T>();
+				if (c != null) return c;
+			}
+			return default(T);
+		}
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		public Component GetComponentInChildren(Type type, bool includeInactive) {
+			foreach (GameObject go in SelfAndDescendants(includeInactive)) {
+				Component c = go.GetComponent(type);
+				if (c != null) return c;
+			}
+			return null;
+		}
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) {
+			return SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+		}
+		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) {
+			results.Clear();
+			results.AddRange(GetComponentsInChildren<T>(includeInactive));
+		}
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) {
+			return SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
+		}
+
+		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
+		public T GetComponentInParent<T>(bool includeInactive) {
+			foreach (GameObject go in SelfAndAncestors(includeInactive)) {
+				T c = go.GetComponent<T>();
+				if (c != null) return c;
+			}
+			return default(T);
+		}
+		public Component GetComponentInParent(Type type) {
+			foreach (GameObject go in SelfAndAncestors(false)) {
+				Component c = go.GetComponent(type);
+				if (c != null) return c;
+			}
+			return null;
+		}
+		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+		public T[] GetComponentsInParent<T>(bool includeInactive) {
+			return SelfAndAncestors(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+		}
+		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) {
+			results.Clear();
+			results.AddRange(GetComponentsInParent<T>(includeInactive));
+		}
+
+		public static GameObject Find(string name) {
+			foreach (GameObject go in AllLive()) {
+				if (!go.activeInHierarchy) continue;
+				if (name.Contains('/')) {
+					if (ReferenceEquals(go.transform.parent, null)) {
+						string trimmed = name.TrimStart('/');
+						int slash = trimmed.IndexOf('/');
+						if (slash < 0) { if (go.name == trimmed) return go; continue; }
+						if (go.name != trimmed.Substring(0, slash)) continue;
+						Transform t = go.transform.Find(trimmed.Substring(slash + 1));
+						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+					}
+				} else if (go.name == name) {
+					return go;
+				}
+			}
+			return null;
+		}
+
+		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) {
+			return AllLive().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+		}
+
+		internal override void DestroyNow() {
+			if (m_Destroyed) return;
+			if (activeInHierarchy) PlayerLoop.HierarchyActiveChanged(this, false);
+			foreach (Transform child in transform.m_Children.ToArray())
+				child.gameObject.DestroyNow();
+			for (int i = m_Components.Count - 1; i >= 1; i--)
+				m_Components[i].DestroyNow();
+			Transform parent = transform.parent;
+			if (!ReferenceEquals(parent, null)) parent.m_Children.Remove(transform);
+			transform.m_Parent = null;
+			transform.m_Destroyed = true;
+			m_Destroyed = true;
+			Forget(this);
+		}
+	}
+
+	public class MissingReferenceException : Exception {
+		public MissingReferenceException() { }
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
+	public class UnassignedReferenceException : Exception {
+		public UnassignedReferenceException() { }
+		public UnassignedReferenceException(string message) : base(message) { }
+	}
+}

@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine: the headless frame loop entry for a host program. Not part of Unity's API;
+// it replaces the engine's own player loop: the host registers scenes, loads one and runs frames.
+using System;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine {
+	public static class HeadlessHost {
+		// Registers a scene under the next build index; createRootObjects builds its objects when it loads.
+		public static void AddScene(string name, Action createRootObjects) {
+			SceneManager.AddBuildScene(name, createRootObjects);
+		}
+
+		// Sets Application.persistentDataPath (the QUATEREL_DATA environment variable does the same).
+		public static void SetPersistentDataPath(string path) {
+			Application.SetPersistentDataPath(path);
+		}
+
+		public static bool QuitRequested { get; private set; }
+		public static int ExitCode { get; private set; }
+
+		internal static void RequestQuit(int exitCode) {
+			QuitRequested = true;
+			ExitCode = exitCode;
+		}
+
+		// Runs one frame: advances Time by deltaTime, then Start, FixedUpdate, Update, coroutines, LateUpdate,
+		// end-of-frame coroutines, deferred destroys and scene loads.
+		public static void RunFrame(float deltaTime) {
+			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
+			Time.Advance(deltaTime);
+			PlayerLoop.RunStarts();
+			PlayerLoop.RunFixedUpdates();
+			PlayerLoop.RunUpdates();
+			CoroutineScheduler.Resume(false);
+			PlayerLoop.RunStarts();
+			PlayerLoop.RunLateUpdates();
+			Canvas.SendWillRenderCanvases();
+			CoroutineScheduler.Resume(true);
+			PlayerLoop.RunDestroys();
+			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
+		}
+	}
+}

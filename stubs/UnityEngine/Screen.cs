@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: Screen, a fixed headless display.
+namespace UnityEngine {
+	public static class Screen {
+		public static int width { get; private set; } = 1920;
+		public static int height { get; private set; } = 1080;
+		public static float dpi { get { return 96f; } }
+		public static bool fullScreen { get; set; }
+
+		public static void SetResolution(int width, int height, bool fullscreen) {
+			Screen.width = width;
+			Screen.height = height;
+			fullScreen = fullscreen;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for the Unity engine: Time, advanced by HeadlessHost.RunFrame.
+using System.Diagnostics;
+
+namespace UnityEngine {
+	public static class Time {
+		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
+
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float timeScale { get; set; } = 1f;
+		public static int frameCount { get; private set; }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float smoothDeltaTime { get; private set; }
+		public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
+		public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
+		public static double realtimeSinceStartupAsDouble { get { return s_Clock.Elapsed.TotalSeconds; } }
+
+		static float s_LevelLoadTime;
+
+		internal static void Advance(float step) {
+			unscaledDeltaTime = step;
+			unscaledTime += step;
+			deltaTime = step * timeScale;
+			time += deltaTime;
+			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
+			frameCount++;
+		}
+
+		internal static void LevelLoaded() { s_LevelLoadTime = time; }
+	}
+}
