@@ -1,0 +1,39 @@
+// Stand-in for the Unity engine: BaseEventData, PointerEventData and RaycastResult (UnityEngine.EventSystems).
+namespace UnityEngine.EventSystems {
+	public class BaseEventData {
+		private readonly EventSystem _eventSystem;
+
+		public BaseEventData(EventSystem eventSystem) {
+			_eventSystem = eventSystem;
+		}
+
+		internal EventSystem eventSystem => _eventSystem;
+	}
+
+	public class PointerEventData : BaseEventData {
+		public enum InputButton {
+			Left = 0,
+			Right = 1
+		}
+
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
+		}
+
+		public InputButton button { get; set; }
+
+		public int clickCount { get; set; }
+
+		public Vector2 delta { get; set; }
+
+		public Vector2 scrollDelta { get; set; }
+
+		public RaycastResult pointerCurrentRaycast { get; set; }
+
+		/// <summary>The object the pointer is over (set by the headless pointer while it acts).</summary>
+		internal GameObject pointerEnter { get; set; }
+	}
+
+	public struct RaycastResult {
+		public GameObject gameObject { get; set; }
+	}
+}
