@@ -37,4 +37,69 @@ namespace UnityEngine {
 		public DefaultExecutionOrder(int order) { this.order = order; }
 		public int order { get; private set; }
 	}
+
+	public abstract class PropertyAttribute : Attribute {
+	}
+
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public sealed class RangeAttribute : PropertyAttribute {
+		public readonly float min;
+		public readonly float max;
+		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public sealed class MinAttribute : PropertyAttribute {
+		public readonly float min;
+		public MinAttribute(float min) { this.min = min; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
+	public class HeaderAttribute : PropertyAttribute {
+		public readonly string header;
+		public HeaderAttribute(string header) { this.header = header; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+	public class TooltipAttribute : PropertyAttribute {
+		public readonly string tooltip;
+		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+	public sealed class CreateAssetMenuAttribute : Attribute {
+		public string menuName { get; set; }
+		public string fileName { get; set; }
+		public int order { get; set; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+	public sealed class AddComponentMenu : Attribute {
+		public AddComponentMenu(string menuName) { componentMenu = menuName; }
+		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
+		public string componentMenu { get; private set; }
+		public int componentOrder { get; private set; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+	public sealed class DisallowMultipleComponent : Attribute {
+	}
+
+	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+	public sealed class ExecuteAlways : Attribute {
+	}
+
+	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+	public sealed class ExecuteInEditMode : Attribute {
+	}
+
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class ContextMenu : Attribute {
+		public readonly string menuItem;
+		public ContextMenu(string itemName) { menuItem = itemName; }
+	}
+
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class ImageEffectOpaque : Attribute {
+	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine {
 			ExitCode = exitCode;
 		}
 
-		// Runs one frame: advances Time by deltaTime, then Start, FixedUpdate, Update, coroutines, LateUpdate,
+		// Runs one frame: advances Time by deltaTime, then Start, FixedUpdate, Update, coroutines, animations, LateUpdate,
 		// end-of-frame coroutines, deferred destroys and scene loads.
 		public static void RunFrame(float deltaTime) {
 			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
@@ -32,6 +32,7 @@ namespace UnityEngine {
 			PlayerLoop.RunFixedUpdates();
 			PlayerLoop.RunUpdates();
 			CoroutineScheduler.Resume(false);
+			Animation.AdvanceAll(Time.deltaTime);
 			PlayerLoop.RunStarts();
 			PlayerLoop.RunLateUpdates();
 			Canvas.SendWillRenderCanvases();

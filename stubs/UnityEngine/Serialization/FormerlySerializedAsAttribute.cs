@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: FormerlySerializedAs (UnityEngine.Serialization), an old field name for loading.
+using System;
+
+namespace UnityEngine.Serialization {
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true, Inherited = false)]
+	public class FormerlySerializedAsAttribute : Attribute {
+		public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
+		public string oldName { get; private set; }
+	}
+}
