@@ -1,0 +1,8 @@
+// Stand-in for the Discord game SDK: ActivityTimestamps, when an activity started (Unix seconds).
+namespace Discord
+{
+    public struct ActivityTimestamps
+    {
+        public long Start;
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Discord game SDK: CreateFlags, how the connection to the Discord client is made.
+namespace Discord
+{
+    public enum CreateFlags
+    {
+        NoRequireDiscord = 1
+    }
+}
