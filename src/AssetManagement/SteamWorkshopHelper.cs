@@ -146,7 +146,7 @@ namespace QuateRel.AssetManagement {
             if (newItem) {
                 using (YieldableCallResult<CreateItemResult_t> createItemCall =
                     SteamUGC.CreateItem(SteamUtils.GetAppID(), EWorkshopFileType.k_EWorkshopFileTypeCommunity)
-                    .Wait()) {
+                    .Wait<CreateItemResult_t>()) {
                     yield return createItemCall;
 
                     // A null result means the call returned no response at all.
@@ -279,7 +279,7 @@ namespace QuateRel.AssetManagement {
             }
 
             using (YieldableCallResult<SubmitItemUpdateResult_t> submitItemUpdateCall =
-                SteamUGC.SubmitItemUpdate(updateHandle, null).Wait(logger)) {
+                SteamUGC.SubmitItemUpdate(updateHandle, null).Wait<SubmitItemUpdateResult_t>(logger)) {
                 // Upload progress is polled once per frame until the submit call completes.
                 // 3,000,000 of 12,000,000 bytes reports 0.25. A zero total reports 0.
                 while (submitItemUpdateCall.keepWaiting) {
