@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ceto.Common.Threading.Scheduling;
-using Ceto.Common.Unity.Utility.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using QuateRel;

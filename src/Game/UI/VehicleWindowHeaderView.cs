@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CI.Extensions;
 using UIFormat;
 using UnityEngine;
 using UnityEngine.UI;
