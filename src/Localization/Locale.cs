@@ -7,7 +7,7 @@ using QuateRel.AssetManagement;
 
 namespace QuateRel.Localization {
 	public class Locale {
-		public static Locale Current => Manager<LocaleManager>.Current.Locale;
+		public static Locale Current => LazyManager<LocaleManager>.Current.Locale;
 
 		private readonly Dictionary<string, DisplayString> _items = new Dictionary<string, DisplayString>();
 		public string AssetUri { get; set; }

@@ -1,0 +1,76 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace QuateRel
+{
+    /// <summary>
+    /// A dictionary whose indexer creates the value for a missing key on first read, stores it
+    /// and returns it. The value comes from ValueFactory; without one, TValue's parameterless
+    /// constructor is used.
+    /// </summary>
+    public class LazyDictionary<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
+    {
+        private readonly Dictionary<TKey, TValue> _dictionary = new Dictionary<TKey, TValue>();
+
+        public LazyDictionary()
+        {
+        }
+
+        public LazyDictionary(Func<TKey, TValue> valueFactory)
+        {
+            ValueFactory = valueFactory;
+        }
+
+        public Func<TKey, TValue> ValueFactory { get; set; }
+
+        public int Count => _dictionary.Count;
+
+        public Dictionary<TKey, TValue>.KeyCollection Keys => _dictionary.Keys;
+
+        public Dictionary<TKey, TValue>.ValueCollection Values => _dictionary.Values;
+
+        public TValue this[TKey key]
+        {
+            get
+            {
+                if (!_dictionary.TryGetValue(key, out var value))
+                {
+                    value = ValueFactory != null ? ValueFactory(key) : Activator.CreateInstance<TValue>();
+                    _dictionary.Add(key, value);
+                }
+
+                return value;
+            }
+            set => _dictionary[key] = value;
+        }
+
+        /// <summary>
+        /// Looks the key up without creating a value for it.
+        /// </summary>
+        public bool TryGetValue(TKey key, out TValue value)
+        {
+            return _dictionary.TryGetValue(key, out value);
+        }
+
+        public void Clear()
+        {
+            _dictionary.Clear();
+        }
+
+        public Dictionary<TKey, TValue>.Enumerator GetEnumerator()
+        {
+            return _dictionary.GetEnumerator();
+        }
+
+        IEnumerator<KeyValuePair<TKey, TValue>> IEnumerable<KeyValuePair<TKey, TValue>>.GetEnumerator()
+        {
+            return _dictionary.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return _dictionary.GetEnumerator();
+        }
+    }
+}
