@@ -1,0 +1,6 @@
+namespace QuateRel.Analytics
+{
+    public class AnalyticsOperation
+    {
+    }
+}

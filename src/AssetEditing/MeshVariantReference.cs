@@ -1,0 +1,6 @@
+namespace QuateRel.AssetEditing
+{
+    public class MeshVariantReference
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Audio
+{
+    public class AudioSourceController
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.BezierCurves
+{
+    public class BezierCurve
+    {
+    }
+}

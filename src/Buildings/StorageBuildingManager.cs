@@ -1,0 +1,6 @@
+namespace QuateRel.Buildings
+{
+    public class StorageBuildingManager : LazyManager<StorageBuildingManager>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Buildings
+{
+    public struct StorageBuildingSibling
+    {
+    }
+}

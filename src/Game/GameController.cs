@@ -1,0 +1,6 @@
+namespace QuateRel.Game
+{
+    public class GameController
+    {
+    }
+}

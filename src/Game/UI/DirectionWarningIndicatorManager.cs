@@ -1,0 +1,6 @@
+namespace QuateRel.Game.UI
+{
+    public class DirectionWarningIndicatorManager : LazyManager<DirectionWarningIndicatorManager>
+    {
+    }
+}

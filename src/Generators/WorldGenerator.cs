@@ -1,0 +1,6 @@
+namespace QuateRel.Generators
+{
+    public class WorldGenerator : IWorldGenerator
+    {
+    }
+}

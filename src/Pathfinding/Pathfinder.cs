@@ -1,0 +1,6 @@
+namespace QuateRel.Pathfinding
+{
+    public abstract class Pathfinder<T>
+    {
+    }
+}

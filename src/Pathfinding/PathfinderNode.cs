@@ -1,0 +1,6 @@
+namespace QuateRel.Pathfinding
+{
+    public class PathfinderNode<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Tools
+{
+    public class PriceCounter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Tools.Remover
+{
+    public interface IRemoverTarget
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Tracks
+{
+    public struct VehicleConsistHash
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Tracks
+{
+    public abstract class VehicleDepot : QuateRel.Buildings.StorageNetworkBuilding
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.VoxelRaycasting
+{
+    public struct VoxelRaycastResult<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel
+{
+    public class VoxelSelection : VoxelSelectionBase
+    {
+    }
+}

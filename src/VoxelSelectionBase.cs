@@ -1,0 +1,6 @@
+namespace QuateRel
+{
+    public abstract class VoxelSelectionBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QuateRel.Xmas
+{
+    public class XmasManager
+    {
+    }
+}
