@@ -315,9 +315,10 @@ namespace QuateRel
             }
 
             PreviousBudgetPeriod.Reset();
-            foreach (var item in CurrentBudgetPeriod.Items)
+            var items = CurrentBudgetPeriod.Items;
+            for (var i = 0; i < items.Count; i++)
             {
-                PreviousBudgetPeriod.Add(item, CurrentBudgetPeriod.Get(item));
+                PreviousBudgetPeriod.Add(items[i], CurrentBudgetPeriod.Get(items[i]));
             }
 
             CurrentBudgetPeriod.Reset();

@@ -150,7 +150,7 @@ namespace QuateRel.Buildings
                 return;
             }
 
-            Mine(Time.deltaTime);
+            Extract(Time.deltaTime);
         }
 
         private Deposit FindDeposit()
@@ -162,7 +162,7 @@ namespace QuateRel.Buildings
         /// Advances the mining cycle. The item is added to the storage when a cycle ends; a full
         /// storage holds the cycle at its end until room frees up.
         /// </summary>
-        private void Mine(float deltaTime)
+        private void Extract(float deltaTime)
         {
             var storage = Storage as ItemStorage;
             if (!IsEnabled || storage == null || SharedData.Duration <= 0f || DepositIsEmpty())
