@@ -17,7 +17,6 @@ namespace QuateRel.Audio
 
         public int SimultaneousLimit;
 
-        [Range(0f, 1f)]
         public float Volume = 1f;
     }
 }

@@ -46,7 +46,7 @@ namespace QuateRel.Notifications
                 case NotificationPriority.Warning:
                     return GameColors.WarningColor;
                 default:
-                    return ColorHelper.FromHexString("2f80ed").Value;
+                    return ColorHelper.FromHexString("2f80ed");
             }
         }
     }
