@@ -25,6 +25,7 @@ namespace QuateRel.Game.UI
       base.Awake();
       this.BadgeLabelComponent = this.GetComponent<BadgeLabel>();
       this.GraphicRaycaster = this.GetComponent<GraphicRaycaster>();
+      this.GetComponent<Button>()?.onClick.AddListener(this.OnClick);
     }
 
     public override void OnUpdate()

@@ -1,0 +1,11 @@
+namespace UIFormat
+{
+	/// <summary>
+	/// The unit the player picked for engine power.
+	/// </summary>
+	public enum UIPowerFormat
+	{
+		Watt,
+		Hp
+	}
+}
