@@ -37,12 +37,12 @@ namespace QuateRel
         }
 
         /// <summary>
-        /// With raiseImmediately the callback runs once with the current value before it is
+        /// With invokeImmediately the callback runs once with the current value before it is
         /// subscribed.
         /// </summary>
-        public void Subscribe(Action<T> callback, bool raiseImmediately)
+        public void Subscribe(Action<T> callback, bool invokeImmediately = false)
         {
-            if (raiseImmediately)
+            if (invokeImmediately)
                 callback(_value);
 
             _onValueChanged += callback;

@@ -1,3 +1,5 @@
+using QuateRel.Localization;
+
 namespace UIFormat
 {
 	/// <summary>
@@ -5,7 +7,9 @@ namespace UIFormat
 	/// </summary>
 	public enum UIPowerFormat
 	{
+		[LocalizedDisplayName("base/kw")]
 		Watt,
+		[LocalizedDisplayName("base/hp")]
 		Hp
 	}
 }
