@@ -1,4 +1,5 @@
 using UnityEngine;
+using QuateRel.UI;
 
 namespace QuateRel.Game.UI
 {
