@@ -1,13 +1,8 @@
 // Stand-in for the Unity engine: BaseEventData, PointerEventData and RaycastResult (UnityEngine.EventSystems).
 namespace UnityEngine.EventSystems {
 	public class BaseEventData {
-		private readonly EventSystem _eventSystem;
-
 		public BaseEventData(EventSystem eventSystem) {
-			_eventSystem = eventSystem;
 		}
-
-		internal EventSystem eventSystem => _eventSystem;
 	}
 
 	public class PointerEventData : BaseEventData {

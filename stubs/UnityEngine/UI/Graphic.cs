@@ -8,9 +8,6 @@ namespace UnityEngine.UI {
 		private static Material s_DefaultUI;
 
 		[SerializeField]
-		protected Material m_Material;
-
-		[SerializeField]
 		private Color m_Color = Color.white;
 
 		[SerializeField]
@@ -21,11 +18,6 @@ namespace UnityEngine.UI {
 
 		/// <summary>A white texture, used when a graphic has no texture of its own.</summary>
 		protected static Texture2D s_WhiteTexture => Texture2D.whiteTexture;
-
-		/// <summary>Whether the mesh, material or layout must be rebuilt before the graphic is next drawn.</summary>
-		internal bool verticesDirty { get; private set; }
-		internal bool materialDirty { get; private set; }
-		internal bool layoutDirty { get; private set; }
 
 		public virtual Color color {
 			get { return m_Color; }
@@ -49,17 +41,6 @@ namespace UnityEngine.UI {
 					s_DefaultUI = new Material(Shader.Find("UI/Default"));
 				}
 				return s_DefaultUI;
-			}
-		}
-
-		public virtual Material material {
-			get { return m_Material != null ? m_Material : defaultMaterial; }
-			set {
-				if (m_Material == value) {
-					return;
-				}
-				m_Material = value;
-				SetMaterialDirty();
 			}
 		}
 
@@ -88,16 +69,19 @@ namespace UnityEngine.UI {
 			SetMaterialDirty();
 		}
 
+		/// <summary>Marks the layout this graphic belongs to for a rebuild at the next canvas update.</summary>
 		public virtual void SetLayoutDirty() {
-			layoutDirty = true;
+			if (IsActive()) {
+				LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+			}
 		}
 
+		/// <summary>Nothing is drawn here, so there is no mesh to rebuild.</summary>
 		public virtual void SetVerticesDirty() {
-			verticesDirty = true;
 		}
 
+		/// <summary>Nothing is drawn here, so there is no material to rebuild.</summary>
 		public virtual void SetMaterialDirty() {
-			materialDirty = true;
 		}
 
 		/// <summary>The base graphic has no natural size; Image overrides this to its sprite's size.</summary>
@@ -117,9 +101,12 @@ namespace UnityEngine.UI {
 			vh.AddTriangle(2, 3, 0);
 		}
 
-		/// <summary>Hands the material and texture to the canvas renderer; nothing is drawn here.</summary>
+		/// <summary>Hands the material and texture to the canvas renderer.</summary>
 		protected virtual void UpdateMaterial() {
-			materialDirty = false;
+			CanvasRenderer renderer = canvasRenderer;
+			if (renderer != null) {
+				renderer.SetMaterial(defaultMaterial, mainTexture);
+			}
 		}
 
 		public Rect GetPixelAdjustedRect() {
@@ -165,6 +152,11 @@ namespace UnityEngine.UI {
 		protected override void OnEnable() {
 			base.OnEnable();
 			SetAllDirty();
+		}
+
+		protected override void OnDisable() {
+			LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+			base.OnDisable();
 		}
 	}
 

@@ -244,6 +244,6 @@ namespace UnityEngine.UI {
 
 		public Mode mode { get; set; }
 
-		public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
+		internal static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
 	}
 }

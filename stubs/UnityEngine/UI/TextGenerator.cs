@@ -30,9 +30,6 @@ namespace UnityEngine {
 		private readonly List<UIVertex> m_Verts;
 		private Rect m_RectExtents;
 
-		public TextGenerator() : this(50) {
-		}
-
 		public TextGenerator(int initialCapacity) {
 			m_Verts = new List<UIVertex>(initialCapacity * 4);
 		}
