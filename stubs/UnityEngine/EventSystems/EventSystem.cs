@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: EventSystem, which holds the current selection and input module.
+using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
@@ -6,7 +7,7 @@ namespace UnityEngine.EventSystems {
 	public class EventSystem : UIBehaviour {
 		private static readonly List<EventSystem> s_Systems = new List<EventSystem>();
 
-		private GameObject _currentSelected;
+		[NonSerialized] private GameObject _currentSelected;
 
 		/// <summary>The first enabled EventSystem, or null when none is enabled.</summary>
 		public static EventSystem current => s_Systems.Count > 0 ? s_Systems[0] : null;

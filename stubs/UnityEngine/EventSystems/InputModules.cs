@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: the input modules. No device is read; pointer data comes from HeadlessPointer.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems {
@@ -9,7 +10,7 @@ namespace UnityEngine.EventSystems {
 		internal const int kMouseLeftId = -1;
 		internal const int kMouseRightId = -2;
 
-		private readonly Dictionary<int, PointerEventData> _pointerData = new Dictionary<int, PointerEventData>();
+		[NonSerialized] private readonly Dictionary<int, PointerEventData> _pointerData = new Dictionary<int, PointerEventData>();
 
 		/// <summary>The last event data of a pointer, or null when that pointer has none.</summary>
 		protected PointerEventData GetLastPointerEventData(int id) {

@@ -1,36 +1,45 @@
 // Stand-in for the Unity engine: UnityEvent, UnityEvent<T0> and the UnityAction delegates (UnityEngine.Events).
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine.Events {
 	public delegate void UnityAction();
 
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	/// <summary>Holds the listeners of an event; Invoke calls a snapshot of them in the order they were added.</summary>
+	/// <summary>
+	/// Holds the listeners of an event; Invoke calls a snapshot of them in the order they were added.
+	/// Listeners added at run time are not serialized data, so a copy of the event (made by
+	/// Instantiate) starts without them: they are kept outside the event object, where no field copy
+	/// reaches them.
+	/// </summary>
 	[Serializable]
 	public abstract class UnityEventBase {
-		private readonly List<Delegate> _listeners = new List<Delegate>();
+		private static readonly ConditionalWeakTable<UnityEventBase, List<Delegate>> s_Listeners =
+			new ConditionalWeakTable<UnityEventBase, List<Delegate>>();
+
+		private List<Delegate> listeners => s_Listeners.GetValue(this, e => new List<Delegate>());
 
 		protected void AddDelegate(Delegate listener) {
 			if (listener != null) {
-				_listeners.Add(listener);
+				listeners.Add(listener);
 			}
 		}
 
 		protected void RemoveDelegate(Delegate listener) {
-			int index = _listeners.IndexOf(listener);
+			int index = listeners.IndexOf(listener);
 			if (index >= 0) {
-				_listeners.RemoveAt(index);
+				listeners.RemoveAt(index);
 			}
 		}
 
 		protected Delegate[] Snapshot() {
-			return _listeners.ToArray();
+			return listeners.ToArray();
 		}
 
 		public void RemoveAllListeners() {
-			_listeners.Clear();
+			listeners.Clear();
 		}
 	}
 

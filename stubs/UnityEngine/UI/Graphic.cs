@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: Graphic and MaskableGraphic, the drawable UI components, kept as data (nothing is drawn).
+using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
@@ -14,7 +15,7 @@ namespace UnityEngine.UI {
 		private bool m_RaycastTarget = true;
 
 		// The colour a cross-fade or state transition last asked the renderer for.
-		private Color m_CrossFadeColor = Color.white;
+		[NonSerialized] private Color m_CrossFadeColor = Color.white;
 
 		/// <summary>A white texture, used when a graphic has no texture of its own.</summary>
 		protected static Texture2D s_WhiteTexture => Texture2D.whiteTexture;

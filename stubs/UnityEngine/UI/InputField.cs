@@ -37,7 +37,7 @@ namespace UnityEngine.UI {
 		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 		[SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
 
-		private bool m_IsFocused;
+		[NonSerialized] private bool m_IsFocused;
 
 		public OnChangeEvent onValueChanged {
 			get { return m_OnValueChanged; }

@@ -84,10 +84,10 @@ namespace UnityEngine.UI {
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
 		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
-		private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
-		private Vector2 m_TotalMinSize;
-		private Vector2 m_TotalPreferredSize;
-		private Vector2 m_TotalFlexibleSize;
+		[NonSerialized] private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
+		[NonSerialized] private Vector2 m_TotalMinSize;
+		[NonSerialized] private Vector2 m_TotalPreferredSize;
+		[NonSerialized] private Vector2 m_TotalFlexibleSize;
 
 		public RectOffset padding { get { return m_Padding; } set { SetProperty(ref m_Padding, value); } }
 

@@ -44,6 +44,7 @@ namespace UnityEngine.UI {
 			set { m_ScrollSensitivity = value; }
 		}
 
+		[field: NonSerialized]
 		public Vector2 velocity { get; set; }
 
 		public ScrollRectEvent onValueChanged {

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: Selectable, the base of the interactive controls, with its colour-tint states.
+using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
@@ -23,9 +24,10 @@ namespace UnityEngine.UI {
 		[SerializeField]
 		private bool m_Interactable = true;
 
-		private bool _isPointerInside;
-		private bool _isPointerDown;
-		private bool _hasSelection;
+		// Run-time state, not serialized: a copy made by Instantiate starts fresh.
+		[NonSerialized] private bool _isPointerInside;
+		[NonSerialized] private bool _isPointerDown;
+		[NonSerialized] private bool _hasSelection;
 
 		public Navigation navigation {
 			get { return m_Navigation; }

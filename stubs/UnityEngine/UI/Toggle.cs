@@ -90,7 +90,7 @@ namespace UnityEngine.UI {
 
 	/// <summary>Keeps at most one of its toggles on (switching all off is not allowed, as in Unity's default).</summary>
 	public class ToggleGroup : UIBehaviour {
-		private readonly List<Toggle> m_Toggles = new List<Toggle>();
+		[NonSerialized] private readonly List<Toggle> m_Toggles = new List<Toggle>();
 
 		internal void RegisterToggle(Toggle toggle) {
 			if (!m_Toggles.Contains(toggle)) {
