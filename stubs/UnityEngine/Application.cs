@@ -12,7 +12,37 @@ namespace UnityEngine {
 		LinuxEditor = 16
 	}
 
+	public enum StackTraceLogType {
+		None = 0,
+		ScriptOnly = 1,
+		Full = 2
+	}
+
 	public static class Application {
+		static readonly System.Collections.Generic.Dictionary<LogType, StackTraceLogType> s_StackTraceTypes = new System.Collections.Generic.Dictionary<LogType, StackTraceLogType>();
+
+		public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) { s_StackTraceTypes[logType] = stackTraceType; }
+		internal static StackTraceLogType GetStackTraceLogType(LogType logType) {
+			StackTraceLogType t;
+			return s_StackTraceTypes.TryGetValue(logType, out t) ? t : StackTraceLogType.ScriptOnly;
+		}
+
+		// The user's language, from the current culture's neutral name ("German" for de-AT).
+		public static SystemLanguage systemLanguage {
+			get {
+				var culture = System.Globalization.CultureInfo.CurrentUICulture;
+				string iso = culture.TwoLetterISOLanguageName;
+				if (iso == "zh")
+					return culture.Name.Contains("Hant") || culture.Name.EndsWith("TW", StringComparison.Ordinal) || culture.Name.EndsWith("HK", StringComparison.Ordinal)
+						? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+				if (iso == "nb" || iso == "nn") return SystemLanguage.Norwegian;
+				string neutral = culture.IsNeutralCulture ? culture.EnglishName : culture.Parent.EnglishName;
+				SystemLanguage language;
+				return Enum.TryParse(neutral, out language) ? language : SystemLanguage.Unknown;
+			}
+		}
+
+
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		static string s_PersistentDataPath;

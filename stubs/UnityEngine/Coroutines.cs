@@ -71,14 +71,21 @@ namespace UnityEngine {
 		bool m_IsDone;
 		Action<AsyncOperation> m_Completed;
 
-		public bool isDone { get { return m_IsDone; } }
+		// An operation finished on another thread is completed here, on the thread that asks.
+		internal Func<bool> m_Poll;
+		public bool isDone {
+			get {
+				if (!m_IsDone && m_Poll != null && m_Poll()) Complete();
+				return m_IsDone;
+			}
+		}
 		public float progress { get; internal set; }
 		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 
 		public event Action<AsyncOperation> completed {
 			add {
-				if (m_IsDone) value(this);
+				if (isDone) value(this);
 				else m_Completed += value;
 			}
 			remove { m_Completed -= value; }

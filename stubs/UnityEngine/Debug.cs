@@ -11,14 +11,27 @@ namespace UnityEngine {
 		Exception = 4
 	}
 
+	public interface ILogger {
+		void Log(LogType logType, object message);
+	}
+
 	public static class Debug {
 		public static bool isDebugBuild { get { return true; } }
+
+		static readonly Logger s_Logger = new Logger();
+		public static ILogger unityLogger { get { return s_Logger; } }
+
+		// The default logger writes through Debug.
+		sealed class Logger : ILogger {
+			public void Log(LogType logType, object message) { Write(logType, message, null); }
+		}
 
 		static void Write(LogType type, object message, Object context) {
 			string text = message == null ? "Null" : message.ToString();
 			if (type == LogType.Log) Console.Out.WriteLine(text);
 			else Console.Error.WriteLine((type == LogType.Warning ? "Warning: " : type == LogType.Log ? "" : type + ": ") + text);
-			Application.RaiseLog(text, new StackTrace(2, false).ToString(), type);
+			string trace = Application.GetStackTraceLogType(type) == StackTraceLogType.None ? "" : new StackTrace(2, false).ToString();
+			Application.RaiseLog(text, trace, type);
 		}
 
 		public static void Log(object message) { Write(LogType.Log, message, null); }

@@ -36,6 +36,15 @@ namespace UnityEngine {
 		}
 		internal bool m_ActiveSelfAfterClone;
 
+		// A prefab asset: active in itself, but outside every scene, so its behaviours never wake.
+		internal bool m_IsAsset;
+		internal static GameObject CreateAsset(string name) {
+			var go = new GameObject(name, typeof(Transform), true);
+			go.m_IsAsset = true;
+			go.m_ActiveSelf = true;
+			return go;
+		}
+
 		void Init(Type transformType, SceneData scene) {
 			m_Scene = scene;
 			var t = (Transform)Activator.CreateInstance(transformType, true);
@@ -59,7 +68,7 @@ namespace UnityEngine {
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy {
 			get {
-				if (m_Destroyed || !m_ActiveSelf) return false;
+				if (m_Destroyed || !m_ActiveSelf || m_IsAsset) return false;
 				Transform p = transform.parent;
 				return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
 			}
@@ -222,6 +231,25 @@ namespace UnityEngine {
 		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) {
 			results.Clear();
 			results.AddRange(GetComponentsInParent<T>(includeInactive));
+		}
+
+		// A primitive with a mesh, renderer and collider; the quad's mesh is built, other shapes get their unit bounds.
+		public static GameObject CreatePrimitive(PrimitiveType type) {
+			var go = new GameObject(type.ToString());
+			var mesh = new Mesh { name = type.ToString() };
+			if (type == PrimitiveType.Quad) {
+				mesh.vertices = new[] { new Vector3(-0.5f, -0.5f, 0f), new Vector3(0.5f, -0.5f, 0f), new Vector3(-0.5f, 0.5f, 0f), new Vector3(0.5f, 0.5f, 0f) };
+				mesh.uv = new[] { new Vector2(0f, 0f), new Vector2(1f, 0f), new Vector2(0f, 1f), new Vector2(1f, 1f) };
+				mesh.triangles = new[] { 0, 3, 1, 3, 0, 2 };
+				mesh.RecalculateNormals();
+			} else {
+				mesh.bounds = new Bounds(Vector3.zero, type == PrimitiveType.Plane ? new Vector3(10f, 0f, 10f) : Vector3.one);
+			}
+			go.AddComponent<MeshFilter>().sharedMesh = mesh;
+			go.AddComponent<MeshRenderer>();
+			if (type == PrimitiveType.Quad || type == PrimitiveType.Plane) go.AddComponent<MeshCollider>().sharedMesh = mesh;
+			else go.AddComponent<BoxCollider>().size = mesh.bounds.size;
+			return go;
 		}
 
 		public static GameObject Find(string name) {

@@ -38,6 +38,10 @@ namespace UnityEngine {
 		}
 
 		public static void EnableKeyword(string keyword) { s_GlobalKeywords.Add(keyword); }
+		public static void SetKeyword(ref UnityEngine.Rendering.GlobalKeyword keyword, bool value) {
+			if (value) s_GlobalKeywords.Add(keyword.name);
+			else s_GlobalKeywords.Remove(keyword.name);
+		}
 		public static void DisableKeyword(string keyword) { s_GlobalKeywords.Remove(keyword); }
 		public static bool IsKeywordEnabled(string keyword) { return s_GlobalKeywords.Contains(keyword); }
 
@@ -146,6 +150,14 @@ namespace UnityEngine {
 			get { Vector4 st = HasProperty(MainTex + "_ST") ? GetVector(MainTex + "_ST") : new Vector4(1f, 1f, 0f, 0f); return new Vector2(st.x, st.y); }
 			set { Vector4 st = GetVector(MainTex + "_ST"); SetVector(MainTex + "_ST", new Vector4(value.x, value.y, st.z, st.w)); }
 		}
+
+		public void SetTextureScale(string name, Vector2 value) {
+			string st = name + "_ST";
+			Vector4 v = HasProperty(st) ? GetVector(st) : new Vector4(1f, 1f, 0f, 0f);
+			SetVector(st, new Vector4(value.x, value.y, v.z, v.w));
+		}
+		public void SetBuffer(int nameID, ComputeBuffer value) { m_Properties[nameID] = value; }
+		public void SetBuffer(string name, ComputeBuffer value) { m_Properties[Shader.PropertyToID(name)] = value; }
 
 		// Drawing passes: nothing to draw here.
 		public bool SetPass(int pass) { return true; }

@@ -139,6 +139,39 @@ namespace UnityEngine {
 			m_Normals = normals;
 		}
 
+		public UnityEngine.Rendering.IndexFormat indexFormat { get; set; }
+
+		// Merges the meshes, each moved by its matrix, into this one as a single submesh.
+		public void CombineMeshes(CombineInstance[] combine) {
+			var verts = new List<Vector3>();
+			var norms = new List<Vector3>();
+			var cols = new List<Color>();
+			var uvs = new List<Vector2>();
+			var tris = new List<int>();
+			bool hasNormals = true, hasColors = true, hasUVs = true;
+			foreach (CombineInstance ci in combine) {
+				Mesh m = ci.mesh;
+				if (m == null) continue;
+				int offset = verts.Count;
+				Matrix4x4 matrix = ci.transform;
+				foreach (Vector3 v in m.m_Vertices) verts.Add(matrix.MultiplyPoint3x4(v));
+				if (m.m_Normals.Length == m.m_Vertices.Length) foreach (Vector3 n in m.m_Normals) norms.Add(matrix.MultiplyVector(n).normalized);
+				else hasNormals = false;
+				if (m.m_Colors.Length == m.m_Vertices.Length) cols.AddRange(m.m_Colors);
+				else hasColors = false;
+				if (m.m_UVs[0].Length == m.m_Vertices.Length) uvs.AddRange(m.m_UVs[0]);
+				else hasUVs = false;
+				foreach (int i in m.m_SubMeshes[Math.Min(ci.subMeshIndex, m.m_SubMeshes.Count - 1)]) tris.Add(i + offset);
+			}
+			Clear();
+			m_Vertices = verts.ToArray();
+			if (hasNormals) m_Normals = norms.ToArray();
+			if (hasColors) m_Colors = cols.ToArray();
+			if (hasUVs) m_UVs[0] = uvs.ToArray();
+			m_SubMeshes[0] = tris.ToArray();
+			RecalculateBounds();
+		}
+
 		public void RecalculateTangents() { m_Tangents = new Vector4[m_Vertices.Length]; }
 
 		// Uploading to the graphics card: nothing to do here.

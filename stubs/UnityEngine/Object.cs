@@ -70,7 +70,7 @@ namespace UnityEngine {
 		static IEnumerable<Object> EnumerateObjects(Type type, bool includeInactive) {
 			foreach (GameObject go in GameObject.AllLive()) {
 				if (!includeInactive && !go.activeInHierarchy) continue;
-				if (go.m_Scene == null && go.transform.parent == null) continue;
+				if (go.transform.root.gameObject.m_Scene == null) continue; // assets and copies being built
 				if (type.IsInstanceOfType(go)) yield return go;
 				foreach (Component c in go.m_Components.ToArray())
 					if (IsAlive(c) && type.IsInstanceOfType(c)) yield return c;
@@ -87,6 +87,11 @@ namespace UnityEngine {
 		public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return EnumerateObjects(type, includeInactive).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return EnumerateObjects(typeof(T), false).Cast<T>().ToArray(); }
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return EnumerateObjects(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object {
+			T[] found = EnumerateObjects(typeof(T), false).Cast<T>().ToArray();
+			if (sortMode == FindObjectsSortMode.InstanceID) Array.Sort(found, (a, b) => a.GetInstanceID().CompareTo(b.GetInstanceID()));
+			return found;
+		}
 
 		// Instantiate ----------------------------------------------------------------------------------
 
@@ -112,6 +117,11 @@ namespace UnityEngine {
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object {
 			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
+	}
+
+	public enum FindObjectsSortMode {
+		None = 0,
+		InstanceID = 1
 	}
 
 	[Flags]

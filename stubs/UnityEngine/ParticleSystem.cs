@@ -33,6 +33,14 @@ namespace UnityEngine {
 		public SizeOverLifetimeModule sizeOverLifetime { get { return new SizeOverLifetimeModule(this); } }
 		public ColorOverLifetimeModule colorOverLifetime { get { return new ColorOverLifetimeModule(this); } }
 		public ExternalForcesModule externalForces { get { return new ExternalForcesModule(this); } }
+		public ShapeModule shape { get { return new ShapeModule(this); } }
+		float m_ShapeRadius = 1f;
+
+		public struct ShapeModule {
+			readonly ParticleSystem m_System;
+			internal ShapeModule(ParticleSystem system) { m_System = system; }
+			public float radius { get { return m_System.m_ShapeRadius; } set { m_System.m_ShapeRadius = value; } }
+		}
 
 		public struct MainModule {
 			readonly ParticleSystem m_System;

@@ -136,6 +136,10 @@ namespace UnityEngine {
 		int m_RenderCount;
 	}
 
+	// A wind source for particles and trees; nothing is simulated.
+	public sealed class WindZone : Component {
+	}
+
 	public struct CombineInstance {
 		public Mesh mesh { get; set; }
 		public int subMeshIndex { get; set; }

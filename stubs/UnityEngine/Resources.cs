@@ -1,5 +1,53 @@
-// Stand-in for the Unity engine: Resources.Load; no packed assets exist here, so a blank placeholder of the asked type is returned.
+// Stand-in for the Unity engine: Resources.Load. No packed assets exist here, so each path gives a blank placeholder of
+// the asked type, made once and returned again on later loads.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
 namespace UnityEngine {
 	public static class Resources {
+		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+		public static Object Load(string path, Type systemTypeInstance) {
+			string key = systemTypeInstance.FullName + ":" + path;
+			Object asset;
+			if (s_Loaded.TryGetValue(key, out asset) && asset != null) return asset;
+			asset = CreatePlaceholder(path, systemTypeInstance);
+			s_Loaded[key] = asset;
+			return asset;
+		}
+
+		static Object CreatePlaceholder(string path, Type type) {
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			if (type == typeof(Object) || type == typeof(GameObject)) return GameObject.CreateAsset(name);
+			if (typeof(Component).IsAssignableFrom(type)) {
+				// a prefab whose root carries the asked component
+				GameObject prefab = GameObject.CreateAsset(name);
+				if (typeof(Transform).IsAssignableFrom(type)) {
+					if (type == typeof(RectTransform)) prefab.AddComponent<RectTransform>();
+					return prefab.transform;
+				}
+				return prefab.AddComponent(type);
+			}
+			Object asset;
+			if (typeof(ScriptableObject).IsAssignableFrom(type)) asset = ScriptableObject.CreateInstance(type);
+			else if (type == typeof(Texture2D) || type == typeof(Texture)) asset = new Texture2D(1, 1);
+			else if (type == typeof(Sprite)) asset = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
+			else if (type == typeof(Material)) asset = new Material(Shader.Find(name));
+			else if (type == typeof(Shader)) return Shader.Find(path);
+			else if (type == typeof(TextAsset)) asset = new TextAsset("");
+			else {
+				try {
+					asset = (Object)Activator.CreateInstance(type, true);
+				} catch (MissingMethodException) {
+					asset = (Object)RuntimeHelpers.GetUninitializedObject(type);
+				}
+			}
+			asset.name = name;
+			return asset;
+		}
 	}
 }

@@ -139,6 +139,14 @@ namespace UnityEngine {
 		}
 		public void SetPixels32(Color32[] colors, int miplevel) { if (miplevel == 0) SetPixels32(colors); }
 
+		// Copies from the active render target, which nothing draws into here: the region reads as transparent black.
+		public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
+		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) {
+			for (int y = 0; y < (int)source.height; y++)
+				for (int x = 0; x < (int)source.width; x++)
+					SetPixel(destX + x, destY + y, Color.clear);
+		}
+
 		// Uploading to the graphics card: nothing to do here.
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }

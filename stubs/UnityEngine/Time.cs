@@ -5,9 +5,11 @@ namespace UnityEngine {
 	public static class Time {
 		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
 
-		public static float time { get; private set; }
+		public static float time { get { return (float)timeAsDouble; } }
+		public static double timeAsDouble { get; private set; }
+		public static double unscaledTimeAsDouble { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
+		public static float unscaledTime { get { return (float)unscaledTimeAsDouble; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
@@ -21,9 +23,9 @@ namespace UnityEngine {
 
 		internal static void Advance(float step) {
 			unscaledDeltaTime = step;
-			unscaledTime += step;
+			unscaledTimeAsDouble += step;
 			deltaTime = step * timeScale;
-			time += deltaTime;
+			timeAsDouble += deltaTime;
 			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
 			frameCount++;
 		}

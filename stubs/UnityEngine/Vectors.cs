@@ -219,6 +219,7 @@ namespace UnityEngine {
 
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public Vector4(float x, float y, float z) { this.x = x; this.y = y; this.z = z; w = 0f; }
+		public Vector4(float x, float y) { this.x = x; this.y = y; z = 0f; w = 0f; }
 
 		public float this[int index] {
 			get { switch (index) { case 0: return x; case 1: return y; case 2: return z; case 3: return w; default: throw new IndexOutOfRangeException("Invalid Vector4 index"); } }
@@ -234,6 +235,12 @@ namespace UnityEngine {
 		public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
 		public static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector4 MoveTowards(Vector4 current, Vector4 target, float maxDistanceDelta) {
+			Vector4 d = target - current;
+			float dist = d.magnitude;
+			if (dist <= maxDistanceDelta || dist == 0f) return target;
+			return current + d / dist * maxDistanceDelta;
+		}
 		public static Vector4 Scale(Vector4 a, Vector4 b) { return new Vector4(a.x * b.x, a.y * b.y, a.z * b.z, a.w * b.w); }
 
 		public static Vector4 operator +(Vector4 a, Vector4 b) { return new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }

@@ -74,6 +74,8 @@ namespace UnityEngine.Rendering {
 		public void GetTemporaryRT(int nameID, int width, int height, int depthBuffer, FilterMode filter, RenderTextureFormat format) { m_Commands.Add(Nothing); }
 		public void GetTemporaryRT(int nameID, int width, int height, int depthBuffer) { m_Commands.Add(Nothing); }
 		public void GetTemporaryRT(int nameID, int width, int height) { m_Commands.Add(Nothing); }
+		public void GetTemporaryRT(int nameID, RenderTextureDescriptor desc) { m_Commands.Add(Nothing); }
+		public void GetTemporaryRT(int nameID, RenderTextureDescriptor desc, FilterMode filter) { m_Commands.Add(Nothing); }
 		public void ReleaseTemporaryRT(int nameID) { m_Commands.Add(Nothing); }
 		public void SetRenderTarget(RenderTargetIdentifier rt) { m_Commands.Add(Nothing); }
 		public void ClearRenderTarget(bool clearDepth, bool clearColor, Color backgroundColor) { m_Commands.Add(Nothing); }
