@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems {
+	[RequireComponent(typeof(EventSystem))]
 	public abstract class BaseInputModule : UIBehaviour {
 	}
 

@@ -549,16 +549,11 @@ namespace UnityEngine.UI {
 
 	/// <summary>
 	/// Runs layout passes: layout input bottom-up, then placement top-down, horizontal before vertical.
-	/// Marked layouts are rebuilt together when the canvases update (Canvas.willRenderCanvases, sent once a
-	/// frame and by Canvas.ForceUpdateCanvases).
+	/// Marked layouts are rebuilt together at the canvas update (see CanvasUpdate).
 	/// </summary>
 	public static class LayoutRebuilder {
 		private static readonly List<RectTransform> s_Marked = new List<RectTransform>();
 		private static bool s_Rebuilding;
-
-		static LayoutRebuilder() {
-			Canvas.willRenderCanvases += RebuildMarked;
-		}
 
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) {
 			if (layoutRoot == null) {
@@ -582,13 +577,14 @@ namespace UnityEngine.UI {
 			if (!s_Marked.Contains(root)) {
 				s_Marked.Add(root);
 			}
+			CanvasUpdate.Ensure();
 		}
 
 		/// <summary>
 		/// Rebuilds every layout marked since the last canvas update. Layouts marked while this runs
 		/// wait for the next update.
 		/// </summary>
-		private static void RebuildMarked() {
+		internal static void RebuildMarked() {
 			if (s_Rebuilding || s_Marked.Count == 0) {
 				return;
 			}
