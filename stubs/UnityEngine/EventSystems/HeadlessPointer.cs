@@ -11,13 +11,16 @@ namespace UnityEngine.EventSystems {
 		/// While this runs, the current input module reports target under the pointer. A press on a
 		/// different object than the selected one clears the selection first (an InputField then ends
 		/// editing). Returns whether a click handler received the click.
+		/// Nothing is sent (and false returned) where Unity's pointer could not reach target: when there
+		/// is no enabled EventSystem, target is inactive, a CanvasGroup above it does not block raycasts,
+		/// or no enabled GraphicRaycaster sits on a Canvas at or above it.
 		/// </summary>
 		public static bool Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left) {
-			if (target == null || !target.activeInHierarchy) {
+			EventSystem eventSystem = EventSystem.current;
+			if (eventSystem == null || target == null || !target.activeInHierarchy || !IsReachable(target.transform)) {
 				return false;
 			}
-			EventSystem eventSystem = EventSystem.current;
-			PointerInputModule module = eventSystem != null ? eventSystem.currentInputModule as PointerInputModule : null;
+			PointerInputModule module = eventSystem.currentInputModule as PointerInputModule;
 			int pointerId = button == PointerEventData.InputButton.Left ? PointerInputModule.kMouseLeftId : PointerInputModule.kMouseRightId;
 
 			PointerEventData data = new PointerEventData(eventSystem);
@@ -28,7 +31,7 @@ namespace UnityEngine.EventSystems {
 			module?.SetPointerData(pointerId, data);
 			try {
 				GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-				if (eventSystem != null && eventSystem.currentSelectedGameObject != null) {
+				if (eventSystem.currentSelectedGameObject != null) {
 					Selectable selectable = target.GetComponentInParent<Selectable>();
 					if (selectable == null || selectable.gameObject != eventSystem.currentSelectedGameObject) {
 						eventSystem.SetSelected(null);
@@ -50,6 +53,38 @@ namespace UnityEngine.EventSystems {
 				data.pointerEnter = null;
 				module?.SetPointerData(pointerId, null);
 			}
+		}
+
+		/// <summary>
+		/// Whether a graphic raycast can reach t: no CanvasGroup above it (up to one that ignores its
+		/// parents) stops blocking raycasts, and its nearest Canvas has an enabled GraphicRaycaster.
+		/// </summary>
+		private static bool IsReachable(Transform t) {
+			for (Transform current = t; current != null; current = current.parent) {
+				bool ignoreParents = false;
+				foreach (CanvasGroup group in current.GetComponents<CanvasGroup>()) {
+					if (!group.enabled) {
+						continue;
+					}
+					if (!group.blocksRaycasts) {
+						return false;
+					}
+					if (group.ignoreParentGroups) {
+						ignoreParents = true;
+					}
+				}
+				if (ignoreParents) {
+					break;
+				}
+			}
+			for (Transform current = t; current != null; current = current.parent) {
+				Canvas canvas = current.GetComponent<Canvas>();
+				if (canvas != null && canvas.isActiveAndEnabled) {
+					GraphicRaycaster raycaster = current.GetComponent<GraphicRaycaster>();
+					return raycaster != null && raycaster.isActiveAndEnabled;
+				}
+			}
+			return false;
 		}
 	}
 }

@@ -183,6 +183,14 @@ namespace UnityEngine.UI {
 			EvaluateAndTransitionToSelectionState();
 		}
 
+		/// <summary>Without a target graphic, the Graphic on the same object is tinted.</summary>
+		protected override void Awake() {
+			base.Awake();
+			if (m_TargetGraphic == null) {
+				m_TargetGraphic = GetComponent<Graphic>();
+			}
+		}
+
 		protected override void OnEnable() {
 			base.OnEnable();
 			EventSystem eventSystem = EventSystem.current;
