@@ -77,7 +77,6 @@ namespace UnityEngine {
 
 	[System.Flags]
 	public enum DrivenTransformProperties {
-		None = 0,
 		SizeDeltaX = 1 << 12,
 		SizeDeltaY = 1 << 13
 	}

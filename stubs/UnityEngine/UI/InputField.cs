@@ -18,8 +18,7 @@ namespace UnityEngine.UI {
 
 		public enum LineType {
 			SingleLine,
-			MultiLineSubmit,
-			MultiLineNewline
+			MultiLineSubmit
 		}
 
 		public enum CharacterValidation {

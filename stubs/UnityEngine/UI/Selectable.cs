@@ -3,7 +3,7 @@ using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
-	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler {
+	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler {
 		protected enum SelectionState {
 			Normal,
 			Highlighted,
@@ -25,7 +25,6 @@ namespace UnityEngine.UI {
 		private bool m_Interactable = true;
 
 		// Run-time state, not serialized: a copy made by Instantiate starts fresh.
-		[NonSerialized] private bool _isPointerInside;
 		[NonSerialized] private bool _isPointerDown;
 		[NonSerialized] private bool _hasSelection;
 
@@ -78,9 +77,6 @@ namespace UnityEngine.UI {
 				}
 				if (_hasSelection) {
 					return SelectionState.Selected;
-				}
-				if (_isPointerInside) {
-					return SelectionState.Highlighted;
 				}
 				return SelectionState.Normal;
 			}
@@ -167,16 +163,6 @@ namespace UnityEngine.UI {
 			EvaluateAndTransitionToSelectionState();
 		}
 
-		public virtual void OnPointerEnter(PointerEventData eventData) {
-			_isPointerInside = true;
-			EvaluateAndTransitionToSelectionState();
-		}
-
-		public virtual void OnPointerExit(PointerEventData eventData) {
-			_isPointerInside = false;
-			EvaluateAndTransitionToSelectionState();
-		}
-
 		/// <summary>Called by the EventSystem when another object (or none) becomes selected.</summary>
 		internal virtual void OnSelectionLost() {
 			_hasSelection = false;
@@ -199,7 +185,6 @@ namespace UnityEngine.UI {
 		}
 
 		protected override void OnDisable() {
-			_isPointerInside = false;
 			_isPointerDown = false;
 			_hasSelection = false;
 			if (m_TargetGraphic != null) {

@@ -11,7 +11,7 @@ namespace UnityEngine.UI {
 			m_Indices.Clear();
 		}
 
-		public void AddVert(Vector3 position, Color32 color, Vector4 uv0) {
+		internal void AddVert(Vector3 position, Color32 color, Vector4 uv0) {
 			AddVert(position, color, uv0, Vector4.zero, Vector4.zero, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
 		}
 
