@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the UI's canvas update step. At every Canvas.willRenderCanvases (once a frame and on
-// Canvas.ForceUpdateCanvases) it rebuilds the marked layouts, then sends the UI components their transform messages.
+// Canvas.ForceUpdateCanvases) it marks the layout groups whose children changed, rebuilds the marked layouts, then
+// sends the UI components their transform messages.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
@@ -13,6 +14,7 @@ namespace UnityEngine.UI {
 		}
 
 		private static void Run() {
+			LayoutGroup.MarkGroupsWithChangedChildren();
 			LayoutRebuilder.RebuildMarked();
 			UIBehaviour.SendTransformMessages();
 		}

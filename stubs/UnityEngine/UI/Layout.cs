@@ -81,6 +81,8 @@ namespace UnityEngine.UI {
 	/// <summary>Places the active children of its RectTransform; subclasses decide where.</summary>
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutController {
+		private static readonly List<LayoutGroup> s_Groups = new List<LayoutGroup>();
+
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
 		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
@@ -88,6 +90,11 @@ namespace UnityEngine.UI {
 		[NonSerialized] private Vector2 m_TotalMinSize;
 		[NonSerialized] private Vector2 m_TotalPreferredSize;
 		[NonSerialized] private Vector2 m_TotalFlexibleSize;
+		[NonSerialized] private Transform[] m_LastChildren = new Transform[0];
+
+		protected LayoutGroup() {
+			s_Groups.Add(this);
+		}
 
 		public RectOffset padding { get { return m_Padding; } set { SetProperty(ref m_Padding, value); } }
 
@@ -198,6 +205,36 @@ namespace UnityEngine.UI {
 		protected override void OnRectTransformDimensionsChange() {
 			base.OnRectTransformDimensionsChange();
 			SetDirty();
+		}
+
+		/// <summary>
+		/// Marks for rebuild the active groups whose children were added, removed or reordered since the
+		/// last canvas update.
+		/// </summary>
+		internal static void MarkGroupsWithChangedChildren() {
+			foreach (LayoutGroup group in s_Groups.ToArray()) {
+				if (group == null) {
+					s_Groups.Remove(group);
+					continue;
+				}
+				if (!group.isActiveAndEnabled) {
+					continue;
+				}
+				Transform t = group.transform;
+				bool changed = t.childCount != group.m_LastChildren.Length;
+				for (int i = 0; !changed && i < t.childCount; i++) {
+					changed = !ReferenceEquals(t.GetChild(i), group.m_LastChildren[i]);
+				}
+				if (!changed) {
+					continue;
+				}
+				Transform[] children = new Transform[t.childCount];
+				for (int i = 0; i < children.Length; i++) {
+					children[i] = t.GetChild(i);
+				}
+				group.m_LastChildren = children;
+				group.SetDirty();
+			}
 		}
 	}
 
