@@ -41,26 +41,35 @@ namespace UnityEngine.UI {
 			}
 		}
 
+		/// <summary>
+		/// On or off; a change raises onValueChanged. Turning on switches the group's other toggles off,
+		/// and a toggle cannot be turned off while it is the only one of its group that is on.
+		/// </summary>
 		public bool isOn {
 			get { return m_IsOn; }
-			set { Set(value, true); }
-		}
-
-		/// <summary>Sets isOn; a toggle in a group cannot be turned off while it is the group's only one on.</summary>
-		internal void Set(bool value, bool sendCallback) {
-			if (m_IsOn == value) {
-				return;
-			}
-			if (!value && m_Group != null && m_Group.isActiveAndEnabled && !m_Group.AnyOtherToggleOn(this) && sendCallback) {
-				return;
-			}
-			m_IsOn = value;
-			if (m_IsOn && m_Group != null && m_Group.isActiveAndEnabled && IsActive()) {
-				m_Group.NotifyToggleOn(this);
-			}
-			if (sendCallback) {
+			set {
+				if (m_IsOn == value) {
+					return;
+				}
+				bool inGroup = m_Group != null && m_Group.isActiveAndEnabled && IsActive();
+				if (!value && inGroup && !m_Group.AnyOtherToggleOn(this)) {
+					return;
+				}
+				m_IsOn = value;
+				if (m_IsOn && inGroup) {
+					m_Group.NotifyToggleOn(this);
+				}
 				m_OnValueChanged.Invoke(m_IsOn);
 			}
+		}
+
+		/// <summary>Turns the toggle off because another of its group came on.</summary>
+		internal void SwitchOffForGroup() {
+			if (!m_IsOn) {
+				return;
+			}
+			m_IsOn = false;
+			m_OnValueChanged.Invoke(false);
 		}
 
 		public virtual void OnPointerClick(PointerEventData eventData) {
@@ -105,9 +114,8 @@ namespace UnityEngine.UI {
 		/// <summary>Turns every other toggle of the group off, each raising its onValueChanged.</summary>
 		internal void NotifyToggleOn(Toggle toggle) {
 			foreach (Toggle other in m_Toggles.ToArray()) {
-				if (other != toggle && other.isOn) {
-					other.Set(false, false);
-					other.onValueChanged.Invoke(false);
+				if (other != toggle) {
+					other.SwitchOffForGroup();
 				}
 			}
 		}
