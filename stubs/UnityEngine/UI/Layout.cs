@@ -81,13 +81,20 @@ namespace UnityEngine.UI {
 	/// <summary>Places the active children of its RectTransform; subclasses decide where.</summary>
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutController {
+		private static readonly List<LayoutGroup> s_Groups = new List<LayoutGroup>();
+
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
 		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
-		private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
-		private Vector2 m_TotalMinSize;
-		private Vector2 m_TotalPreferredSize;
-		private Vector2 m_TotalFlexibleSize;
+		[NonSerialized] private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
+		[NonSerialized] private Vector2 m_TotalMinSize;
+		[NonSerialized] private Vector2 m_TotalPreferredSize;
+		[NonSerialized] private Vector2 m_TotalFlexibleSize;
+		[NonSerialized] private Transform[] m_LastChildren = new Transform[0];
+
+		protected LayoutGroup() {
+			s_Groups.Add(this);
+		}
 
 		public RectOffset padding { get { return m_Padding; } set { SetProperty(ref m_Padding, value); } }
 
@@ -198,6 +205,36 @@ namespace UnityEngine.UI {
 		protected override void OnRectTransformDimensionsChange() {
 			base.OnRectTransformDimensionsChange();
 			SetDirty();
+		}
+
+		/// <summary>
+		/// Marks for rebuild the active groups whose children were added, removed or reordered since the
+		/// last canvas update.
+		/// </summary>
+		internal static void MarkGroupsWithChangedChildren() {
+			foreach (LayoutGroup group in s_Groups.ToArray()) {
+				if (group == null) {
+					s_Groups.Remove(group);
+					continue;
+				}
+				if (!group.isActiveAndEnabled) {
+					continue;
+				}
+				Transform t = group.transform;
+				bool changed = t.childCount != group.m_LastChildren.Length;
+				for (int i = 0; !changed && i < t.childCount; i++) {
+					changed = !ReferenceEquals(t.GetChild(i), group.m_LastChildren[i]);
+				}
+				if (!changed) {
+					continue;
+				}
+				Transform[] children = new Transform[t.childCount];
+				for (int i = 0; i < children.Length; i++) {
+					children[i] = t.GetChild(i);
+				}
+				group.m_LastChildren = children;
+				group.SetDirty();
+			}
 		}
 	}
 
@@ -496,12 +533,12 @@ namespace UnityEngine.UI {
 
 		public static float GetPreferredSize(RectTransform rect, int axis) => axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect);
 
-		public static float GetFlexibleSize(RectTransform rect, int axis) =>
+		internal static float GetFlexibleSize(RectTransform rect, int axis) =>
 			axis == 0 ? GetLayoutProperty(rect, e => e.flexibleWidth, 0f) : GetLayoutProperty(rect, e => e.flexibleHeight, 0f);
 
 		public static float GetMinWidth(RectTransform rect) => GetLayoutProperty(rect, e => e.minWidth, 0f);
 
-		public static float GetMinHeight(RectTransform rect) => GetLayoutProperty(rect, e => e.minHeight, 0f);
+		internal static float GetMinHeight(RectTransform rect) => GetLayoutProperty(rect, e => e.minHeight, 0f);
 
 		public static float GetPreferredWidth(RectTransform rect) =>
 			Mathf.Max(GetLayoutProperty(rect, e => e.minWidth, 0f), GetLayoutProperty(rect, e => e.preferredWidth, 0f));
@@ -549,16 +586,11 @@ namespace UnityEngine.UI {
 
 	/// <summary>
 	/// Runs layout passes: layout input bottom-up, then placement top-down, horizontal before vertical.
-	/// Marked layouts are rebuilt together when the canvases update (Canvas.willRenderCanvases, sent once a
-	/// frame and by Canvas.ForceUpdateCanvases).
+	/// Marked layouts are rebuilt together at the canvas update (see CanvasUpdate).
 	/// </summary>
 	public static class LayoutRebuilder {
 		private static readonly List<RectTransform> s_Marked = new List<RectTransform>();
 		private static bool s_Rebuilding;
-
-		static LayoutRebuilder() {
-			Canvas.willRenderCanvases += RebuildMarked;
-		}
 
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) {
 			if (layoutRoot == null) {
@@ -582,13 +614,14 @@ namespace UnityEngine.UI {
 			if (!s_Marked.Contains(root)) {
 				s_Marked.Add(root);
 			}
+			CanvasUpdate.Ensure();
 		}
 
 		/// <summary>
 		/// Rebuilds every layout marked since the last canvas update. Layouts marked while this runs
 		/// wait for the next update.
 		/// </summary>
-		private static void RebuildMarked() {
+		internal static void RebuildMarked() {
 			if (s_Rebuilding || s_Marked.Count == 0) {
 				return;
 			}
