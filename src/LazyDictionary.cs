@@ -53,6 +53,14 @@ namespace QuateRel
             return _dictionary.TryGetValue(key, out value);
         }
 
+        /// <summary>
+        /// Forgets the key's value, so the next read creates a new one.
+        /// </summary>
+        public bool Remove(TKey key)
+        {
+            return _dictionary.Remove(key);
+        }
+
         public void Clear()
         {
             _dictionary.Clear();

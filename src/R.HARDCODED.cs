@@ -64,7 +64,7 @@ namespace QuateRel
         /// <summary>
         /// Utility prefabs that are loaded only when first requested.
         /// </summary>
-        public static class Utils
+        public static class UtilityPrefabs
         {
             private static Tayx.Graphy.GraphyManager _Graphy;
             /// <summary>

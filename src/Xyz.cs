@@ -20,6 +20,16 @@ namespace QuateRel
             Z = z;
         }
 
+        /// <summary>
+        /// The voxel that contains the point: each coordinate is floored.
+        /// </summary>
+        public Xyz(Vector3 point)
+        {
+            X = Mathf.FloorToInt(point.x);
+            Y = Mathf.FloorToInt(point.y);
+            Z = Mathf.FloorToInt(point.z);
+        }
+
         public static Xyz Zero => new Xyz(0, 0, 0);
 
         public static Xyz One => new Xyz(1, 1, 1);

@@ -109,6 +109,16 @@ namespace QuateRel
         /// </summary>
         public static explicit operator Xyz(Xz xz) => new Xyz(xz.X, 0, xz.Z);
 
+        /// <summary>
+        /// The column's minimum corner on the ground plane, at height 0.
+        /// </summary>
+        public static implicit operator Vector3(Xz xz) => new Vector3(xz.X, 0f, xz.Z);
+
+        /// <summary>
+        /// Z becomes the vector's y, for 2D maths on the ground plane such as Rect.
+        /// </summary>
+        public static implicit operator Vector2(Xz xz) => new Vector2(xz.X, xz.Z);
+
         public bool Equals(Xz other)
         {
             return X == other.X && Z == other.Z;

@@ -81,7 +81,7 @@ namespace QuateRel.Game.UI
       this.Title = (DisplayString) this.City.Name;
       this._overviewTab.Initialize(this);
       this._demandsTab.Initialize(this);
-      this._statsView.Initialize(S.Mayor, (DisplayString) this.City.Mayor.Name);
+      this._statsView.Initialize(S.Mayor, this.City.Mayor);
       this._statsView.AddCount((string) S.ItemsTransferred, this.City.DeliveredCounter);
       this._statsView.AddMoney((string) S.MoneyEarned, this.City.MoneyEarnedCounter);
       this._statsView.AddCount((string) S.NewBuildings, this.City.BuildingsCounter);
