@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace QuateRel
@@ -9,7 +8,7 @@ namespace QuateRel
     /// and returns it. The value comes from ValueFactory; without one, TValue's parameterless
     /// constructor is used.
     /// </summary>
-    public class LazyDictionary<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
+    public class LazyDictionary<TKey, TValue>
     {
         private readonly Dictionary<TKey, TValue> _dictionary = new Dictionary<TKey, TValue>();
 
@@ -42,7 +41,6 @@ namespace QuateRel
 
                 return value;
             }
-            set => _dictionary[key] = value;
         }
 
         /// <summary>
@@ -64,21 +62,6 @@ namespace QuateRel
         public void Clear()
         {
             _dictionary.Clear();
-        }
-
-        public Dictionary<TKey, TValue>.Enumerator GetEnumerator()
-        {
-            return _dictionary.GetEnumerator();
-        }
-
-        IEnumerator<KeyValuePair<TKey, TValue>> IEnumerable<KeyValuePair<TKey, TValue>>.GetEnumerator()
-        {
-            return _dictionary.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return _dictionary.GetEnumerator();
         }
     }
 }

@@ -33,10 +33,5 @@ namespace QuateRel
                 return value;
             }
         }
-
-        public void Clear()
-        {
-            _dictionary.Clear();
-        }
     }
 }

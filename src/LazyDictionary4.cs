@@ -6,8 +6,8 @@ namespace QuateRel
     /// <summary>
     /// LazyDictionary with four keys: the indexer creates the value for a missing key
     /// combination on first read, stores it and returns it. The value comes from ValueFactory;
-    /// without one, TValue's parameterless constructor is used. Count and Values cover every
-    /// stored combination.
+    /// without one, TValue's parameterless constructor is used. Count covers every stored
+    /// combination.
     /// </summary>
     public class LazyDictionary4<TKey1, TKey2, TKey3, TKey4, TValue>
     {
@@ -16,8 +16,6 @@ namespace QuateRel
         public Func<TKey1, TKey2, TKey3, TKey4, TValue> ValueFactory { get; set; }
 
         public int Count => _dictionary.Count;
-
-        public Dictionary<(TKey1, TKey2, TKey3, TKey4), TValue>.ValueCollection Values => _dictionary.Values;
 
         public TValue this[TKey1 key1, TKey2 key2, TKey3 key3, TKey4 key4]
         {
@@ -32,11 +30,6 @@ namespace QuateRel
 
                 return value;
             }
-        }
-
-        public void Clear()
-        {
-            _dictionary.Clear();
         }
     }
 }

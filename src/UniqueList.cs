@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 
 namespace QuateRel
@@ -8,7 +7,7 @@ namespace QuateRel
     /// nothing and returns false. An index map keeps Contains, IndexOf and QuickRemove constant
     /// time.
     /// </summary>
-    public class UniqueList<T> : IReadOnlyList<T>
+    public class UniqueList<T>
     {
         private readonly List<T> _items = new List<T>();
         private readonly Dictionary<T, int> _indices = new Dictionary<T, int>();
@@ -48,27 +47,6 @@ namespace QuateRel
         public int IndexOf(T item)
         {
             return _indices.TryGetValue(item, out var index) ? index : -1;
-        }
-
-        /// <summary>
-        /// Keeps the order of the other items; shifts every later item down, so it costs linear
-        /// time. QuickRemove is the constant-time alternative when order does not matter.
-        /// </summary>
-        public bool Remove(T item)
-        {
-            if (!_indices.TryGetValue(item, out var index))
-            {
-                return false;
-            }
-
-            _indices.Remove(item);
-            _items.RemoveAt(index);
-            for (var i = index; i < _items.Count; i++)
-            {
-                _indices[_items[i]] = i;
-            }
-
-            return true;
         }
 
         /// <summary>
@@ -123,6 +101,18 @@ namespace QuateRel
             return item;
         }
 
+        /// <summary>
+        /// Sorts the items in place with the comparer.
+        /// </summary>
+        public void Sort(IComparer<T> comparer)
+        {
+            _items.Sort(comparer);
+            for (var i = 0; i < _items.Count; i++)
+            {
+                _indices[_items[i]] = i;
+            }
+        }
+
         public void Clear()
         {
             _items.Clear();
@@ -156,16 +146,6 @@ namespace QuateRel
         }
 
         public List<T>.Enumerator GetEnumerator()
-        {
-            return _items.GetEnumerator();
-        }
-
-        IEnumerator<T> IEnumerable<T>.GetEnumerator()
-        {
-            return _items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
         {
             return _items.GetEnumerator();
         }

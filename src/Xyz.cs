@@ -163,8 +163,6 @@ namespace QuateRel
 
         public static Xyz operator *(Xyz a, int b) => new Xyz(a.X * b, a.Y * b, a.Z * b);
 
-        public static Xyz operator *(int a, Xyz b) => b * a;
-
         /// <summary>
         /// Integer division truncates toward zero, as C# division does.
         /// </summary>

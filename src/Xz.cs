@@ -79,11 +79,7 @@ namespace QuateRel
 
         public static Xz operator -(Xz a, Xz b) => new Xz(a.X - b.X, a.Z - b.Z);
 
-        public static Xz operator -(Xz a) => new Xz(-a.X, -a.Z);
-
         public static Xz operator *(Xz a, int b) => new Xz(a.X * b, a.Z * b);
-
-        public static Xz operator *(int a, Xz b) => b * a;
 
         /// <summary>
         /// Multiplies component by component.
