@@ -25,6 +25,15 @@ namespace QuateRel
         {
         }
 
+        /// <summary>
+        /// The column that contains the point: X and Z are floored, Y is ignored.
+        /// </summary>
+        public Xz(Vector3 point)
+        {
+            X = Mathf.FloorToInt(point.x);
+            Z = Mathf.FloorToInt(point.z);
+        }
+
         public static Xz One => new Xz(1, 1);
 
         public static Xz Min(Xz a, Xz b)
