@@ -19,7 +19,7 @@ namespace QuateRel
         /// in unscaled seconds.
         /// </summary>
         private const float HoldRepeatDelay = 0.5f;
-        private const float HoldRepeatInterval = 0.05f;
+        private const float HoldRepeatInterval = 0.1f;
 
         private static readonly KeyCode[] _keyCodes = Enum.GetValues(typeof(KeyCode))
             .Cast<KeyCode>()
