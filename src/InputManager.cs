@@ -200,9 +200,24 @@ namespace QuateRel
             return builder.ToString();
         }
 
+        /// <summary>
+        /// Return, Space and the left and right mouse buttons use the locale's names; number row
+        /// keys read as their digit, so Alpha1 shows as "1"; other keys use their KeyCode name.
+        /// </summary>
         private static string GetKeyName(KeyCode keyCode)
         {
-            // Number row keys read as their digit, so Alpha1 shows as "1".
+            switch (keyCode)
+            {
+                case KeyCode.Return:
+                    return S.KeyReturn;
+                case KeyCode.Space:
+                    return S.KeySpace;
+                case KeyCode.Mouse0:
+                    return S.KeyLmb;
+                case KeyCode.Mouse1:
+                    return S.KeyRmb;
+            }
+
             if (keyCode >= KeyCode.Alpha0 && keyCode <= KeyCode.Alpha9)
             {
                 return ((int)(keyCode - KeyCode.Alpha0)).ToString();
