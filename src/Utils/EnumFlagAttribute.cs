@@ -1,13 +1,14 @@
 using System;
+using UnityEngine;
 
 namespace QuateRel.Utils
 {
     /// <summary>
-    /// Marks a serialized enum field whose values are bit flags, so any combination of them may
-    /// be set rather than a single value.
+    /// Marks a serialized enum field whose values are bit flags, so the inspector lets any
+    /// combination of them be set rather than a single value.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class EnumFlagAttribute : Attribute
+    public sealed class EnumFlagAttribute : PropertyAttribute
     {
     }
 }
