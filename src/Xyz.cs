@@ -20,6 +20,16 @@ namespace QuateRel
             Z = z;
         }
 
+        /// <summary>
+        /// The voxel that contains the point: each coordinate is floored.
+        /// </summary>
+        public Xyz(Vector3 point)
+        {
+            X = Mathf.FloorToInt(point.x);
+            Y = Mathf.FloorToInt(point.y);
+            Z = Mathf.FloorToInt(point.z);
+        }
+
         public static Xyz Zero => new Xyz(0, 0, 0);
 
         public static Xyz One => new Xyz(1, 1, 1);
@@ -152,8 +162,6 @@ namespace QuateRel
         public static Xyz operator -(Xyz a) => new Xyz(-a.X, -a.Y, -a.Z);
 
         public static Xyz operator *(Xyz a, int b) => new Xyz(a.X * b, a.Y * b, a.Z * b);
-
-        public static Xyz operator *(int a, Xyz b) => b * a;
 
         /// <summary>
         /// Integer division truncates toward zero, as C# division does.

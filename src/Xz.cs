@@ -25,6 +25,15 @@ namespace QuateRel
         {
         }
 
+        /// <summary>
+        /// The column that contains the point: X and Z are floored, Y is ignored.
+        /// </summary>
+        public Xz(Vector3 point)
+        {
+            X = Mathf.FloorToInt(point.x);
+            Z = Mathf.FloorToInt(point.z);
+        }
+
         public static Xz One => new Xz(1, 1);
 
         public static Xz Min(Xz a, Xz b)
@@ -79,11 +88,7 @@ namespace QuateRel
 
         public static Xz operator -(Xz a, Xz b) => new Xz(a.X - b.X, a.Z - b.Z);
 
-        public static Xz operator -(Xz a) => new Xz(-a.X, -a.Z);
-
         public static Xz operator *(Xz a, int b) => new Xz(a.X * b, a.Z * b);
-
-        public static Xz operator *(int a, Xz b) => b * a;
 
         /// <summary>
         /// Multiplies component by component.
@@ -108,6 +113,16 @@ namespace QuateRel
         /// Puts the column at height 0.
         /// </summary>
         public static explicit operator Xyz(Xz xz) => new Xyz(xz.X, 0, xz.Z);
+
+        /// <summary>
+        /// The column's minimum corner on the ground plane, at height 0.
+        /// </summary>
+        public static implicit operator Vector3(Xz xz) => new Vector3(xz.X, 0f, xz.Z);
+
+        /// <summary>
+        /// Z becomes the vector's y, for 2D maths on the ground plane such as Rect.
+        /// </summary>
+        public static implicit operator Vector2(Xz xz) => new Vector2(xz.X, xz.Z);
 
         public bool Equals(Xz other)
         {
