@@ -9,7 +9,7 @@ using QuateRel.Localization;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
 using QuateRel.Tracks.Tasks;
-using QuateRel.Tracks.VehicleTaskAppearances;
+using static QuateRel.Game.UI.VehicleTaskAppearances;
 using QuateRel.UI;
 using QuateRel.UI.Controls;
 
