@@ -165,7 +165,7 @@ namespace QuateRel.Game
             Manager<BiomeManager>.Initialize();
             Manager<RecipeManager>.Initialize();
             LazyManager<ResearchManager>.Current.OnAssetsLoaded();
-            LazyManager<CityStoreSpawner>.Current.OnAssetsLoaded();
+            LazyManager<CityStoreSpawnInfoManager>.Current.OnAssetsLoaded();
             Manager<LightingManager>.Initialize();
             Manager<WindManager>.Initialize();
             Manager<CountersManager>.Initialize();

@@ -21,6 +21,12 @@ namespace QuateRel.Pathfinding
         }
 
         /// <summary>
+        /// The node expanded last; while a search is spread over several Find calls, following
+        /// its Parent links gives the best partial path so far.
+        /// </summary>
+        public PathfinderNode<T> CurrentNode { get; private set; }
+
+        /// <summary>
         /// True once the last search ended, with or without a path.
         /// </summary>
         public bool IsFinished => _finished;
@@ -47,6 +53,7 @@ namespace QuateRel.Pathfinding
                 }
 
                 current.IsClosed = true;
+                CurrentNode = current;
                 NodesVisited++;
 
                 if (CheckCurrentNode(current))
@@ -100,6 +107,7 @@ namespace QuateRel.Pathfinding
             _open.Clear();
             _found = null;
             _finished = false;
+            CurrentNode = null;
             NodesVisited = 0;
 
             var origin = CreateNode(null, Origin);

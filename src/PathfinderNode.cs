@@ -1,4 +1,4 @@
-namespace QuateRel.Pathfinding
+namespace QuateRel
 {
     /// <summary>
     /// One search node of Pathfinder: the value it stands for, the node it was reached from,
