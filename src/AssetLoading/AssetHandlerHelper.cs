@@ -358,7 +358,7 @@ namespace QuateRel.AssetLoading
       where TBuilding : Building
       where TSharedData : BuildingSharedData
     {
-      surrogate = AssetHandler.LoadData<TSurrogate>(assetInfo, (List<IAnimated>) null, (List<Action>) null);
+      surrogate = AssetHandler.LoadData<TSurrogate>(assetInfo);
       GameObject gameObject = AssetHandlerHelper.CreateBuildingGameObject(assetInfo);
       building = gameObject.AddComponent<TBuilding>();
       TSharedData boxedSharedData;
@@ -386,7 +386,7 @@ namespace QuateRel.AssetLoading
       where TBuilding : Building
       where TSharedData : BuildingSharedData
     {
-      surrogate = AssetHandler.LoadData<TSurrogate>(assetInfo, (List<IAnimated>) null, (List<Action>) null);
+      surrogate = AssetHandler.LoadData<TSurrogate>(assetInfo);
       GameObject gameObject = AssetHandlerHelper.CreateBuildingGameObject(assetInfo);
       building = gameObject.AddComponent<TBuilding>();
       TSharedData boxedSharedData;
