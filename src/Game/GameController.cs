@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using QuateRel.Audio;
 using QuateRel.AssetManagement;
 using QuateRel.Buildings;
@@ -53,6 +54,18 @@ namespace QuateRel.Game
             Manager<SoundManager>.Initialize();
             RHelper.LoadAll();
 
+            // The camera and the event system come first: the UI, the lighting and the camera
+            // views look them up as soon as they start.
+            if (CameraController.Current == null)
+            {
+                SpawnImmediately(R.Prefabs.Camera);
+            }
+
+            if (EventSystem.current == null)
+            {
+                SpawnImmediately(R.Prefabs.EventSystem);
+            }
+
             UIManager.Initialize();
             UIManager.Current.Interactable = false;
             Manager<XmasManager>.Initialize();
@@ -87,6 +100,9 @@ namespace QuateRel.Game
 
             var target = GameCameraView.Current.Target;
             yield return GameCameraView.Current.GenerateAll(new Xyz(Mathf.RoundToInt(target.x), 0, Mathf.RoundToInt(target.z)), GenerateChunksRadius, ProgressReporter);
+
+            // Held back until Bootstrap ends, since it samples the loaded world and camera.
+            SpawnWithoutPreload(R.Prefabs.AmbientPlayer);
 
             ModManager.Current.OnGameStarting();
             UIManager.Current.CreateFrame<GameUI>().Show();
