@@ -9,6 +9,7 @@ using QuateRel.Cities;
 using QuateRel.Deposits;
 using QuateRel.Game.UI;
 using QuateRel.Game.UI.Notifications;
+using QuateRel.Game.UI.StorageNetworking;
 using QuateRel.Integrations.Discord;
 using QuateRel.Integrations.Steam;
 using QuateRel.Modding;
@@ -17,7 +18,9 @@ using QuateRel.Researches;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.Tracks;
+using QuateRel.Tracks.Conveyors;
 using QuateRel.UI;
+using QuateRel.Utils;
 using QuateRel.Xmas;
 
 namespace QuateRel.Game
