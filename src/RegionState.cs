@@ -8,5 +8,7 @@ namespace QuateRel
         Hidden,
         Visible,
         Unlocked,
+        Locked = Hidden,
+        Hiden = Hidden,
     }
 }
