@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Event = Unity.Services.Analytics.Event;
@@ -47,7 +48,7 @@ namespace QuateRel.Analytics
             public SceneLoadedEvent(string sceneName, float loadTime) : base("sceneLoaded")
             {
                 SetParameter("sceneName", sceneName);
-                SetParameter("loadTime", loadTime);
+                SetParameter("loadTime", loadTime.ToString("F1", CultureInfo.InvariantCulture));
             }
         }
     }

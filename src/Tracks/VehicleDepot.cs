@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QuateRel.Buildings;
 using QuateRel.Game.UI;
+using QuateRel.UI;
 using QuateRel.Serialization;
 
 namespace QuateRel.Tracks
