@@ -162,9 +162,10 @@ namespace QuateRel
         }
 
         /// <summary>
-        /// Adds (or, when negative, takes) money and books it under the budget item. Income that
-        /// is not marked as an expense is scaled by the world's income multiplier. A single event
-        /// raises MoneyChanged at once; other changes are gathered and reported once per frame.
+        /// Adds (or, when negative, takes) money and books it under the budget item. isExpense, when
+        /// given, fixes the direction whatever the sign: an expense always takes money, an income
+        /// always adds it. A single event raises MoneyChanged at once; other changes are gathered
+        /// and reported once per frame.
         /// </summary>
         public void AddMoney(double value, BudgetItem budgetItem, bool singleEvent = false, bool? isExpense = null)
         {
@@ -173,10 +174,9 @@ namespace QuateRel
                 return;
             }
 
-            var expense = isExpense ?? value < 0;
-            if (!expense && value > 0 && WorldSettings.Current != null)
+            if (isExpense.HasValue)
             {
-                value *= WorldSettings.Current.IncomeMultiplier;
+                value = isExpense.Value ? -Math.Abs(value) : Math.Abs(value);
             }
 
             CurrentBudgetPeriod.Add(budgetItem, value);

@@ -181,7 +181,7 @@ namespace QuateRel.Tracks
 
             var price = vehicle.GetPrice(true);
             vehicle.OnReleasedFromDepot();
-            vehicle.Company?.AddMoney(price, BudgetItem.Vehicles, true, true);
+            vehicle.Company?.AddMoney(price, BudgetItem.Vehicles, true);
             vehicle.Remove();
             VehiclesChanged?.Invoke();
         }
