@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using QuateRel.Audio;
 using QuateRel.AssetManagement;
 using QuateRel.Buildings;
@@ -8,6 +9,7 @@ using QuateRel.Cities;
 using QuateRel.Deposits;
 using QuateRel.Game.UI;
 using QuateRel.Game.UI.Notifications;
+using QuateRel.Game.UI.StorageNetworking;
 using QuateRel.Integrations.Discord;
 using QuateRel.Integrations.Steam;
 using QuateRel.Modding;
@@ -16,7 +18,9 @@ using QuateRel.Researches;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.Tracks;
+using QuateRel.Tracks.Conveyors;
 using QuateRel.UI;
+using QuateRel.Utils;
 using QuateRel.Xmas;
 
 namespace QuateRel.Game
@@ -53,6 +57,18 @@ namespace QuateRel.Game
             Manager<SoundManager>.Initialize();
             RHelper.LoadAll();
 
+            // The camera and the event system come first: the UI, the lighting and the camera
+            // views look them up as soon as they start.
+            if (CameraController.Current == null)
+            {
+                SpawnImmediately(R.Prefabs.Camera);
+            }
+
+            if (EventSystem.current == null)
+            {
+                SpawnImmediately(R.Prefabs.EventSystem);
+            }
+
             UIManager.Initialize();
             UIManager.Current.Interactable = false;
             Manager<XmasManager>.Initialize();
@@ -87,6 +103,9 @@ namespace QuateRel.Game
 
             var target = GameCameraView.Current.Target;
             yield return GameCameraView.Current.GenerateAll(new Xyz(Mathf.RoundToInt(target.x), 0, Mathf.RoundToInt(target.z)), GenerateChunksRadius, ProgressReporter);
+
+            // Held back until Bootstrap ends, since it samples the loaded world and camera.
+            SpawnWithoutPreload(R.Prefabs.AmbientPlayer);
 
             ModManager.Current.OnGameStarting();
             UIManager.Current.CreateFrame<GameUI>().Show();
@@ -165,7 +184,7 @@ namespace QuateRel.Game
             Manager<BiomeManager>.Initialize();
             Manager<RecipeManager>.Initialize();
             LazyManager<ResearchManager>.Current.OnAssetsLoaded();
-            LazyManager<CityStoreSpawner>.Current.OnAssetsLoaded();
+            LazyManager<CityStoreSpawnInfoManager>.Current.OnAssetsLoaded();
             Manager<LightingManager>.Initialize();
             Manager<WindManager>.Initialize();
             Manager<CountersManager>.Initialize();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QuateRel.Buildings;
 using QuateRel.Game.UI;
+using QuateRel.UI;
 using QuateRel.Serialization;
 
 namespace QuateRel.Tracks
@@ -180,7 +181,7 @@ namespace QuateRel.Tracks
 
             var price = vehicle.GetPrice(true);
             vehicle.OnReleasedFromDepot();
-            vehicle.Company?.AddMoney(price, BudgetItem.Vehicles, true, true);
+            vehicle.Company?.AddMoney(price, BudgetItem.Vehicles, true);
             vehicle.Remove();
             VehiclesChanged?.Invoke();
         }
