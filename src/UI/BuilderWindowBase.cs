@@ -563,7 +563,7 @@ namespace QuateRel.UI
                 compare = x.Order.CompareTo(y.Order);
                 if (compare != 0) return compare;
 
-                return Order == Game.UI.BuilderWindowSortingOrder.ASC ? _compare(x, y) : _compare(y, x);
+                return Order == Game.UI.BuilderWindowSortingOrder.Ascending ? _compare(x, y) : _compare(y, x);
             }
         }
 
