@@ -19,7 +19,7 @@ namespace QuateRel.UI.Controls
 				if (_maxWidth != value)
 				{
 					_maxWidth = value;
-					SetDirty();
+					LayoutRebuilder.MarkLayoutForRebuild((RectTransform)transform);
 				}
 			}
 		}
