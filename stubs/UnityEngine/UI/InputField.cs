@@ -18,8 +18,7 @@ namespace UnityEngine.UI {
 
 		public enum LineType {
 			SingleLine,
-			MultiLineSubmit,
-			MultiLineNewline
+			MultiLineSubmit
 		}
 
 		public enum CharacterValidation {
@@ -37,7 +36,7 @@ namespace UnityEngine.UI {
 		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 		[SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
 
-		private bool m_IsFocused;
+		[NonSerialized] private bool m_IsFocused;
 
 		public OnChangeEvent onValueChanged {
 			get { return m_OnValueChanged; }

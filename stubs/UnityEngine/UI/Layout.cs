@@ -84,10 +84,10 @@ namespace UnityEngine.UI {
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
 		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
-		private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
-		private Vector2 m_TotalMinSize;
-		private Vector2 m_TotalPreferredSize;
-		private Vector2 m_TotalFlexibleSize;
+		[NonSerialized] private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
+		[NonSerialized] private Vector2 m_TotalMinSize;
+		[NonSerialized] private Vector2 m_TotalPreferredSize;
+		[NonSerialized] private Vector2 m_TotalFlexibleSize;
 
 		public RectOffset padding { get { return m_Padding; } set { SetProperty(ref m_Padding, value); } }
 
@@ -496,12 +496,12 @@ namespace UnityEngine.UI {
 
 		public static float GetPreferredSize(RectTransform rect, int axis) => axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect);
 
-		public static float GetFlexibleSize(RectTransform rect, int axis) =>
+		internal static float GetFlexibleSize(RectTransform rect, int axis) =>
 			axis == 0 ? GetLayoutProperty(rect, e => e.flexibleWidth, 0f) : GetLayoutProperty(rect, e => e.flexibleHeight, 0f);
 
 		public static float GetMinWidth(RectTransform rect) => GetLayoutProperty(rect, e => e.minWidth, 0f);
 
-		public static float GetMinHeight(RectTransform rect) => GetLayoutProperty(rect, e => e.minHeight, 0f);
+		internal static float GetMinHeight(RectTransform rect) => GetLayoutProperty(rect, e => e.minHeight, 0f);
 
 		public static float GetPreferredWidth(RectTransform rect) =>
 			Mathf.Max(GetLayoutProperty(rect, e => e.minWidth, 0f), GetLayoutProperty(rect, e => e.preferredWidth, 0f));
@@ -549,16 +549,11 @@ namespace UnityEngine.UI {
 
 	/// <summary>
 	/// Runs layout passes: layout input bottom-up, then placement top-down, horizontal before vertical.
-	/// Marked layouts are rebuilt together when the canvases update (Canvas.willRenderCanvases, sent once a
-	/// frame and by Canvas.ForceUpdateCanvases).
+	/// Marked layouts are rebuilt together at the canvas update (see CanvasUpdate).
 	/// </summary>
 	public static class LayoutRebuilder {
 		private static readonly List<RectTransform> s_Marked = new List<RectTransform>();
 		private static bool s_Rebuilding;
-
-		static LayoutRebuilder() {
-			Canvas.willRenderCanvases += RebuildMarked;
-		}
 
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) {
 			if (layoutRoot == null) {
@@ -582,13 +577,14 @@ namespace UnityEngine.UI {
 			if (!s_Marked.Contains(root)) {
 				s_Marked.Add(root);
 			}
+			CanvasUpdate.Ensure();
 		}
 
 		/// <summary>
 		/// Rebuilds every layout marked since the last canvas update. Layouts marked while this runs
 		/// wait for the next update.
 		/// </summary>
-		private static void RebuildMarked() {
+		internal static void RebuildMarked() {
 			if (s_Rebuilding || s_Marked.Count == 0) {
 				return;
 			}

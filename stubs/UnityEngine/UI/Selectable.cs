@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine: Selectable, the base of the interactive controls, with its colour-tint states.
+using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
-	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler {
+	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler {
 		protected enum SelectionState {
 			Normal,
 			Highlighted,
@@ -23,9 +24,9 @@ namespace UnityEngine.UI {
 		[SerializeField]
 		private bool m_Interactable = true;
 
-		private bool _isPointerInside;
-		private bool _isPointerDown;
-		private bool _hasSelection;
+		// Run-time state, not serialized: a copy made by Instantiate starts fresh.
+		[NonSerialized] private bool _isPointerDown;
+		[NonSerialized] private bool _hasSelection;
 
 		public Navigation navigation {
 			get { return m_Navigation; }
@@ -76,9 +77,6 @@ namespace UnityEngine.UI {
 				}
 				if (_hasSelection) {
 					return SelectionState.Selected;
-				}
-				if (_isPointerInside) {
-					return SelectionState.Highlighted;
 				}
 				return SelectionState.Normal;
 			}
@@ -165,20 +163,18 @@ namespace UnityEngine.UI {
 			EvaluateAndTransitionToSelectionState();
 		}
 
-		public virtual void OnPointerEnter(PointerEventData eventData) {
-			_isPointerInside = true;
-			EvaluateAndTransitionToSelectionState();
-		}
-
-		public virtual void OnPointerExit(PointerEventData eventData) {
-			_isPointerInside = false;
-			EvaluateAndTransitionToSelectionState();
-		}
-
 		/// <summary>Called by the EventSystem when another object (or none) becomes selected.</summary>
 		internal virtual void OnSelectionLost() {
 			_hasSelection = false;
 			EvaluateAndTransitionToSelectionState();
+		}
+
+		/// <summary>Without a target graphic, the Graphic on the same object is tinted.</summary>
+		protected override void Awake() {
+			base.Awake();
+			if (m_TargetGraphic == null) {
+				m_TargetGraphic = GetComponent<Graphic>();
+			}
 		}
 
 		protected override void OnEnable() {
@@ -189,7 +185,6 @@ namespace UnityEngine.UI {
 		}
 
 		protected override void OnDisable() {
-			_isPointerInside = false;
 			_isPointerDown = false;
 			_hasSelection = false;
 			if (m_TargetGraphic != null) {
@@ -244,6 +239,6 @@ namespace UnityEngine.UI {
 
 		public Mode mode { get; set; }
 
-		public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
+		internal static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
 	}
 }
