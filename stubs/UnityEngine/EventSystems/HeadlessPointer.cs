@@ -13,7 +13,8 @@ namespace UnityEngine.EventSystems {
 		/// editing). Returns whether a click handler received the click.
 		/// Nothing is sent (and false returned) where Unity's pointer could not reach target: when there
 		/// is no enabled EventSystem, target is inactive, a CanvasGroup above it does not block raycasts,
-		/// or no enabled GraphicRaycaster sits on a Canvas at or above it.
+		/// its nearest Canvas has no enabled GraphicRaycaster, or an ICanvasRaycastFilter at or above it
+		/// rejects the screen point of its centre.
 		/// </summary>
 		public static bool Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left) {
 			EventSystem eventSystem = EventSystem.current;
@@ -57,7 +58,9 @@ namespace UnityEngine.EventSystems {
 
 		/// <summary>
 		/// Whether a graphic raycast can reach t: no CanvasGroup above it (up to one that ignores its
-		/// parents) stops blocking raycasts, and its nearest Canvas has an enabled GraphicRaycaster.
+		/// parents) stops blocking raycasts, its nearest Canvas has an enabled GraphicRaycaster, and the
+		/// ICanvasRaycastFilter components at and above it (up to a canvas that overrides sorting) accept
+		/// the screen point of t's centre.
 		/// </summary>
 		private static bool IsReachable(Transform t) {
 			for (Transform current = t; current != null; current = current.parent) {
@@ -77,14 +80,41 @@ namespace UnityEngine.EventSystems {
 					break;
 				}
 			}
+			GraphicRaycaster raycaster = null;
 			for (Transform current = t; current != null; current = current.parent) {
 				Canvas canvas = current.GetComponent<Canvas>();
 				if (canvas != null && canvas.isActiveAndEnabled) {
-					GraphicRaycaster raycaster = current.GetComponent<GraphicRaycaster>();
-					return raycaster != null && raycaster.isActiveAndEnabled;
+					raycaster = current.GetComponent<GraphicRaycaster>();
+					break;
 				}
 			}
-			return false;
+			if (raycaster == null || !raycaster.isActiveAndEnabled) {
+				return false;
+			}
+			Camera eventCamera = raycaster.eventCamera;
+			RectTransform rect = t as RectTransform;
+			Vector3 center = rect != null ? rect.TransformPoint(rect.rect.center) : t.position;
+			Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(eventCamera, center);
+			for (Transform current = t; current != null; current = current.parent) {
+				foreach (Component component in current.GetComponents<Component>()) {
+					ICanvasRaycastFilter filter = component as ICanvasRaycastFilter;
+					if (filter == null) {
+						continue;
+					}
+					Behaviour behaviour = component as Behaviour;
+					if (behaviour != null && !behaviour.enabled) {
+						continue;
+					}
+					if (!filter.IsRaycastLocationValid(screenPoint, eventCamera)) {
+						return false;
+					}
+				}
+				Canvas canvas = current.GetComponent<Canvas>();
+				if (canvas != null && canvas.overrideSorting) {
+					break;
+				}
+			}
+			return true;
 		}
 	}
 }
