@@ -42,7 +42,6 @@ namespace UnityEngine {
 			}
 		}
 
-
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		static string s_PersistentDataPath;
@@ -55,20 +54,8 @@ namespace UnityEngine {
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isFocused { get; internal set; } = true;
-		public static bool runInBackground { get; set; } = true;
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; internal set; } = "1.0";
-		public static string productName { get; internal set; } = "QuateRel";
-		public static string companyName { get; internal set; } = "";
-		public static string unityVersion { get { return "stand-in"; } }
-
-		public static RuntimePlatform platform {
-			get {
-				if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
-				if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
-				return RuntimePlatform.LinuxPlayer;
-			}
-		}
 
 		// The folder for saves and settings: QUATEREL_DATA if set, else HeadlessHost.SetPersistentDataPath, else ~/.quaterel.
 		public static string persistentDataPath {
@@ -87,9 +74,6 @@ namespace UnityEngine {
 		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
 
 		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), productName); } }
 
 		internal static void RaiseLog(string condition, string stackTrace, LogType type) {
 			logMessageReceived?.Invoke(condition, stackTrace, type);

@@ -69,16 +69,12 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
 	public sealed class CreateAssetMenuAttribute : Attribute {
 		public string menuName { get; set; }
-		public string fileName { get; set; }
-		public int order { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
 	public sealed class AddComponentMenu : Attribute {
 		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
 		public string componentMenu { get; private set; }
-		public int componentOrder { get; private set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]

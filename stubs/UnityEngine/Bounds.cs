@@ -32,12 +32,7 @@ namespace UnityEngine {
 			Vector3 mn = min, mx = max;
 			return point.x >= mn.x && point.x <= mx.x && point.y >= mn.y && point.y <= mx.y && point.z >= mn.z && point.z <= mx.z;
 		}
-		public bool Intersects(Bounds bounds) {
-			Vector3 mn = min, mx = max, bmn = bounds.min, bmx = bounds.max;
-			return mn.x <= bmx.x && mx.x >= bmn.x && mn.y <= bmx.y && mx.y >= bmn.y && mn.z <= bmx.z && mx.z >= bmn.z;
-		}
 		public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
-		public float SqrDistance(Vector3 point) { return (ClosestPoint(point) - point).sqrMagnitude; }
 
 		public bool IntersectRay(Ray ray) { float d; return IntersectRay(ray, out d); }
 		public bool IntersectRay(Ray ray, out float distance) {
@@ -98,9 +93,6 @@ namespace UnityEngine {
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
 		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 
-		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
-		public bool GetSide(Vector3 point) { return GetDistanceToPoint(point) > 0f; }
-		public Vector3 ClosestPointOnPlane(Vector3 point) { return point - m_Normal * GetDistanceToPoint(point); }
 		public bool Raycast(Ray ray, out float enter) {
 			float vdot = Vector3.Dot(ray.direction, m_Normal);
 			float ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;

@@ -27,25 +27,13 @@ namespace UnityEngine {
 
 		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }
-		public float planeDistance { get; set; } = 100f;
 		public float scaleFactor { get; set; } = 1f;
 		public float referencePixelsPerUnit { get; set; } = 100f;
 		public bool pixelPerfect { get; set; }
 		public bool overrideSorting { get; set; }
 		public bool overridePixelPerfect { get; set; }
 		public int sortingOrder { get; set; }
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int targetDisplay { get; set; }
 		public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-
-		public bool isRootCanvas {
-			get {
-				for (Transform t = transform.parent; t != null; t = t.parent)
-					if (t.GetComponent<Canvas>() != null) return false;
-				return true;
-			}
-		}
 
 		public Canvas rootCanvas {
 			get {
@@ -56,10 +44,6 @@ namespace UnityEngine {
 				}
 				return root;
 			}
-		}
-
-		public Rect pixelRect {
-			get { return new Rect(0f, 0f, Screen.width, Screen.height); }
 		}
 
 		public static void ForceUpdateCanvases() { SendWillRenderCanvases(); }
@@ -77,17 +61,11 @@ namespace UnityEngine {
 		Mesh m_Mesh;
 		Texture m_Texture;
 
-		public bool cull { get; set; }
-		public bool cullTransparentMesh { get; set; }
-		public bool hasMoved { get { return false; } }
-		public int absoluteDepth { get { return -1; } }
 		public int materialCount { get { return m_Materials.Count; } set { while (m_Materials.Count < value) m_Materials.Add(null); if (m_Materials.Count > value) m_Materials.RemoveRange(value, m_Materials.Count - value); } }
-		public int popMaterialCount { get; set; }
 
 		public void SetColor(Color color) { m_Color = color; }
 		public Color GetColor() { return m_Color; }
 		public void SetAlpha(float alpha) { m_Alpha = alpha; }
-		public float GetAlpha() { return m_Alpha; }
 		public float GetInheritedAlpha() {
 			float alpha = m_Alpha;
 			for (Transform t = transform; t != null; t = t.parent) {
@@ -98,7 +76,6 @@ namespace UnityEngine {
 		}
 
 		public void SetMesh(Mesh mesh) { m_Mesh = mesh; }
-		public Mesh GetMesh() { return m_Mesh; }
 		public void SetMaterial(Material material, int index) {
 			if (materialCount <= index) materialCount = index + 1;
 			m_Materials[index] = material;

@@ -9,7 +9,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject?.transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
 		public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
@@ -17,21 +16,15 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public bool TryGetComponent<T>(out T component) { return m_GameObject.TryGetComponent(out component); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-		public void GetComponents<T>(List<T> results) { m_GameObject.GetComponents(results); }
 		public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 		public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void GetComponentsInChildren<T>(List<T> results) { m_GameObject.GetComponentsInChildren(results); }
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { m_GameObject.GetComponentsInChildren(includeInactive, results); }
 		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-		public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
 		public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>() { return m_GameObject.GetComponentsInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
-		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) { m_GameObject.GetComponentsInParent(includeInactive, results); }
 
 		internal override void DestroyNow() {
 			if (m_Destroyed) return;
@@ -71,8 +64,6 @@ namespace UnityEngine {
 		internal Action m_Update;
 		internal Action m_LateUpdate;
 		internal Action m_FixedUpdate;
-
-		public bool useGUILayout { get; set; } = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (routine == null) throw new NullReferenceException("routine is null");
@@ -121,10 +112,5 @@ namespace UnityEngine {
 				yield return new WaitForSeconds(repeatRate);
 			}
 		}
-		public void CancelInvoke() { CoroutineScheduler.StopInvokes(this, null); }
-		public void CancelInvoke(string methodName) { CoroutineScheduler.StopInvokes(this, methodName); }
-		public bool IsInvoking(string methodName) { return CoroutineScheduler.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -69,7 +69,6 @@ namespace UnityEngine {
 	// An operation that completes later (scene loads, web requests, resource requests).
 	public class AsyncOperation : YieldInstruction {
 		bool m_IsDone;
-		Action<AsyncOperation> m_Completed;
 
 		// An operation finished on another thread is completed here, on the thread that asks.
 		internal Func<bool> m_Poll;
@@ -80,24 +79,11 @@ namespace UnityEngine {
 			}
 		}
 		public float progress { get; internal set; }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
-
-		public event Action<AsyncOperation> completed {
-			add {
-				if (isDone) value(this);
-				else m_Completed += value;
-			}
-			remove { m_Completed -= value; }
-		}
 
 		internal void Complete() {
 			if (m_IsDone) return;
 			progress = 1f;
 			m_IsDone = true;
-			Action<AsyncOperation> handlers = m_Completed;
-			m_Completed = null;
-			handlers?.Invoke(this);
 		}
 	}
 
@@ -195,19 +181,6 @@ namespace UnityEngine {
 			foreach (Coroutine co in s_Running)
 				if (ReferenceEquals(co.m_Owner, owner) && !co.m_Done
 					&& (co.m_MethodName == null || !co.m_MethodName.StartsWith("__invoke:", StringComparison.Ordinal))) Finish(co);
-		}
-
-		internal static void StopInvokes(MonoBehaviour owner, string methodName) {
-			foreach (Coroutine co in s_Running)
-				if (ReferenceEquals(co.m_Owner, owner) && !co.m_Done && co.m_MethodName != null
-					&& co.m_MethodName.StartsWith("__invoke:", StringComparison.Ordinal)
-					&& (methodName == null || co.m_MethodName == "__invoke:" + methodName)) Finish(co);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName) {
-			foreach (Coroutine co in s_Running)
-				if (ReferenceEquals(co.m_Owner, owner) && !co.m_Done && co.m_MethodName == "__invoke:" + methodName) return true;
-			return false;
 		}
 	}
 }

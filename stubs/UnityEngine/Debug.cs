@@ -16,8 +16,6 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static bool isDebugBuild { get { return true; } }
-
 		static readonly Logger s_Logger = new Logger();
 		public static ILogger unityLogger { get { return s_Logger; } }
 
@@ -36,13 +34,10 @@ namespace UnityEngine {
 
 		public static void Log(object message) { Write(LogType.Log, message, null); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message, context); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, context); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
 		public static void LogError(object message) { Write(LogType.Error, message, null); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message, context); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
 
 		public static void LogException(Exception exception) { LogException(exception, null); }
 		public static void LogException(Exception exception, Object context) {
@@ -60,7 +55,5 @@ namespace UnityEngine {
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-
-		public static void Break() { }
 	}
 }

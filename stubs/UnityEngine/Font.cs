@@ -17,14 +17,10 @@ namespace UnityEngine {
 		public static event Action<Font> textureRebuilt;
 
 		public Material material { get; set; }
-		public string[] fontNames { get; set; }
-		public bool dynamic { get { return true; } }
 		public int fontSize { get; internal set; } = 16;
-		public int lineHeight { get { return fontSize; } }
 
 		public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname) { fontSize = size }; }
 
-		public bool HasCharacter(char c) { return true; }
 		public void RequestCharactersInTexture(string characters) { }
 		public void RequestCharactersInTexture(string characters, int size) { }
 		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }

@@ -159,10 +159,6 @@ namespace UnityEngine {
 		}
 
 		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
-		public void GetComponents<T>(List<T> results) {
-			results.Clear();
-			results.AddRange(m_Components.Where(c => !c.m_Destroyed).OfType<T>());
-		}
 		public Component[] GetComponents(Type type) {
 			return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
 		}
@@ -224,14 +220,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) {
-			return SelfAndAncestors(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-		}
-		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) {
-			results.Clear();
-			results.AddRange(GetComponentsInParent<T>(includeInactive));
-		}
 
 		// A primitive with a mesh, renderer and collider; the quad's mesh is built, other shapes get their unit bounds.
 		public static GameObject CreatePrimitive(PrimitiveType type) {
@@ -271,12 +259,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return AllLive().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-		}
-
 		internal override void DestroyNow() {
 			if (m_Destroyed) return;
 			if (activeInHierarchy) PlayerLoop.HierarchyActiveChanged(this, false);
@@ -294,12 +276,9 @@ namespace UnityEngine {
 	}
 
 	public class MissingReferenceException : Exception {
-		public MissingReferenceException() { }
 		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class UnassignedReferenceException : Exception {
-		public UnassignedReferenceException() { }
-		public UnassignedReferenceException(string message) : base(message) { }
 	}
 }

@@ -5,27 +5,18 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public sealed class Shader : Object {
 		static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
-		static readonly List<string> s_Names = new List<string>();
 		static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
 		static readonly HashSet<string> s_GlobalKeywords = new HashSet<string>();
 		internal static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
 
-		public int renderQueue { get; set; } = 2000;
-		public bool isSupported { get { return true; } }
-		public static int globalMaximumLOD { get; set; } = int.MaxValue;
-		public int maximumLOD { get; set; } = int.MaxValue;
-
 		public static int PropertyToID(string name) {
 			int id;
 			if (!s_Ids.TryGetValue(name, out id)) {
-				id = s_Names.Count + 1;
+				id = s_Ids.Count + 1;
 				s_Ids[name] = id;
-				s_Names.Add(name);
 			}
 			return id;
 		}
-
-		internal static string IDToName(int id) { return id > 0 && id <= s_Names.Count ? s_Names[id - 1] : null; }
 
 		// There are no compiled shaders here: every name finds a shader of that name.
 		public static Shader Find(string name) {
@@ -43,17 +34,13 @@ namespace UnityEngine {
 			else s_GlobalKeywords.Remove(keyword.name);
 		}
 		public static void DisableKeyword(string keyword) { s_GlobalKeywords.Remove(keyword); }
-		public static bool IsKeywordEnabled(string keyword) { return s_GlobalKeywords.Contains(keyword); }
 
 		public static void SetGlobalFloat(string name, float value) { s_Globals[PropertyToID(name)] = value; }
 		public static void SetGlobalFloat(int nameID, float value) { s_Globals[nameID] = value; }
-		public static void SetGlobalInt(string name, int value) { s_Globals[PropertyToID(name)] = (float)value; }
-		public static void SetGlobalInt(int nameID, int value) { s_Globals[nameID] = (float)value; }
 		public static void SetGlobalColor(string name, Color value) { s_Globals[PropertyToID(name)] = (Vector4)value; }
 		public static void SetGlobalColor(int nameID, Color value) { s_Globals[nameID] = (Vector4)value; }
 		public static void SetGlobalVector(string name, Vector4 value) { s_Globals[PropertyToID(name)] = value; }
 		public static void SetGlobalVector(int nameID, Vector4 value) { s_Globals[nameID] = value; }
-		public static void SetGlobalMatrix(string name, Matrix4x4 value) { s_Globals[PropertyToID(name)] = value; }
 		public static void SetGlobalMatrix(int nameID, Matrix4x4 value) { s_Globals[nameID] = value; }
 		public static void SetGlobalTexture(string name, Texture value) { s_Globals[PropertyToID(name)] = value; }
 		public static void SetGlobalTexture(int nameID, Texture value) { s_Globals[nameID] = value; }
@@ -63,8 +50,6 @@ namespace UnityEngine {
 		public static Vector4 GetGlobalVector(int nameID) { object v; return s_Globals.TryGetValue(nameID, out v) && v is Vector4 f ? f : Vector4.zero; }
 		public static Color GetGlobalColor(string name) { return GetGlobalVector(name); }
 		public static Color GetGlobalColor(int nameID) { return GetGlobalVector(nameID); }
-		public static Texture GetGlobalTexture(string name) { return GetGlobalTexture(PropertyToID(name)); }
-		public static Texture GetGlobalTexture(int nameID) { object v; return s_Globals.TryGetValue(nameID, out v) ? v as Texture : null; }
 	}
 
 	public class Material : Object {
@@ -77,16 +62,6 @@ namespace UnityEngine {
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 		public Material(Material source) { CopyPropertiesFromMaterial(source); shader = source.shader; name = source.name; m_RenderQueue = source.m_RenderQueue; }
 
-		public int renderQueue { get { return m_RenderQueue >= 0 ? m_RenderQueue : shader != null ? shader.renderQueue : 2000; } set { m_RenderQueue = value; } }
-		public bool enableInstancing { get; set; }
-		public MaterialGlobalIlluminationFlags globalIlluminationFlags { get; set; }
-		public int passCount { get { return 1; } }
-
-		public string[] shaderKeywords {
-			get { var a = new string[m_Keywords.Count]; m_Keywords.CopyTo(a); return a; }
-			set { m_Keywords = new HashSet<string>(value ?? new string[0]); }
-		}
-
 		public void CopyPropertiesFromMaterial(Material mat) {
 			m_Properties = new Dictionary<int, object>(mat.m_Properties);
 			m_Keywords = new HashSet<string>(mat.m_Keywords);
@@ -94,7 +69,6 @@ namespace UnityEngine {
 
 		public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
 
 		T Get<T>(int id, T fallback) {
 			object v;
@@ -110,10 +84,6 @@ namespace UnityEngine {
 		public void SetFloat(int nameID, float value) { m_Properties[nameID] = value; }
 		public float GetFloat(string name) { return Get(Shader.PropertyToID(name), 0f); }
 		public float GetFloat(int nameID) { return Get(nameID, 0f); }
-		public void SetInt(string name, int value) { SetFloat(name, value); }
-		public void SetInt(int nameID, int value) { SetFloat(nameID, value); }
-		public int GetInt(string name) { return (int)GetFloat(name); }
-		public int GetInt(int nameID) { return (int)GetFloat(nameID); }
 		public void SetColor(string name, Color value) { m_Properties[Shader.PropertyToID(name)] = (Vector4)value; }
 		public void SetColor(int nameID, Color value) { m_Properties[nameID] = (Vector4)value; }
 		public Color GetColor(string name) { return Get(Shader.PropertyToID(name), Vector4.zero); }
@@ -121,35 +91,15 @@ namespace UnityEngine {
 		public void SetVector(string name, Vector4 value) { m_Properties[Shader.PropertyToID(name)] = value; }
 		public void SetVector(int nameID, Vector4 value) { m_Properties[nameID] = value; }
 		public Vector4 GetVector(string name) { return Get(Shader.PropertyToID(name), Vector4.zero); }
-		public Vector4 GetVector(int nameID) { return Get(nameID, Vector4.zero); }
-		public void SetMatrix(string name, Matrix4x4 value) { m_Properties[Shader.PropertyToID(name)] = value; }
-		public void SetMatrix(int nameID, Matrix4x4 value) { m_Properties[nameID] = value; }
-		public Matrix4x4 GetMatrix(string name) { return Get(Shader.PropertyToID(name), Matrix4x4.identity); }
-		public Matrix4x4 GetMatrix(int nameID) { return Get(nameID, Matrix4x4.identity); }
 		public void SetTexture(string name, Texture value) { m_Properties[Shader.PropertyToID(name)] = value; }
 		public void SetTexture(int nameID, Texture value) { m_Properties[nameID] = value; }
 		public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
 		public Texture GetTexture(int nameID) { object v; return m_Properties.TryGetValue(nameID, out v) ? v as Texture : null; }
-		public void SetFloatArray(string name, float[] values) { m_Properties[Shader.PropertyToID(name)] = (float[])values.Clone(); }
-		public void SetFloatArray(int nameID, float[] values) { m_Properties[nameID] = (float[])values.Clone(); }
-		public void SetVectorArray(string name, Vector4[] values) { m_Properties[Shader.PropertyToID(name)] = (Vector4[])values.Clone(); }
-		public void SetVectorArray(int nameID, Vector4[] values) { m_Properties[nameID] = (Vector4[])values.Clone(); }
-		public void SetColorArray(string name, Color[] values) { m_Properties[Shader.PropertyToID(name)] = (Color[])values.Clone(); }
-		public void SetMatrixArray(string name, Matrix4x4[] values) { m_Properties[Shader.PropertyToID(name)] = (Matrix4x4[])values.Clone(); }
-		public void SetMatrixArray(int nameID, Matrix4x4[] values) { m_Properties[nameID] = (Matrix4x4[])values.Clone(); }
 
 		const string MainTex = "_MainTex";
 		const string MainColor = "_Color";
 		public Texture mainTexture { get { return GetTexture(MainTex); } set { SetTexture(MainTex, value); } }
 		public Color color { get { return HasProperty(MainColor) ? GetColor(MainColor) : Color.white; } set { SetColor(MainColor, value); } }
-		public Vector2 mainTextureOffset {
-			get { Vector4 st = GetVector(MainTex + "_ST"); return new Vector2(st.z, st.w); }
-			set { Vector4 st = HasProperty(MainTex + "_ST") ? GetVector(MainTex + "_ST") : new Vector4(1f, 1f, 0f, 0f); SetVector(MainTex + "_ST", new Vector4(st.x, st.y, value.x, value.y)); }
-		}
-		public Vector2 mainTextureScale {
-			get { Vector4 st = HasProperty(MainTex + "_ST") ? GetVector(MainTex + "_ST") : new Vector4(1f, 1f, 0f, 0f); return new Vector2(st.x, st.y); }
-			set { Vector4 st = GetVector(MainTex + "_ST"); SetVector(MainTex + "_ST", new Vector4(value.x, value.y, st.z, st.w)); }
-		}
 
 		public void SetTextureScale(string name, Vector2 value) {
 			string st = name + "_ST";

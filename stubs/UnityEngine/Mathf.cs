@@ -5,7 +5,6 @@ namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
@@ -13,10 +12,6 @@ namespace UnityEngine {
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int v) { return Math.Abs(v); }
@@ -49,7 +44,6 @@ namespace UnityEngine {
 			return m;
 		}
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Exp(float power) { return (float)Math.Exp(power); }
 		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
 		public static float Log(float f) { return (float)Math.Log(f); }
 		public static float Log10(float f) { return (float)Math.Log10(f); }
@@ -65,24 +59,9 @@ namespace UnityEngine {
 		public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-		public static float LerpAngle(float a, float b, float t) {
-			float delta = Repeat(b - a, 360f);
-			if (delta > 180f) delta -= 360f;
-			return a + delta * Clamp01(t);
-		}
 		public static float MoveTowards(float current, float target, float maxDelta) {
 			if (Math.Abs(target - current) <= maxDelta) return target;
 			return current + Math.Sign(target - current) * maxDelta;
-		}
-		public static float MoveTowardsAngle(float current, float target, float maxDelta) {
-			float delta = DeltaAngle(current, target);
-			if (-maxDelta < delta && delta < maxDelta) return target;
-			return MoveTowards(current, current + delta, maxDelta);
-		}
-		public static float SmoothStep(float from, float to, float t) {
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
 		}
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime) {
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
@@ -127,27 +106,7 @@ namespace UnityEngine {
 		public static bool Approximately(float a, float b) {
 			return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
 		}
-		public static bool IsPowerOfTwo(int value) { return value > 0 && (value & (value - 1)) == 0; }
-		public static int NextPowerOfTwo(int value) {
-			if (value <= 0) return 0;
-			int p = 1;
-			while (p < value) p <<= 1;
-			return p;
-		}
-		public static int ClosestPowerOfTwo(int value) {
-			int next = NextPowerOfTwo(value);
-			int prev = next >> 1;
-			return value - prev < next - value ? prev : next;
-		}
 		public static float PerlinNoise(float x, float y) { return Noise.Perlin(x, y); }
-		public static float GammaToLinearSpace(float value) {
-			if (value <= 0.04045f) return value / 12.92f;
-			return Pow((value + 0.055f) / 1.055f, 2.4f);
-		}
-		public static float LinearToGammaSpace(float value) {
-			if (value <= 0.0031308f) return value * 12.92f;
-			return 1.055f * Pow(value, 1f / 2.4f) - 0.055f;
-		}
 	}
 
 	// Gradient noise for Mathf.PerlinNoise: a fixed permutation, result in 0..1.

@@ -48,12 +48,8 @@ namespace UnityEngine {
 		}
 
 		public Vector4 GetColumn(int index) { return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]); }
-		public Vector4 GetRow(int index) { return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]); }
 		public void SetColumn(int index, Vector4 column) {
 			this[0, index] = column.x; this[1, index] = column.y; this[2, index] = column.z; this[3, index] = column.w;
-		}
-		public void SetRow(int index, Vector4 row) {
-			this[index, 0] = row.x; this[index, 1] = row.y; this[index, 2] = row.z; this[index, 3] = row.w;
 		}
 
 		public static Matrix4x4 Translate(Vector3 vector) {
@@ -71,7 +67,6 @@ namespace UnityEngine {
 			return new Matrix4x4(new Vector4(c0.x, c0.y, c0.z, 0f), new Vector4(c1.x, c1.y, c1.z, 0f), new Vector4(c2.x, c2.y, c2.z, 0f), new Vector4(0f, 0f, 0f, 1f));
 		}
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return Translate(pos) * Rotate(q) * Scale(s); }
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
 
 		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs) {
 			var r = new Matrix4x4();
@@ -107,14 +102,6 @@ namespace UnityEngine {
 				m00 * vector.x + m01 * vector.y + m02 * vector.z,
 				m10 * vector.x + m11 * vector.y + m12 * vector.z,
 				m20 * vector.x + m21 * vector.y + m22 * vector.z);
-		}
-
-		public Matrix4x4 transpose {
-			get {
-				var r = new Matrix4x4();
-				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i];
-				return r;
-			}
 		}
 
 		public Matrix4x4 inverse { get { return Inverse(this); } }

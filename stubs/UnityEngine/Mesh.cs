@@ -23,8 +23,6 @@ namespace UnityEngine {
 		public Mesh() { }
 
 		public Bounds bounds { get; set; }
-		public bool isReadable { get { return true; } }
-		public int vertexCount { get { return m_Vertices.Length; } }
 
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = Copy(value); } }
 		public Vector3[] normals { get { return (Vector3[])m_Normals.Clone(); } set { m_Normals = Copy(value); } }
@@ -36,8 +34,6 @@ namespace UnityEngine {
 		}
 		public Vector2[] uv { get { return (Vector2[])m_UVs[0].Clone(); } set { m_UVs[0] = Copy(value); } }
 		public Vector2[] uv2 { get { return (Vector2[])m_UVs[1].Clone(); } set { m_UVs[1] = Copy(value); } }
-		public Vector2[] uv3 { get { return (Vector2[])m_UVs[2].Clone(); } set { m_UVs[2] = Copy(value); } }
-		public Vector2[] uv4 { get { return (Vector2[])m_UVs[3].Clone(); } set { m_UVs[3] = Copy(value); } }
 
 		static T[] Copy<T>(T[] value) { return value == null ? new T[0] : (T[])value.Clone(); }
 		static T[] Copy<T>(List<T> value) { return value == null ? new T[0] : value.ToArray(); }
@@ -68,16 +64,10 @@ namespace UnityEngine {
 			}
 		}
 
-		public int[] GetTriangles(int submesh) { return (int[])m_SubMeshes[submesh].Clone(); }
-		public void GetTriangles(List<int> triangles, int submesh) { triangles.Clear(); triangles.AddRange(m_SubMeshes[submesh]); }
-		public int[] GetIndices(int submesh) { return GetTriangles(submesh); }
-		public MeshTopology GetTopology(int submesh) { return m_Topologies[submesh]; }
-
 		public void SetTriangles(int[] triangles, int submesh) { SetTriangles(triangles, submesh, true); }
 		public void SetTriangles(int[] triangles, int submesh, bool calculateBounds) { SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds); }
 		public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(Copy(triangles), submesh, true); }
 		public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds) { SetTriangles(Copy(triangles), submesh, calculateBounds); }
-		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { SetIndices(indices, topology, submesh, true); }
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds) {
 			if (submesh >= subMeshCount) subMeshCount = submesh + 1;
 			m_SubMeshes[submesh] = Copy(indices);
@@ -90,15 +80,11 @@ namespace UnityEngine {
 		public void GetVertices(List<Vector3> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
 		public void SetNormals(List<Vector3> inNormals) { m_Normals = Copy(inNormals); }
 		public void SetNormals(Vector3[] inNormals) { m_Normals = Copy(inNormals); }
-		public void GetNormals(List<Vector3> normals) { normals.Clear(); normals.AddRange(m_Normals); }
-		public void SetTangents(List<Vector4> inTangents) { m_Tangents = Copy(inTangents); }
 		public void SetColors(List<Color> inColors) { m_Colors = Copy(inColors); }
 		public void SetColors(Color[] inColors) { m_Colors = Copy(inColors); }
 		public void SetColors(List<Color32> inColors) { colors32 = inColors == null ? null : inColors.ToArray(); }
-		public void GetColors(List<Color> colors) { colors.Clear(); colors.AddRange(m_Colors); }
 		public void SetUVs(int channel, List<Vector2> uvs) { m_UVs[channel] = Copy(uvs); }
 		public void SetUVs(int channel, Vector2[] uvs) { m_UVs[channel] = Copy(uvs); }
-		public void GetUVs(int channel, List<Vector2> uvs) { uvs.Clear(); uvs.AddRange(m_UVs[channel]); }
 
 		public void Clear() { Clear(true); }
 		public void Clear(bool keepVertexLayout) {
@@ -172,11 +158,6 @@ namespace UnityEngine {
 			RecalculateBounds();
 		}
 
-		public void RecalculateTangents() { m_Tangents = new Vector4[m_Vertices.Length]; }
-
-		// Uploading to the graphics card: nothing to do here.
-		public void UploadMeshData(bool markNoLongerReadable) { }
 		public void MarkDynamic() { }
-		public void Optimize() { }
 	}
 }

@@ -12,9 +12,16 @@ namespace UnityEngine {
 		internal bool m_Destroyed;
 		internal bool m_DestroyQueued;
 
+		// A component shares its GameObject's name.
 		public string name {
-			get { return m_Name; }
-			set { m_Name = value ?? ""; }
+			get {
+				if (this is Component c && !ReferenceEquals(c.m_GameObject, null)) return c.m_GameObject.name;
+				return m_Name;
+			}
+			set {
+				if (this is Component c && !ReferenceEquals(c.m_GameObject, null)) c.m_GameObject.name = value;
+				else m_Name = value ?? "";
+			}
 		}
 
 		public HideFlags hideFlags { get; set; }
@@ -29,7 +36,7 @@ namespace UnityEngine {
 			if (other == null) return !IsAlive(this);
 			return ReferenceEquals(this, other);
 		}
-		public override string ToString() { return m_Name + " (" + GetType().FullName + ")"; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
 
@@ -79,14 +86,8 @@ namespace UnityEngine {
 				if (type.IsInstanceOfType(so)) yield return so;
 		}
 
-		public static Object FindObjectOfType(Type type) { return EnumerateObjects(type, false).FirstOrDefault(); }
-		public static Object FindObjectOfType(Type type, bool includeInactive) { return EnumerateObjects(type, includeInactive).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)EnumerateObjects(typeof(T), false).FirstOrDefault(); }
-		public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)EnumerateObjects(typeof(T), includeInactive).FirstOrDefault(); }
-		public static Object[] FindObjectsOfType(Type type) { return EnumerateObjects(type, false).ToArray(); }
-		public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return EnumerateObjects(type, includeInactive).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return EnumerateObjects(typeof(T), false).Cast<T>().ToArray(); }
-		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return EnumerateObjects(typeof(T), includeInactive).Cast<T>().ToArray(); }
 		public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object {
 			T[] found = EnumerateObjects(typeof(T), false).Cast<T>().ToArray();
 			if (sortMode == FindObjectsSortMode.InstanceID) Array.Sort(found, (a, b) => a.GetInstanceID().CompareTo(b.GetInstanceID()));

@@ -18,7 +18,6 @@ namespace UnityEngine {
 		int m_ParticleCount;
 
 		public bool isPlaying { get { return m_IsPlaying; } }
-		public int particleCount { get { return m_ParticleCount; } }
 
 		public void Play() { m_IsPlaying = true; }
 		public void Stop() { m_IsPlaying = false; }
@@ -105,8 +104,6 @@ namespace UnityEngine {
 			public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; curveMultiplier = 1f; curve = null; }
 			public MinMaxCurve(float multiplier, AnimationCurve curve) { constantMin = constantMax = 0f; curveMultiplier = multiplier; this.curve = curve; }
 
-			public float constant { get { return constantMax; } set { constantMin = constantMax = value; } }
-
 			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
 		}
 
@@ -115,10 +112,8 @@ namespace UnityEngine {
 			public Gradient gradient;
 
 			public MinMaxGradient(Color color) { this.color = color; gradient = null; }
-			public MinMaxGradient(Gradient gradient) { color = Color.white; this.gradient = gradient; }
 
 			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
-			public static implicit operator MinMaxGradient(Gradient gradient) { return new MinMaxGradient(gradient); }
 		}
 	}
 

@@ -55,9 +55,6 @@ namespace UnityEngine {
 			return self.Overlaps(other);
 		}
 
-		public static Vector2 NormalizedToPoint(Rect rect, Vector2 normalizedRectCoordinates) {
-			return new Vector2(Mathf.Lerp(rect.x, rect.xMax, normalizedRectCoordinates.x), Mathf.Lerp(rect.y, rect.yMax, normalizedRectCoordinates.y));
-		}
 		public static Vector2 PointToNormalized(Rect rect, Vector2 point) {
 			return new Vector2(Mathf.InverseLerp(rect.x, rect.xMax, point.x), Mathf.InverseLerp(rect.y, rect.yMax, point.y));
 		}
@@ -80,7 +77,6 @@ namespace UnityEngine {
 		int m_Height;
 
 		public RectInt(int xMin, int yMin, int width, int height) { m_XMin = xMin; m_YMin = yMin; m_Width = width; m_Height = height; }
-		public RectInt(Vector2Int position, Vector2Int size) { m_XMin = position.x; m_YMin = position.y; m_Width = size.x; m_Height = size.y; }
 
 		public int x { get { return m_XMin; } set { m_XMin = value; } }
 		public int y { get { return m_YMin; } set { m_YMin = value; } }

@@ -47,10 +47,6 @@ namespace UnityEngine {
 				localPosition = new Vector3(p.x, p.y, localPosition.z);
 			}
 		}
-		public Vector3 anchoredPosition3D {
-			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-			set { anchoredPosition = new Vector2(value.x, value.y); localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-		}
 
 		Vector2 ParentSize() {
 			return parent is RectTransform p ? p.rect.size : Vector2.zero;
@@ -128,8 +124,6 @@ namespace UnityEngine {
 			GetLocalCorners(fourCornersArray);
 			for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
 		}
-
-		public void ForceUpdateRectTransforms() { }
 
 		void Changed() {
 			hasChanged = true;

@@ -44,7 +44,6 @@ namespace UnityEngine {
 				m_Materials[0] = value;
 			}
 		}
-		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
 
 		// Reading material gives this renderer its own copy of the shared material, as in the engine.
 		public Material material {

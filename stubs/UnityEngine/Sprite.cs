@@ -9,7 +9,6 @@ namespace UnityEngine {
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Rect textureRect { get { return rect; } }
-		public Vector2 textureRectOffset { get { return Vector2.zero; } }
 		public Vector2 pivot { get; private set; }
 		public float pixelsPerUnit { get; private set; } = 100f;
 		public Vector4 border { get; private set; }
@@ -20,8 +19,6 @@ namespace UnityEngine {
 				return new Bounds(new Vector3(center.x, center.y, 0f), new Vector3(size.x, size.y, 0f));
 			}
 		}
-		public bool packed { get { return false; } }
-		public Texture2D associatedAlphaSplitTexture { get { return null; } }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero); }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }

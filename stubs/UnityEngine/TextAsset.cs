@@ -9,7 +9,6 @@ namespace UnityEngine {
 		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
 		public override string ToString() { return text; }
 	}
 }

@@ -45,22 +45,14 @@ namespace UnityEngine {
 		public virtual int height { get { return m_Height; } set { m_Height = value; } }
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; }
-		public TextureWrapMode wrapModeU { get { return wrapMode; } set { wrapMode = value; } }
-		public TextureWrapMode wrapModeV { get { return wrapMode; } set { wrapMode = value; } }
-		public int anisoLevel { get; set; } = 1;
 		public float mipMapBias { get; set; }
 		public int mipmapCount { get; protected set; } = 1;
-		public Vector2 texelSize { get { return new Vector2(m_Width == 0 ? 0f : 1f / m_Width, m_Height == 0 ? 0f : 1f / m_Height); } }
-
-		public IntPtr GetNativeTexturePtr() { return IntPtr.Zero; }
 	}
 
 	public sealed class Texture2D : Texture {
 		Color32[] m_Pixels;
 
 		public TextureFormat format { get; private set; }
-		public bool isReadable { get { return true; } }
-		public bool alphaIsTransparency { get; set; }
 
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height, textureFormat, mipChain, false) { }
@@ -72,16 +64,13 @@ namespace UnityEngine {
 			m_Pixels = new Color32[Math.Max(0, width * height)];
 		}
 
-		static Texture2D s_White, s_Black, s_Gray, s_Normal;
+		static Texture2D s_White;
 		static Texture2D Filled(Color32 c) {
 			var t = new Texture2D(4, 4);
 			for (int i = 0; i < t.m_Pixels.Length; i++) t.m_Pixels[i] = c;
 			return t;
 		}
 		public static Texture2D whiteTexture { get { return s_White ?? (s_White = Filled(new Color32(255, 255, 255, 255))); } }
-		public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Filled(new Color32(0, 0, 0, 255))); } }
-		public static Texture2D grayTexture { get { return s_Gray ?? (s_Gray = Filled(new Color32(128, 128, 128, 255))); } }
-		public static Texture2D normalTexture { get { return s_Normal ?? (s_Normal = Filled(new Color32(128, 128, 255, 255))); } }
 
 		int Index(int x, int y) {
 			x = wrapMode == TextureWrapMode.Repeat ? ((x % m_Width) + m_Width) % m_Width : Mathf.Clamp(x, 0, m_Width - 1);
@@ -92,15 +81,6 @@ namespace UnityEngine {
 		public Color GetPixel(int x, int y) {
 			if (m_Width == 0 || m_Height == 0) return Color.clear;
 			return m_Pixels[Index(x, y)];
-		}
-		public Color GetPixelBilinear(float u, float v) {
-			if (m_Width == 0 || m_Height == 0) return Color.clear;
-			float x = u * m_Width - 0.5f, y = v * m_Height - 0.5f;
-			int x0 = (int)Math.Floor(x), y0 = (int)Math.Floor(y);
-			float fx = x - x0, fy = y - y0;
-			Color a = Color.LerpUnclamped(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx);
-			Color b = Color.LerpUnclamped(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx);
-			return Color.LerpUnclamped(a, b, fy);
 		}
 		public void SetPixel(int x, int y, Color color) {
 			if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
@@ -120,8 +100,6 @@ namespace UnityEngine {
 					result[j * blockWidth + i] = GetPixel(x + i, y + j);
 			return result;
 		}
-		public Color32[] GetPixels32() { return (Color32[])m_Pixels.Clone(); }
-		public Color32[] GetPixels32(int miplevel) { return GetPixels32(); }
 
 		public void SetPixels(Color[] colors) {
 			int n = Math.Min(colors.Length, m_Pixels.Length);
@@ -158,7 +136,6 @@ namespace UnityEngine {
 			m_Pixels = new Color32[width * height];
 			return true;
 		}
-		public bool Reinitialize(int width, int height) { return Resize(width, height); }
 
 		// Reads a PNG file's size and pixels; other image data leaves the texture as it is and returns false.
 		public bool LoadImage(byte[] data) { return LoadImage(data, false); }

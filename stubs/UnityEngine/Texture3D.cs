@@ -2,7 +2,5 @@
 namespace UnityEngine {
 	public sealed class Texture3D : Texture {
 		internal Texture3D() { }
-
-		public int depth { get; private set; }
 	}
 }

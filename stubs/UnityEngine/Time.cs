@@ -15,11 +15,7 @@ namespace UnityEngine {
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float smoothDeltaTime { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
-		public static double realtimeSinceStartupAsDouble { get { return s_Clock.Elapsed.TotalSeconds; } }
-
-		static float s_LevelLoadTime;
 
 		internal static void Advance(float step) {
 			unscaledDeltaTime = step;
@@ -29,7 +25,5 @@ namespace UnityEngine {
 			smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
 			frameCount++;
 		}
-
-		internal static void LevelLoaded() { s_LevelLoadTime = time; }
 	}
 }

@@ -106,11 +106,6 @@ namespace UnityEngine {
 			if (relativeTo == Space.Self) localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
@@ -215,10 +210,6 @@ namespace UnityEngine {
 			return false;
 		}
 
-		public void DetachChildren() {
-			foreach (Transform child in m_Children.ToArray()) child.SetParent(null, true);
-		}
-
 		public int GetSiblingIndex() {
 			if (m_Parent == null) return 0;
 			return m_Parent.m_Children.IndexOf(this);
@@ -242,8 +233,6 @@ namespace UnityEngine {
 	}
 
 	public class UnityException : Exception {
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
-		public UnityException(string message, Exception innerException) : base(message, innerException) { }
 	}
 }

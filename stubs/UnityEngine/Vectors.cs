@@ -56,13 +56,6 @@ namespace UnityEngine {
 		public static float SignedAngle(Vector2 from, Vector2 to) {
 			return Angle(from, to) * Math.Sign(from.x * to.y - from.y * to.x);
 		}
-		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength) {
-			float sq = vector.sqrMagnitude;
-			if (sq > maxLength * maxLength) return vector / (float)Math.Sqrt(sq) * maxLength;
-			return vector;
-		}
-		public static Vector2 Perpendicular(Vector2 inDirection) { return new Vector2(-inDirection.y, inDirection.x); }
-		public static Vector2 Reflect(Vector2 inDirection, Vector2 inNormal) { return -2f * Dot(inNormal, inDirection) * inNormal + inDirection; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -119,7 +112,6 @@ namespace UnityEngine {
 		public Vector3 normalized { get { return Normalize(this); } }
 
 		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-		public void Normalize() { this = Normalize(this); }
 		public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
 		public static Vector3 Normalize(Vector3 value) {
@@ -127,8 +119,6 @@ namespace UnityEngine {
 			if (m > kEpsilon) return value / m;
 			return zero;
 		}
-		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) {
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -136,18 +126,6 @@ namespace UnityEngine {
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(a, b, t); }
 		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			if (ma < kEpsilon || mb < kEpsilon) return LerpUnclamped(a, b, t);
-			Vector3 na = a / ma, nb = b / mb;
-			float dot = Mathf.Clamp(Dot(na, nb), -1f, 1f);
-			float theta = (float)Math.Acos(dot) * t;
-			Vector3 rel = nb - na * dot;
-			if (rel.sqrMagnitude < 1E-12f) return LerpUnclamped(a, b, t);
-			rel = rel.normalized;
-			return (na * (float)Math.Cos(theta) + rel * (float)Math.Sin(theta)) * Mathf.LerpUnclamped(ma, mb, t);
-		}
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
 			Vector3 d = target - current;
 			float dist = d.magnitude;
@@ -169,13 +147,6 @@ namespace UnityEngine {
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal) {
-			float sq = Dot(onNormal, onNormal);
-			if (sq < Mathf.Epsilon) return zero;
-			return onNormal * Dot(vector, onNormal) / sq;
-		}
-		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) { return vector - Project(vector, planeNormal); }
-		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal) { return -2f * Dot(inNormal, inDirection) * inNormal + inDirection; }
 		public static float Angle(Vector3 from, Vector3 to) {
 			float denom = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
 			if (denom < 1E-15f) return 0f;
@@ -184,11 +155,6 @@ namespace UnityEngine {
 		public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis) {
 			float angle = Angle(from, to);
 			return Dot(axis, Cross(from, to)) < 0f ? -angle : angle;
-		}
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength) {
-			float sq = vector.sqrMagnitude;
-			if (sq > maxLength * maxLength) return vector / (float)Math.Sqrt(sq) * maxLength;
-			return vector;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -302,7 +268,6 @@ namespace UnityEngine {
 		public static bool operator ==(Vector2Int a, Vector2Int b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator !=(Vector2Int a, Vector2Int b) { return !(a == b); }
 		public static implicit operator Vector2(Vector2Int v) { return new Vector2(v.x, v.y); }
-		public static explicit operator Vector3Int(Vector2Int v) { return new Vector3Int(v.x, v.y, 0); }
 
 		public override bool Equals(object other) { return other is Vector2Int v && Equals(v); }
 		public bool Equals(Vector2Int other) { return x == other.x && y == other.y; }
@@ -318,11 +283,6 @@ namespace UnityEngine {
 
 		public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3Int(int x, int y) { this.x = x; this.y = y; z = 0; }
-
-		public int this[int index] {
-			get { switch (index) { case 0: return x; case 1: return y; case 2: return z; default: throw new IndexOutOfRangeException("Invalid Vector3Int index"); } }
-			set { switch (index) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new IndexOutOfRangeException("Invalid Vector3Int index"); } }
-		}
 
 		public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
 		public static Vector3Int one { get { return new Vector3Int(1, 1, 1); } }

@@ -54,7 +54,6 @@ namespace UnityEngine.Rendering {
 		readonly List<Action> m_Commands = new List<Action>();
 
 		public string name { get; set; } = "";
-		public int sizeInBytes { get { return m_Commands.Count * 16; } }
 
 		// Runs the commands that have an effect outside drawing (global shader values).
 		internal void Execute() {

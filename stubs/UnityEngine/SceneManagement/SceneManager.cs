@@ -25,8 +25,6 @@ namespace UnityEngine.SceneManagement {
 		public int buildIndex { get { return m_Data != null ? m_Data.buildIndex : -1; } }
 		public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
 		public int handle { get { return m_Data != null ? m_Data.handle : 0; } }
-		public string path { get { return m_Data == null ? null : "Assets/Scenes/" + m_Data.name + ".unity"; } }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 		public bool IsValid() { return m_Data != null; }
 
 		public GameObject[] GetRootGameObjects() {
@@ -55,16 +53,12 @@ namespace UnityEngine.SceneManagement {
 		static readonly List<Entry> s_BuildScenes = new List<Entry>();
 		static readonly List<SceneData> s_Loaded = new List<SceneData>();
 		static readonly List<KeyValuePair<int, LoadSceneMode>> s_Pending = new List<KeyValuePair<int, LoadSceneMode>>();
-		static readonly List<AsyncOperation> s_PendingOps = new List<AsyncOperation>();
 		static int s_NextHandle;
 		static SceneData s_Active;
 		static SceneData s_DontDestroy;
 
 		// The engine types this as UnityAction<Scene, LoadSceneMode>; no game file subscribes, so a plain Action.
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
-		public static int sceneCount { get { return s_Loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return s_BuildScenes.Count; } }
 
 		internal static SceneData ActiveSceneData {
 			get {
@@ -89,15 +83,6 @@ namespace UnityEngine.SceneManagement {
 		}
 
 		public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
-		public static bool SetActiveScene(Scene scene) {
-			SceneData data = s_Loaded.FirstOrDefault(d => new Scene(d) == scene);
-			if (data == null) return false;
-			s_Active = data;
-			return true;
-		}
-		public static Scene GetSceneAt(int index) { return new Scene(s_Loaded[index]); }
-		public static Scene GetSceneByName(string name) { return new Scene(s_Loaded.FirstOrDefault(d => d.name == name)); }
-		public static Scene GetSceneByBuildIndex(int buildIndex) { return new Scene(s_Loaded.FirstOrDefault(d => d.buildIndex == buildIndex)); }
 
 		static int IndexOf(string sceneName) {
 			string shortName = sceneName;
@@ -117,27 +102,7 @@ namespace UnityEngine.SceneManagement {
 			if (sceneBuildIndex < 0 || sceneBuildIndex >= s_BuildScenes.Count)
 				throw new ArgumentException("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been added to the build settings.");
 			s_Pending.Add(new KeyValuePair<int, LoadSceneMode>(sceneBuildIndex, mode));
-			s_PendingOps.Add(null);
 		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(IndexOf(sceneName), LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(IndexOf(sceneName), mode); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) {
-			LoadScene(sceneBuildIndex, mode);
-			var op = new AsyncOperation();
-			s_PendingOps[s_PendingOps.Count - 1] = op;
-			return op;
-		}
-
-		public static AsyncOperation UnloadSceneAsync(Scene scene) {
-			var op = new AsyncOperation();
-			SceneData data = s_Loaded.FirstOrDefault(d => new Scene(d) == scene);
-			if (data != null) Unload(data);
-			op.Complete();
-			return op;
-		}
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
 
 		static void Unload(SceneData data) {
 			foreach (GameObject go in new Scene(data).GetRootGameObjects()) go.DestroyNow();
@@ -152,9 +117,7 @@ namespace UnityEngine.SceneManagement {
 		internal static void ProcessPendingLoads() {
 			while (s_Pending.Count > 0) {
 				var request = s_Pending[0];
-				AsyncOperation op = s_PendingOps[0];
 				s_Pending.RemoveAt(0);
-				s_PendingOps.RemoveAt(0);
 				Entry entry = s_BuildScenes[request.Key];
 				var data = new SceneData { name = entry.name, buildIndex = request.Key, handle = ++s_NextHandle };
 				if (request.Value == LoadSceneMode.Single) {
@@ -172,9 +135,7 @@ namespace UnityEngine.SceneManagement {
 				}
 				if (!makeActive) s_Active = previous;
 				data.isLoaded = true;
-				Time.LevelLoaded();
 				sceneLoaded?.Invoke(new Scene(data), request.Value);
-				op?.Complete();
 			}
 		}
 	}
