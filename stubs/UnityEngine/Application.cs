@@ -85,7 +85,6 @@ namespace UnityEngine {
 			if (wantsToQuit != null)
 				foreach (Func<bool> ask in wantsToQuit.GetInvocationList())
 					if (!ask()) return;
-			PlayerLoop.SendApplicationQuit();
 			quitting?.Invoke();
 			HeadlessHost.RequestQuit(exitCode);
 		}

@@ -63,7 +63,6 @@ namespace UnityEngine {
 		internal long m_Sequence;
 		internal Action m_Update;
 		internal Action m_LateUpdate;
-		internal Action m_FixedUpdate;
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (routine == null) throw new NullReferenceException("routine is null");

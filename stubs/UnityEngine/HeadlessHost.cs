@@ -23,13 +23,12 @@ namespace UnityEngine {
 			ExitCode = exitCode;
 		}
 
-		// Runs one frame: advances Time by deltaTime, then Start, FixedUpdate, Update, coroutines, animations, LateUpdate,
+		// Runs one frame: advances Time by deltaTime, then Start, Update, coroutines, animations, LateUpdate,
 		// end-of-frame coroutines, deferred destroys and scene loads.
 		public static void RunFrame(float deltaTime) {
 			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
 			Time.Advance(deltaTime);
 			PlayerLoop.RunStarts();
-			PlayerLoop.RunFixedUpdates();
 			PlayerLoop.RunUpdates();
 			CoroutineScheduler.Resume(false);
 			Animation.AdvanceAll(Time.deltaTime);

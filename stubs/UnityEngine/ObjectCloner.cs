@@ -123,13 +123,7 @@ namespace UnityEngine {
 			if (f.IsNotSerialized || f.IsLiteral) return false;
 			if (IsEngineType(f.DeclaringType)) return true;
 			if (f.IsInitOnly) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.GetCustomAttributes(true).Length > 0 && HasAttributeNamed(f, "SerializeReference");
-		}
-
-		static bool HasAttributeNamed(FieldInfo f, string name) {
-			foreach (object a in f.GetCustomAttributes(true))
-				if (a.GetType().Name == name || a.GetType().Name == name + "Attribute") return true;
-			return false;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 
 		static void CopyFields(object source, object target, Dictionary<object, object> map) { CopyFields(source, target, map, false); }
@@ -183,7 +177,10 @@ namespace UnityEngine {
 				copy = list;
 				return true;
 			}
-			if (type.IsSerializable || IsEngineType(type)) {
+			// The game's [Serializable] classes are copied deeply, as the engine serializes them; .NET collections
+			// other than List are not serialized (the copy keeps its own), except inside the stand-in's own types.
+			bool gameSerializable = type.IsSerializable && !(type.Namespace ?? "").StartsWith("System", StringComparison.Ordinal);
+			if (IsEngineType(type) || gameSerializable || engineOwned && type.IsSerializable) {
 				object obj;
 				try {
 					obj = Activator.CreateInstance(type, true);

@@ -10,7 +10,7 @@ namespace UnityEngine {
 	static class PlayerLoop {
 		// Per-type lookup of the message methods, found by name through the class chain.
 		sealed class Messages {
-			public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationQuit;
+			public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy;
 			public int Order;
 		}
 
@@ -30,10 +30,8 @@ namespace UnityEngine {
 				Start = Find(type, "Start"),
 				Update = Find(type, "Update"),
 				LateUpdate = Find(type, "LateUpdate"),
-				FixedUpdate = Find(type, "FixedUpdate"),
 				OnDisable = Find(type, "OnDisable"),
 				OnDestroy = Find(type, "OnDestroy"),
-				OnApplicationQuit = Find(type, "OnApplicationQuit"),
 			};
 			var order = type.GetCustomAttribute<DefaultExecutionOrder>(true);
 			m.Order = order != null ? order.order : 0;
@@ -105,11 +103,10 @@ namespace UnityEngine {
 				mb.m_StartQueued = true;
 				s_StartQueue.Add(mb);
 			}
-			if (!mb.m_InUpdateList && (m.Update != null || m.LateUpdate != null || m.FixedUpdate != null)) {
+			if (!mb.m_InUpdateList && (m.Update != null || m.LateUpdate != null)) {
 				mb.m_InUpdateList = true;
 				if (mb.m_Update == null && m.Update != null) mb.m_Update = MakeAction(mb, m.Update);
 				if (mb.m_LateUpdate == null && m.LateUpdate != null) mb.m_LateUpdate = MakeAction(mb, m.LateUpdate);
-				if (mb.m_FixedUpdate == null && m.FixedUpdate != null) mb.m_FixedUpdate = MakeAction(mb, m.FixedUpdate);
 				s_UpdateList.Add(mb);
 				s_UpdateListDirty = true;
 			}
@@ -192,11 +189,6 @@ namespace UnityEngine {
 				if (mb.m_EnabledCalled && mb.m_Started && mb.m_Update != null) Call(mb, mb.m_Update);
 		}
 
-		internal static void RunFixedUpdates() {
-			foreach (MonoBehaviour mb in UpdateSnapshot())
-				if (mb.m_EnabledCalled && mb.m_Started && mb.m_FixedUpdate != null) Call(mb, mb.m_FixedUpdate);
-		}
-
 		internal static void RunLateUpdates() {
 			foreach (MonoBehaviour mb in UpdateSnapshot())
 				if (mb.m_EnabledCalled && mb.m_Started && mb.m_LateUpdate != null) Call(mb, mb.m_LateUpdate);
@@ -209,13 +201,6 @@ namespace UnityEngine {
 			s_DestroyQueue.RemoveAll(p => p.Value <= now);
 			foreach (var pair in due)
 				if (!pair.Key.m_Destroyed) pair.Key.DestroyNow();
-		}
-
-		internal static void SendApplicationQuit() {
-			foreach (GameObject go in GameObject.AllLive())
-				foreach (Component c in go.m_Components.ToArray())
-					if (c is MonoBehaviour mb && mb.m_Awoken && !mb.m_Destroyed)
-						Send(mb, GetMessages(mb.GetType()).OnApplicationQuit);
 		}
 	}
 }
