@@ -63,7 +63,7 @@ namespace QuateRel
             return true;
         }
 
-        public static Color32 FromHexString(string hexString)
+        public static Color32 FromHexString(this string hexString)
         {
             if (!FromHexString(hexString, out var color))
             {
@@ -103,7 +103,7 @@ namespace QuateRel
             return luminance < threshold ? ContrastForeground.Dark : ContrastForeground.Light;
         }
 
-        public static Color GetContrastForegroundColor(Color backgroundColor, float threshold = .3f)
+        public static Color GetContrastForegroundColor(this Color backgroundColor, float threshold = .3f)
         {
             return GetContrastForegroundColor(backgroundColor, Color.white, Color.black, threshold);
         }
@@ -162,14 +162,14 @@ namespace QuateRel
             return colorBlock;
         }
 
-        public static float ToFloat(Color32 color)
+        public static float ToFloat(this Color32 color)
         {
             // Packs red, green and blue into base 256 with blue highest and alpha dropped; (1, 2,
             // 3) gives 1 + 512 + 196608 = 197121.
             return color.r + color.g * 256 + color.b * 256 * 256;
         }
 
-        public static string ToHexString(Color32 color)
+        public static string ToHexString(this Color32 color)
         {
             var hexNumber = ToInt(color);
             var isOpaque = color.a == 255;

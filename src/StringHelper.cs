@@ -169,7 +169,7 @@ namespace QuateRel
       return sb.ToString();
     }
 
-    public static string FormatWithHotkeyString(string tooltip, Hotkey hotkey)
+    public static string FormatWithHotkeyString(this string tooltip, Hotkey hotkey)
     {
       // default(Hotkey) means no hotkey, and the tooltip is returned unchanged.
       if (hotkey == default(Hotkey))
@@ -284,7 +284,7 @@ namespace QuateRel
       return string.Join(separator, lines.ToArray());
     }
 
-    public static string Nicify(float value)
+    public static string Nicify(this float value)
     {
       // The editor formats with the invariant culture, while builds use the current locale's
       // culture.
@@ -331,7 +331,7 @@ namespace QuateRel
     /// Truncates rather than rounds: 1,234,567 gives "1.2M" and 15,999 gives "15K". Below 10 of a
     /// unit one decimal is kept.
     /// </summary>
-    public static string Simplify(double value)
+    public static string Simplify(this double value)
     {
       string SimplifyInternal(double e, string smallFormat, string bigFormat)
       {
@@ -413,7 +413,7 @@ namespace QuateRel
       return ToPluralString(daysAgo, S.DayAgo, S.DaysAgo);
     }
 
-    public static string ToFileSizeString(long size)
+    public static string ToFileSizeString(this long size)
     {
       return ToFileSizeString(size, S.SizeShortByte, S.SizeShortKilobyte, S.SizeShortMegabyte, S.SizeShortGigabyte);
     }
@@ -436,7 +436,7 @@ namespace QuateRel
       return string.Format("{0}%", Mathf.FloorToInt(value * 100));
     }
 
-    public static string ToHoursMinutesString(float time)
+    public static string ToHoursMinutesString(this float time)
     {
       // time is in seconds: 3725 gives 1 hour 2 minutes.
       var hours = Mathf.FloorToInt(time / 60 / 60);

@@ -32,7 +32,7 @@ namespace QuateRel
 			return value * 1000 / 3600;
 		}
 
-		public static float MpsToKph(float value)
+		public static float MpsToKph(this float value)
 		{
 			return value / 1000 * 3600;
 		}

@@ -59,6 +59,11 @@ namespace QuateRel
         }
 
         /// <summary>
+        /// The voxel at the given height in this column.
+        /// </summary>
+        public Xyz WithY(int y) => new Xyz(X, y, Z);
+
+        /// <summary>
         /// Turns the point clockwise about the origin (seen from above) by the rotation's quarter
         /// turns, then adds the translation: a quarter turn takes (x, z) to (z, -x).
         /// </summary>

@@ -200,7 +200,7 @@ namespace QuateRel.AssetLoading
     /// Dictionary keys are gradient times and values are colours or alphas. A null dictionary
     /// leaves Unity's default keys in place.
     /// </summary>
-    public static Gradient CreateGradient(Dictionary<float, Color32> colorKeys, Dictionary<float, float> alphaKeys)
+    public static Gradient CreateGradient(this Dictionary<float, Color32> colorKeys, Dictionary<float, float> alphaKeys)
     {
       Gradient gradient = new Gradient();
       if (colorKeys != null)

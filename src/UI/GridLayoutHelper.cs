@@ -26,7 +26,7 @@ namespace QuateRel.UI
 		}
 
 		public static void FitToWidth(
-			GridLayoutGroup gridLayoutGroup,
+			this GridLayoutGroup gridLayoutGroup,
 			float maxWidth,
 			out float preferredWidth)
 		{

@@ -7,7 +7,7 @@ namespace QuateRel.Game.UI
 
   public static class GradeBadgeHelper
   {
-    public static Color GetColor(Grade grade)
+    public static Color GetColor(this Grade grade)
     {
       Color color;
 
@@ -37,7 +37,7 @@ namespace QuateRel.Game.UI
       return color;
     }
 
-    public static DisplayString GetDisplayString(Grade grade)
+    public static DisplayString GetDisplayString(this Grade grade)
     {
       DisplayString result;
 

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+namespace QuateRel
+{
+    /// <summary>
+    /// Lets any component show, hide or destroy the game object it sits on, as the game does
+    /// with text, buttons, transforms and its own behaviours.
+    /// </summary>
+    public static class ComponentExtensions
+    {
+        /// <summary>
+        /// Returns the value it set, so a caller can fill in what is shown only when it is shown:
+        /// if (text.SetActive(hasValue)) { ... }.
+        /// </summary>
+        public static bool SetActive(this Component component, bool value = true)
+        {
+            component.gameObject.SetActive(value);
+            return value;
+        }
+
+        /// <summary>
+        /// Only calls SetActive when the state changes, so a list refreshed every frame does not
+        /// toggle objects that are already right.
+        /// </summary>
+        public static void SetActiveFast(this Component component, bool value)
+        {
+            if (component.gameObject.activeSelf != value)
+            {
+                component.gameObject.SetActive(value);
+            }
+        }
+
+        /// <summary>
+        /// Another name for SetActive: sets the object active or not and returns the same value.
+        /// </summary>
+        public static bool IsActive(this Component component, bool value)
+        {
+            return component.SetActive(value);
+        }
+
+        public static void DestroyGameObject(this Component component, bool immediate = false)
+        {
+            if (immediate)
+            {
+                Object.DestroyImmediate(component.gameObject);
+            }
+            else
+            {
+                Object.Destroy(component.gameObject);
+            }
+        }
+    }
+}
