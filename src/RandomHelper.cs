@@ -9,7 +9,7 @@ namespace QuateRel
     /// Picks a value with chance proportional to its weight, and the weights need not sum to 1. An
     /// empty list returns default(T).
     /// </summary>
-    public static T FromProbability<T>(QuickRandom random, IList<ValueProbability<T>> probabilities)
+    public static T FromProbability<T>(this QuickRandom random, IList<ValueProbability<T>> probabilities)
     {
       if (probabilities.Count == 0)
       {

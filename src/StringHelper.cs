@@ -292,6 +292,11 @@ namespace QuateRel
       return value.ToString("N0", culture);
 		}
 
+    public static string Nicify(this int value)
+    {
+      return Nicify((float)value);
+    }
+
     public static string PascalCaseToUnderscore(string s)
     {
       // Example: "MainMenuUI" humanizes to "main menu ui" before Sanitize.
@@ -305,6 +310,26 @@ namespace QuateRel
         throw new ArgumentNullException(nameof(value));
       }
       return SkipWhitespaceLines(value.Trim().SplitToLines(), tolerance).JoinToString();
+    }
+
+    /// <summary>
+    /// Each occurrence of any of the characters becomes the replacement string.
+    /// </summary>
+    public static string Replace(this string s, char[] chars, string replacement)
+    {
+      var sb = new StringBuilder(s.Length);
+      foreach (var c in s)
+      {
+        if (Array.IndexOf(chars, c) >= 0)
+        {
+          sb.Append(replacement);
+        }
+        else
+        {
+          sb.Append(c);
+        }
+      }
+      return sb.ToString();
     }
 
     /// <summary>
@@ -368,6 +393,16 @@ namespace QuateRel
       return result;
     }
 
+    public static string Simplify(this float value)
+    {
+      return Simplify((double)value);
+    }
+
+    public static string Simplify(this int value)
+    {
+      return Simplify((double)value);
+    }
+
     /// <summary>
     /// Keeps up to tolerance consecutive blank lines and drops the rest. With 0, every blank line
     /// goes. With 1, three blank lines leave one.
@@ -406,6 +441,14 @@ namespace QuateRel
     public static string Subtlify(this string s)
     {
       return s.Colorify(UIColors.Popup.SubtleText);
+    }
+
+    /// <summary>
+    /// 0 gives "A", 1 gives "B", and so on, for naming connections and recipe items.
+    /// </summary>
+    public static string ToCapitalLetter(this int index)
+    {
+      return ((char)('A' + index)).ToString();
     }
 
     public static string ToDaysAgoString(int daysAgo)

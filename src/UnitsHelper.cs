@@ -1,6 +1,6 @@
 namespace QuateRel
 {
-	public class UnitsHelper
+	public static class UnitsHelper
 	{
 		/// <summary>
 		/// A voxel is 5 metres. With 3.6 converting m/s to km/h, 1 voxel/s is 18 km/h.
