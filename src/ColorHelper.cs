@@ -87,7 +87,7 @@ namespace QuateRel
             );
         }
 
-        public static Color FromObject(object o)
+        public static Color FromObject(this object o)
         {
             // Gives a stable hue per hash code, one of 100 steps, so the same object always gets
             // the same colour.

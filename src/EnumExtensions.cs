@@ -1,4 +1,5 @@
 using System;
+using QuateRel.Localization;
 
 namespace QuateRel
 {
@@ -21,6 +22,21 @@ namespace QuateRel
             }
 
             return (T)attributes[0];
+        }
+
+        /// <summary>
+        /// The player-facing name of the value, looked up in the current locale under the key of
+        /// its LocalizedDisplayName attribute. A value without the attribute shows its own name.
+        /// </summary>
+        public static DisplayString GetDisplayName(this Enum enumValue)
+        {
+            var attribute = enumValue.GetCustomAttribute<LocalizedDisplayNameAttribute>();
+            if (attribute == null)
+            {
+                return (DisplayString)enumValue.ToString();
+            }
+
+            return LocaleManager.Current.Locale.GetString(attribute.Key);
         }
 
 

@@ -18,5 +18,20 @@ namespace QuateRel
             gameObject.AddComponent<MeshRenderer>().sharedMaterial = Manager<AssetLibrary>.Current.PaletteMaterial;
             return gameObject;
         }
+
+        /// <summary>
+        /// The component of that type already on the object, or a new one when there is none, so
+        /// a helper can be set up more than once on the same control.
+        /// </summary>
+        public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+        {
+            var component = gameObject.GetComponent<T>();
+            if (component != null)
+            {
+                return component;
+            }
+
+            return gameObject.AddComponent<T>();
+        }
     }
 }

@@ -88,6 +88,21 @@ namespace QuateRel
         }
 
         /// <summary>
+        /// Puts the items in a random order in place. The same seed always gives the same order.
+        /// </summary>
+        public static void Shuffle<T>(this IList<T> list, int seed)
+        {
+            var random = new QuickRandom(seed, 0);
+            for (var i = list.Count - 1; i > 0; i--)
+            {
+                var j = random.RangeInt(0, i + 1);
+                var item = list[i];
+                list[i] = list[j];
+                list[j] = item;
+            }
+        }
+
+        /// <summary>
         /// Adds the item unless the list already holds it, and tells whether it was added. The
         /// check walks the whole list, hence slow.
         /// </summary>

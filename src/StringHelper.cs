@@ -275,7 +275,7 @@ namespace QuateRel
       return sb.ToString();
     }
 
-    public static string JoinToString(this IEnumerable<string> lines, string separator = "\n")
+    public static string JoinToString<T>(this IEnumerable<T> lines, string separator = "\n")
     {
       if (lines == null)
       {

@@ -99,6 +99,14 @@ namespace QuateRel
 			return parent.AddChild(name);
 		}
 
+		/// <summary>
+		/// The child drawn last, on top of its siblings; null when there are no children.
+		/// </summary>
+		public static Transform GetLastChild(this Transform transform)
+		{
+			return transform.childCount > 0 ? transform.GetChild(transform.childCount - 1) : null;
+		}
+
 		public static void SetAsSibling(this Transform transform, int index)
 		{
 			if (index < 0)
@@ -115,6 +123,26 @@ namespace QuateRel
 			else
 			{
 				transform.SetSiblingIndex(index);
+			}
+		}
+
+		/// <summary>
+		/// Moves only this object to the layer; its children keep theirs.
+		/// </summary>
+		public static void SetLayer(this Transform transform, Layer layer)
+		{
+			transform.gameObject.layer = (int)layer;
+		}
+
+		/// <summary>
+		/// Moves the object and everything below it to the layer, so cameras show or hide it as one.
+		/// </summary>
+		public static void SetLayerRecursively(this Transform transform, Layer layer)
+		{
+			transform.SetLayer(layer);
+			foreach (Transform child in transform)
+			{
+				child.SetLayerRecursively(layer);
 			}
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using QuateRel.Game.UI;
+using QuateRel.Serialization;
 
 namespace QuateRel.Cities {
 

@@ -15,6 +15,14 @@ public static class StopwatchExtensions
         return new StopwatchWrapper(stopwatch, tag);
     }
 
+    /// <summary>
+    /// Elapsed time for debug readouts, in whole milliseconds: "12 ms".
+    /// </summary>
+    public static string GetElapsedMillisecondsString(this Stopwatch stopwatch)
+    {
+        return $"{stopwatch.ElapsedMilliseconds} ms";
+    }
+
     public struct StopwatchWrapper : System.IDisposable
     {
         private readonly Stopwatch _stopwatch;

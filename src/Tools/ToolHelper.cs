@@ -156,7 +156,7 @@ namespace QuateRel.Tools
         {
             var mouseRay = CameraController.Current.Camera.ScreenPointToRay(Input.mousePosition);
             new Plane(Vector3.up, planeInPoint).Raycast(mouseRay, out var distanceToPlane);
-            return mouseRay.GetPoint(distanceToPlane).Round();
+            return Xyz.Round(mouseRay.GetPoint(distanceToPlane));
         }
 
         public static bool IsHotkeyActive(HotkeyPanelItem item, bool active)
@@ -198,7 +198,7 @@ namespace QuateRel.Tools
             Manager<SoundManager>.Current.PlayOnce(R.Audio.SoftClick.Value);
         }
 
-        public static Vector3 ToDirection4(Vector3 vector) =>
+        public static Vector3 ToDirection4(this Vector3 vector) =>
             Mathf.Abs(vector.x) > Mathf.Abs(vector.z) ? new Vector3(vector.x, 0, 0) : new Vector3(0, 0, vector.z);
 
         private static Vector3 GetCursorPosition()

@@ -3,6 +3,7 @@ namespace QuateRel.Tracks
 	using System;
 	using System.Collections.Generic;
 	using System.Diagnostics;
+	using QuateRel.Diagnostics;
 	using UnityEngine;
 
 	/// <summary>

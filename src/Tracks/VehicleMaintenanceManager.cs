@@ -6,6 +6,7 @@ namespace QuateRel.Tracks
     using System.Text;
     using UnityEngine;
     using QuateRel;
+    using QuateRel.Diagnostics;
     using QuateRel.Game.UI;
     using QuateRel.Notifications;
     using QuateRel.Serialization;

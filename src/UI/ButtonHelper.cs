@@ -76,6 +76,16 @@ namespace QuateRel.UI
         /// Only the colors that are passed are changed; null arguments keep the current ones. The
         /// block is a struct and is written back at the end.
         /// </summary>
+        /// <summary>
+        /// Brightens or dims every state colour of the button at once; 1 leaves them as they are.
+        /// </summary>
+        public static void SetColorMultiplier(this Button button, float colorMultiplier)
+        {
+            var colors = button.colors;
+            colors.colorMultiplier = colorMultiplier;
+            button.colors = colors;
+        }
+
         public static void SetColors(this Button button, Color? normalColor = default, Color? highlightedColor = default, Color? pressedColor = default, Color? disabledColor = default)
         {
             var colors = button.colors;

@@ -1,6 +1,7 @@
 using UnityEngine.UI;
+using QuateRel.UI;
 
-namespace QuateRel.UI
+namespace QuateRel
 {
 	/// <summary>
 	/// Lets a font icon be applied from the text side, so calls read as text.SetFontIcon(icon).

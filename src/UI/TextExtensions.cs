@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace QuateRel.UI
+namespace QuateRel
 {
 	public static class TextExtensions
 	{

@@ -27,7 +27,7 @@ namespace UIFormat
 			}
 		}
 
-		public static string FormatPower(float watts)
+		public static string FormatPower(this float watts)
 		{
 			return Current.FormatPower(watts);
 		}

@@ -6,7 +6,7 @@ namespace QuateRel.Game.UI
         /// A value can carry both the Common and Alt flags; only the flag for the current mode
         /// decides visibility.
         /// </summary>
-        public static bool IsVisible(VisibilitySettingValue value)
+        public static bool IsVisible(this VisibilitySettingValue value)
         {
             if (LazyManager<VisibilitySettings>.Current.Alt)
             {
