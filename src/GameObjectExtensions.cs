@@ -11,7 +11,7 @@ namespace QuateRel
             return gameObject.AddComponent<T>();
         }
 
-        public static GameObject AddMeshRenderer(this GameObject gameObject, Mesh mesh)
+        public static GameObject AddMeshRenderer(this GameObject gameObject, Mesh mesh = null)
         {
             gameObject.AddComponent<MeshFilter>().sharedMesh = mesh;
             // Every mesh gets the shared palette material from the asset library.

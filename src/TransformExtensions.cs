@@ -125,25 +125,5 @@ namespace QuateRel
 				transform.SetSiblingIndex(index);
 			}
 		}
-
-		/// <summary>
-		/// Moves only this object to the layer; its children keep theirs.
-		/// </summary>
-		public static void SetLayer(this Transform transform, Layer layer)
-		{
-			transform.gameObject.layer = (int)layer;
-		}
-
-		/// <summary>
-		/// Moves the object and everything below it to the layer, so cameras show or hide it as one.
-		/// </summary>
-		public static void SetLayerRecursively(this Transform transform, Layer layer)
-		{
-			transform.SetLayer(layer);
-			foreach (Transform child in transform)
-			{
-				child.SetLayerRecursively(layer);
-			}
-		}
 	}
 }

@@ -4,9 +4,9 @@ namespace QuateRel
 {
     /// <summary>
     /// Lets any component show, hide or destroy the game object it sits on, as the game does
-    /// with text, buttons, transforms and its own behaviours.
+    /// with text, buttons, transforms and its own behaviours, and move a transform to a layer.
     /// </summary>
-    public static class ComponentExtensions
+    public static class Extensions
     {
         /// <summary>
         /// Returns the value it set, so a caller can fill in what is shown only when it is shown:
@@ -47,6 +47,26 @@ namespace QuateRel
             else
             {
                 Object.Destroy(component.gameObject);
+            }
+        }
+
+        /// <summary>
+        /// Moves only this object to the layer; its children keep theirs.
+        /// </summary>
+        public static void SetLayer(this Transform transform, Layer layer)
+        {
+            transform.gameObject.layer = (int)layer;
+        }
+
+        /// <summary>
+        /// Moves the object and everything below it to the layer, so cameras show or hide it as one.
+        /// </summary>
+        public static void SetLayerRecursively(this Transform transform, Layer layer)
+        {
+            transform.SetLayer(layer);
+            foreach (Transform child in transform)
+            {
+                child.SetLayerRecursively(layer);
             }
         }
     }
