@@ -9,6 +9,11 @@ namespace QuateRel
     /// </summary>
     public static class ValueExtensions
     {
+        public static float Abs(this float value)
+        {
+            return Mathf.Abs(value);
+        }
+
         /// <summary>
         /// Rounds as Mathf.RoundToInt does, halves to the even number.
         /// </summary>

@@ -71,6 +71,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// The largest of the three components, such as the longest side of a size.
+        /// </summary>
+        public static float Max(this Vector3 vector)
+        {
+            return Mathf.Max(vector.x, Mathf.Max(vector.y, vector.z));
+        }
+
+        /// <summary>
         /// The column that holds the point, x and z floored.
         /// </summary>
         public static QuateRel.Xz ToXz(this Vector3 vector)
