@@ -18,6 +18,8 @@ namespace QuateRel
 
         public bool Contains(T item) => _uniqueList.Contains(item);
 
+        public List<T>.Enumerator GetEnumerator() => _uniqueList.GetEnumerator();
+
         public int IndexOf(T item) => _uniqueList.IndexOf(item);
 
         /// <summary>
