@@ -24,5 +24,7 @@ namespace QuateRel
         UI2 = 29,
         Ignore = 30,
         PreviewRenderer = 31,
+        Train = Vehicles,
+        TrainWrecked = WreckedVehicles,
     }
 }

@@ -12,5 +12,6 @@ public enum VehicleManagerChangedEventType
     LiveryNameChanged,
     IsEnabledChanged,
     IsLostChanged,
-    RootScheduleChanged
+    RootScheduleChanged,
+    Added = Bought
 }

@@ -7,5 +7,6 @@ public enum RailElectrificationMode
 {
     None,
     Right,
-    Left
+    Left,
+    Disabled = None
 }
