@@ -412,6 +412,8 @@ namespace QuateRel.Serialization
 			}
 		}
 
+		private void Register<T>(IStateSerializable item) => Register<T>(item.Read, item.Write);
+
 		private void Register<T>(Action<StateBinaryReader> readAction, Action<StateBinaryWriter> writeAction) =>
 			Register(typeof(T).Name, readAction, writeAction);
 
