@@ -385,6 +385,14 @@ namespace QuateRel
             return list[UnityEngine.Random.Range(0, list.Count)];
         }
 
+        /// <summary>
+        /// A pick drawn from the given random stream, so seeded generation repeats.
+        /// </summary>
+        public static T Random<T>(this IList<T> list, QuickRandom random)
+        {
+            return list[random.RangeInt(0, list.Count)];
+        }
+
         public static T Random<T>(this ICollection<T> collection)
         {
             return collection.ElementAt(UnityEngine.Random.Range(0, collection.Count));
@@ -430,6 +438,18 @@ namespace QuateRel
         private static int Wrap(int index, int count)
         {
             return ((index % count) + count) % count;
+        }
+
+        #endregion
+
+        #region Random
+
+        /// <summary>
+        /// A value picked by the relative weights, drawn from the given random stream.
+        /// </summary>
+        public static T FromProbability<T>(this QuickRandom random, IList<ValueProbability<T>> probabilities)
+        {
+            return RandomHelper.FromProbability(random, probabilities);
         }
 
         #endregion
