@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using QuateRel.Localization;
+using QuateRel.SceneControl;
 using QuateRel.Serialization;
 
 namespace QuateRel
@@ -91,6 +92,15 @@ namespace QuateRel
             {
                 transform.GetChild(i).SetLayerRecursively(layer);
             }
+        }
+
+        /// <summary>
+        /// The scene controller as the given kind; throws when it is another kind.
+        /// </summary>
+        public static T As<T>(this SceneController controller)
+            where T : SceneController
+        {
+            return (T)controller;
         }
 
         #endregion
@@ -310,6 +320,19 @@ namespace QuateRel
             }
 
             return new DisplayString(value.ToString());
+        }
+
+        #endregion
+
+        #region Curves
+
+        /// <summary>
+        /// A curve through the points, keyed by their time; the flag is the one
+        /// Helper.ToAnimationCurve takes.
+        /// </summary>
+        public static AnimationCurve ToAnimationCurve(this Dictionary<float, float> points, bool useTime)
+        {
+            return Helper.ToAnimationCurve(points, useTime);
         }
 
         #endregion
