@@ -466,7 +466,7 @@ namespace QuateRel.Buildings
 
             foreach (var connector in _connectors)
             {
-                connector.Remove(restore: true);
+                connector.Remove(destroy: true);
             }
         }
 

@@ -7,5 +7,11 @@ public enum RebuildMode
 {
     Default,
     Handle,
-    Immutable
+    Immutable,
+    Mutable = Handle,
+    NoHandle = Default,
+    Replace = Default,
+    ReplaceSameAsset = Handle,
+    ThisAndConnection = Handle,
+    ThisOnly = Default
 }
