@@ -86,7 +86,16 @@ namespace QuateRel.Game
             Manager<AssetLibrary>.Initialize();
             var strategy = new GameAssetLoadStrategy();
             Manager<AssetLibrary>.Current.SetLoadStrategy(strategy);
-            LazyManager<GameModLoader>.Current.Load(strategy.GetPacks());
+            // A mod that fails to load is reported; the game still comes up without it.
+            try
+            {
+                LazyManager<GameModLoader>.Current.Load(strategy.GetPacks());
+            }
+            catch (Exception exception)
+            {
+                ProgressReporter.ReportException(exception);
+            }
+
             yield return Manager<AssetLibrary>.Current.Load(ProgressReporter);
 
             yield return OneFrameOperation(ProgressReporter, "Preparing world…", InitializeManagers);

@@ -122,6 +122,12 @@ namespace QuateRel.Generators
                     var building = Object.Instantiate(asset);
                     building.transform.parent = world.PlantsParent;
                     building.Build(position, BuildStrategy.None);
+                    // Generated vegetation stands fully grown, even in chunks first shown while
+                    // the game runs; only planted trees grow.
+                    if (building is Plant plant)
+                    {
+                        plant.transform.localScale = Vector3.one * plant.MaximumScale;
+                    }
                 }
             }
         }
