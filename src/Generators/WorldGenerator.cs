@@ -124,9 +124,9 @@ namespace QuateRel.Generators
                     building.Build(position, BuildStrategy.None);
                     // Generated vegetation stands fully grown, even in chunks first shown while
                     // the game runs; only planted trees grow.
-                    if (building is Plant plant)
+                    if (building is Plant grown)
                     {
-                        plant.transform.localScale = Vector3.one * plant.MaximumScale;
+                        grown.transform.localScale = Vector3.one * grown.MaximumScale;
                     }
                 }
             }
