@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using QuateRel.Localization;
 using QuateRel.SceneControl;
@@ -308,15 +309,24 @@ namespace QuateRel
         #region Enums
 
         /// <summary>
-        /// The localized name from the member's LocalizedDisplayName attribute, or the member name
-        /// when it has none.
+        /// The localized name from the LocalizedDisplayName attribute of the member with this
+        /// value, or the value's name when no such member carries one. Every member with the value
+        /// is looked at, so a second name for the same value doesn't hide the attribute.
         /// </summary>
         public static DisplayString GetDisplayName(this Enum value)
         {
-            var attribute = value.GetCustomAttribute<LocalizedDisplayNameAttribute>();
-            if (attribute != null)
+            foreach (var field in value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static))
             {
-                return LazyManager<LocaleManager>.Current.Locale.GetString(attribute.Key);
+                if (!Equals(field.GetValue(null), value))
+                {
+                    continue;
+                }
+
+                var attribute = field.GetCustomAttribute<LocalizedDisplayNameAttribute>();
+                if (attribute != null)
+                {
+                    return LazyManager<LocaleManager>.Current.Locale.GetString(attribute.Key);
+                }
             }
 
             return new DisplayString(value.ToString());

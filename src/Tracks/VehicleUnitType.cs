@@ -19,4 +19,6 @@ public enum VehicleUnitType
     Electric,
     [LocalizedDisplayName("base/experimental")]
     Experimental,
+    None = Unpowered,
+    Wagon = Unpowered,
 }
