@@ -308,7 +308,7 @@ namespace QuateRel.Tracks
 
             if (vehicle.RequiresService())
             {
-                var servicePrice = vehicle.GetServicePrice();
+                var servicePrice = vehicle.GetServicePrice(vehicle.Depot);
 
                 if (Company.Current.HasEnoughMoney(_plannedMaintenances.ReservedMoney + servicePrice))
                 {

@@ -121,7 +121,7 @@ namespace QuateRel.Tracks {
       newVehicle.Name = vehicle.Name;
       newVehicle.Driver = vehicle.Driver;
       VehicleConsist to = To;
-      newVehicle.CopyConsistFrom(to, cloneOptions);
+      newVehicle.CopyConsistFrom(to, cloneOptions, false);
       // Without cloned storages, the new units are refitted to the cargo items the old vehicle
       // carried.
       if (!cloneOptions.HasFlag(VehicleUnit.CloneOptions.Storage)) TryCopyStorages(vehicle, newVehicle);
@@ -134,7 +134,7 @@ namespace QuateRel.Tracks {
       LazyManager<VehicleManager>.Current.RaiseBoughtEvent(newVehicle);
       // The full price is charged here; MoneySpent records only the net difference, new price
       // minus the old vehicle's resale.
-      Company.Current.AddMoney(-newVehicle.GetPrice(), BudgetItem.Vehicles);
+      Company.Current.AddMoney(-newVehicle.GetPrice(false), BudgetItem.Vehicles);
       double replacePrice = GetReplacePrice(vehicle);
       MoneySpent += replacePrice;
       ++VehiclesReplacedTotal;
