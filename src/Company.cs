@@ -30,6 +30,7 @@ namespace QuateRel
         private bool _moneyDirty;
         private string _name;
         private int _negativeMonths;
+        private float _nextUpgradeCheckTime;
 
         public Company(byte id, string name, Color color, double money)
         {
@@ -277,9 +278,12 @@ namespace QuateRel
                 OnMonthPassed();
             }
 
-            if (!HeadquartersFlag && Headquarters != null && Headquarters.CanUpgrade())
+            // The company value sums every building and vehicle, so the upgrade check runs once a
+            // second rather than every frame.
+            if (!HeadquartersFlag && Headquarters != null && Time.unscaledTime >= _nextUpgradeCheckTime)
             {
-                HeadquartersFlag = true;
+                _nextUpgradeCheckTime = Time.unscaledTime + 1f;
+                HeadquartersFlag = Headquarters.CanUpgrade();
             }
         }
 
