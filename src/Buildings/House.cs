@@ -93,14 +93,15 @@ namespace QuateRel.Buildings
         }
 
         /// <summary>
-        /// Drops stations that are no longer built or no longer list this house as a sibling.
+        /// Drops stations that are no longer built. Built buildings don't move, so a bound station
+        /// stays in range until one of the two is removed.
         /// </summary>
         private void PruneStations()
         {
             for (var i = _stations.Count - 1; i >= 0; i--)
             {
                 var station = _stations[i];
-                if (station == null || !station.IsBuilt || !IsSiblingOf(station))
+                if (station == null || !station.IsBuilt || station.IsDestroyed)
                 {
                     if (station != null)
                     {
@@ -110,20 +111,6 @@ namespace QuateRel.Buildings
                     _stations.RemoveAt(i);
                 }
             }
-        }
-
-        private bool IsSiblingOf(VehicleStation station)
-        {
-            var siblings = station.Siblings;
-            for (var i = 0; i < siblings.Count; i++)
-            {
-                if (siblings[i].Building == this)
-                {
-                    return true;
-                }
-            }
-
-            return false;
         }
     }
 }
