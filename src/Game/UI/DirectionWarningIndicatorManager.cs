@@ -31,7 +31,9 @@ namespace QuateRel.Game.UI
             _dirty.Clear();
             foreach (var conveyor in _toInvalidate)
             {
-                if (conveyor != null)
+                // A conveyor destroyed since it was marked is still visited, so its markers go
+                // with it.
+                if ((object)conveyor != null)
                 {
                     Invalidate(conveyor);
                 }
