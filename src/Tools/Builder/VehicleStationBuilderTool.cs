@@ -23,7 +23,7 @@ namespace QuateRel.Tools.Builder
     protected VehicleStation Ghost
     {
       get => (VehicleStation) base.Ghost;
-      set => base.Ghost = (Building) value;
+      set => base.Ghost = value;
     }
 
     /// <summary>
@@ -52,19 +52,19 @@ namespace QuateRel.Tools.Builder
       base.BuildGhost();
       if (this._location != null)
       {
-        LazyManager<VehicleDestinationLocationManager>.Current.Resurrect((VehicleLocation) this._location, (IVehicleDestination) this.Ghost);
-        this.Ghost.SetLocation((VehicleLocation) this._location);
+        LazyManager<VehicleDestinationLocationManager>.Current.Resurrect((VehicleDestinationLocation) this._location, this.Ghost);
+        this.Ghost.SetLocation((VehicleDestinationLocation) this._location);
         this._location.Indicator.Highlight = false;
       }
       else
       {
-        string nextName = LazyManager<VehicleDestinationLocationManager>.Current.GetNextName((IVehicleDestination) this.Ghost, this.Ghost.SharedData.UseSimpleNames);
-        VehicleStationLocation location = LazyManager<VehicleDestinationLocationManager>.Current.CreateLocation((IVehicleDestination) this.Ghost, nextName);
-        this.Ghost.SetLocation((VehicleLocation) location);
+        string nextName = LazyManager<VehicleDestinationLocationManager>.Current.GetNextName(this.Ghost, this.Ghost.SharedData.UseSimpleNames);
+        VehicleStationLocation location = LazyManager<VehicleDestinationLocationManager>.Current.CreateLocation(this.Ghost, nextName);
+        this.Ghost.SetLocation((VehicleDestinationLocation) location);
       }
     }
 
-    protected override Color GetDefaultTintColor(Building building) => building is House house && LazyManager<StorageNetworkManager>.Current.GetTargetNodes((Building) house).Count > 0 ? GameColors.WhiteModeCompanyTintColor : base.GetDefaultTintColor(building);
+    protected override Color GetDefaultTintColor(Building building) => building is House house && LazyManager<StorageNetworkManager>.Current.GetTargetNodes(house).Count > 0 ? GameColors.WhiteModeCompanyTintColor : base.GetDefaultTintColor(building);
 
     /// <summary>
     /// Each placement drops the previous candidate and its highlight, then looks for a dead
@@ -78,7 +78,7 @@ namespace QuateRel.Tools.Builder
         this._location.Indicator.Highlight = false;
         this._location = (VehicleStationLocation) null;
       }
-      VehicleStationLocation overlappingDeadLocation = LazyManager<VehicleDestinationLocationManager>.Current.FindOverlappingDeadLocation<VehicleStationLocation>((IVehicleDestination) this.Ghost, this.Ghost.VehicleType);
+      VehicleStationLocation overlappingDeadLocation = LazyManager<VehicleDestinationLocationManager>.Current.FindOverlappingDeadLocation<VehicleStationLocation>(this.Ghost, this.Ghost.VehicleType);
       if (overlappingDeadLocation != null)
       {
         overlappingDeadLocation.Indicator.Highlight = true;
