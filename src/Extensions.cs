@@ -196,9 +196,12 @@ namespace QuateRel
             return new Xz(Mathf.FloorToInt(vector.x), Mathf.FloorToInt(vector.z));
         }
 
-        public static Vector3 WithY(this Vector3 vector, float y)
+        /// <summary>
+        /// The vector with its height replaced (0 by default), or unchanged when apply is false.
+        /// </summary>
+        public static Vector3 WithY(this Vector3 vector, float y = 0f, bool apply = true)
         {
-            return new Vector3(vector.x, y, vector.z);
+            return apply ? new Vector3(vector.x, y, vector.z) : vector;
         }
 
         #endregion
