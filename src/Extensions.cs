@@ -197,11 +197,13 @@ namespace QuateRel
         }
 
         /// <summary>
-        /// The vector with its height replaced (0 by default), or unchanged when apply is false.
+        /// The vector with its height replaced (0 by default), scaled to length 1 when normalize is
+        /// set, as for a flattened direction.
         /// </summary>
-        public static Vector3 WithY(this Vector3 vector, float y = 0f, bool apply = true)
+        public static Vector3 WithY(this Vector3 vector, float y = 0f, bool normalize = false)
         {
-            return apply ? new Vector3(vector.x, y, vector.z) : vector;
+            var result = new Vector3(vector.x, y, vector.z);
+            return normalize ? result.normalized : result;
         }
 
         #endregion
