@@ -101,7 +101,6 @@ namespace QuateRel.Game
             yield return OneFrameOperation(ProgressReporter, "Preparing world…", InitializeManagers);
             yield return OneFrameOperation(ProgressReporter, "Loading world…", LoadOrCreateWorld);
 
-            GameCameraView.Initialize();
             CameraController.Current.DefaultView = GameCameraView.Current;
             CameraController.Current.View = GameCameraView.Current;
             var home = Manager<RegionManager>.Current.HomeRegion;
@@ -210,6 +209,8 @@ namespace QuateRel.Game
             Manager<NotificationPopupManager>.Initialize();
             Manager<VehicleMaintenanceManager>.Initialize();
             Manager<StorageNetworkVisualizationManager>.Initialize();
+            // The camera view is saved with the world, so it must exist before a save is read.
+            GameCameraView.Initialize();
         }
 
         /// <summary>
