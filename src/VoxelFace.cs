@@ -16,5 +16,7 @@ namespace QuateRel
         Back = 0x10,
         Sides = Right | Forward | Left | Back,
         All = Up | Sides,
+        Top = Forward,
+        Bottom = Back,
     }
 }

@@ -11,5 +11,6 @@ public enum TrackTunnelType
     Default,
     In,
     Out,
-    InOut
+    InOut,
+    Empty = Default
 }
