@@ -7,5 +7,7 @@ public enum VehicleDepotTaskBehavior
 {
     AlwaysVisit,
     AlwaysService,
-    IfRequired
+    IfRequired,
+    Default = AlwaysVisit,
+    Never = AlwaysVisit
 }
