@@ -16,7 +16,7 @@ namespace QuateRel {
             RecalculateSeed();
         }
 
-        public QuickRandom(long seed, long channel) {
+        public QuickRandom(long seed, long channel = 0) {
             _seed1 = (ulong)seed;
             _seed2 = (ulong)channel;
             RecalculateSeed();
