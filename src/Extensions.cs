@@ -431,6 +431,11 @@ namespace QuateRel
             return list[random.RangeInt(0, list.Count)];
         }
 
+        public static T Random<T>(this ICollection<T> collection, QuickRandom random)
+        {
+            return collection.ElementAt(random.RangeInt(0, collection.Count));
+        }
+
         public static T Random<T>(this ICollection<T> collection)
         {
             return collection.ElementAt(UnityEngine.Random.Range(0, collection.Count));
