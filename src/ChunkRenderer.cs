@@ -1,3 +1,5 @@
+using UnityEngine;
+using UnityEngine.Rendering;
 using QuateRel.Meshers;
 
 namespace QuateRel;

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace QuateRel;
 
 public struct CircleArea
