@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using UnityEngine;
 using QuateRel.Game.UI;
 using QuateRel.Serialization;
 using QuateRel.Tracks;
