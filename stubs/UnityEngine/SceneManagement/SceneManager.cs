@@ -104,9 +104,10 @@ namespace UnityEngine.SceneManagement {
 			s_Pending.Add(new KeyValuePair<int, LoadSceneMode>(sceneBuildIndex, mode));
 		}
 
+		// The scene reads as not loaded while its objects get OnDisable and OnDestroy.
 		static void Unload(SceneData data) {
-			foreach (GameObject go in new Scene(data).GetRootGameObjects()) go.DestroyNow();
 			data.isLoaded = false;
+			foreach (GameObject go in new Scene(data).GetRootGameObjects()) go.DestroyNow();
 			s_Loaded.Remove(data);
 			if (s_Active == data) s_Active = s_Loaded.FirstOrDefault();
 		}
@@ -124,6 +125,7 @@ namespace UnityEngine.SceneManagement {
 					foreach (SceneData old in s_Loaded.ToArray()) Unload(old);
 					s_Active = null;
 				}
+				data.isLoaded = true;
 				s_Loaded.Add(data);
 				bool makeActive = request.Value == LoadSceneMode.Single || s_Active == null;
 				SceneData previous = s_Active;
@@ -134,7 +136,6 @@ namespace UnityEngine.SceneManagement {
 					Debug.LogException(e);
 				}
 				if (!makeActive) s_Active = previous;
-				data.isLoaded = true;
 				sceneLoaded?.Invoke(new Scene(data), request.Value);
 			}
 		}
