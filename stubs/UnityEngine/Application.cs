@@ -46,8 +46,8 @@ namespace UnityEngine {
 
 		static string s_PersistentDataPath;
 
+		// Raised on the thread that runs frames; messages logged on other threads wait for the next frame.
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
 		public static event Func<bool> wantsToQuit;
 		public static event Action quitting;
 
@@ -57,7 +57,8 @@ namespace UnityEngine {
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; internal set; } = "1.0";
 
-		// The folder for saves and settings: QUATEREL_DATA if set, else HeadlessHost.SetPersistentDataPath, else ~/.quaterel.
+		// The folder for saves and settings: the path given to HeadlessHost.SetPersistentDataPath, else the QUATEREL_DATA
+		// environment variable, else ~/.quaterel.
 		public static string persistentDataPath {
 			get {
 				if (s_PersistentDataPath == null) {
@@ -75,9 +76,22 @@ namespace UnityEngine {
 
 		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
 
+		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_PendingLogs = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+		static int s_MainThreadId = -1;
+
 		internal static void RaiseLog(string condition, string stackTrace, LogType type) {
+			if (s_MainThreadId >= 0 && System.Threading.Thread.CurrentThread.ManagedThreadId != s_MainThreadId) {
+				s_PendingLogs.Enqueue(() => logMessageReceived?.Invoke(condition, stackTrace, type));
+				return;
+			}
 			logMessageReceived?.Invoke(condition, stackTrace, type);
-			logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
+		}
+
+		// Called by the frame loop on its own thread.
+		internal static void DeliverPendingLogs() {
+			s_MainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+			Action deliver;
+			while (s_PendingLogs.TryDequeue(out deliver)) deliver();
 		}
 
 		public static void Quit() { Quit(0); }

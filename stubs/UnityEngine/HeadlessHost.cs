@@ -10,7 +10,7 @@ namespace UnityEngine {
 			SceneManager.AddBuildScene(name, createRootObjects);
 		}
 
-		// Sets Application.persistentDataPath (the QUATEREL_DATA environment variable does the same).
+		// Sets Application.persistentDataPath; it takes precedence over the QUATEREL_DATA environment variable.
 		public static void SetPersistentDataPath(string path) {
 			Application.SetPersistentDataPath(path);
 		}
@@ -26,6 +26,7 @@ namespace UnityEngine {
 		// Runs one frame: advances Time by deltaTime, then Start, Update, coroutines, animations, LateUpdate,
 		// end-of-frame coroutines, deferred destroys and scene loads.
 		public static void RunFrame(float deltaTime) {
+			Application.DeliverPendingLogs();
 			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
 			Time.Advance(deltaTime);
 			PlayerLoop.RunStarts();
