@@ -255,7 +255,6 @@ namespace UnityEngine {
 			m_States.Add(new AnimationState { name = newName, m_Clip = clip, wrapMode = wrapMode });
 		}
 
-		public bool Play() { return m_States.Count > 0 && Play(m_States[0].name); }
 		public bool Play(string animation) {
 			AnimationState state = this[animation];
 			if (state == null) return false;

@@ -70,46 +70,11 @@ namespace UnityEngine {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return CoroutineScheduler.Start(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			if (method == null) {
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			var routine = (IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
-			if (m_GameObject == null || !m_GameObject.activeInHierarchy) {
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-				return null;
-			}
-			return CoroutineScheduler.Start(this, routine, methodName);
+			return CoroutineScheduler.Start(this, routine);
 		}
 
 		public void StopCoroutine(Coroutine routine) { CoroutineScheduler.Stop(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { CoroutineScheduler.Stop(this, routine); }
-		public void StopCoroutine(string methodName) { CoroutineScheduler.Stop(this, methodName); }
 		public void StopAllCoroutines() { CoroutineScheduler.StopAll(this); }
-
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) {
-			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (method == null) {
-				Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-				return;
-			}
-			CoroutineScheduler.Start(this, InvokeRoutine(method, time, repeatRate), "__invoke:" + methodName);
-		}
-		IEnumerator InvokeRoutine(System.Reflection.MethodInfo method, float time, float repeatRate) {
-			if (time > 0f) yield return new WaitForSeconds(time);
-			else yield return null;
-			while (true) {
-				if (isActiveAndEnabled) method.Invoke(this, null);
-				if (repeatRate < 0f) yield break;
-				yield return new WaitForSeconds(repeatRate);
-			}
-		}
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
-		internal string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Waiting;
 		internal int m_ResumeFrame;
@@ -90,8 +89,8 @@ namespace UnityEngine {
 	static class CoroutineScheduler {
 		static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName) {
-			var co = new Coroutine { m_Owner = owner, m_Routine = routine, m_MethodName = methodName };
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine) {
+			var co = new Coroutine { m_Owner = owner, m_Routine = routine };
 			co.m_Stack.Push(routine);
 			s_Running.Add(co);
 			Step(co);
@@ -172,15 +171,9 @@ namespace UnityEngine {
 				if (co.m_Owner == owner && !co.m_Done && co.m_Routine == routine) Finish(co);
 		}
 
-		internal static void Stop(MonoBehaviour owner, string methodName) {
-			foreach (Coroutine co in s_Running)
-				if (co.m_Owner == owner && !co.m_Done && co.m_MethodName == methodName) Finish(co);
-		}
-
 		internal static void StopAll(MonoBehaviour owner) {
 			foreach (Coroutine co in s_Running)
-				if (ReferenceEquals(co.m_Owner, owner) && !co.m_Done
-					&& (co.m_MethodName == null || !co.m_MethodName.StartsWith("__invoke:", StringComparison.Ordinal))) Finish(co);
+				if (ReferenceEquals(co.m_Owner, owner) && !co.m_Done) Finish(co);
 		}
 	}
 }

@@ -144,18 +144,9 @@ namespace UnityEngine {
 				if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) {
-			foreach (Component c in m_Components)
-				if (c.GetType().Name == type && !c.m_Destroyed) return c;
-			return null;
-		}
 		public bool TryGetComponent<T>(out T component) {
 			component = GetComponent<T>();
 			return component != null && !(component is Object o && o == null);
-		}
-		public bool TryGetComponent(Type type, out Component component) {
-			component = GetComponent(type);
-			return component != null;
 		}
 
 		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
@@ -201,9 +192,6 @@ namespace UnityEngine {
 			results.Clear();
 			results.AddRange(GetComponentsInChildren<T>(includeInactive));
 		}
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) {
-			return SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
-		}
 
 		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 		public T GetComponentInParent<T>(bool includeInactive) {
@@ -238,25 +226,6 @@ namespace UnityEngine {
 			if (type == PrimitiveType.Quad || type == PrimitiveType.Plane) go.AddComponent<MeshCollider>().sharedMesh = mesh;
 			else go.AddComponent<BoxCollider>().size = mesh.bounds.size;
 			return go;
-		}
-
-		public static GameObject Find(string name) {
-			foreach (GameObject go in AllLive()) {
-				if (!go.activeInHierarchy) continue;
-				if (name.Contains('/')) {
-					if (ReferenceEquals(go.transform.parent, null)) {
-						string trimmed = name.TrimStart('/');
-						int slash = trimmed.IndexOf('/');
-						if (slash < 0) { if (go.name == trimmed) return go; continue; }
-						if (go.name != trimmed.Substring(0, slash)) continue;
-						Transform t = go.transform.Find(trimmed.Substring(slash + 1));
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				} else if (go.name == name) {
-					return go;
-				}
-			}
-			return null;
 		}
 
 		internal override void DestroyNow() {

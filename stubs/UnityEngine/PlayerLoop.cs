@@ -52,7 +52,7 @@ namespace UnityEngine {
 			try {
 				object result = method.Invoke(mb, null);
 				if (result is IEnumerator routine && mb.m_GameObject != null && mb.m_GameObject.activeInHierarchy)
-					CoroutineScheduler.Start(mb, routine, null);
+					CoroutineScheduler.Start(mb, routine);
 			} catch (TargetInvocationException e) {
 				Debug.LogException(e.InnerException ?? e, mb);
 			}

@@ -17,12 +17,6 @@ namespace UnityEngine {
 			return s_Live.Select(w => { w.TryGetTarget(out ScriptableObject so); return so; }).Where(so => so != null).ToArray();
 		}
 
-		public static ScriptableObject CreateInstance(string className) {
-			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(t => t.Name == className || t.FullName == className))
-				.FirstOrDefault(t => t != null);
-			return type == null ? null : CreateInstance(type);
-		}
-
 		public static ScriptableObject CreateInstance(Type type) {
 			var so = (ScriptableObject)Activator.CreateInstance(type, true);
 			so.name = "";

@@ -92,30 +92,15 @@ namespace UnityEngine {
 			for (int i = 0; i < result.Length; i++) result[i] = m_Pixels[i];
 			return result;
 		}
-		public Color[] GetPixels(int miplevel) { return GetPixels(); }
-		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) {
-			var result = new Color[blockWidth * blockHeight];
-			for (int j = 0; j < blockHeight; j++)
-				for (int i = 0; i < blockWidth; i++)
-					result[j * blockWidth + i] = GetPixel(x + i, y + j);
-			return result;
-		}
 
 		public void SetPixels(Color[] colors) {
 			int n = Math.Min(colors.Length, m_Pixels.Length);
 			for (int i = 0; i < n; i++) m_Pixels[i] = colors[i];
 		}
-		public void SetPixels(Color[] colors, int miplevel) { if (miplevel == 0) SetPixels(colors); }
-		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors) {
-			for (int j = 0; j < blockHeight; j++)
-				for (int i = 0; i < blockWidth; i++)
-					SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-		}
 		public void SetPixels32(Color32[] colors) {
 			int n = Math.Min(colors.Length, m_Pixels.Length);
 			Array.Copy(colors, m_Pixels, n);
 		}
-		public void SetPixels32(Color32[] colors, int miplevel) { if (miplevel == 0) SetPixels32(colors); }
 
 		// Copies from the active render target, which nothing draws into here: the region reads as transparent black.
 		public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
@@ -129,13 +114,6 @@ namespace UnityEngine {
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-
-		public bool Resize(int width, int height) {
-			m_Width = width;
-			m_Height = height;
-			m_Pixels = new Color32[width * height];
-			return true;
-		}
 
 		// Reads a PNG file's size and pixels; other image data leaves the texture as it is and returns false.
 		public bool LoadImage(byte[] data) { return LoadImage(data, false); }

@@ -21,8 +21,6 @@ namespace UnityEngine {
 		public static Vector2 down { get { return new Vector2(0f, -1f); } }
 		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-		public static Vector2 positiveInfinity { get { return new Vector2(float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector2 negativeInfinity { get { return new Vector2(float.NegativeInfinity, float.NegativeInfinity); } }
 
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
@@ -132,18 +130,6 @@ namespace UnityEngine {
 			if (dist <= maxDistanceDelta || dist == 0f) return target;
 			return current + d / dist * maxDistanceDelta;
 		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime) {
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime) {
-			float vx = currentVelocity.x, vy = currentVelocity.y, vz = currentVelocity.z;
-			var result = new Vector3(
-				Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-			currentVelocity = new Vector3(vx, vy, vz);
-			return result;
-		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
@@ -240,13 +226,6 @@ namespace UnityEngine {
 			set { switch (index) { case 0: x = value; break; case 1: y = value; break; default: throw new IndexOutOfRangeException("Invalid Vector2Int index"); } }
 		}
 
-		public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
-		public static Vector2Int one { get { return new Vector2Int(1, 1); } }
-		public static Vector2Int up { get { return new Vector2Int(0, 1); } }
-		public static Vector2Int down { get { return new Vector2Int(0, -1); } }
-		public static Vector2Int left { get { return new Vector2Int(-1, 0); } }
-		public static Vector2Int right { get { return new Vector2Int(1, 0); } }
-
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public int sqrMagnitude { get { return x * x + y * y; } }
 		public void Set(int newX, int newY) { x = newX; y = newY; }
@@ -254,9 +233,6 @@ namespace UnityEngine {
 		public static float Distance(Vector2Int a, Vector2Int b) { return (a - b).magnitude; }
 		public static Vector2Int Min(Vector2Int a, Vector2Int b) { return new Vector2Int(Math.Min(a.x, b.x), Math.Min(a.y, b.y)); }
 		public static Vector2Int Max(Vector2Int a, Vector2Int b) { return new Vector2Int(Math.Max(a.x, b.x), Math.Max(a.y, b.y)); }
-		public static Vector2Int RoundToInt(Vector2 v) { return new Vector2Int(Mathf.RoundToInt(v.x), Mathf.RoundToInt(v.y)); }
-		public static Vector2Int FloorToInt(Vector2 v) { return new Vector2Int(Mathf.FloorToInt(v.x), Mathf.FloorToInt(v.y)); }
-		public static Vector2Int CeilToInt(Vector2 v) { return new Vector2Int(Mathf.CeilToInt(v.x), Mathf.CeilToInt(v.y)); }
 
 		public static Vector2Int operator +(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x + b.x, a.y + b.y); }
 		public static Vector2Int operator -(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x - b.x, a.y - b.y); }
@@ -284,15 +260,6 @@ namespace UnityEngine {
 		public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3Int(int x, int y) { this.x = x; this.y = y; z = 0; }
 
-		public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
-		public static Vector3Int one { get { return new Vector3Int(1, 1, 1); } }
-		public static Vector3Int up { get { return new Vector3Int(0, 1, 0); } }
-		public static Vector3Int down { get { return new Vector3Int(0, -1, 0); } }
-		public static Vector3Int left { get { return new Vector3Int(-1, 0, 0); } }
-		public static Vector3Int right { get { return new Vector3Int(1, 0, 0); } }
-		public static Vector3Int forward { get { return new Vector3Int(0, 0, 1); } }
-		public static Vector3Int back { get { return new Vector3Int(0, 0, -1); } }
-
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public int sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public void Set(int newX, int newY, int newZ) { x = newX; y = newY; z = newZ; }
@@ -300,9 +267,6 @@ namespace UnityEngine {
 		public static float Distance(Vector3Int a, Vector3Int b) { return (a - b).magnitude; }
 		public static Vector3Int Min(Vector3Int a, Vector3Int b) { return new Vector3Int(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3Int Max(Vector3Int a, Vector3Int b) { return new Vector3Int(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
-		public static Vector3Int RoundToInt(Vector3 v) { return new Vector3Int(Mathf.RoundToInt(v.x), Mathf.RoundToInt(v.y), Mathf.RoundToInt(v.z)); }
-		public static Vector3Int FloorToInt(Vector3 v) { return new Vector3Int(Mathf.FloorToInt(v.x), Mathf.FloorToInt(v.y), Mathf.FloorToInt(v.z)); }
-		public static Vector3Int CeilToInt(Vector3 v) { return new Vector3Int(Mathf.CeilToInt(v.x), Mathf.CeilToInt(v.y), Mathf.CeilToInt(v.z)); }
 
 		public static Vector3Int operator +(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3Int operator -(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x - b.x, a.y - b.y, a.z - b.z); }

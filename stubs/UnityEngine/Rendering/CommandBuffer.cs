@@ -62,7 +62,6 @@ namespace UnityEngine.Rendering {
 
 		public void Clear() { m_Commands.Clear(); }
 		public void Dispose() { m_Commands.Clear(); }
-		public void Release() { m_Commands.Clear(); }
 
 		static void Nothing() { }
 

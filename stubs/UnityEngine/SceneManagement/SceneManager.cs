@@ -25,7 +25,6 @@ namespace UnityEngine.SceneManagement {
 		public int buildIndex { get { return m_Data != null ? m_Data.buildIndex : -1; } }
 		public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
 		public int handle { get { return m_Data != null ? m_Data.handle : 0; } }
-		public bool IsValid() { return m_Data != null; }
 
 		public GameObject[] GetRootGameObjects() {
 			SceneData data = m_Data;
