@@ -7,6 +7,8 @@ namespace UnityEngine {
 		Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
 		Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 		Vector2 m_SizeDelta = new Vector2(100f, 100f);
+		Vector2 m_AnchoredPosition;
+		float m_PositionZ;
 
 		public enum Edge {
 			Left = 0,
@@ -20,9 +22,11 @@ namespace UnityEngine {
 			Vertical = 1
 		}
 
+		// Replacing a plain Transform keeps its local position.
 		internal override void CopyTransformFrom(Transform other) {
 			base.CopyTransformFrom(other);
-			CopyRectFrom(other);
+			if (other is RectTransform) CopyRectFrom(other);
+			else SetLocalPosition(other.localPosition);
 		}
 
 		internal override void CopyRectFrom(Transform other) {
@@ -31,6 +35,8 @@ namespace UnityEngine {
 				m_AnchorMax = rt.m_AnchorMax;
 				m_Pivot = rt.m_Pivot;
 				m_SizeDelta = rt.m_SizeDelta;
+				m_AnchoredPosition = rt.m_AnchoredPosition;
+				m_PositionZ = rt.m_PositionZ;
 			}
 		}
 
@@ -39,13 +45,21 @@ namespace UnityEngine {
 		public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; Changed(); } }
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; Changed(); } }
 
-		// The pivot's position relative to the anchor reference point, kept in localPosition's x and y.
+		// The pivot's position relative to the anchors' reference point; the local position follows from it, so a
+		// child stays put against its anchors when its parent's rectangle changes.
 		public Vector2 anchoredPosition {
-			get { return new Vector2(localPosition.x, localPosition.y) - AnchorReferenceOffset(); }
-			set {
-				Vector2 p = value + AnchorReferenceOffset();
-				localPosition = new Vector3(p.x, p.y, localPosition.z);
-			}
+			get { return m_AnchoredPosition; }
+			set { m_AnchoredPosition = value; Changed(); }
+		}
+
+		internal override Vector3 GetLocalPosition() {
+			Vector2 p = m_AnchoredPosition + AnchorReferenceOffset();
+			return new Vector3(p.x, p.y, m_PositionZ);
+		}
+
+		internal override void SetLocalPosition(Vector3 value) {
+			m_AnchoredPosition = new Vector2(value.x, value.y) - AnchorReferenceOffset();
+			m_PositionZ = value.z;
 		}
 
 		Vector2 ParentSize() {

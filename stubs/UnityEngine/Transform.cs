@@ -28,13 +28,17 @@ namespace UnityEngine {
 
 		public bool hasChanged { get; set; }
 
-		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; hasChanged = true; } }
+		public Vector3 localPosition { get { return GetLocalPosition(); } set { SetLocalPosition(value); hasChanged = true; } }
+
+		// A RectTransform keeps its anchored position instead and works its local position out from it.
+		internal virtual Vector3 GetLocalPosition() { return m_LocalPosition; }
+		internal virtual void SetLocalPosition(Vector3 value) { m_LocalPosition = value; }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; hasChanged = true; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; hasChanged = true; } }
 		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position {
-			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
+			get { return m_Parent == null ? localPosition : m_Parent.TransformPoint(localPosition); }
 			set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation {
@@ -52,7 +56,7 @@ namespace UnityEngine {
 
 		public Matrix4x4 localToWorldMatrix {
 			get {
-				Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
+				Matrix4x4 local = Matrix4x4.TRS(localPosition, m_LocalRotation, m_LocalScale);
 				return m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
 			}
 		}
@@ -64,13 +68,13 @@ namespace UnityEngine {
 		}
 
 		public Vector3 TransformPoint(Vector3 position) {
-			Vector3 p = m_LocalRotation * Vector3.Scale(m_LocalScale, position) + m_LocalPosition;
+			Vector3 p = m_LocalRotation * Vector3.Scale(m_LocalScale, position) + localPosition;
 			return m_Parent == null ? p : m_Parent.TransformPoint(p);
 		}
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 position) {
 			Vector3 p = m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
-			p = Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition);
+			p = Quaternion.Inverse(m_LocalRotation) * (p - localPosition);
 			return new Vector3(SafeDiv(p.x, m_LocalScale.x), SafeDiv(p.y, m_LocalScale.y), SafeDiv(p.z, m_LocalScale.z));
 		}
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
