@@ -21,6 +21,10 @@ namespace UnityEngine {
 
 	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour {
+		static readonly List<WeakReference<Canvas>> s_All = new List<WeakReference<Canvas>>();
+
+		Canvas() { s_All.Add(new WeakReference<Canvas>(this)); }
+
 		public delegate void WillRenderCanvases();
 		public static event WillRenderCanvases willRenderCanvases;
 		public static event WillRenderCanvases preWillRenderCanvases;
@@ -48,7 +52,28 @@ namespace UnityEngine {
 
 		public static void ForceUpdateCanvases() { SendWillRenderCanvases(); }
 
+		// A root canvas in screen space covers the screen: its rectangle is the screen's size over the scale factor.
+		static void FitRootCanvasesToScreen() {
+			s_All.RemoveAll(w => !w.TryGetTarget(out Canvas c) || c.m_Destroyed);
+			foreach (WeakReference<Canvas> w in s_All.ToArray()) {
+				Canvas c;
+				if (!w.TryGetTarget(out c) || !c.isActiveAndEnabled || c.renderMode == RenderMode.WorldSpace || c.rootCanvas != c) continue;
+				var rt = c.transform as RectTransform;
+				if (rt == null) continue;
+				float scale = c.scaleFactor > 0f ? c.scaleFactor : 1f;
+				var size = new Vector2(Screen.width / scale, Screen.height / scale);
+				if (rt.sizeDelta == size && rt.localScale == new Vector3(scale, scale, scale)) continue;
+				rt.anchorMin = Vector2.zero;
+				rt.anchorMax = Vector2.zero;
+				rt.pivot = new Vector2(0.5f, 0.5f);
+				rt.sizeDelta = size;
+				rt.localScale = new Vector3(scale, scale, scale);
+				rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+			}
+		}
+
 		internal static void SendWillRenderCanvases() {
+			FitRootCanvasesToScreen();
 			preWillRenderCanvases?.Invoke();
 			willRenderCanvases?.Invoke();
 		}
