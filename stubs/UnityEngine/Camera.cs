@@ -24,10 +24,18 @@ namespace UnityEngine {
 		readonly List<KeyValuePair<CameraEvent, CommandBuffer>> m_CommandBuffers = new List<KeyValuePair<CameraEvent, CommandBuffer>>();
 		float[] m_LayerCullDistances = new float[32];
 
+		static readonly List<WeakReference<Camera>> s_All = new List<WeakReference<Camera>>();
+
+		Camera() { s_All.Add(new WeakReference<Camera>(this)); }
+
+		// The first enabled camera tagged MainCamera.
 		public static Camera main {
 			get {
-				foreach (Camera c in FindObjectsOfType<Camera>())
-					if (c.CompareTag("MainCamera") && c.isActiveAndEnabled) return c;
+				s_All.RemoveAll(w => !w.TryGetTarget(out Camera c) || c.m_Destroyed);
+				foreach (WeakReference<Camera> w in s_All) {
+					Camera c;
+					if (w.TryGetTarget(out c) && c.CompareTag("MainCamera") && c.isActiveAndEnabled) return c;
+				}
 				return null;
 			}
 		}

@@ -6,12 +6,12 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
 	public sealed class GameObject : Object {
-		static readonly HashSet<GameObject> s_Live = new HashSet<GameObject>();
-		static long s_NextSequence;
+		// every GameObject in creation order; destroyed ones are swept out once they are many
+		static readonly List<GameObject> s_Live = new List<GameObject>();
+		static int s_DeadCount;
 
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal SceneData m_Scene;
-		internal readonly long m_Sequence = ++s_NextSequence;
 		bool m_ActiveSelf = true;
 
 		public int layer { get; set; }
@@ -53,8 +53,19 @@ namespace UnityEngine {
 			s_Live.Add(this);
 		}
 
-		internal static IEnumerable<GameObject> AllLive() { return s_Live.OrderBy(g => g.m_Sequence).ToArray(); }
-		internal static void Forget(GameObject go) { s_Live.Remove(go); }
+		internal static GameObject[] AllLive() {
+			if (s_DeadCount > 0) {
+				s_Live.RemoveAll(g => g.m_Destroyed);
+				s_DeadCount = 0;
+			}
+			return s_Live.ToArray();
+		}
+		static void Forget() {
+			if (++s_DeadCount > 1024 && s_DeadCount > s_Live.Count / 2) {
+				s_Live.RemoveAll(g => g.m_Destroyed);
+				s_DeadCount = 0;
+			}
+		}
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -240,7 +251,7 @@ namespace UnityEngine {
 			transform.m_Parent = null;
 			transform.m_Destroyed = true;
 			m_Destroyed = true;
-			Forget(this);
+			Forget();
 		}
 	}
 
