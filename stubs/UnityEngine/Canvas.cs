@@ -74,8 +74,20 @@ namespace UnityEngine {
 
 		internal static void SendWillRenderCanvases() {
 			FitRootCanvasesToScreen();
-			preWillRenderCanvases?.Invoke();
-			willRenderCanvases?.Invoke();
+			Raise(preWillRenderCanvases);
+			Raise(willRenderCanvases);
+		}
+
+		// An exception in one handler is logged and the others still run, as in the engine.
+		static void Raise(WillRenderCanvases handlers) {
+			if (handlers == null) return;
+			foreach (WillRenderCanvases handler in handlers.GetInvocationList()) {
+				try {
+					handler();
+				} catch (Exception e) {
+					Debug.LogException(e);
+				}
+			}
 		}
 	}
 
