@@ -120,7 +120,7 @@ namespace UnityEngine {
 		static bool IsEngineType(Type t) { return t.Assembly == s_EngineAssembly; }
 
 		static bool IsSerialized(FieldInfo f) {
-			if (f.IsNotSerialized || f.IsLiteral) return false;
+			if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsLiteral) return false;
 			if (IsEngineType(f.DeclaringType)) return true;
 			if (f.IsInitOnly) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
@@ -179,8 +179,9 @@ namespace UnityEngine {
 			}
 			// The game's [Serializable] classes are copied deeply, as the engine serializes them; .NET collections
 			// other than List are not serialized (the copy keeps its own), except inside the stand-in's own types.
-			bool gameSerializable = type.IsSerializable && !(type.Namespace ?? "").StartsWith("System", StringComparison.Ordinal);
-			if (IsEngineType(type) || gameSerializable || engineOwned && type.IsSerializable) {
+			bool serializable = type.IsDefined(typeof(SerializableAttribute), false);
+			bool gameSerializable = serializable && !(type.Namespace ?? "").StartsWith("System", StringComparison.Ordinal);
+			if (IsEngineType(type) || gameSerializable || engineOwned && serializable) {
 				object obj;
 				try {
 					obj = Activator.CreateInstance(type, true);
