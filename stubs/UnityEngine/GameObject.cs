@@ -6,12 +6,12 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine {
 	public sealed class GameObject : Object {
-		static readonly HashSet<GameObject> s_Live = new HashSet<GameObject>();
-		static long s_NextSequence;
+		// every GameObject in creation order; destroyed ones are swept out once they are many
+		static readonly List<GameObject> s_Live = new List<GameObject>();
+		static int s_DeadCount;
 
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal SceneData m_Scene;
-		internal readonly long m_Sequence = ++s_NextSequence;
 		bool m_ActiveSelf = true;
 
 		public int layer { get; set; }
@@ -53,8 +53,19 @@ namespace UnityEngine {
 			s_Live.Add(this);
 		}
 
-		internal static IEnumerable<GameObject> AllLive() { return s_Live.OrderBy(g => g.m_Sequence).ToArray(); }
-		internal static void Forget(GameObject go) { s_Live.Remove(go); }
+		internal static GameObject[] AllLive() {
+			if (s_DeadCount > 0) {
+				s_Live.RemoveAll(g => g.m_Destroyed);
+				s_DeadCount = 0;
+			}
+			return s_Live.ToArray();
+		}
+		static void Forget() {
+			if (++s_DeadCount > 1024 && s_DeadCount > s_Live.Count / 2) {
+				s_Live.RemoveAll(g => g.m_Destroyed);
+				s_DeadCount = 0;
+			}
+		}
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -144,18 +155,9 @@ namespace UnityEngine {
 				if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) {
-			foreach (Component c in m_Components)
-				if (c.GetType().Name == type && !c.m_Destroyed) return c;
-			return null;
-		}
 		public bool TryGetComponent<T>(out T component) {
 			component = GetComponent<T>();
 			return component != null && !(component is Object o && o == null);
-		}
-		public bool TryGetComponent(Type type, out Component component) {
-			component = GetComponent(type);
-			return component != null;
 		}
 
 		public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
@@ -201,9 +203,6 @@ namespace UnityEngine {
 			results.Clear();
 			results.AddRange(GetComponentsInChildren<T>(includeInactive));
 		}
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) {
-			return SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
-		}
 
 		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 		public T GetComponentInParent<T>(bool includeInactive) {
@@ -240,25 +239,6 @@ namespace UnityEngine {
 			return go;
 		}
 
-		public static GameObject Find(string name) {
-			foreach (GameObject go in AllLive()) {
-				if (!go.activeInHierarchy) continue;
-				if (name.Contains('/')) {
-					if (ReferenceEquals(go.transform.parent, null)) {
-						string trimmed = name.TrimStart('/');
-						int slash = trimmed.IndexOf('/');
-						if (slash < 0) { if (go.name == trimmed) return go; continue; }
-						if (go.name != trimmed.Substring(0, slash)) continue;
-						Transform t = go.transform.Find(trimmed.Substring(slash + 1));
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				} else if (go.name == name) {
-					return go;
-				}
-			}
-			return null;
-		}
-
 		internal override void DestroyNow() {
 			if (m_Destroyed) return;
 			if (activeInHierarchy) PlayerLoop.HierarchyActiveChanged(this, false);
@@ -271,7 +251,7 @@ namespace UnityEngine {
 			transform.m_Parent = null;
 			transform.m_Destroyed = true;
 			m_Destroyed = true;
-			Forget(this);
+			Forget();
 		}
 	}
 
