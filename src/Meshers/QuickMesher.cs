@@ -171,7 +171,7 @@ namespace QuateRel.Meshers
 			for (var i = _heightsMin.X; i <= _heightsMax.X; i++)
 			{
 				for (var j = _heightsMin.Z; j <= _heightsMax.Z; j++)
-					_heights[GetHeightIndex(i, j)] = Manager<WorldManager>.Current.GetHeight(new Xz(i, j), clamp: true);
+					_heights[GetHeightIndex(i, j)] = Manager<WorldManager>.Current.GetHeight(new Xz(i, j), preview: true);
 			}
 
 			for (var k = _min.X; k <= _max.X; k++)
@@ -183,7 +183,7 @@ namespace QuateRel.Meshers
 					if (height < -32)
 						return;
 
-					var voxel = Manager<WorldManager>.Current.GetVoxel(new Xyz(k, height, l), clamp: true);
+					var voxel = Manager<WorldManager>.Current.GetVoxel(new Xyz(k, height, l), preview: true);
 					MeshFace(ref voxel, k, height, l, VoxelFace.Up, GetVoxelHeight(ref voxel, topmost: true));
 					MeshSide(ref voxel, k, height, l, 1, 0, VoxelFace.Left, VoxelFace.Right);
 					MeshSide(ref voxel, k, height, l, 0, 1, VoxelFace.Back, VoxelFace.Forward);
@@ -385,7 +385,7 @@ namespace QuateRel.Meshers
 				return;
 
 			var xyz = new Xyz(x + dx, neighborHeight, z + dz);
-			var voxel = Manager<WorldManager>.Current.GetVoxel(xyz, clamp: true);
+			var voxel = Manager<WorldManager>.Current.GetVoxel(xyz, preview: true);
 			// Heights are compared as surfaces, so a water top counts as half a unit lower.
 			var ownTop = y1 - (1f - GetVoxelHeight(ref voxel1, topmost: true));
 			var neighborTop = neighborHeight - (1f - GetVoxelHeight(ref voxel, topmost: true));
@@ -396,7 +396,7 @@ namespace QuateRel.Meshers
 				for (var i = Mathf.FloorToInt(ownTop) + 1; i <= neighborHeight; i++)
 				{
 					var xyz2 = new Xyz(x + dx, i, z + dz);
-					var voxel2 = Manager<WorldManager>.Current.GetVoxel(xyz2, clamp: true);
+					var voxel2 = Manager<WorldManager>.Current.GetVoxel(xyz2, preview: true);
 					MeshFace(ref voxel2, x + dx, i, z + dz, face1, GetVoxelHeight(ref voxel2, i == neighborHeight));
 				}
 			}
@@ -407,7 +407,7 @@ namespace QuateRel.Meshers
 				for (var i = y1; i > Mathf.FloorToInt(neighborTop); i--)
 				{
 					var xyz2 = new Xyz(x, i, z);
-					var voxel2 = Manager<WorldManager>.Current.GetVoxel(xyz2, clamp: true);
+					var voxel2 = Manager<WorldManager>.Current.GetVoxel(xyz2, preview: true);
 					MeshFace(ref voxel2, x, i, z, face2, GetVoxelHeight(ref voxel2, i == y1));
 				}
 			}
