@@ -23,16 +23,16 @@ namespace QuateRel
         /// Fixed colours are parsed a single time during static initialisation; the null-forgiving
         /// Value assumes the hex string always parses.
         /// </summary>
-        public static Color CityColor { get; } = ColorHelper.FromHexString("f87000")!.Value;
+        public static Color CityColor { get; } = ColorHelper.FromHexString("f87000");
 
         public static Color DeadColor { get; } = Color.gray;
 
-        public static Color DepositColor { get; } = ColorHelper.FromHexString("88bd0d")!.Value;
+        public static Color DepositColor { get; } = ColorHelper.FromHexString("88bd0d");
 
         /// <summary>
         /// Unlike the cached colours above, this one is parsed again on each read.
         /// </summary>
-        public static Color ErrorColor => ColorHelper.FromHexString("cd2323").Value;
+        public static Color ErrorColor => ColorHelper.FromHexString("cd2323");
 
         public static Color LockedColor { get; } = Color.gray;
 
@@ -44,7 +44,7 @@ namespace QuateRel
 
         public static Color MinProfitTintColor => ThemeManager.Current.Theme.GetColor("MinProfitTint");
 
-        public static Color MoneyColor { get; } = ColorHelper.FromHexString("c3ff47")!.Value;
+        public static Color MoneyColor { get; } = ColorHelper.FromHexString("c3ff47");
 
         public static Color RemoveSelectionColor => ThemeManager.Current.Theme.GetColor("RemoveSelection");
 
@@ -52,7 +52,7 @@ namespace QuateRel
 
         public static Color TrackHandleColor => ThemeManager.Current.Theme.GetColor("TrackHandle");
 
-        public static Color WarningColor => ColorHelper.FromHexString("ffdd00").Value;
+        public static Color WarningColor => ColorHelper.FromHexString("ffdd00");
 
         /// <summary>
         /// Color32 channels run from 0 to 255, so 60 becomes about 0.235 as a float Color.
