@@ -117,6 +117,9 @@ namespace QuateRel.Game
 
             ModManager.Current.OnGameStarting();
             UIManager.Current.CreateFrame<GameUI>().Show();
+            // Pop-ups need the game UI's notification log, so they start once it exists; what was
+            // pushed while loading is in the log.
+            Manager<NotificationPopupManager>.Initialize();
             UIManager.Current.Interactable = true;
         }
 
@@ -206,7 +209,6 @@ namespace QuateRel.Game
             Manager<RegionManager>.Initialize();
             Manager<ConveyorCargoManager>.Initialize();
             Manager<NotificationManager>.Initialize();
-            Manager<NotificationPopupManager>.Initialize();
             Manager<VehicleMaintenanceManager>.Initialize();
             Manager<StorageNetworkVisualizationManager>.Initialize();
             // The camera view is saved with the world, so it must exist before a save is read.
