@@ -4,12 +4,17 @@ using QuateRel.Tools.Builder;
 namespace QuateRel.Buildings.AssetLoading
 {
     /// <summary>
-    /// Imports ".headquarters" assets. Without a level list the headquarters has a single level
-    /// on its default livery. Level N defaults to a company value of 1,000,000 × 4^(N-1) (level 1
-    /// is free) and a demand price bonus of 10% per level.
+    /// Imports ".headquarters" assets. Without a level list the headquarters gets five levels on
+    /// its default livery. Level N defaults to a company value of 1,000,000 × 4^(N-2) (level 1 is
+    /// free) and a demand price bonus of 10% per level.
     /// </summary>
     public class HeadquartersAssetHandler : AssetHandler
     {
+        /// <summary>
+        /// Levels a headquarters gets when its asset lists none.
+        /// </summary>
+        private const int DefaultLevelCount = 5;
+
         public override string Extension => "headquarters";
 
         protected internal override object Import(AssetInfo assetInfo)
@@ -19,7 +24,11 @@ namespace QuateRel.Buildings.AssetLoading
             var levels = surrogate.Levels;
             if (levels == null || levels.Length == 0)
             {
-                levels = new[] { new HeadquartersAssetSurrogate.LevelInfo() };
+                levels = new HeadquartersAssetSurrogate.LevelInfo[DefaultLevelCount];
+                for (var i = 0; i < levels.Length; i++)
+                {
+                    levels[i] = new HeadquartersAssetSurrogate.LevelInfo();
+                }
             }
 
             for (var i = 0; i < levels.Length; i++)
