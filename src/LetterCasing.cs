@@ -10,5 +10,6 @@ namespace QuateRel
         Title,
         LowerCase,
         AllCaps,
+        AsIs = PreserveOriginal,
     }
 }

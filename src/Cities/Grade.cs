@@ -14,6 +14,8 @@ namespace QuateRel.Cities
         Low,
         Normal,
         High,
-        VeryHigh
+        VeryHigh,
+        C = Normal,
+        D = Low
     }
 }
