@@ -87,8 +87,8 @@ namespace QuateRel
 
         public TiltShiftSettings TiltShiftSettings =>
             TiltShiftSettings.FromPreset(Manager<Settings>.Current.TiltShiftEffect
-                ? TiltShiftPreset.Showcase
-                : TiltShiftPreset.Off);
+                ? TiltShiftPreset.Default
+                : TiltShiftPreset.None);
 
         /// <summary>
         /// This is the smoothing rate per second. At a speed setting of 1 it is 8, so with the
@@ -542,7 +542,7 @@ namespace QuateRel
             }
 
             if (!CameraController.Current
-                .ScreenPointToPlanePoint(Input.mousePosition, out var planeHit, defaultSpan: 500f))
+                .ScreenPointToPlanePoint(Input.mousePosition, out var planeHit, maxDistance: 500f))
             {
                 _planePoint = null;
                 return;
