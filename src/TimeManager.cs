@@ -126,7 +126,7 @@ namespace QuateRel
             return _offset + time - _loadTime;
         }
 
-        public bool OncePerWorldTime(double seconds, double offset)
+        public bool OncePerWorldTime(double seconds, double offset = 0)
         {
             // Shifting by offset lets callers stagger periodic work sharing the same period across
             // different frames.
