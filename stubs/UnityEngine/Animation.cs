@@ -237,7 +237,7 @@ namespace UnityEngine {
 		static readonly List<WeakReference<Animation>> s_Live = new List<WeakReference<Animation>>();
 
 		readonly List<AnimationState> m_States = new List<AnimationState>();
-		bool m_Registered;
+		[NonSerialized] bool m_Registered; // a copy made by Instantiate registers itself when it first plays
 
 		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
