@@ -165,12 +165,15 @@ namespace UnityEngine {
 			return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
 		}
 
+		// The object searched from always counts; below it, inactive objects are left out unless asked for. (The game
+		// relies on this: it gathers the objects spawned under an inactive holder this way before activating them.)
 		IEnumerable<GameObject> SelfAndDescendants(bool includeInactive) {
-			if (!includeInactive && !activeInHierarchy) yield break;
 			yield return this;
-			foreach (Transform child in transform.m_Children.ToArray())
+			foreach (Transform child in transform.m_Children.ToArray()) {
+				if (!includeInactive && !child.gameObject.activeSelf) continue;
 				foreach (GameObject go in child.gameObject.SelfAndDescendants(includeInactive))
 					yield return go;
+			}
 		}
 
 		IEnumerable<GameObject> SelfAndAncestors(bool includeInactive) {
