@@ -65,7 +65,7 @@ namespace UnityEngine {
 		public override bool keepWaiting { get { return m_Predicate(); } }
 	}
 
-	// An operation that completes later (scene loads, web requests, resource requests).
+	// An operation that completes later (here: web requests).
 	public class AsyncOperation : YieldInstruction {
 		bool m_IsDone;
 
