@@ -15,6 +15,11 @@ namespace QuateRel.Generators
     {
         private const int PlantsRandomChannel = 7;
 
+        /// <summary>
+        /// Ground colour where no biome is loaded (a pack without biomes).
+        /// </summary>
+        private static readonly Color MissingBiomeColor = Color.gray;
+
         private static readonly Color32 SnowColor = new Color32(240, 244, 248, 0);
 
         private readonly Dictionary<Xz, Biome> _biomes = new Dictionary<Xz, Biome>();
@@ -152,12 +157,12 @@ namespace QuateRel.Generators
 
         public Color32 GetBodyColor(Xz xz)
         {
-            return Tint(GetBiome(xz).BodyColor, xz);
+            return Tint(GetBiome(xz)?.BodyColor ?? MissingBiomeColor, xz);
         }
 
         public Color32 GetCoverColor(Xz xz)
         {
-            return Tint(GetBiome(xz).CoverColor, xz);
+            return Tint(GetBiome(xz)?.CoverColor ?? MissingBiomeColor, xz);
         }
 
         /// <summary>
@@ -208,7 +213,7 @@ namespace QuateRel.Generators
 
             var noise = Settings.Heights.GetFloat(xz.X, xz.Z);
             noise *= noise >= Settings.WaterHeight ? Settings.MountainsMultiplier : Settings.LakesMultiplier;
-            var bumpiness = GetBiome(xz).Bumpiness;
+            var bumpiness = GetBiome(xz)?.Bumpiness ?? 0f;
             if (bumpiness != 0f)
             {
                 noise += (Mathf.PerlinNoise(xz.X / 7f + 0.5f, xz.Z / 7f + 0.5f) - 0.5f) * 2f * bumpiness;
@@ -235,7 +240,13 @@ namespace QuateRel.Generators
         /// </summary>
         private Building PickPlant(Xz xz, float plantsMultiplier)
         {
-            var plants = GetBiome(xz).Plants;
+            var biome = GetBiome(xz);
+            if (biome == null)
+            {
+                return null;
+            }
+
+            var plants = biome.Plants;
             if (plants.Count == 0)
             {
                 return null;
