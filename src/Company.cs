@@ -19,7 +19,7 @@ namespace QuateRel
         /// <summary>
         /// Months in a row with a negative balance after which the company goes bankrupt.
         /// </summary>
-        public const int BankruptcyMonths = 3;
+        private const int BankruptcyMonths = 3;
 
         private const double BaseLoanStep = 500000;
         private const int BaseMaxLoanCount = 10;
@@ -61,8 +61,6 @@ namespace QuateRel
         public event Action Bankrupted;
 
         public event Action<Building> BuildingAdded;
-
-        public event Action<Building> BuildingRemoved;
 
         public event Action ColorChanged;
 
@@ -303,8 +301,6 @@ namespace QuateRel
             {
                 Headquarters = null;
             }
-
-            BuildingRemoved?.Invoke(building);
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ namespace QuateRel.Audio
         public AudioChannel(AudioSource source, string name)
         {
             Source = source;
-            Name = name;
             source.gameObject.name = name;
         }
 
@@ -19,8 +18,6 @@ namespace QuateRel.Audio
         /// True when a sound was assigned and the source is no longer playing it.
         /// </summary>
         public bool IsDirty => Sound != null && !Source.isPlaying;
-
-        public string Name { get; }
 
         public Sound Sound { get; private set; }
 

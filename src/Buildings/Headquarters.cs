@@ -20,7 +20,7 @@ namespace QuateRel.Buildings
 
         public int Level => _level;
 
-        public int MaxLevel => SharedData.Levels.Count > 0 ? SharedData.Levels.Count : 1;
+        private int MaxLevel => SharedData.Levels.Count > 0 ? SharedData.Levels.Count : 1;
 
         WorldIndicator IPrimaryIndicatorProvider.PrimaryIndicator => _indicator;
 

@@ -11,7 +11,7 @@ namespace QuateRel.Buildings
     /// it stands on (or from nothing, for mines that do not require a deposit). The storage is a
     /// source on the storage network: vehicles and conveyors take items from it.
     /// </summary>
-    public class Mine : StorageNetworkBuilding, IStateProvider<MineState>
+    public class Mine : StorageNetworkBuilding
     {
         private Deposit _deposit;
         private int _depositId;
@@ -56,8 +56,6 @@ namespace QuateRel.Buildings
             return SharedData.RequiresDeposit && (_deposit == null || _deposit.Count <= 0f);
         }
 
-        public MineState GetState() => _state;
-
         public override void GetStorages(List<IStorage> result)
         {
             if (Storage != null)
@@ -74,8 +72,6 @@ namespace QuateRel.Buildings
             var deposit = FindDeposit();
             return deposit != null && LazyManager<StorageManager>.Current.TryGetStorage(AssetId, deposit.Item, out _);
         }
-
-        public void SetState(MineState state) => _state = state;
 
         protected internal override void OnRestored()
         {

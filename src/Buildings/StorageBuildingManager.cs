@@ -19,7 +19,7 @@ namespace QuateRel.Buildings
         /// Horizontal gap between two footprints, 0 when they touch or overlap. For example
         /// footprints x 0..1 and x 4..5 on the same row are 3 apart.
         /// </summary>
-        public static float GetDistance(Building a, Building b)
+        private static float GetDistance(Building a, Building b)
         {
             var dx = Mathf.Max(0, Mathf.Max(a.Position.X - (b.Position.X + b.Size.X), b.Position.X - (a.Position.X + a.Size.X)));
             var dz = Mathf.Max(0, Mathf.Max(a.Position.Z - (b.Position.Z + b.Size.Z), b.Position.Z - (a.Position.Z + a.Size.Z)));

@@ -37,7 +37,7 @@ namespace QuateRel.Notifications
 
         public bool Unread { get; internal set; }
 
-        public static Color GetColor(NotificationPriority priority)
+        private static Color GetColor(NotificationPriority priority)
         {
             switch (priority)
             {

@@ -27,11 +27,6 @@ namespace QuateRel.Pathfinding
         public PathfinderNode<T> CurrentNode { get; private set; }
 
         /// <summary>
-        /// True once the last search ended, with or without a path.
-        /// </summary>
-        public bool IsFinished => _finished;
-
-        /// <summary>
         /// Number of nodes expanded by the last search.
         /// </summary>
         public int NodesVisited { get; private set; }
