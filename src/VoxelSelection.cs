@@ -8,11 +8,7 @@ namespace QuateRel
     /// </summary>
     public class VoxelSelection : VoxelSelectionBase
     {
-        public VoxelSelection() : this(R.Materials.VoxelSelection)
-        {
-        }
-
-        public VoxelSelection(Material material) : base(material)
+        public VoxelSelection() : base(R.Materials.VoxelSelection)
         {
         }
 
