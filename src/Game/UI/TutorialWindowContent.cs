@@ -77,9 +77,9 @@ namespace QuateRel.Game.UI
 
             var stepCompleted = tutorial.IsStepCompleted(stepIndex);
             var lastStep = stepIndex == tutorial.TotalStepsCount - 1;
-            _continueButton.SetActive(stepCompleted);
+            _continueButton.gameObject.SetActive(stepCompleted);
             _continueButtonText.text = lastStep ? S.TutorialCompleteButton : S.TutorialContinueButton;
-            _markAsCompletedButton.SetActive(tutorial.AllowForceSkip && !stepCompleted);
+            _markAsCompletedButton.gameObject.SetActive(tutorial.AllowForceSkip && !stepCompleted);
         }
 
         private void OnContinueClick()

@@ -14,9 +14,10 @@ namespace QuateRel.Game.UI
             transform.Find<Text>("Description").text = S.TutorialsWindowDescription;
             var list = transform.Find("List");
             list.Clear();
-            foreach (var tutorial in LazyManager<TutorialManager>.Current.GetAll())
+            var tutorials = LazyManager<TutorialManager>.Current.GetAll();
+            for (var i = 0; i < tutorials.Count; i++)
             {
-                Instantiate(R.Game.UI.TutorialsWindow.TutorialsWindowListItem, list).Initialize(tutorial);
+                Instantiate(R.Game.UI.TutorialsWindow.TutorialsWindowListItem, list).Initialize(tutorials[i]);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace QuateRel.Game.UI
             startFromScratchButton.onClick.AddListener(() => Start(true));
             ButtonHelper.Setup(startFromScratchButton);
             // Nothing to start over before the first step is done.
-            startFromScratchButton.SetActive(tutorial.CompletedStepsCount > 0);
+            startFromScratchButton.gameObject.SetActive(tutorial.CompletedStepsCount > 0);
         }
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace QuateRel.UI.Controls
 			{
 				if (!_items.Contains(item))
 				{
-					_selectedItems.Remove(item);
+					_selectedItems.QuickRemove(item);
 					SelectionChanged?.Invoke(item, false);
 				}
 			}
@@ -141,7 +141,7 @@ namespace QuateRel.UI.Controls
 
 		private void SetSelected(T item, bool value)
 		{
-			var changed = value ? _selectedItems.Add(item) : _selectedItems.Remove(item);
+			var changed = value ? _selectedItems.Add(item) : _selectedItems.QuickRemove(item);
 			if (changed)
 			{
 				SelectionChanged?.Invoke(item, value);
