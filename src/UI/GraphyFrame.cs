@@ -1,5 +1,3 @@
-using Tayx.Graphy;
-
 namespace QuateRel.UI
 {
     /// <summary>
@@ -8,8 +6,6 @@ namespace QuateRel.UI
     /// </summary>
     public class GraphyFrame : Frame
     {
-        private GraphyManager _graphy;
-
         public static GraphyFrame Spawn()
         {
             var frame = UIManager.Current.CreateFrame<GraphyFrame>();
@@ -23,7 +19,7 @@ namespace QuateRel.UI
             name = "Graphy";
             Interactable = false;
             Priority = 10000;
-            _graphy = Instantiate(R.UtilityPrefabs.Graphy, transform);
+            Instantiate(R.UtilityPrefabs.Graphy, transform);
         }
     }
 }
