@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.Cities;
 using QuateRel.UI;
+using Component = UnityEngine.Component;
 
 namespace QuateRel.Game.UI
 {

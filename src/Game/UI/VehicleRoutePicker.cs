@@ -8,6 +8,7 @@ using QuateRel.Tracks;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
 using QuateRel.UI.Windows;
+using ContextMenu = QuateRel.UI.ContextMenu;
 
 namespace QuateRel.Game.UI
 {

@@ -39,7 +39,7 @@ namespace QuateRel.UI.Controls
             return R.Materials.UI.ToggleSwitchGraphicMaterial;
         }
 
-        protected override void OnPopulateMesh(VertexHelper vh)
+        protected override void PopulateMesh(VertexHelper vh)
         {
             vh.Clear();
 
