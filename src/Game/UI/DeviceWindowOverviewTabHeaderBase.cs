@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using QuateRel.Buildings;
 using QuateRel.UI;
+using QuateRel.UI.Controls;
 
 namespace QuateRel.Game.UI
 {

@@ -60,7 +60,7 @@ namespace QuateRel.Game.UI
 			this._tooltip.Background = PickerToolHelper.NeutralTooltipColor;
 			this._tooltip.Text = this.PickingTooltipText;
 			this._tooltip.FollowCursor = true;
-			this._tooltip.MaxWidth = 300f;
+			this._tooltip.MaxWidth = 300;
 			this._tooltip.Show();
 		}
 

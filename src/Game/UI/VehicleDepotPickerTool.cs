@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using QuateRel.Tools;
 using QuateRel.Tracks;
 using QuateRel.UI;
 
@@ -36,7 +37,7 @@ namespace QuateRel.Game.UI
             _tooltip.Background = PickerToolHelper.NeutralTooltipColor;
             _tooltip.Text = S.PickADepotTooltip;
             _tooltip.FollowCursor = true;
-            _tooltip.MaxWidth = 300f;
+            _tooltip.MaxWidth = 300;
             _tooltip.Show();
             LazyManager<WhiteMode>.Current.Request();
         }

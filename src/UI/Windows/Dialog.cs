@@ -122,7 +122,6 @@ namespace QuateRel.UI.Windows
             _text.color = Color.black;
             _text.font = R.Fonts.OpenSans.OpenSansLight;
             _text.fontSize = 13;
-            _text.supportRichText = true;
         }
 
         #endregion
