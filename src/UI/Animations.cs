@@ -9,10 +9,10 @@ namespace QuateRel.UI
 		{
 			// FromCurrent resumes from the present alpha, so an interrupted show or hide doesn't
 			// jump.
-			float from = ((startBehavior == AnimateShowHideStartBehavior.FromCurrent) ? canvasGroup.alpha : ((direction == AnimateShowHideDirection.In) ? 0f : 1f));
-			int to = ((direction == AnimateShowHideDirection.In) ? 1 : 0);
+			float from = ((startBehavior == AnimateShowHideStartBehavior.FromCurrent) ? canvasGroup.alpha : ((direction == AnimateShowHideDirection.Show) ? 0f : 1f));
+			int to = ((direction == AnimateShowHideDirection.Show) ? 1 : 0);
 			// Showing takes 0.15 s and hiding 0.1 s, before the timescale applies.
-			float duration = ((direction == AnimateShowHideDirection.In) ? 0.15f : 0.1f);
+			float duration = ((direction == AnimateShowHideDirection.Show) ? 0.15f : 0.1f);
 			return AnimateWindowScaleAndAlpha(canvasGroup, transform, duration, from, (float)to);
 		}
 

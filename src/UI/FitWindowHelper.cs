@@ -16,7 +16,7 @@ namespace QuateRel.UI
             var windows = frames.OfType<Window>().Where(x => x != window && x.Draggable && x.IsVisible).Select(x => GetRect(x)).ToList();
 
             var startingPosition = new Vector2(20, 50);
-            if (fitStrategy == FitWindowStrategy.Tiled)
+            if (fitStrategy == FitWindowStrategy.Tile)
             {
                 var initialRect = GetRect(window);
                 if (FitWindowTiledSolver.Solve(startingPosition, initialRect.size, windows, out var initialPosition))

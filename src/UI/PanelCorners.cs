@@ -17,5 +17,15 @@ public enum PanelCorners
     Bottom = BottomLeft | BottomRight,
     Left = TopLeft | BottomLeft,
     Right = TopRight | BottomRight,
-    All = Top | Bottom
+    All = Top | Bottom,
+    /// <summary>
+    /// Every corner but the top ones, for a body under a separate header.
+    /// </summary>
+    AllButTop = Bottom,
+    /// <summary>
+    /// Clamped corners are drawn rounded like the plain ones; with both right ones set the panel's
+    /// left edge stays straight, so it can join what lies to its left.
+    /// </summary>
+    TopRightClamped = TopRight,
+    BottomRightClamped = BottomRight
 }

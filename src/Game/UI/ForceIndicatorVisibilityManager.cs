@@ -48,7 +48,7 @@ namespace QuateRel.Game.UI
         /// </summary>
         private HashSet<Indicator> GetSet(Indicator indicator)
         {
-            if (indicator.ForceVisibilityLayer == ForceIndicatorVisibilityLayer.None)
+            if (indicator.ForceVisibilityLayer == ForceIndicatorVisibilityLayer.NotSet)
                 return _typeSets[indicator.GetType()];
             return _layerSets[indicator.ForceVisibilityLayer];
         }

@@ -18,7 +18,7 @@ namespace QuateRel.Game.UI
                 vehicle.SetIsEnabled(value, HornMode.Global);
 
 			});
-			this._tooltip = Tooltip.For(this, null, null);
+			this._tooltip = Tooltip.For(this, (string)null, null);
 		}
 		// Token: 0x06001A30 RID: 6704 RVA: 0x000B6E28 File Offset: 0x000B5028
 		protected void Update()

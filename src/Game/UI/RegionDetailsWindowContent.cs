@@ -48,7 +48,7 @@ namespace QuateRel.Game.UI
 
 			switch (mode)
 			{
-				case RegionDetailsWindow.RegionDetailsWindowMode.WelcomeToRegion:
+				case RegionDetailsWindow.RegionDetailsWindowMode.Welcome:
 					HeaderTitle.text = string.Format(S.WelcomeToRegion, "<b>" + region.Name + "</b>").ToUpper();
 					HeaderText1.text = S.RegionDetailsWindowWelcomeText1;
 					HeaderText2.text = string.Format(S.RegionDetailsWindowWelcomeText2, "<b>" + Company.Current.Name + "</b>");

@@ -1,3 +1,5 @@
+using QuateRel.UI;
+
 namespace QuateRel.Game.UI
 {
   /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine.UI;
+using QuateRel.UI;
 
 namespace QuateRel.Game.UI
 {

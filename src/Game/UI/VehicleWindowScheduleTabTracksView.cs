@@ -6,6 +6,7 @@ using QuateRel.Localization;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
+using QuateRel.UI.Controls;
 
 namespace QuateRel.Game.UI
 {

@@ -21,7 +21,7 @@ namespace QuateRel.UI.Controls
             return closeButton;
         }
 
-        public static Button AddLocateButton(Transform container, System.Action action)
+        public static Button AddLocateButton(this Transform container, System.Action action)
         {
             var locateButton = GameObject.Instantiate(R.UI.WindowLocateButton, container);
             locateButton.onClick.AddListener(action.Invoke);
@@ -33,7 +33,7 @@ namespace QuateRel.UI.Controls
         /// Makes a Text clickable and opens a rename dialog. Names that are empty or whitespace are
         /// ignored, and the label updates before the setter runs.
         /// </summary>
-        public static Button MakeTextEditable(Text text, System.Func<string> getter, System.Action<string> setter, System.Func<double> priceProvider = null)
+        public static Button MakeTextEditable(this Text text, System.Func<string> getter, System.Action<string> setter, System.Func<double> priceProvider = null)
         {
             text.gameObject.AddComponent<ClickableDecorator>();
             var button = text.gameObject.AddComponent<Button>();
