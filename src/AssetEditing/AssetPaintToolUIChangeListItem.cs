@@ -20,7 +20,7 @@ namespace QuateRel.AssetEditing
             _text = this.Find<Text>("TextContainer/Text");
 
             // Attach context menu
-            ContextMenu contextMenu = ContextMenu.For(this.Find<Button>(null), SetupActions);
+            ContextMenuTarget contextMenu = ContextMenu.For(this.Find<Button>(null), SetupActions);
             // Opens on any mouse button, not only right click.
             contextMenu.ShowOnAnyButton = true;
         }

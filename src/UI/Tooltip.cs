@@ -91,17 +91,17 @@ namespace QuateRel.UI
 			}
 		}
 
-		public static TooltipTarget For(this Component target, string text, float? delay = null)
+		public static TooltipTarget For(Component target, string text, float? delay = null)
 		{
 			return For(target, null, null, text, delay);
 		}
 
-		public static TooltipTarget For(this Component target, Func<string> dynamicText, float? delay = null)
+		public static TooltipTarget For(Component target, Func<string> dynamicText, float? delay = null)
 		{
 			return For(target, null, null, dynamicText, delay);
 		}
 
-		public static TooltipTarget For(this Component target, FontIcon? icon, string title, string text, float? delay = null)
+		public static TooltipTarget For(Component target, FontIcon? icon, string title, string text, float? delay = null)
 		{
 			// Reuses the TooltipTarget already on the object, so calling this again on the same
 			// control changes that tooltip instead of adding a second one.
@@ -110,7 +110,7 @@ namespace QuateRel.UI
 			return targetComponent;
 		}
 
-		public static TooltipTarget For(this Component target, FontIcon? icon, string title, Func<string> dynamicText, float? delay = null)
+		public static TooltipTarget For(Component target, FontIcon? icon, string title, Func<string> dynamicText, float? delay = null)
 		{
 			var targetComponent = target.gameObject.GetOrAddComponent<TooltipTarget>();
 			targetComponent.Set(icon, title, dynamicText, delay);

@@ -69,7 +69,7 @@ namespace QuateRel.Game.UI
 		[Conditional("UNITY_EDITOR")]
 		private void AddDebugContextMenu()
 		{
-			QuateRel.UI.ContextMenu contextMenu = QuateRel.UI.ContextMenu.For(this, delegate(QuateRel.UI.ContextMenu x)
+			QuateRel.UI.ContextMenuTarget contextMenu = QuateRel.UI.ContextMenu.For(this, delegate(QuateRel.UI.ContextMenu x)
 			{
 				x.AddItem("Add input", delegate
 				{
