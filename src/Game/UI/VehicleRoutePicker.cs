@@ -176,7 +176,7 @@ namespace QuateRel.Game.UI
             {
                 ClosePicker();
 
-                Windows.Dialog.ShowNegativeConfirmation(() =>
+                Dialog.ShowNegativeConfirmation(() =>
                 {
                     // Vehicles are copied to a list before being detached, because setting each
                     // one's route to null may change the route's own vehicle collection during the

@@ -58,7 +58,7 @@ namespace QuateRel.UI.Controls
                 dialog.PrimaryButton.Text = S.ContextMenuRename;
                 if (priceProvider != null)
                 {
-                    dialog.AddButton(S.Cancel, null, isCancel: true);
+                    dialog.AddButton(S.Cancel, null, closeOnClick: true);
                     // The validator rejects the rename when the company cannot afford the current
                     // price. Only priced renames get a Cancel button and this check.
                     dialog.Validator = newName => Company.Current.HasEnoughMoney(priceProvider()) ? null : (string)S.NotEnoughMoney;
