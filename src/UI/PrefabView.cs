@@ -107,7 +107,7 @@ namespace QuateRel.UI
 			}
 		}
 
-		protected Text SetText(String path, String value, Color? color = null)
+		protected Text SetText(String path, String value = null, Color? color = null)
 		{
 			Text text = Find<Text>(path);
 			SetText(text, value, color);

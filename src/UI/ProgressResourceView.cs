@@ -72,7 +72,7 @@ namespace QuateRel.UI
             InitializeInternal(null, icon, null, value, maxValue, tooltip);
         }
 
-        public void Initialize(string text, double value, double maxValue, string tooltip = null)
+        public void Initialize(string text, double value = 0, double maxValue = 0, string tooltip = null)
         {
             InitializeInternal(null, null, text, value, maxValue, tooltip);
         }

@@ -38,11 +38,11 @@ namespace QuateRel.UI
 			base.InitializeFrame();
 			base.Title = S.ResearchManagement;
 			this._overallTab = UnityEngine.Object.Instantiate<TechTreeWindowOverallTab>(R.Game.UI.TechTreeWindow.TechTreeWindowOverallTab);
-			base.AddTab(S.Overview, this._overallTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Deactivate, null);
+			base.AddTab(S.Overview, this._overallTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Deactivate);
 			this._historyTab = UnityEngine.Object.Instantiate<TechTreeWindowHistoryTab>(R.Game.UI.TechTreeWindow.TechTreeWindowHistoryTab);
 			// The overview tab is deactivated when hidden, which stops its Update polling; the
 			// history tab is only hidden.
-			base.AddTab(S.History, this._historyTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Hide, null);
+			base.AddTab(S.History, this._historyTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Hide);
 		}
 
 		protected internal override void OnClose()

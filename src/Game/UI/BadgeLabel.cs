@@ -53,7 +53,7 @@ namespace QuateRel.Game.UI
 		/// </summary>
 		private Panel Panel => _panel ?? (_panel = GetComponent<Panel>());
 
-		public BadgeElements AddBadge(string icon, string text = null)
+		public BadgeElements AddBadge(string icon = null, string text = null)
 		{
 			Text text2 = UnityEngine.Object.Instantiate(R.Game.UI.BadgeLabelIconTemplate, base.transform);
 			Text text3 = UnityEngine.Object.Instantiate(R.Game.UI.BadgeLabelTextTemplate, base.transform);

@@ -42,7 +42,7 @@ namespace QuateRel.Game.UI
         protected override void Prepare()
         {
             // The clear overlay blocks clicks on the world while the popup is open.
-            Overlay.ShowFor(this, Color.clear, blocksCursor: true);
+            Overlay.ShowFor(this, Color.clear, closeOnClick: true);
             base.Prepare();
         }
 

@@ -50,7 +50,7 @@ namespace QuateRel.Game.UI
 		// Token: 0x06001A8E RID: 6798 RVA: 0x000B8D54 File Offset: 0x000B6F54
 		private VehicleRouteFilterPickerItem InstantiateItem()
 		{
-			return Object.Instantiate<VehicleRouteFilterPickerItem>(R.Game.UI.VehicleRouteFilterPickerItem, this._itemsContainer);
+			return UnityEngine.Object.Instantiate<VehicleRouteFilterPickerItem>(R.Game.UI.VehicleRouteFilterPickerItem, this._itemsContainer);
 		}
 
 		// Token: 0x0400114A RID: 4426

@@ -95,7 +95,7 @@ namespace QuateRel.Game.UI
         {
             // Subscribes only to missing packs whose id is a SteamPackId; other ids are skipped by
             // OfType.
-            ContextMenu.For(this, menu => menu.AddItem("Subscribe to all", () =>
+            QuateRel.UI.ContextMenu.For(this, menu => menu.AddItem("Subscribe to all", () =>
             {
                 foreach (var item in missingItemsInSave.Select(x => x.Id).OfType<SteamPackId>().ToList())
                     SteamUGC.SubscribeItem((PublishedFileId_t)item);

@@ -97,7 +97,7 @@ namespace QuateRel.Game.UI
 		public void ApplyFilter(string filter)
 		{
 			_items.ApplyFilter(filter);
-			_listView.RefreshItems(immediately: false);
+			_listView.RefreshItems(false);
 			ShowPlaceholderNothingFound(_items.Count == 0);
 		}
 

@@ -19,7 +19,7 @@ namespace QuateRel.Game.UI
 			this.Background = Color.clear;
 			// The content is created once per frame and stays under ContentContainer; For only
 			// feeds it data through Initialize on each setup.
-			this._content = Object.Instantiate<VehicleRouteFilterPickerContent>(R.Game.UI.VehicleRouteFilterPickerContent, this.ContentContainer);
+			this._content = UnityEngine.Object.Instantiate<VehicleRouteFilterPickerContent>(R.Game.UI.VehicleRouteFilterPickerContent, this.ContentContainer);
 		}
 
 		// Token: 0x06001A89 RID: 6793 RVA: 0x000B8AA8 File Offset: 0x000B6CA8

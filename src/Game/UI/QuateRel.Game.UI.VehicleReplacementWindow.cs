@@ -18,7 +18,7 @@ namespace QuateRel.Game.UI
 			VehicleReplacementWindow vehicleReplacementWindow = UIManager.Current.FindWindow<VehicleReplacementWindow>();
 			// An open edit or create-recipe window is brought forward instead of this one, so only
 			// one replacement flow is open at a time.
-			Window window = UIManager.Current.FindWindow<EditReplacementVehicleWindow>() ?? UIManager.Current.FindWindow<CreateVehicleReplacementRecipeWindow>() ?? vehicleReplacementWindow;
+			Window window = (Window)UIManager.Current.FindWindow<EditReplacementVehicleWindow>() ?? (Window)UIManager.Current.FindWindow<CreateVehicleReplacementRecipeWindow>() ?? vehicleReplacementWindow;
 			if (window != null)
 			{
 				window.ShowOrHighlight();

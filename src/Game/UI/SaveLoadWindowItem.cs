@@ -78,7 +78,7 @@ namespace QuateRel.Game.UI
 			if (CustomRulesPanel.SetActive(metadata.Cheater || metadata.CustomRules.Length > 0))
 			{
 				CustomRulesText.text = S.DifficultySettingsModes.ToUpper();
-				CustomRulesPanel.color = metadata.Cheater ? Colors.SolidOrange : Solid.Separator;
+				CustomRulesPanel.color = metadata.Cheater ? UIColors.Colors.SolidOrange : Solid.Separator;
 				CustomRulesPanel.For(() => GetCustomRulesTooltip(metadata));
 			}
 

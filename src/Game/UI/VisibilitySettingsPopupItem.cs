@@ -61,7 +61,7 @@ namespace QuateRel.Game.UI
 
         private void GoToState(Graphic target, bool state)
         {
-            var color = state ? ColorHelper.FromHexString("8fff00") : Color.white;
+            var color = state ? (Color)ColorHelper.FromHexString("8fff00") : Color.white;
             target.color = color;
         }
     }

@@ -239,7 +239,7 @@ namespace QuateRel.MainMenu.UI
             // player is asked to reload the scene so the changes take effect.
             var stateChanged = LazyManager<MainMenuModLoader>.Current.DisableNotLoadedMods();
 
-            _window = GameSettingsWindow.ShowFor(WorldSettings.PreFilled());
+            _window = GameSettingsWindow.ShowFor(WorldSettings.PreFilled(), true);
             // The handler clears the field, so a closed window is never closed a second time.
             _window.Closed += () => _window = null;
 

@@ -86,14 +86,6 @@ namespace QuateRel.UI.Windows
         }
 
         /// <summary>
-        /// A button that only closes the dialog, such as Cancel.
-        /// </summary>
-        public DialogButton AddButton(string text)
-        {
-            return AddButton(text, null);
-        }
-
-        /// <summary>
         /// Moves the dialog from the screen center to hang below the target's bottom-right corner,
         /// right-aligned with it, so a confirmation opens beside the button that asked for it.
         /// </summary>

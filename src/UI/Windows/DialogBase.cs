@@ -61,6 +61,14 @@ namespace QuateRel.UI.Windows
         /// The current ButtonColor is read at call time. Changing it later does not recolour
         /// existing buttons.
         /// </summary>
+        /// <summary>
+        /// A button that only closes the dialog, such as Cancel.
+        /// </summary>
+        public DialogButton AddButton(string text)
+        {
+            return AddButton(text, null);
+        }
+
         public DialogButton AddButton(string text, Action action, bool closeOnClick = true)
         {
             return AddButton(text, ButtonColor, action, closeOnClick);

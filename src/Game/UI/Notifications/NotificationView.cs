@@ -20,7 +20,7 @@ namespace QuateRel.Game.UI.Notifications
 
 		public void Initialize(Notification notification)
 		{
-			IconText.SetFontIcon(notification.Icon);
+			IconText.SetFontIcon(notification.Icon ?? default);
 			TitleText.text = notification.Title;
 			MessageText.text = notification.Message;
 

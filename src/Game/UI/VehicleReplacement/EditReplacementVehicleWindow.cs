@@ -117,7 +117,7 @@ namespace QuateRel.Game.UI.VehicleReplacement
 			// The body is made 54 taller to make room for the inserted settings panel.
 			float num = 54f;
 			lastChild.Find<LayoutElement>("Body").preferredHeight += num;
-			Component obj = UnityEngine.Object.Instantiate(R.Game.UI.VehicleReplacementWindow.EditReplacementVehicleWindowHeader, Root).GetComponent<RectTransform>();
+			UnityEngine.Component obj = UnityEngine.Object.Instantiate(R.Game.UI.VehicleReplacementWindow.EditReplacementVehicleWindowHeader, Root).GetComponent<RectTransform>();
 			obj.transform.Find<Text>("Step").text = S.StepN.Format(3, 3).ToUpper();
 			obj.transform.Find<Text>("Text").text = S.VehicleReplacementSetupReplacement;
 			EditReplacementVehicleWindowSettings editReplacementVehicleWindowSettings = UnityEngine.Object.Instantiate(R.Game.UI.VehicleReplacementWindow.EditReplacementVehicleWindowSettings, lastChild);
