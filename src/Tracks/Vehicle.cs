@@ -457,7 +457,7 @@ namespace QuateRel.Tracks
             ResetFlipState();
         }
 
-        public void CopyConsistFrom(VehicleConsist consist, VehicleUnit.CloneOptions options, bool replace)
+        public void CopyConsistFrom(VehicleConsist consist, VehicleUnit.CloneOptions options, bool replace = false)
         {
             Consist.CopyFrom(consist, options, replace);
             InvalidateUnitsCollection(false);

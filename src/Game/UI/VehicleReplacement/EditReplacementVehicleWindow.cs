@@ -145,9 +145,9 @@ namespace QuateRel.Game.UI.VehicleReplacement
 			Vehicle vehicle = CreateVehicle(from.VehicleType);
 			// Without storage grouping the storages are dropped when copying, so the replacement
 			// does not inherit them.
-			VehicleUnit.CloneOptions options = ((!ShouldIgnoreStorages()) ? VehicleUnit.CloneOptions.Default : VehicleUnit.CloneOptions.IgnoreStorage);
+			VehicleUnit.CloneOptions options = ((!ShouldIgnoreStorages()) ? VehicleUnit.CloneOptions.Storage : VehicleUnit.CloneOptions.None);
 			vehicle.CopyConsistFrom(from, options);
-			base.Initialize(vehicle);
+			base.Initialize(vehicle, null);
 		}
 
 		private bool ShouldIgnoreStorages()
