@@ -169,7 +169,7 @@ namespace QuateRel
       return sb.ToString();
     }
 
-    public static string FormatWithHotkeyString(string tooltip, Hotkey hotkey)
+    public static string FormatWithHotkeyString(this string tooltip, Hotkey hotkey)
     {
       // default(Hotkey) means no hotkey, and the tooltip is returned unchanged.
       if (hotkey == default(Hotkey))
@@ -275,7 +275,7 @@ namespace QuateRel
       return sb.ToString();
     }
 
-    public static string JoinToString(this IEnumerable<string> lines, string separator = "\n")
+    public static string JoinToString<T>(this IEnumerable<T> lines, string separator = "\n")
     {
       if (lines == null)
       {
@@ -284,13 +284,18 @@ namespace QuateRel
       return string.Join(separator, lines.ToArray());
     }
 
-    public static string Nicify(float value)
+    public static string Nicify(this float value)
     {
       // The editor formats with the invariant culture, while builds use the current locale's
       // culture.
       var culture = Application.isEditor ? CultureInfo.InvariantCulture : LazyManager<LocaleManager>.Current.Locale.CultureInfo;
       return value.ToString("N0", culture);
 		}
+
+    public static string Nicify(this int value)
+    {
+      return Nicify((float)value);
+    }
 
     public static string PascalCaseToUnderscore(string s)
     {
@@ -305,6 +310,26 @@ namespace QuateRel
         throw new ArgumentNullException(nameof(value));
       }
       return SkipWhitespaceLines(value.Trim().SplitToLines(), tolerance).JoinToString();
+    }
+
+    /// <summary>
+    /// Each occurrence of any of the characters becomes the replacement string.
+    /// </summary>
+    public static string Replace(this string s, char[] chars, string replacement)
+    {
+      var sb = new StringBuilder(s.Length);
+      foreach (var c in s)
+      {
+        if (Array.IndexOf(chars, c) >= 0)
+        {
+          sb.Append(replacement);
+        }
+        else
+        {
+          sb.Append(c);
+        }
+      }
+      return sb.ToString();
     }
 
     /// <summary>
@@ -331,7 +356,7 @@ namespace QuateRel
     /// Truncates rather than rounds: 1,234,567 gives "1.2M" and 15,999 gives "15K". Below 10 of a
     /// unit one decimal is kept.
     /// </summary>
-    public static string Simplify(double value)
+    public static string Simplify(this double value)
     {
       string SimplifyInternal(double e, string smallFormat, string bigFormat)
       {
@@ -366,6 +391,16 @@ namespace QuateRel
         result = SimplifyInternal(value, "0.#", "###");
       }
       return result;
+    }
+
+    public static string Simplify(this float value)
+    {
+      return Simplify((double)value);
+    }
+
+    public static string Simplify(this int value)
+    {
+      return Simplify((double)value);
     }
 
     /// <summary>
@@ -408,12 +443,20 @@ namespace QuateRel
       return s.Colorify(UIColors.Popup.SubtleText);
     }
 
+    /// <summary>
+    /// 0 gives "A", 1 gives "B", and so on, for naming connections and recipe items.
+    /// </summary>
+    public static string ToCapitalLetter(this int index)
+    {
+      return ((char)('A' + index)).ToString();
+    }
+
     public static string ToDaysAgoString(int daysAgo)
     {
       return ToPluralString(daysAgo, S.DayAgo, S.DaysAgo);
     }
 
-    public static string ToFileSizeString(long size)
+    public static string ToFileSizeString(this long size)
     {
       return ToFileSizeString(size, S.SizeShortByte, S.SizeShortKilobyte, S.SizeShortMegabyte, S.SizeShortGigabyte);
     }
@@ -436,7 +479,7 @@ namespace QuateRel
       return string.Format("{0}%", Mathf.FloorToInt(value * 100));
     }
 
-    public static string ToHoursMinutesString(float time)
+    public static string ToHoursMinutesString(this float time)
     {
       // time is in seconds: 3725 gives 1 hour 2 minutes.
       var hours = Mathf.FloorToInt(time / 60 / 60);
