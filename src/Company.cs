@@ -19,7 +19,7 @@ namespace QuateRel
         /// <summary>
         /// Months in a row with a negative balance after which the company goes bankrupt.
         /// </summary>
-        public const int BankruptcyMonths = 3;
+        private const int BankruptcyMonths = 3;
 
         private const double BaseLoanStep = 500000;
         private const int BaseMaxLoanCount = 10;
@@ -30,6 +30,7 @@ namespace QuateRel
         private bool _moneyDirty;
         private string _name;
         private int _negativeMonths;
+        private float _nextUpgradeCheckTime;
 
         public Company(byte id, string name, Color color, double money)
         {
@@ -60,8 +61,6 @@ namespace QuateRel
         public event Action Bankrupted;
 
         public event Action<Building> BuildingAdded;
-
-        public event Action<Building> BuildingRemoved;
 
         public event Action ColorChanged;
 
@@ -277,9 +276,12 @@ namespace QuateRel
                 OnMonthPassed();
             }
 
-            if (!HeadquartersFlag && Headquarters != null && Headquarters.CanUpgrade())
+            // The company value sums every building and vehicle, so the upgrade check runs once a
+            // second rather than every frame.
+            if (!HeadquartersFlag && Headquarters != null && Time.unscaledTime >= _nextUpgradeCheckTime)
             {
-                HeadquartersFlag = true;
+                _nextUpgradeCheckTime = Time.unscaledTime + 1f;
+                HeadquartersFlag = Headquarters.CanUpgrade();
             }
         }
 
@@ -299,8 +301,6 @@ namespace QuateRel
             {
                 Headquarters = null;
             }
-
-            BuildingRemoved?.Invoke(building);
         }
 
         /// <summary>

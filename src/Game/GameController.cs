@@ -86,13 +86,21 @@ namespace QuateRel.Game
             Manager<AssetLibrary>.Initialize();
             var strategy = new GameAssetLoadStrategy();
             Manager<AssetLibrary>.Current.SetLoadStrategy(strategy);
-            LazyManager<GameModLoader>.Current.Load(strategy.GetPacks());
+            // A mod that fails to load is reported; the game still comes up without it.
+            try
+            {
+                LazyManager<GameModLoader>.Current.Load(strategy.GetPacks());
+            }
+            catch (Exception exception)
+            {
+                ProgressReporter.ReportException(exception);
+            }
+
             yield return Manager<AssetLibrary>.Current.Load(ProgressReporter);
 
             yield return OneFrameOperation(ProgressReporter, "Preparing world…", InitializeManagers);
             yield return OneFrameOperation(ProgressReporter, "Loading world…", LoadOrCreateWorld);
 
-            GameCameraView.Initialize();
             CameraController.Current.DefaultView = GameCameraView.Current;
             CameraController.Current.View = GameCameraView.Current;
             var home = Manager<RegionManager>.Current.HomeRegion;
@@ -109,6 +117,9 @@ namespace QuateRel.Game
 
             ModManager.Current.OnGameStarting();
             UIManager.Current.CreateFrame<GameUI>().Show();
+            // Pop-ups need the game UI's notification log, so they start once it exists; what was
+            // pushed while loading is in the log.
+            Manager<NotificationPopupManager>.Initialize();
             UIManager.Current.Interactable = true;
         }
 
@@ -198,9 +209,10 @@ namespace QuateRel.Game
             Manager<RegionManager>.Initialize();
             Manager<ConveyorCargoManager>.Initialize();
             Manager<NotificationManager>.Initialize();
-            Manager<NotificationPopupManager>.Initialize();
             Manager<VehicleMaintenanceManager>.Initialize();
             Manager<StorageNetworkVisualizationManager>.Initialize();
+            // The camera view is saved with the world, so it must exist before a save is read.
+            GameCameraView.Initialize();
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace UnityEngine {
 		static readonly List<WeakReference<Animation>> s_Live = new List<WeakReference<Animation>>();
 
 		readonly List<AnimationState> m_States = new List<AnimationState>();
-		bool m_Registered;
+		[NonSerialized] bool m_Registered; // a copy made by Instantiate registers itself when it first plays
 
 		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
@@ -255,7 +255,6 @@ namespace UnityEngine {
 			m_States.Add(new AnimationState { name = newName, m_Clip = clip, wrapMode = wrapMode });
 		}
 
-		public bool Play() { return m_States.Count > 0 && Play(m_States[0].name); }
 		public bool Play(string animation) {
 			AnimationState state = this[animation];
 			if (state == null) return false;
