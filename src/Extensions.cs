@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace QuateRel
 {
     /// <summary>
     /// Lets any component show, hide or destroy the game object it sits on, as the game does
-    /// with text, buttons, transforms and its own behaviours, and move a transform to a layer.
+    /// with text, buttons, transforms and its own behaviours, and move a transform to a layer;
+    /// and turns lists into read-only ImmutableLists.
     /// </summary>
     public static class Extensions
     {
@@ -69,5 +72,15 @@ namespace QuateRel
                 child.SetLayerRecursively(layer);
             }
         }
+
+        /// <summary>
+        /// Wraps the list without copying it, so later changes to the list show through.
+        /// </summary>
+        public static ImmutableList<T> ToImmutableList<T>(this IList<T> list) => new ImmutableList<T>(list);
+
+        /// <summary>
+        /// A sequence that is not a list is first copied into a new one.
+        /// </summary>
+        public static ImmutableList<T> ToImmutableList<T>(this IEnumerable<T> source) => new ImmutableList<T>(source.ToList());
     }
 }

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-
 namespace QuateRel
 {
     public static class ImmutableListExtensions
@@ -35,15 +32,5 @@ namespace QuateRel
 
             return default(T);
         }
-
-        /// <summary>
-        /// Wraps the list without copying it, so later changes to the list show through.
-        /// </summary>
-        public static ImmutableList<T> ToImmutableList<T>(this IList<T> list) => new ImmutableList<T>(list);
-
-        /// <summary>
-        /// A sequence that is not a list is first copied into a new one.
-        /// </summary>
-        public static ImmutableList<T> ToImmutableList<T>(this IEnumerable<T> source) => new ImmutableList<T>(source.ToList());
     }
 }
