@@ -76,7 +76,7 @@ namespace QuateRel.UI
         /// Only the colors that are passed are changed; null arguments keep the current ones. The
         /// block is a struct and is written back at the end.
         /// </summary>
-        public static void SetColors(this Button button, Color? normalColor = default, Color? highlightedColor = default, Color? pressedColor = default, Color? disabledColor = default)
+        public static void SetColors(Button button, Color? normalColor = default, Color? highlightedColor = default, Color? pressedColor = default, Color? disabledColor = default)
         {
             var colors = button.colors;
             if (normalColor.HasValue)
