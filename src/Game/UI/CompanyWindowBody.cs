@@ -83,7 +83,8 @@ namespace QuateRel.Game.UI
 
         private bool CanGoUp()
         {
-            return Headquarters.Level < Headquarters.MaxLevel;
+            // A headquarters without level data has the one level it starts with.
+            return Headquarters.Level < Mathf.Max(1, Headquarters.SharedData.Levels.Count);
         }
 
         private void Invalidate()

@@ -10,7 +10,7 @@ namespace QuateRel.Game.UI
 	public class VehicleRouteBadgeView : MonoBehaviour
 	{
 		// Token: 0x06001A6c RID: 6764 RVA: 0x000B81A0 File Offset: 0x000B63A0
-		public void Initialize(string text, Color? backgroundColor)
+		public void Initialize(string text, Color? backgroundColor = null)
 		{
 			Graphic component = base.transform.Find<Graphic>("Stroke");
 			Graphic component2 = base.transform.Find<Graphic>("Background");

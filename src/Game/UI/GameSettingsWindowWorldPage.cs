@@ -129,7 +129,7 @@ namespace QuateRel.Game.UI
         // The default level shows the name with no suffix.
         if (diff != 0f)
         {
-          s += " " + (((diff > 0f) ? "+" : "-") + diff.Abs().ToPercentString()).Colorify(ColorHelper.FromHexString("00000044"));
+          s += " " + (((diff > 0f) ? "+" : "-") + Mathf.Abs(diff).ToPercentString()).Colorify(ColorHelper.FromHexString("00000044"));
         }
 
         upDown.NameText.text = s;

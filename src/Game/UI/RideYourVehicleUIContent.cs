@@ -90,22 +90,22 @@ namespace QuateRel.Game.UI
 		/// </summary>
 		private void SwitchToNextSpot()
 		{
-			_view.SwitchSpot(forward: false);
+			_view.SwitchSpot(inverse: false);
 		}
 
 		private void SwitchToNextUnit()
 		{
-			_view.SwitchUnit(forward: false);
+			_view.SwitchUnit(inverse: false);
 		}
 
 		private void SwitchToPreviousSpot()
 		{
-			_view.SwitchSpot(forward: true);
+			_view.SwitchSpot(inverse: true);
 		}
 
 		private void SwitchToPreviousUnit()
 		{
-			_view.SwitchUnit(forward: true);
+			_view.SwitchUnit(inverse: true);
 		}
 
 		private void ToggleVehicleEnabled()
