@@ -17,10 +17,17 @@ namespace QuateRel.UI
 		private const float RangeFadeStart = 250f;
 		private const float RangeFadeEnd = 300f;
 
+		/// <summary>
+		/// A flash lasts FlashDuration seconds and pulses FlashPulses times.
+		/// </summary>
+		private const float FlashDuration = 1.5f;
+		private const int FlashPulses = 3;
+
 		private CanvasGroup _canvasGroup;
 		private bool _canvasGroupSearched;
 		private bool _contentDirty = true;
 		private float _depth;
+		private float _flashEndTime = float.MinValue;
 		private float _nextInvalidateContentTime;
 		private float _range = 1f;
 		private float _visibility;
@@ -68,6 +75,15 @@ namespace QuateRel.UI
 			indicator.name = typeof(T).Name;
 			Manager<IndicatorManager>.Current.AddIndicator(indicator, Manager<IndicatorHelper>.Current.LabelsLayer);
 			return indicator;
+		}
+
+		/// <summary>
+		/// Draws the eye to the marker, for example after the camera jumped to its place: it
+		/// shows even where it would be hidden and pulses for a moment.
+		/// </summary>
+		public void Flash()
+		{
+			_flashEndTime = Time.unscaledTime + FlashDuration;
 		}
 
 		/// <summary>
@@ -136,7 +152,9 @@ namespace QuateRel.UI
 			ScreenPosition = screenPosition;
 			// A point behind the camera would be mirrored onto the screen, so it is never shown.
 			var inFront = screenPosition.z > 0f;
-			_visibilityTarget = inFront && IsVisible;
+			var flashing = Time.unscaledTime < _flashEndTime;
+			// IsVisible is read even while flashing, since some markers renew hover state in it.
+			_visibilityTarget = inFront && (IsVisible || flashing);
 
 			AnimateVisibility();
 
@@ -162,6 +180,12 @@ namespace QuateRel.UI
 			RectTransform.anchoredPosition = position;
 
 			ApplyIsVisibleAnimation(_visibility);
+			if (flashing)
+			{
+				// Grows by up to a third and back, FlashPulses times over the flash.
+				var t = 1f - (_flashEndTime - Time.unscaledTime) / FlashDuration;
+				transform.localScale *= 1f + Mathf.Abs(Mathf.Sin(t * FlashPulses * Mathf.PI)) / 3f;
+			}
 
 			var distance = Vector3.Distance(CameraController.Current.Camera.transform.position, worldPosition);
 			var range = 1f - Mathf.InverseLerp(RangeFadeStart, RangeFadeEnd, distance);
