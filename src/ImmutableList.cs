@@ -8,7 +8,7 @@ namespace QuateRel
     /// Read-only view over a caller's list. The list is not copied, so later changes made through
     /// the original reference show up here.
     /// </summary>
-    public readonly struct ImmutableList<T> : IEquatable<ImmutableList<T>>
+    public readonly struct ImmutableList<T> : IEquatable<ImmutableList<T>>, IReadOnlyList<T>
     {
         private readonly IList<T> _list;
 
@@ -20,6 +20,10 @@ namespace QuateRel
         public int Count => _list.Count;
 
         public T this[int index] => _list[index];
+
+        public IEnumerator<T> GetEnumerator() => _list.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public static bool operator !=(ImmutableList<T> left, ImmutableList<T> right)
         {

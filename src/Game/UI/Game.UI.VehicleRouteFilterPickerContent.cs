@@ -25,7 +25,7 @@ namespace QuateRel.Game.UI
 			});
 			// Routes are copied to a list first, so the filter and sort below run over a fixed
 			// snapshot.
-			List<VehicleRoute> list = LazyManager<VehicleRouteManager>.Current.Routes.ToList<VehicleRoute>();
+			List<VehicleRoute> list = LazyManager<VehicleRouteManager>.Current.Routes.ToList();
 			// Only routes of the picker's vehicle type are listed, ordered by name with the
 			// alphanumeric comparer.
 			List<VehicleRoute> list2 = (from x in list.Where((VehicleRoute x) => x.VehicleType == vehicleType)
