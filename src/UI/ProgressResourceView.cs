@@ -62,7 +62,7 @@ namespace QuateRel.UI
             set => SetValue(value, false);
         }
 
-        public void Initialize(Item item, double value, double maxValue)
+        public void Initialize(Item item, double value = 0, double maxValue = 0)
         {
             InitializeInternal(item, null, null, value, maxValue, GetTooltip(item));
         }

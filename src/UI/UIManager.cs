@@ -296,7 +296,7 @@ namespace QuateRel.UI
         /// hard deactivation throws instead. ToolChanging runs after Tool is assigned but before
         /// Activate, and ToolChanged runs after Activate.
         /// </summary>
-        public bool SetTool(ITool value, bool soft = false)
+        public bool SetTool(ITool value = null, bool soft = false)
         {
             if (Tool == value)
             {
