@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +9,7 @@ namespace QuateRel
     /// Read-only view over a caller's list. The list is not copied, so later changes made through
     /// the original reference show up here.
     /// </summary>
-    public readonly struct ImmutableList<T> : IEquatable<ImmutableList<T>>, IReadOnlyList<T>
+    public readonly struct ImmutableList<T> : IEquatable<ImmutableList<T>>, IEnumerable<T>
     {
         private readonly IList<T> _list;
 
@@ -20,10 +21,6 @@ namespace QuateRel
         public int Count => _list.Count;
 
         public T this[int index] => _list[index];
-
-        public IEnumerator<T> GetEnumerator() => _list.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public static bool operator !=(ImmutableList<T> left, ImmutableList<T> right)
         {
@@ -50,6 +47,20 @@ namespace QuateRel
             // Equality uses the wrapped list's own Equals, which for List<T> is reference
             // identity. Two wrappers around different lists with the same items are unequal.
             return EqualityComparer<IList<T>>.Default.Equals(_list, other._list);
+        }
+
+        /// <summary>
+        /// Walks the wrapped list itself, so changing the list during the walk throws as it would
+        /// for the list.
+        /// </summary>
+        public IEnumerator<T> GetEnumerator()
+        {
+            return _list.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
 
         public override int GetHashCode()

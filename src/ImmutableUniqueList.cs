@@ -16,9 +16,9 @@ namespace QuateRel
 
         public T this[int index] => _uniqueList[index];
 
-        public List<T>.Enumerator GetEnumerator() => _uniqueList.GetEnumerator();
-
         public bool Contains(T item) => _uniqueList.Contains(item);
+
+        public List<T>.Enumerator GetEnumerator() => _uniqueList.GetEnumerator();
 
         public int IndexOf(T item) => _uniqueList.IndexOf(item);
 
