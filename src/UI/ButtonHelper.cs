@@ -73,10 +73,20 @@ namespace QuateRel.UI
         }
 
         /// <summary>
+        /// Brightens or dims every state colour of the button at once; 1 leaves them as they are.
+        /// </summary>
+        public static void SetColorMultiplier(this Button button, float colorMultiplier)
+        {
+            var colors = button.colors;
+            colors.colorMultiplier = colorMultiplier;
+            button.colors = colors;
+        }
+
+        /// <summary>
         /// Only the colors that are passed are changed; null arguments keep the current ones. The
         /// block is a struct and is written back at the end.
         /// </summary>
-        public static void SetColors(Button button, Color? normalColor = default, Color? highlightedColor = default, Color? pressedColor = default, Color? disabledColor = default)
+        public static void SetColors(this Button button, Color? normalColor = default, Color? highlightedColor = default, Color? pressedColor = default, Color? disabledColor = default)
         {
             var colors = button.colors;
             if (normalColor.HasValue)

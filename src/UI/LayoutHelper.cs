@@ -83,7 +83,7 @@ namespace QuateRel.UI
         /// <summary>
         /// Adds LayoutGroup component arranging children in the specified orientation.
         /// </summary>
-        public static HorizontalOrVerticalLayoutGroup MakeLayoutGroup(Transform target, Orientation orientation, RectOffset padding, float spacing = 0, TextAnchor childAlignment = TextAnchor.UpperLeft, ChildSizing childSizing = ChildSizing.ChildControlsSize)
+        public static HorizontalOrVerticalLayoutGroup MakeLayoutGroup(this Transform target, Orientation orientation, RectOffset padding, float spacing = 0, TextAnchor childAlignment = TextAnchor.UpperLeft, ChildSizing childSizing = ChildSizing.ChildControlsSize)
         {
             var gameObject = target.gameObject;
             HorizontalOrVerticalLayoutGroup result;
