@@ -5,6 +5,13 @@ namespace Steamworks
     public static class SteamFriends
     {
         /// <summary>
+        /// The local client has no overlay to show the page in, so nothing opens.
+        /// </summary>
+        public static void ActivateGameOverlayToWebPage(string pchURL)
+        {
+        }
+
+        /// <summary>
         /// False: no request is started, since the local user is known already and there is no
         /// server to ask about anyone else.
         /// </summary>

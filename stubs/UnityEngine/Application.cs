@@ -74,6 +74,15 @@ namespace UnityEngine {
 
 		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
 
+		// Temporary files go to a folder under the system's temp folder.
+		public static string temporaryCachePath {
+			get {
+				string path = Path.Combine(Path.GetTempPath(), "QuateRel");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
 		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
 
 		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_PendingLogs = new System.Collections.Concurrent.ConcurrentQueue<Action>();

@@ -81,6 +81,10 @@ namespace UnityEngine.SceneManagement {
 			s_BuildScenes.Add(new Entry { name = name, create = create });
 		}
 
+		public static int sceneCountInBuildSettings { get { return s_BuildScenes.Count; } }
+
+		internal static string GetBuildScenePath(int buildIndex) { return "Assets/Scenes/" + s_BuildScenes[buildIndex].name + ".unity"; }
+
 		public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
 
 		static int IndexOf(string sceneName) {

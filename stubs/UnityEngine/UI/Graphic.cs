@@ -89,6 +89,9 @@ namespace UnityEngine.UI {
 		public virtual void SetNativeSize() {
 		}
 
+		/// <summary>Which mesh path the graphic asks for; nothing is drawn here, so it is kept as data.</summary>
+		protected bool useLegacyMeshGeneration { get; set; } = true;
+
 		/// <summary>Fills the mesh with one quad covering the rect, in the graphic's colour.</summary>
 		protected virtual void OnPopulateMesh(VertexHelper vh) {
 			Rect r = GetPixelAdjustedRect();

@@ -331,7 +331,7 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
             // arrangement chose.
             container.Anchor(Anchoring.BottomCenter);
             container.pivot = arrangement.FirstIcon.Pivot;
-            container.sizeDelta = arrangement.FirstIcon.Sprite.PixelRect.size * arrangement.Scale;
+            container.sizeDelta = (Vector2)arrangement.FirstIcon.Sprite.PixelRect.size * arrangement.Scale;
         }
 
         private static Color _defaultDotColor = ColorHelper.FromHexString("e8e8e8");
