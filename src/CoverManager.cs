@@ -67,7 +67,7 @@ namespace QuateRel
             }
         }
 
-        public void SetCover(Xyz xyz, Color32 color, float value, bool canSpread = true)
+        public void SetCover(Xyz xyz, Color32 color, float value = 1f, bool canSpread = true)
         {
             var xz = (Xz)xyz;
             // Replaces any earlier patch for the column, so its Y follows the new voxel.

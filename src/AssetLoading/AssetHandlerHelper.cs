@@ -95,7 +95,7 @@ namespace QuateRel.AssetLoading
       return animation;
     }
 
-    public static Transform AddChildTransform(Component parent, string name, Mesh mesh, Vector3 position)
+    public static Transform AddChildTransform(Component parent, string name, Mesh mesh = null, Vector3 position = default)
     {
       GameObject gameObject = new GameObject(name)
       {

@@ -749,7 +749,7 @@ namespace QuateRel.Buildings
             Rotate(rotation.Substract(Rotation));
         }
 
-        public void SetTint(Color? color)
+        public void SetTint(Color? color = null)
         {
             SetTint(color, false, false);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 using QuateRel.Buildings;
 namespace QuateRel.Tracks {
   public static class TrackHelper {
-    public static TrackConnection GetConnection(Track track, Ray ray, Vector3 offset = default) {
+    public static TrackConnection GetConnection(this Track track, Ray ray, Vector3 offset = default) {
       TrackConnection result = null;
       var closestCross = float.MaxValue;
       for (var i = 0; i < track.ConnectionCount; i++) {

@@ -4,9 +4,9 @@ namespace QuateRel.Tracks
 
 	public class TrackJointInfo
 	{
-		public TrackJointInfo(Vector3 position, Vector3 direction, int? connectionIndex = default, bool? connectable = default)
+		public TrackJointInfo(Vector3 localPosition, Vector3 direction, int? connectionIndex = default, bool? connectable = default)
 		{
-			LocalPosition = position;
+			LocalPosition = localPosition;
 			Direction = direction;
 			ConnectionIndex = connectionIndex;
 			// With no explicit flag, a joint is connectable exactly when it has a connection

@@ -13,9 +13,9 @@ namespace QuateRel.Tracks
 		where T : TrackManager<T, TTrack, TTrackType>, new()
 		where TTrack : Track
 	{
-		public TTrack GetAsset(int assetId, BuildingRotation rotation, TTrackType trackType, bool withEmbankment)
+		public TTrack GetAsset(int assetId, BuildingRotation rotation, TTrackType trackType, bool withSurroundings = false)
 		{
-			return _assets[assetId, rotation, trackType, withEmbankment];
+			return _assets[assetId, rotation, trackType, withSurroundings];
 		}
 
 		public void Release(TTrack track)

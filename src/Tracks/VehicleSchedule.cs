@@ -128,7 +128,7 @@ namespace QuateRel.Tracks
         /// one step. Back-and-forth with 4 tasks has a cycle of 4*2-2 = 6 steps, so up to 5 steps
         /// are taken before it stops even if every task is skippable.
         /// </summary>
-        public int GetNextTaskIndex(int taskIndex, ref bool traverseOrderInversed, bool skipTasks)
+        public int GetNextTaskIndex(int taskIndex, ref bool traverseOrderInversed, bool skipTasks = false)
         {
             taskIndex = GetNextTaskIndexOnly(taskIndex, ref traverseOrderInversed);
             if (skipTasks && _tasks.Count > 1)

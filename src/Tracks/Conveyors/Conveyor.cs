@@ -260,7 +260,7 @@ namespace QuateRel.Tracks.Conveyors
         /// </summary>
         /// <param name="path">The path.</param>
         /// <param name="color">The color.</param>
-        public void SetBeltTint(TrackPath path, UnityEngine.Color? color) => InvalidateBelt(path, color, false);
+        public void SetBeltTint(TrackPath path, UnityEngine.Color? color = null) => InvalidateBelt(path, color, false);
 
         /// <summary>
         /// Sets the type of the conveyor.

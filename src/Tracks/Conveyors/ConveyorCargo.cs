@@ -248,7 +248,7 @@ namespace QuateRel.Tracks.Conveyors
             return (distanceFix, otherJunction, blockedByCargo);
         }
 
-        public void SetTint(Color? color, bool ignoreWhiteMode = false)
+        public void SetTint(Color? color = null, bool ignoreWhiteMode = false)
         {
             TintHelper.SetTint(MeshRenderer, color, ignoreWhiteMode);
         }

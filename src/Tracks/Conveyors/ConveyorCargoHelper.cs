@@ -29,14 +29,14 @@ namespace QuateRel.Tracks.Conveyors
             return null;
         }
 
-        public static Item GetItem(TrackConnection connection)
+        public static Item GetItem(this TrackConnection connection)
         {
             var cargo = GetCargo(connection);
 
             return cargo != null ? cargo.Item : null;
         }
 
-        public static bool InputItem(TrackConnection connection, Item item)
+        public static bool InputItem(this TrackConnection connection, Item item)
         {
             if (connection == null)
             {
@@ -62,7 +62,7 @@ namespace QuateRel.Tracks.Conveyors
             return false;
         }
 
-        public static bool OutputItem(TrackConnection connection, Item item, bool preview = false)
+        public static bool OutputItem(this TrackConnection connection, Item item, bool preview = false)
         {
             if (connection == null)
             {

@@ -5,7 +5,7 @@ namespace QuateRel.Tracks.Conveyors {
     /// <summary>
     /// Immutable conveyors inside a bridge, tunnel or connector are not reported as immutable here.
     /// </summary>
-    public static bool IsImmutable(Conveyor conveyor) {
+    public static bool IsImmutable(this Conveyor conveyor) {
       return conveyor.RebuildMode == RebuildMode.Immutable &&
              conveyor.Parent is not (TrackBridge or TrackTunnel or ConveyorConnector);
     }
