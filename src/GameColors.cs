@@ -73,7 +73,7 @@ namespace QuateRel
 
         public static Color GetBuildSelectionColor(bool canBuild) => canBuild ? BuildAllowedSelectionColor : BuildBlockedSelectionColor;
 
-        public static Color GetBuildTintColor(bool canBuild) => canBuild ? BuildAllowedTintColor : BuildBlockedTintColor;
+        public static Color GetBuildTintColor(bool isValid) => isValid ? BuildAllowedTintColor : BuildBlockedTintColor;
 
         /// <summary>
         ///     Returns opaque version of the specified color, blending with the common white mode background color.

@@ -510,14 +510,14 @@ namespace QuateRel.Buildings
         /// Only unbuilt buildings can be moved. Unbuilt children follow by the same offset, and
         /// built children stay where they are.
         /// </summary>
-        public void Place(Xyz position, bool invalidateTransform = true)
+        public void Place(Xyz position, bool initializing = true)
         {
             ThrowIfBuilt();
 
             var deltaPosition = position - Position;
 
             Position = position;
-            if (invalidateTransform)
+            if (initializing)
             {
                 InvalidateTransformPosition();
             }
@@ -657,7 +657,7 @@ namespace QuateRel.Buildings
         /// The rotation is relative and added to the current one. Size is swapped, and
         /// positionOffset keeps the footprint anchored at Position.
         /// </summary>
-        public void Rotate(BuildingRotation rotation, bool invalidateTransform = true)
+        public void Rotate(BuildingRotation rotation, bool initializing = true)
         {
             ThrowIfBuilt();
 
@@ -666,7 +666,7 @@ namespace QuateRel.Buildings
             Size = BuildingHelper.GetSize(Size, rotation);
             Rotation = Rotation.Add(rotation);
 
-            if (invalidateTransform)
+            if (initializing)
             {
                 InvalidateTransformPosition();
                 InvalidateTransformRotation();

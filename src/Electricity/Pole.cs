@@ -118,9 +118,9 @@ namespace QuateRel.Electricity
         /// All angles are set before any wire is redrawn, because wire ends depend on the
         /// connectors of both rotated poles.
         /// </summary>
-        public void UpdateAnglesAndWires(bool updateSelf)
+        public void UpdateAnglesAndWires(bool isAdded)
         {
-            if (updateSelf)
+            if (isAdded)
             {
                 UpdateAngle();
             }
@@ -130,7 +130,7 @@ namespace QuateRel.Electricity
                 wire.GetOtherPole(this).UpdateAngle();
             }
 
-            if (updateSelf)
+            if (isAdded)
             {
                 UpdateWires();
             }

@@ -22,13 +22,13 @@ namespace QuateRel.Tools
         private Text _text;
         private Vector3 _worldPosition;
 
-        public static CostTooltip Create(bool overrideAnimations = false)
+        public static CostTooltip Create(bool isFloating = false)
         {
             // The pivot at (0.5, 0) anchors the popup by its bottom centre, so it sits above the
             // point.
             var popup = UIManager.Current.CreateFrame<CostTooltip>(Input.mousePosition, new Vector2(0.5f, 0));
             popup.Priority = -50;
-            popup._overrideAnimations = overrideAnimations;
+            popup._overrideAnimations = isFloating;
             return popup;
         }
 

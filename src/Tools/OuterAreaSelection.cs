@@ -84,7 +84,7 @@ namespace QuateRel.Tools
             SelectGhosts(pooledList, pooledList2);
         }
 
-        public void SelectGhosts(List<Building> ghosts, List<Building> invalidGhosts)
+        public void SelectGhosts(List<Building> ghosts, List<Building> invalidGhosts = null)
         {
             // All buffers are cleared before capture so stale cells from an earlier call never
             // reach the selection.

@@ -409,7 +409,7 @@ namespace QuateRel.Tools
 
         private void Rotate()
         {
-            _building.Rotate(BuildingRotation.Rotate90, doHaptic: false);
+            _building.Rotate(BuildingRotation.Rotate90, false);
         }
 
         private void ShowBlockedHint(bool noMoney)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QuateRel.Buildings;
-using QuateRel.Cargo.Route;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
 using UnityEngine;

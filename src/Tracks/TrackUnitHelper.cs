@@ -70,8 +70,8 @@ namespace QuateRel.Tracks
           TrackConnection connection,
           float position,
           ref float position2,
-          float bound1,
-          float bound2)
+          float bound1 = 0f,
+          float bound2 = 1f)
         {
             float num1 = position2 - position;
             if (num1 == 0.0)

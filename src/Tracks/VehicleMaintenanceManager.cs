@@ -465,7 +465,7 @@ namespace QuateRel.Tracks
 
             foreach (var (vehicle, maintenanceInfo) in _plannedMaintenances.Items)
             {
-                sb.AppendLine($"{vehicle.Name} {maintenanceInfo.Type} {QuateRel.Game.UI.UIFormat.Money.Format(maintenanceInfo.ReservedMoney)}");
+                sb.AppendLine($"{vehicle.Name} {maintenanceInfo.Type} {UIFormat.Money.Format(maintenanceInfo.ReservedMoney)}");
             }
 
             GUIHelper.Draw(() =>

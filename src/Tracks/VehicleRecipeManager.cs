@@ -57,7 +57,7 @@ namespace QuateRel.Tracks
 		/// Registering the same asset id twice throws from the dictionary after the recipe was
 		/// already appended to the full list.
 		/// </summary>
-		public void Register<TVehicleRecipe>(VehicleRecipe recipe) where TVehicleRecipe : VehicleRecipe
+		public void Register<TVehicleRecipe>(TVehicleRecipe recipe) where TVehicleRecipe : VehicleRecipe
 		{
 			_recipes.Add(recipe);
 			

@@ -161,7 +161,7 @@ namespace QuateRel.Tracks
 		private void CreateInternal(VehicleConsist from, VehicleConsist to, List<VehicleRoute> routes, float? wearThreshold, bool ignoreStorages)
 		{
 			// When storages are ignored, storages are left out of the cloned consists.
-			var cloneOptions = ignoreStorages ? VehicleUnit.CloneOptions.Connected : VehicleUnit.CloneOptions.ConnectedAndStorages;
+			var cloneOptions = ignoreStorages ? VehicleUnit.CloneOptions.None : VehicleUnit.CloneOptions.Storage;
 			var vehicleReplacementRecipe = new VehicleReplacementRecipe(
 				new VehicleConsist(from, cloneOptions),
 				new VehicleConsist(to, cloneOptions),

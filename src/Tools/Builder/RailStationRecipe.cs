@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using QuateRel.Buildings;
+using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
 
 namespace QuateRel.Tools.Builder

@@ -14,4 +14,6 @@ public enum PipeType
     TJunction,
     XJunction,
     Cap,
+    Preview,
+    SlopeInTurnRight = TurnRight,
 }

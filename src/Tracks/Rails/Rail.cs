@@ -237,7 +237,7 @@ namespace QuateRel.Tracks.Rails {
 			}
 		}
 
-		public void SetType(RailType railType, bool withEmbankment) {
+		public void SetType(RailType railType, bool withEmbankment = false) {
 			// The type can only change before the rail is built.
 			ThrowIfBuilt("SetType");
 			SharedData.SetType(this, railType, withEmbankment);

@@ -7,12 +7,14 @@ namespace QuateRel.Tracks.Rails;
 public enum RailType
 {
     Unknown,
+    None = Unknown,
     Straight,
     StraightSlope,
     StraightSlopeIn = 11,
     StraightSlopeOut = 12,
     StraightSlopeInOut = 13,
     StraightCap = 17,
+    Punctual = StraightCap,
     Diagonal = 5,
     DiagonalSlope = 6,
     DiagonalSlopeIn = 14,

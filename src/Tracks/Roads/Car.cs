@@ -154,7 +154,7 @@ namespace QuateRel.Tracks.Roads
     
             if (OnTheWay())
             {
-                UpdatePath(force: false);
+                UpdatePath(false);
             }
         }
 

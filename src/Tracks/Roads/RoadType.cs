@@ -14,5 +14,6 @@ public enum RoadType
     TurnRight,
     TJunction,
     XJunction,
-    Cap
+    Cap,
+    Default = Unknown
 }

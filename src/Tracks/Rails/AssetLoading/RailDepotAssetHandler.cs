@@ -22,7 +22,7 @@ namespace QuateRel.Tracks.Rails.AssetLoading
 				{
 					// Each rail uri is turned into an asset id, so the referenced rail must
 					// already be known to the asset library.
-					AssetId = Manager<QuateRel.AssetLoading.AssetLibrary>.Current.GetAssetId(x.Uri),
+					AssetId = Manager<AssetLibrary>.Current.GetAssetId(x.Uri),
 					RailType = x.RailType,
 					Position = x.Position,
 					Rotation = x.Rotation,

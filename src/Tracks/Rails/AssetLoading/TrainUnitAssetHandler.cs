@@ -110,7 +110,7 @@ namespace QuateRel.Tracks.Rails.AssetLoading
 
         private VehicleUnitCab GetDefaultCab(VehicleUnitSharedData sharedData)
         {
-            if (sharedData.Type == VehicleUnitType.Driven)
+            if (sharedData.Type != VehicleUnitType.Unpowered)
             {
                 return VehicleUnitCab.Both;
             }
