@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using JetBrains.Annotations;
 using UnityEngine;
+using static UnityEngine.Object;
 using UnityEngine.Rendering;
 using QuateRel.AssetEditing;
 using QuateRel.Buildings;
@@ -679,7 +680,7 @@ namespace QuateRel {
                 SetOrthographicSize(camera, _railSignal.GetComponent<MeshFilter>().sharedMesh, 0.7f);
 
                 _layer = _railSignal.gameObject.layer;
-                _railSignal.gameObject.layer = Layer.PreviewRenderer;
+                _railSignal.gameObject.layer = (int)Layer.PreviewRenderer;
             }
         }
 

@@ -396,7 +396,7 @@ namespace QuateRel.Buildings
             return _children[index];
         }
 
-        public void GetRenderers(List<MeshRenderer> renderers, bool includeChildren)
+        public void GetRenderers(List<MeshRenderer> renderers, bool includeChildren = true)
         {
             var meshRenderers = PooledList<MeshRenderer>.Take();
             GetComponentsInChildren(meshRenderers);

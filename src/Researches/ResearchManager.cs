@@ -293,7 +293,7 @@ namespace QuateRel.Researches
 			RunningLabCount = 0;
 			for (var i = 0; i < _labs.Count; i++)
 			{
-				if (_labs[i].State != Lab.StateEnum.Idle)
+				if (_labs[i].State != LabState.Idle)
 					RunningLabCount++;
 			}
 		}

@@ -114,6 +114,7 @@ namespace UnityEngine {
 			public MinMaxGradient(Color color) { this.color = color; gradient = null; }
 
 			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
+			public static implicit operator MinMaxGradient(Gradient gradient) { return new MinMaxGradient { gradient = gradient }; }
 		}
 	}
 

@@ -13,7 +13,7 @@ namespace QuateRel.Tools.TrackBuilder
         /// <summary>
         /// Offset defaults to the width and Weightless to false.
         /// </summary>
-        public NodeType(int width, int height1, int height2, bool end, Color color, bool chess) : this(width, height1, height2, end, color, chess, width, false)
+        public NodeType(int width, int height1, int height2, bool end = false, Color color = default, bool chess = false) : this(width, height1, height2, end, color, chess, width, false)
         {
         }
 

@@ -163,13 +163,13 @@ namespace QuateRel.Tools.TrackBuilder
                     result = true;
                     return result;
                 }
-                TrackJointCollection joints = track.Joints;
+                var joints = track.Joints;
                 foreach (TrackJoint current in joints)
                 {
                     bool connectable = current.Connectable;
                     if (connectable)
                     {
-                        TrackJointCollection joints2 = (building as Rail).Joints;
+                        var joints2 = (building as Rail).Joints;
                         foreach (TrackJoint current2 in joints2)
                         {
                             bool connectable2 = current2.Connectable;

@@ -7,5 +7,7 @@ public enum TrackBuilderToolMode
 {
     Default,
     Bridge,
-    Tunnel
+    Tunnel,
+    Build = Default,
+    Normal = Default
 }
