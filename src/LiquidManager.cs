@@ -87,7 +87,7 @@ namespace QuateRel
             var world = Manager<WorldManager>.Current;
             // Emits only when xyz is the top of the column, floating voxels included. The liquid
             // starts one cell above it.
-            if (world.GetHeight(xyz, ignoreFloating: false) != xyz.Y)
+            if (world.GetHeight(xyz) != xyz.Y)
                 return;
 
             Spawn(xyz + Xyz.Up, MaxCount);

@@ -70,7 +70,7 @@ namespace QuateRel
 
 		public static Vector3 ViewportPointToPlanePoint(Vector3 viewportPoint)
 		{
-			var plane = new Plane(Vector3.up, default);
+			var plane = new Plane(Vector3.up, default(Vector3));
 			var ray = Camera.main.ViewportPointToRay(viewportPoint);
 			// Falls back to the origin when the ray misses the plane.
 			return plane.Raycast(ray, out var rayDistance) ? ray.GetPoint(rayDistance) : default;

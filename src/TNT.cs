@@ -49,7 +49,7 @@ namespace QuateRel
                             
                             // Non-real explosions force the lowering and do not soot, smoke or
                             // emit particles.
-                            if (WorldManager.Current.LowerHeight(dst, isForced: !isRealExplosion)
+                            if (WorldManager.Current.LowerHeight(dst, false)
                                 && isRealExplosion)
                             {
                                 var r = radius + 1f;

@@ -16,9 +16,9 @@ namespace QuateRel
 
 		private int _counter;
 
-		private readonly GlobalKeyword _offKeyword = GlobalKeyword.Create("WHITE_MODE_OFF");
+		private GlobalKeyword _offKeyword = GlobalKeyword.Create("WHITE_MODE_OFF");
 
-		private readonly GlobalKeyword _onKeyword = GlobalKeyword.Create("WHITE_MODE_ON");
+		private GlobalKeyword _onKeyword = GlobalKeyword.Create("WHITE_MODE_ON");
 
 		private float _restoreAmount;
 

@@ -1042,7 +1042,7 @@ namespace QuateRel
             {
                 w.WriteInt(x);
             });
-            _stringValues.Write(writer, delegate(StateBinaryWriter w, [CanBeNull] string x)
+            _stringValues.Write(writer, delegate(StateBinaryWriter w, string x)
             {
                 w.WriteNullableString(x);
             });

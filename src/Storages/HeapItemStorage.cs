@@ -13,7 +13,7 @@ namespace QuateRel.Storages
     public HeapItemStorageSharedData SharedData
     {
       get => (HeapItemStorageSharedData) base.SharedData;
-      set => base.SharedData = (ItemStorageSharedData) value;
+      set => base.SharedData = (StorageSharedData) value;
     }
 
     public override void Attach(MonoBehaviour parent, Transform transform)

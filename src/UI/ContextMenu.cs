@@ -93,7 +93,7 @@ namespace QuateRel.UI
             return AddItemInternal<T>(InstantiateItem(), text, action, dotColor, close: true);
         }
         
-        public ContextMenuItem AddItem(string text, Action action, Color? dotColor = default)
+        public ContextMenuItem AddItem(string text, Action action = null, Color? dotColor = default)
         {
             return AddItemInternal<ContextMenuItem>(InstantiateItem(), text, action, dotColor, close: true);
         }
