@@ -8,6 +8,7 @@ namespace QuateRel.Lofting
         Repeat,
         Bend,
         Loft,
-        LoftUnoptimized
+        LoftUnoptimized,
+        Instance = Repeat
     }
 }
