@@ -7,11 +7,11 @@ namespace QuateRel.AssetManagement {
 		/// Rewrites items in place so dependencies come before their dependents; with A depending
 		/// on B, the result is [B, A]. Dependencies outside items are added too.
 		/// </summary>
-		public static void Sort<T>(ICollection<T> items, Func<T, IEnumerable<T>> dependencies, bool throwWhenHasCycles, Action<T> onAdd = null) {
+		public static void Sort<T>(ICollection<T> items, Func<T, IEnumerable<T>> dependencies, bool throwOnCycle, Action<T> onAdd = null) {
 			List<T> list = new List<T>();
 			HashSet<T> visited = new HashSet<T>();
 			foreach (T item in items) {
-				Visit(item, visited, list, dependencies, throwWhenHasCycles, onAdd);
+				Visit(item, visited, list, dependencies, throwOnCycle, onAdd);
 			}
 			items.Clear();
 			foreach (T item2 in list) {

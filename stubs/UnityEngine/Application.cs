@@ -75,7 +75,6 @@ namespace UnityEngine {
 		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
 
 		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
-		public static string temporaryCachePath { get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "quaterel")).FullName; } }
 
 		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_PendingLogs = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 		static int s_MainThreadId = -1;
