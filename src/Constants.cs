@@ -14,8 +14,8 @@ namespace QuateRel
         /// <summary>
         /// Highest voxel cell of the world, in the (X, Y, Z) = (east, north, up) order the voxel
         /// raycaster reads it in: only the vertical axis Z is bounded, at the world's maximum
-        /// height; the horizontal axes have no bound.
+        /// height 31 (WorldManager.MaxHeight); the horizontal axes have no bound.
         /// </summary>
-        public static readonly Xyz UpperBound = new Xyz(int.MaxValue, int.MaxValue, WorldManager.MaxHeight);
+        public static readonly Xyz UpperBound = new Xyz(int.MaxValue, int.MaxValue, 31);
     }
 }
