@@ -396,7 +396,7 @@ namespace QuateRel.Buildings
             return _children[index];
         }
 
-        public void GetRenderers(List<MeshRenderer> renderers, bool includeChildren)
+        public void GetRenderers(List<MeshRenderer> renderers, bool includeChildren = true)
         {
             var meshRenderers = PooledList<MeshRenderer>.Take();
             GetComponentsInChildren(meshRenderers);
@@ -510,14 +510,14 @@ namespace QuateRel.Buildings
         /// Only unbuilt buildings can be moved. Unbuilt children follow by the same offset, and
         /// built children stay where they are.
         /// </summary>
-        public void Place(Xyz position, bool invalidateTransform = true)
+        public void Place(Xyz position, bool initializing = true)
         {
             ThrowIfBuilt();
 
             var deltaPosition = position - Position;
 
             Position = position;
-            if (invalidateTransform)
+            if (initializing)
             {
                 InvalidateTransformPosition();
             }
@@ -657,7 +657,7 @@ namespace QuateRel.Buildings
         /// The rotation is relative and added to the current one. Size is swapped, and
         /// positionOffset keeps the footprint anchored at Position.
         /// </summary>
-        public void Rotate(BuildingRotation rotation, bool invalidateTransform = true)
+        public void Rotate(BuildingRotation rotation, bool initializing = true)
         {
             ThrowIfBuilt();
 
@@ -666,7 +666,7 @@ namespace QuateRel.Buildings
             Size = BuildingHelper.GetSize(Size, rotation);
             Rotation = Rotation.Add(rotation);
 
-            if (invalidateTransform)
+            if (initializing)
             {
                 InvalidateTransformPosition();
                 InvalidateTransformRotation();
@@ -749,7 +749,7 @@ namespace QuateRel.Buildings
             Rotate(rotation.Substract(Rotation));
         }
 
-        public void SetTint(Color? color)
+        public void SetTint(Color? color = null)
         {
             SetTint(color, false, false);
         }
