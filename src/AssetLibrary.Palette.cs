@@ -8,7 +8,7 @@ namespace QuateRel
         private static readonly int _mainTextureID = Shader.PropertyToID("_MainTex");
         private static readonly int _secondaryTextureID = Shader.PropertyToID("_SecondaryTex");
 
-        public static (RenderTexture mainTexture, RenderTexture secondaryTexture) CreateTextures(int resolution, int scale)
+        public static (RenderTexture mainTexture, RenderTexture secondaryTexture) CreateTextures(int resolution, int scale = 4)
         {
             // Both sides of the texture are resolution times scale, for example 64 and 4 give 256
             // by 256.

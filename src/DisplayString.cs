@@ -27,6 +27,15 @@ namespace QuateRel
             return _value.ToUpper();
         }
 
+        /// <summary>
+        /// Orders by the text, as string.CompareTo does under the current culture; a null other
+        /// comes first.
+        /// </summary>
+        public int CompareTo(DisplayString other)
+        {
+            return string.Compare(_value, other?._value);
+        }
+
         public override string ToString()
         {
             return _value;

@@ -393,7 +393,7 @@ namespace QuateRel {
             Color previousCompanyColor = Shader.GetGlobalColor(CompanyManager.CompanyColorShaderPropertyId);
             Shader.SetGlobalColor(CompanyManager.CompanyColorShaderPropertyId, companyColor);
 
-            _camera.Render(false);
+            _camera.Render();
             // onRender runs while RenderTexture.active is still the camera target, which lets
             // ReadPixels read the pixels just drawn.
             onRender();

@@ -41,6 +41,10 @@ namespace QuateRel
 
                 return value;
             }
+            set
+            {
+                _dictionary[key] = value;
+            }
         }
 
         /// <summary>

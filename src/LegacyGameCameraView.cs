@@ -670,7 +670,7 @@ namespace QuateRel
         /// <summary>
         /// Locks around the current desired target.
         /// </summary>
-        public void Lock(float range)
+        public void Lock(float range = 0f)
             => Lock(Target, range);
 
         public void Unlock()

@@ -12,6 +12,8 @@ namespace QuateRel
         Tier3Supporter,
         Tier4Supporter,
         Tier5Supporter,
-        Tier6Supporter
+        Tier6Supporter,
+        // The name the stats window reads for an ordinary, non-supporter person.
+        Player = Procedural
     }
 }

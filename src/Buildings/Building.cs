@@ -759,16 +759,16 @@ namespace QuateRel.Buildings
             SetTint(color, ignoreWhiteMode, false);
         }
 
-        public void SetTint(Color? color, bool ignoreWhiteMode, bool ignoreDefaultColor)
+        public void SetTint(Color? color, bool restore, bool force)
         {
             // A null colour falls back to the tint manager's default for this building unless
-            // ignoreDefaultColor is set. Only if no default exists is the tint cleared.
-            if (color == null && !ignoreDefaultColor && LazyManager<BuildingTintManager>.Current.TryGetDefaultColor(this, out var defaultColor))
+            // force is set. Only if no default exists is the tint cleared. restore ignores white mode.
+            if (color == null && !force && LazyManager<BuildingTintManager>.Current.TryGetDefaultColor(this, out var defaultColor))
             {
                 color = defaultColor;
             }
 
-            SetTintInternal(color, ignoreWhiteMode);
+            SetTintInternal(color, restore);
         }
 
         /// <summary>

@@ -30,6 +30,10 @@ namespace QuateRel.SceneControl {
 
     public ISceneLoadingProgressReporter ProgressReporter { get; set; }
 
+    public T As<T>() where T : SceneController {
+      return (T) this;
+    }
+
     /// <summary>
     /// Reports the step, then waits one frame so the description can be drawn before a possibly
     /// long action blocks the frame.

@@ -92,7 +92,7 @@ namespace QuateRel.Serialization
                 .ToList();
         }
 
-        public static ExtendedSaveMetadata GetFullMetadata(SaveMetadata shortMetadata)
+        public static ExtendedSaveMetadata GetFullMetadata(this SaveMetadata shortMetadata)
         {
             return SaveSerializer.ReadMetadata<ExtendedSaveMetadata>(
                 GetFullPath(shortMetadata.Filename));

@@ -7,5 +7,11 @@ public enum HornMode
 {
     None,
     Local,
-    Global
+    Global,
+    // Names the UI reads: silent is no horn, the short horn plays from the vehicle only, the
+    // long or train horn is heard everywhere.
+    Silent = None,
+    Short = Local,
+    Long = Global,
+    Train = Global
 }

@@ -563,7 +563,7 @@ namespace QuateRel.Tracks
             return VehiclePowerLimitReason.None;
         }
 
-        public double GetPrice(bool actual)
+        public double GetPrice(bool actual = false)
         {
             return Consist.GetPrice(actual);
         }

@@ -48,11 +48,11 @@ namespace QuateRel.Game.UI
     {
       // The target is the population needed for one more demand slot.
       int population1 = this._city.GetPopulation(this._city.BaseDemandLimit + 1);
-      if (this._city.Type == CityType.Real && this._city.Status != CityStatus.Megapolis)
+      if (this._city.Type == CityType.Industrial && this._city.Status != CityStatus.Megapolis)
       {
         int population2 = this._city.GetPopulation((CityStatus) ((int) this._city.Status + 1));
-        // For real cities below Megapolis, the next status threshold is used instead when it is
-        // still ahead of the current population and comes sooner.
+        // Industrial cities get one more demand per status, so below Megapolis the next status
+        // threshold is used instead when it is still ahead of the current population and comes sooner.
         if (population2 > this._city.Population && population2 < population1)
           population1 = population2;
       }

@@ -133,7 +133,7 @@ namespace QuateRel.Game.UI
                 if (!vehicle.IsEnabled)
                 {
                     vehiclesToSell.Add(vehicle);
-                    num += vehicle.GetPrice(includeCurrentCargo: true);
+                    num += vehicle.GetPrice(actual: true);
                 }
             }
 

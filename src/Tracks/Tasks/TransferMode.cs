@@ -7,5 +7,6 @@ public enum TransferMode
 {
     None,
     Partial,
-    Full
+    Full,
+    Float = Partial
 }

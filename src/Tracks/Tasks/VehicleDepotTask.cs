@@ -26,7 +26,7 @@ namespace QuateRel.Tracks.Tasks
 
         public VehicleDepotDestination Destination => (VehicleDepotDestination) base.Destination;
 
-        public void SetDestination(VehicleDepotDestination destination, bool notifyRoute)
+        public void SetDestination(VehicleDepotDestination destination, bool notifyRoute = true)
         {
             base.SetDestination(destination, notifyRoute);
         }

@@ -52,7 +52,7 @@ namespace QuateRel.Tracks.Tasks
         /// A null insertIndex appends. Adding a sub-task twice, or one owned by another vehicle,
         /// throws.
         /// </summary>
-        public void AddSubTask(SubTask task, int? insertIndex)
+        public void AddSubTask(SubTask task, int? insertIndex = null)
         {
             task.ThrowIfTaskFromAnotherVehicle(Vehicle);
             if (_subTasks.Contains(task))
@@ -70,7 +70,7 @@ namespace QuateRel.Tracks.Tasks
             }
         }
 
-        public new void SetDestination(VehicleStationDestination destination, bool notifyRoute)
+        public new void SetDestination(VehicleStationDestination destination, bool notifyRoute = true)
         {
             base.SetDestination(destination, notifyRoute);
         }

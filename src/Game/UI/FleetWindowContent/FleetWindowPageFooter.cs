@@ -1,3 +1,5 @@
+using QuateRel.Tracks;
+
 namespace QuateRel.Game.UI.FleetWindowContent
 {
 	public class FleetWindowPageFooter : UnityEngine.MonoBehaviour, QuateRel.Tracks.IVehicleDepotContextMenuParent

@@ -103,7 +103,7 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
             // Returning null means no popup.
             popupTarget.PopupFactory = () =>
             {
-                var width = _item.Recipe.Type == VehicleType.Undefined ? 120 : 105;
+                var width = _item.Recipe.Type == VehicleUnitType.Unpowered ? 120 : 105;
                 if (_titleText.preferredWidth < width)
                     return null;
 
@@ -223,7 +223,7 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
                 color = VehicleUnitPickerWindow.Resources.AdnvacedVehicleUnitSubtleColor;
                 separatorColor = VehicleUnitPickerWindow.Resources.AdvancedVehicleUnitColor;
             }
-            else if (_item.Recipe.Type != VehicleType.Undefined)
+            else if (_item.Recipe.Type != VehicleUnitType.Unpowered)
             {
                 color = VehicleUnitPickerWindow.Resources.PoweredVehicleUnitSubtleColor;
                 separatorColor = VehicleUnitPickerWindow.Resources.PoweredVehicleUnitColor;
@@ -266,7 +266,7 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
 
             // Type
 
-            var hasType = recipe.Type != VehicleType.Undefined;
+            var hasType = recipe.Type != VehicleUnitType.Unpowered;
             // The non-short-circuit & makes sure both the icon and the power cell are shown or
             // hidden, even when the first call returns false.
             if (_typeIconContainer.SetActive(hasType) & _power.Container.SetActive(hasType))
