@@ -23,12 +23,18 @@ namespace UnityEngine {
 			ExitCode = exitCode;
 		}
 
+		// Holds the key down for the next frame (GetKey and GetKeyDown read true); it is released after that frame.
+		public static void HoldKey(KeyCode key) {
+			Input.Hold(key);
+		}
+
 		// Runs one frame: advances Time by deltaTime, then Start, Update, coroutines, animations, LateUpdate,
 		// end-of-frame coroutines, deferred destroys and scene loads.
 		public static void RunFrame(float deltaTime) {
 			Application.DeliverPendingLogs();
 			if (SceneManager.HasPendingLoads) SceneManager.ProcessPendingLoads();
 			Time.Advance(deltaTime);
+			Input.BeginFrame();
 			PlayerLoop.RunStarts();
 			PlayerLoop.RunUpdates();
 			CoroutineScheduler.Resume(false);

@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine: Input with no devices: no key or button is down and the mouse rests at the screen's origin.
+// Stand-in for the Unity engine: Input with no devices: no button is down and the mouse rests at the screen's origin; a key
+// reads down only for the one frame a host holds it (HeadlessHost.HoldKey).
+using System.Collections.Generic;
+
 namespace UnityEngine {
 	public enum KeyCode {
 		None = 0,
@@ -148,12 +151,25 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
+		// keys a host holds for the next frame, and the keys down in this frame
+		static readonly HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+
+		internal static void Hold(KeyCode key) { s_Pending.Add(key); }
+
+		// At a frame's start: the held keys go down (pressed this frame); those of the frame before are released.
+		internal static void BeginFrame() {
+			s_Down.Clear();
+			s_Down.UnionWith(s_Pending);
+			s_Pending.Clear();
+		}
+
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-		public static bool anyKey { get { return false; } }
+		public static bool anyKey { get { return s_Down.Count > 0; } }
 
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: Resources.Load. No packed assets exist here, so each path gives a blank placeholder of
-// the asked type, made once and returned again on later loads.
+// Stand-in for the Unity engine: Resources.Load. A path with a view file (Resources/<path>.json under the working
+// directory, see ViewLoader) gives that prefab, or the asked component on its root; any other path gives a blank
+// placeholder of the asked type (missing art stays blank). Each is made once and returned again on later loads.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -15,9 +16,26 @@ namespace UnityEngine {
 			string key = systemTypeInstance.FullName + ":" + path;
 			Object asset;
 			if (s_Loaded.TryGetValue(key, out asset) && asset != null) return asset;
-			asset = CreatePlaceholder(path, systemTypeInstance);
+			GameObject view = LoadView(path, systemTypeInstance);
+			if (view != null) asset = typeof(Component).IsAssignableFrom(systemTypeInstance) ? view.GetComponent(systemTypeInstance) : view;
+			else asset = CreatePlaceholder(path, systemTypeInstance);
+			if (asset == null) return null;
 			s_Loaded[key] = asset;
 			return asset;
+		}
+
+		static readonly Dictionary<string, GameObject> s_Views = new Dictionary<string, GameObject>();
+
+		// The view file's prefab, made once per path whatever type is asked; null when the path has no view file.
+		static GameObject LoadView(string path, Type type) {
+			if (type != typeof(Object) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;
+			GameObject view;
+			if (!s_Views.TryGetValue(path, out view)) {
+				string file = ViewLoader.FileFor(path);
+				if (file == null) return null;
+				view = s_Views[path] = ViewLoader.Load(file);
+			}
+			return view;
 		}
 
 		static Object CreatePlaceholder(string path, Type type) {

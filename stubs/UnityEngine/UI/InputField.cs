@@ -111,6 +111,11 @@ namespace UnityEngine.UI {
 			m_IsFocused = true;
 		}
 
+		/// <summary>Ends the edit: onEndEdit is raised if the field was being edited.</summary>
+		public void DeactivateInputField() {
+			EndEdit();
+		}
+
 		public override void OnPointerDown(PointerEventData eventData) {
 			base.OnPointerDown(eventData);
 			if (eventData.button == PointerEventData.InputButton.Left) {
