@@ -6,7 +6,7 @@ namespace QuateRel
     /// <summary>
     /// A dictionary whose indexer creates the value for a missing key on first read, stores it
     /// and returns it. The value comes from ValueFactory; without one, TValue's parameterless
-    /// constructor is used.
+    /// constructor is used. Setting a key replaces its value.
     /// </summary>
     public class LazyDictionary<TKey, TValue>
     {
@@ -41,6 +41,7 @@ namespace QuateRel
 
                 return value;
             }
+            set => _dictionary[key] = value;
         }
 
         /// <summary>

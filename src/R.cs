@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using QuateRel.AssetEditing;
 using QuateRel.AssetManagement.UI;
 using QuateRel.Audio;
-using QuateRel.Progress.UI;
 using QuateRel.UI;
 using QuateRel.UI.Controls;
 using QuateRel.Utils;

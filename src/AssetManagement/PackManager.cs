@@ -117,7 +117,7 @@ namespace QuateRel.AssetManagement {
 
                     return dependentPacks;
                 },
-                throwWhenHasCycles: true,
+                throwOnCycle: true,
                 item => Logger.Log(item.ToString())
             );
         }

@@ -144,16 +144,16 @@ namespace QuateRel.SceneControl {
       // change reapplies the stored resolution with the new mode.
       Manager<Settings>.Current.Resolution.Subscribe(delegate {
         SetResolution();
-      }, notifyImmediately: true);
+      }, invokeImmediately: true);
       Manager<Settings>.Current.Fullscreen.Subscribe(delegate {
         SetResolution();
       });
       Manager<Settings>.Current.AA.Subscribe(delegate(int value) {
         QualitySettings.antiAliasing = value;
-      }, notifyImmediately: true);
+      }, invokeImmediately: true);
       Manager<Settings>.Current.TargetFps.Subscribe(delegate {
         InvalidateVSync();
-      }, notifyImmediately: true);
+      }, invokeImmediately: true);
       Manager<Settings>.Current.VSync.Subscribe(delegate {
         InvalidateVSync();
       });

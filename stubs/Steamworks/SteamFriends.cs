@@ -13,6 +13,13 @@ namespace Steamworks
             return false;
         }
 
+        /// <summary>
+        /// Nothing is shown: the local client has no overlay to open the page in.
+        /// </summary>
+        public static void ActivateGameOverlayToWebPage(string pchURL)
+        {
+        }
+
         public static string GetFriendPersonaName(CSteamID steamIDFriend)
         {
             return steamIDFriend == LocalClient.UserId ? LocalClient.UserName : "[unknown]";

@@ -3,6 +3,14 @@ namespace Steamworks
 {
     public static class SteamUtils
     {
+        /// <summary>
+        /// False: the local client has no in-game overlay.
+        /// </summary>
+        public static bool IsOverlayEnabled()
+        {
+            return false;
+        }
+
         public static AppId_t GetAppID()
         {
             return LocalClient.AppId;

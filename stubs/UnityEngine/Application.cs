@@ -74,6 +74,15 @@ namespace UnityEngine {
 
 		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
 
+		// A folder for temporary files of this game, under the system's temporary folder.
+		public static string temporaryCachePath {
+			get {
+				string path = Path.Combine(Path.GetTempPath(), "quaterel");
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
 		public static string consoleLogPath { get { return Path.Combine(persistentDataPath, "Player.log"); } }
 
 		static readonly System.Collections.Concurrent.ConcurrentQueue<Action> s_PendingLogs = new System.Collections.Concurrent.ConcurrentQueue<Action>();

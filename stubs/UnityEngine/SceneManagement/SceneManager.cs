@@ -82,6 +82,10 @@ namespace UnityEngine.SceneManagement {
 		}
 
 		public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
+		public static int sceneCountInBuildSettings { get { return s_BuildScenes.Count; } }
+		internal static string GetBuildScenePath(int buildIndex) {
+			return buildIndex >= 0 && buildIndex < s_BuildScenes.Count ? "Scenes/" + s_BuildScenes[buildIndex].name + ".unity" : "";
+		}
 
 		static int IndexOf(string sceneName) {
 			string shortName = sceneName;
