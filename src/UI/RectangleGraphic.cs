@@ -154,7 +154,7 @@ namespace QuateRel.UI
 				tangent = DefaultTangent
 			};
 
-			vh.AddUIVertexQuad(_quad, true);
+			vh.AddUIVertexQuad(_quad);
 		}
 	}
 }

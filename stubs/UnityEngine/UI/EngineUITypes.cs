@@ -77,8 +77,11 @@ namespace UnityEngine {
 
 	[System.Flags]
 	public enum DrivenTransformProperties {
+		AnchorMinX = 1 << 4,
+		AnchorMaxX = 1 << 6,
 		SizeDeltaX = 1 << 12,
-		SizeDeltaY = 1 << 13
+		SizeDeltaY = 1 << 13,
+		PivotX = 1 << 14
 	}
 
 	/// <summary>

@@ -90,6 +90,9 @@ namespace UnityEngine.UI {
 		}
 
 		/// <summary>Fills the mesh with one quad covering the rect, in the graphic's colour.</summary>
+		// Which mesh path the graphic asks for; here every graphic fills a VertexHelper either way.
+		protected bool useLegacyMeshGeneration { get; set; } = true;
+
 		protected virtual void OnPopulateMesh(VertexHelper vh) {
 			Rect r = GetPixelAdjustedRect();
 			Color32 color32 = color;
