@@ -77,11 +77,19 @@ namespace QuateRel.Player
 
 		/// <summary>
 		/// Scenes are not written: each is its root object holding the scene controller, whose
-		/// Bootstrap spawns everything else.
+		/// Bootstrap spawns everything else; the main menu also has its camera and EventSystem,
+		/// which its controller does not spawn.
 		/// </summary>
 		public static void RegisterScenes()
 		{
-			HeadlessHost.AddScene("MainMenu", () => new GameObject("MainMenuController").AddComponent<MainMenuController>());
+			HeadlessHost.AddScene("MainMenu", () =>
+			{
+				// The menu scene's own objects besides its controller: the camera the UI renders
+				// from (Camera.main) and the EventSystem that takes the pointer.
+				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+				UnityEngine.Object.Instantiate(QuateRel.R.Prefabs.EventSystem).name = "EventSystem";
+				new GameObject("MainMenuController").AddComponent<MainMenuController>();
+			});
 			HeadlessHost.AddScene("GameScene", () => new GameObject("GameController").AddComponent<GameController>());
 			HeadlessHost.AddScene("ModelEditorScene", () => new GameObject("ModelEditorController").AddComponent<ModelEditorController>());
 		}

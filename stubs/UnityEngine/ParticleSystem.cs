@@ -113,7 +113,10 @@ namespace UnityEngine {
 
 			public MinMaxGradient(Color color) { this.color = color; gradient = null; }
 
+			public MinMaxGradient(Gradient gradient) { color = Color.white; this.gradient = gradient; }
+
 			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
+			public static implicit operator MinMaxGradient(Gradient gradient) { return new MinMaxGradient(gradient); }
 		}
 	}
 
