@@ -140,7 +140,8 @@ namespace QuateRel.Player
 					break;
 				case "click":
 					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument);
-					if (label == null || !HeadlessPointer.Click(label.gameObject))
+					GameObject target = label != null ? ClickTarget(label.transform) : null;
+					if (target == null || !HeadlessPointer.Click(target))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
 					}
@@ -162,6 +163,23 @@ namespace QuateRel.Player
 					Console.WriteLine("unknown command: " + command);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// The element a label names: from the label upwards, the first object that itself or a child
+		/// of it takes clicks (a label may sit beside its button, not in it).
+		/// </summary>
+		private static GameObject ClickTarget(Transform label)
+		{
+			for (Transform t = label; t != null; t = t.parent)
+			{
+				MonoBehaviour handler = t.GetComponentsInChildren<MonoBehaviour>().FirstOrDefault(x => x is IPointerClickHandler && x.isActiveAndEnabled);
+				if (handler != null)
+				{
+					return handler.gameObject;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>Sets the text of the focused input field, or of the only active one, and ends the edit.</summary>

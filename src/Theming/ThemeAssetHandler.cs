@@ -12,7 +12,7 @@ namespace QuateRel.Theming
     /// </summary>
     protected internal override object Import(AssetInfo assetInfo)
     {
-      ThemeAssetSurrogate data = AssetHandler.LoadData<ThemeAssetSurrogate>(assetInfo, (Validator<ThemeAssetSurrogate>) null, (Deserializer<ThemeAssetSurrogate>) null);
+      ThemeAssetSurrogate data = AssetHandler.LoadData<ThemeAssetSurrogate>(assetInfo);
       Theme theme = new Theme()
       {
         AssetUri = assetInfo.Uri,
