@@ -5,19 +5,19 @@ namespace Steamworks
     public static class SteamFriends
     {
         /// <summary>
+        /// The local client has no overlay to show the page in, so nothing opens.
+        /// </summary>
+        public static void ActivateGameOverlayToWebPage(string pchURL)
+        {
+        }
+
+        /// <summary>
         /// False: no request is started, since the local user is known already and there is no
         /// server to ask about anyone else.
         /// </summary>
         public static bool RequestUserInformation(CSteamID steamIDUser, bool bRequireNameOnly)
         {
             return false;
-        }
-
-        /// <summary>
-        /// Nothing is shown: the local client has no overlay to open the page in.
-        /// </summary>
-        public static void ActivateGameOverlayToWebPage(string pchURL)
-        {
         }
 
         public static string GetFriendPersonaName(CSteamID steamIDFriend)

@@ -4,7 +4,7 @@ namespace Steamworks
     public static class SteamUtils
     {
         /// <summary>
-        /// False: the local client has no in-game overlay.
+        /// The local client has no in-game overlay.
         /// </summary>
         public static bool IsOverlayEnabled()
         {

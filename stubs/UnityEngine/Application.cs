@@ -74,10 +74,10 @@ namespace UnityEngine {
 
 		internal static void SetPersistentDataPath(string path) { s_PersistentDataPath = path; }
 
-		// A folder for temporary files of this game, under the system's temporary folder.
+		// Temporary files go to a folder under the system's temp folder.
 		public static string temporaryCachePath {
 			get {
-				string path = Path.Combine(Path.GetTempPath(), "quaterel");
+				string path = Path.Combine(Path.GetTempPath(), "QuateRel");
 				Directory.CreateDirectory(path);
 				return path;
 			}

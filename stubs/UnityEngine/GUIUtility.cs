@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: GUIUtility's clipboard, kept in memory since there is no system clipboard here.
+// Stand-in for the Unity engine: GUIUtility's clipboard, kept in this process since there is no system clipboard here.
 namespace UnityEngine {
 	public static class GUIUtility {
 		public static string systemCopyBuffer { get; set; } = "";

@@ -81,11 +81,11 @@ namespace UnityEngine.SceneManagement {
 			s_BuildScenes.Add(new Entry { name = name, create = create });
 		}
 
-		public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
 		public static int sceneCountInBuildSettings { get { return s_BuildScenes.Count; } }
-		internal static string GetBuildScenePath(int buildIndex) {
-			return buildIndex >= 0 && buildIndex < s_BuildScenes.Count ? "Scenes/" + s_BuildScenes[buildIndex].name + ".unity" : "";
-		}
+
+		internal static string GetBuildScenePath(int buildIndex) { return "Assets/Scenes/" + s_BuildScenes[buildIndex].name + ".unity"; }
+
+		public static Scene GetActiveScene() { return new Scene(ActiveSceneData); }
 
 		static int IndexOf(string sceneName) {
 			string shortName = sceneName;

@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine: SceneUtility, the paths of the scenes in the build (those a host registered).
+// Stand-in for the Unity engine: SceneUtility, the asset path of a scene in the build list the host registered.
 namespace UnityEngine.SceneManagement {
 	public static class SceneUtility {
-		// "Scenes/<name>.unity" for a registered scene; "" for an index outside the build.
-		public static string GetScenePathByBuildIndex(int buildIndex) { return SceneManager.GetBuildScenePath(buildIndex); }
+		public static string GetScenePathByBuildIndex(int buildIndex) {
+			return buildIndex >= 0 && buildIndex < SceneManager.sceneCountInBuildSettings ? SceneManager.GetBuildScenePath(buildIndex) : "";
+		}
 	}
 }

@@ -89,10 +89,10 @@ namespace UnityEngine.UI {
 		public virtual void SetNativeSize() {
 		}
 
-		/// <summary>Fills the mesh with one quad covering the rect, in the graphic's colour.</summary>
-		// Which mesh path the graphic asks for; here every graphic fills a VertexHelper either way.
+		/// <summary>Which mesh path the graphic asks for; nothing is drawn here, so it is kept as data.</summary>
 		protected bool useLegacyMeshGeneration { get; set; } = true;
 
+		/// <summary>Fills the mesh with one quad covering the rect, in the graphic's colour.</summary>
 		protected virtual void OnPopulateMesh(VertexHelper vh) {
 			Rect r = GetPixelAdjustedRect();
 			Color32 color32 = color;

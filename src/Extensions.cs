@@ -1,12 +1,15 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace QuateRel
 {
     /// <summary>
     /// Lets any component show, hide or destroy the game object it sits on, as the game does
-    /// with text, buttons, transforms and its own behaviours.
+    /// with text, buttons, transforms and its own behaviours, and move a transform to a layer;
+    /// and turns lists into read-only ImmutableLists.
     /// </summary>
-    public static class ComponentExtensions
+    public static class Extensions
     {
         /// <summary>
         /// Returns the value it set, so a caller can fill in what is shown only when it is shown:
@@ -49,5 +52,35 @@ namespace QuateRel
                 Object.Destroy(component.gameObject);
             }
         }
+
+        /// <summary>
+        /// Moves only this object to the layer; its children keep theirs.
+        /// </summary>
+        public static void SetLayer(this Transform transform, Layer layer)
+        {
+            transform.gameObject.layer = (int)layer;
+        }
+
+        /// <summary>
+        /// Moves the object and everything below it to the layer, so cameras show or hide it as one.
+        /// </summary>
+        public static void SetLayerRecursively(this Transform transform, Layer layer)
+        {
+            transform.SetLayer(layer);
+            foreach (Transform child in transform)
+            {
+                child.SetLayerRecursively(layer);
+            }
+        }
+
+        /// <summary>
+        /// Wraps the list without copying it, so later changes to the list show through.
+        /// </summary>
+        public static ImmutableList<T> ToImmutableList<T>(this IList<T> list) => new ImmutableList<T>(list);
+
+        /// <summary>
+        /// A sequence that is not a list is first copied into a new one.
+        /// </summary>
+        public static ImmutableList<T> ToImmutableList<T>(this IEnumerable<T> source) => new ImmutableList<T>(source.ToList());
     }
 }
