@@ -77,11 +77,19 @@ namespace QuateRel.Player
 
 		/// <summary>
 		/// Scenes are not written: each is its root object holding the scene controller, whose
-		/// Bootstrap spawns everything else.
+		/// Bootstrap spawns everything else; the main menu also has its camera and EventSystem,
+		/// which its controller does not spawn.
 		/// </summary>
 		public static void RegisterScenes()
 		{
-			HeadlessHost.AddScene("MainMenu", () => new GameObject("MainMenuController").AddComponent<MainMenuController>());
+			HeadlessHost.AddScene("MainMenu", () =>
+			{
+				// The menu scene's own objects besides its controller: the camera the UI renders
+				// from (Camera.main) and the EventSystem that takes the pointer.
+				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+				UnityEngine.Object.Instantiate(QuateRel.R.Prefabs.EventSystem).name = "EventSystem";
+				new GameObject("MainMenuController").AddComponent<MainMenuController>();
+			});
 			HeadlessHost.AddScene("GameScene", () => new GameObject("GameController").AddComponent<GameController>());
 			HeadlessHost.AddScene("ModelEditorScene", () => new GameObject("ModelEditorController").AddComponent<ModelEditorController>());
 		}
@@ -132,7 +140,8 @@ namespace QuateRel.Player
 					break;
 				case "click":
 					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument);
-					if (label == null || !HeadlessPointer.Click(label.gameObject))
+					GameObject target = label != null ? ClickTarget(label.transform) : null;
+					if (target == null || !HeadlessPointer.Click(target))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
 					}
@@ -154,6 +163,23 @@ namespace QuateRel.Player
 					Console.WriteLine("unknown command: " + command);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// The element a label names: from the label upwards, the first object that itself or a child
+		/// of it takes clicks (a label may sit beside its button, not in it).
+		/// </summary>
+		private static GameObject ClickTarget(Transform label)
+		{
+			for (Transform t = label; t != null; t = t.parent)
+			{
+				MonoBehaviour handler = t.GetComponentsInChildren<MonoBehaviour>().FirstOrDefault(x => x is IPointerClickHandler && x.isActiveAndEnabled);
+				if (handler != null)
+				{
+					return handler.gameObject;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>Sets the text of the focused input field, or of the only active one, and ends the edit.</summary>
