@@ -189,6 +189,23 @@ namespace QuateRel
     }
 
     /// <summary>
+    /// A string hash that is the same on every run (FNV-1a over the characters), unlike
+    /// string.GetHashCode, which .NET randomises per process; ids written to saves use it.
+    /// </summary>
+    public static int GetStableHashCode(this string s)
+    {
+      unchecked
+      {
+        uint hash = 2166136261;
+        foreach (char c in s)
+        {
+          hash = (hash ^ c) * 16777619;
+        }
+        return (int)hash;
+      }
+    }
+
+    /// <summary>
     /// Characters are requested first so GetCharacterInfo can find them in the font texture. Width
     /// is the sum of advances.
     /// </summary>

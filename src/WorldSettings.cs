@@ -647,7 +647,7 @@ namespace QuateRel
         {
             // The seed comes from the string's hash, so equal strings give equal seeds only within
             // the same runtime's hashing.
-            Seed = SeedString.GetHashCode();
+            Seed = SeedString.GetStableHashCode();
             QuickRandom quickRandom = new QuickRandom(Seed);
             // The three ore distortion noises share this scale and the range (-2, 2).
             int num = 5;

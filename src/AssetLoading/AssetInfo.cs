@@ -71,6 +71,6 @@ namespace QuateRel.AssetLoading
       return (str1, str2, str3);
     }
 
-    public static int GetId(string uri) => uri.GetHashCode();
+    public static int GetId(string uri) => uri.GetStableHashCode();
   }
 }

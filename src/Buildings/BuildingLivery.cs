@@ -33,7 +33,7 @@ namespace QuateRel.Buildings
             livery.Liveries = liveries;
             // Saves store this Id, and string.GetHashCode is not guaranteed to stay stable across
             // runtimes.
-            livery.Id = livery.name.GetHashCode();
+            livery.Id = livery.name.GetStableHashCode();
             livery.Name = name;
             livery.DisplayName = displayName;
             livery.Biome = biome;

@@ -146,7 +146,7 @@ namespace QuateRel.Game
 		{
 			// The id is the string hash, so it must give the same value on every run or saved
 			// progress will no longer match this tutorial.
-			this.Add("base/tutorials_getting_started".GetHashCode(), new GettingStartedTutorial());
+			this.Add("base/tutorials_getting_started".GetStableHashCode(), new GettingStartedTutorial());
 		}
 
 		protected override void OnUpdate()

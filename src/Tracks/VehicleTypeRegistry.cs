@@ -26,8 +26,8 @@ namespace QuateRel.Tracks
 		/// </summary>
 		protected override void OnInitialize()
 		{
-			RegisterVehicleType<Train>("base/train".GetHashCode());
-			RegisterVehicleType<Car>("base/car".GetHashCode());
+			RegisterVehicleType<Train>("base/train".GetStableHashCode());
+			RegisterVehicleType<Car>("base/car".GetStableHashCode());
 		}
 
 		private void RegisterVehicleType<T>(int typeId)

@@ -19,7 +19,7 @@ namespace QuateRel.Tracks
 			livery.Liveries = liveries;
 			// The id is the string hash of the lower-cased name, so it can differ between runtimes
 			// and two names could collide.
-			livery.Id = livery.name.GetHashCode();
+			livery.Id = livery.name.GetStableHashCode();
 			livery.Name = name;
 			livery.DisplayName = displayName;
 			livery.TimeOfDay = timeOfDay;
