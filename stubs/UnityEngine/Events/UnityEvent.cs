@@ -45,6 +45,30 @@ namespace UnityEngine.Events {
 
 	[Serializable]
 	public class UnityEvent : UnityEventBase {
+		/// <summary>
+		/// A call set in a prefab (the view's serialized data): the named method, without arguments, on the
+		/// first component of the target object that has it. Copied with the prefab, its target pointing
+		/// into the copy.
+		/// </summary>
+		[Serializable]
+		public class PersistentCall {
+			public GameObject m_Target;
+			public string m_MethodName;
+
+			internal void Invoke() {
+				foreach (Component component in m_Target.GetComponents<Component>()) {
+					var method = component.GetType().GetMethod(m_MethodName, Type.EmptyTypes);
+					if (method != null) {
+						method.Invoke(component, null);
+						return;
+					}
+				}
+			}
+		}
+
+		[SerializeField]
+		private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
 		public void AddListener(UnityAction call) {
 			AddDelegate(call);
 		}
@@ -54,6 +78,9 @@ namespace UnityEngine.Events {
 		}
 
 		public void Invoke() {
+			foreach (PersistentCall call in m_PersistentCalls) {
+				call.Invoke();
+			}
 			foreach (Delegate listener in Snapshot()) {
 				((UnityAction)listener)();
 			}
