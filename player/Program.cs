@@ -139,7 +139,9 @@ namespace QuateRel.Player
 					RunFrames(int.Parse(argument));
 					break;
 				case "click":
-					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument);
+					// exact first, else ignoring case: the game shows some labels upper-case
+					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
+						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase));
 					GameObject target = label != null ? ClickTarget(label.transform) : null;
 					if (target == null || !HeadlessPointer.Click(target))
 					{
