@@ -99,6 +99,9 @@ namespace QuateRel.Game
             yield return Manager<AssetLibrary>.Current.Load(ProgressReporter);
 
             yield return OneFrameOperation(ProgressReporter, "Preparing world…", InitializeManagers);
+            // The game UI is made before the world, as the world's indicators ask it what is under
+            // the cursor as soon as they are made; it shows once the world is up.
+            var gameUI = UIManager.Current.CreateFrame<GameUI>();
             yield return OneFrameOperation(ProgressReporter, "Loading world…", LoadOrCreateWorld);
 
             CameraController.Current.DefaultView = GameCameraView.Current;
@@ -116,7 +119,7 @@ namespace QuateRel.Game
             SpawnWithoutPreload(R.Prefabs.AmbientPlayer);
 
             ModManager.Current.OnGameStarting();
-            UIManager.Current.CreateFrame<GameUI>().Show();
+            gameUI.Show();
             // Pop-ups need the game UI's notification log, so they start once it exists; what was
             // pushed while loading is in the log.
             Manager<NotificationPopupManager>.Initialize();

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Resources.Load. A path with a view file (Resources/<path>.json under the working
 // directory, see ViewLoader) gives that prefab, or the asked component on its root; any other path gives a blank
-// placeholder of the asked type (missing art stays blank). Each is made once and returned again on later loads.
+// placeholder of the asked type (missing art stays blank). A ScriptableObject's file holds just its fields; a TextAsset's is <path>.txt. Each is made once and returned again on later loads.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -18,6 +18,7 @@ namespace UnityEngine {
 			if (s_Loaded.TryGetValue(key, out asset) && asset != null) return asset;
 			GameObject view = LoadView(path, systemTypeInstance);
 			if (view != null) asset = typeof(Component).IsAssignableFrom(systemTypeInstance) ? view.GetComponent(systemTypeInstance) : view;
+			else if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance) && ViewLoader.FileFor(path) != null) asset = ViewLoader.LoadScriptableObject(ViewLoader.FileFor(path), systemTypeInstance);
 			else asset = CreatePlaceholder(path, systemTypeInstance);
 			if (asset == null) return null;
 			s_Loaded[key] = asset;
@@ -38,6 +39,12 @@ namespace UnityEngine {
 			return view;
 		}
 
+		// A text asset's file, Resources/<path>.txt under the working directory, as Unity reads .txt files; else empty.
+		static string TextFor(string path) {
+			string file = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "Resources", path + ".txt");
+			return System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : "";
+		}
+
 		static Object CreatePlaceholder(string path, Type type) {
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			if (type == typeof(Object) || type == typeof(GameObject)) return GameObject.CreateAsset(name);
@@ -56,7 +63,7 @@ namespace UnityEngine {
 			else if (type == typeof(Sprite)) asset = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 			else if (type == typeof(Material)) asset = new Material(Shader.Find(name));
 			else if (type == typeof(Shader)) return Shader.Find(path);
-			else if (type == typeof(TextAsset)) asset = new TextAsset("");
+			else if (type == typeof(TextAsset)) asset = new TextAsset(TextFor(path));
 			else {
 				try {
 					asset = (Object)Activator.CreateInstance(type, true);
