@@ -41,7 +41,10 @@ namespace QuateRel
 
                 return value;
             }
-            set => _dictionary[key] = value;
+            set
+            {
+                _dictionary[key] = value;
+            }
         }
 
         /// <summary>
