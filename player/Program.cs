@@ -24,6 +24,12 @@ namespace QuateRel.Player
 	{
 		private const float FrameStep = 1f / 60f;
 
+		/// <summary>
+		/// The build's version, as Unity's build settings would give it: saves whose version reads
+		/// below 0.85 count as obsolete (ExtendedSaveMetadata).
+		/// </summary>
+		public const string Version = "0.85.0";
+
 		private static int _framesLeft = -1;
 
 		public static int Main(string[] args)
@@ -76,12 +82,14 @@ namespace QuateRel.Player
 		}
 
 		/// <summary>
-		/// Scenes are not written: each is its root object holding the scene controller, whose
+		/// The player's build settings: the version and the scenes. Scenes are not written: each is
+		/// its root object holding the scene controller, whose
 		/// Bootstrap spawns everything else; the main menu also has its camera and EventSystem,
 		/// which its controller does not spawn.
 		/// </summary>
 		public static void RegisterScenes()
 		{
+			HeadlessHost.SetVersion(Version);
 			HeadlessHost.AddScene("MainMenu", () =>
 			{
 				// The menu scene's own objects besides its controller: the camera the UI renders

@@ -15,6 +15,11 @@ namespace UnityEngine {
 			Application.SetPersistentDataPath(path);
 		}
 
+		// Sets Application.version, which a Unity player takes from its build settings.
+		public static void SetVersion(string version) {
+			Application.version = version;
+		}
+
 		public static bool QuitRequested { get; private set; }
 		public static int ExitCode { get; private set; }
 

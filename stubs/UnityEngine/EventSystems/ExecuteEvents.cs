@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: ExecuteEvents, which sends an event to the handlers on a GameObject or its parents.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems {
@@ -22,7 +23,12 @@ namespace UnityEngine.EventSystems {
 			where T : IEventSystemHandler {
 			List<T> handlers = GetHandlers<T>(target);
 			foreach (T handler in handlers) {
-				functor(handler, eventData);
+				// As in the engine, a handler that throws is logged and the event goes on.
+				try {
+					functor(handler, eventData);
+				} catch (Exception e) {
+					Debug.LogException(e);
+				}
 			}
 			return handlers.Count > 0;
 		}
