@@ -15,6 +15,7 @@ namespace QuateRel.UI.Controls
   public abstract class CheckBoxBase : UIBehaviour, IPointerEnterHandler, IEventSystemHandler
   {
     private ButtonEx _button;
+    private Graphic _checkedGraphic;
     private bool _isChecked;
 
     public event Action Clicked;
@@ -35,7 +36,8 @@ namespace QuateRel.UI.Controls
 
     protected ButtonEx Button => _button ? _button : _button = GetComponent<ButtonEx>();
 
-    protected Graphic CheckedGraphic { get; private set; }
+    // Found on first use like Button, so a box set before its Awake (its window still inactive) works.
+    protected Graphic CheckedGraphic => _checkedGraphic ? _checkedGraphic : _checkedGraphic = transform.Find<Graphic>("Checked");
 
     public void OnPointerEnter(PointerEventData eventData)
     {
@@ -46,7 +48,6 @@ namespace QuateRel.UI.Controls
     protected override void Awake()
     {
       base.Awake();
-      CheckedGraphic = transform.Find<Graphic>("Checked");
       Button.onClick.AddListener(OnClick);
     }
 
