@@ -102,6 +102,8 @@ namespace QuateRel.Game
             // The game UI is made before the world, as the world's indicators ask it what is under
             // the cursor as soon as they are made; it shows once the world is up.
             var gameUI = UIManager.Current.CreateFrame<GameUI>();
+            // The texts are loaded with the asset library, so the buttons' labels and tooltips can be set.
+            gameUI.OnLocalizationReady();
             yield return OneFrameOperation(ProgressReporter, "Loading world…", LoadOrCreateWorld);
 
             CameraController.Current.DefaultView = GameCameraView.Current;
