@@ -1,0 +1,36 @@
+using QuateRel.Cities;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class NewGameTests
+	{
+		[Fact]
+		public void NewGameBootsAWorldWithCitiesAndTheCompanyAndTimeRuns()
+		{
+			// From the main menu's New game window (its packs page picks the packs), on the smallest
+			// regions the settings offer, started as its start button does.
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+
+			Assert.NotEmpty(Manager<RegionManager>.Current.Regions);
+			Assert.NotEmpty(Manager<CityManager>.Current.Cities);
+			Assert.NotNull(Company.Current);
+			Assert.True(Company.Current.Money > 0);
+			Assert.NotNull(GameUI.Current);
+
+			double start = LazyManager<TimeManager>.Current.WorldTimeAsDouble;
+			Engine.RunFrames(() => LazyManager<TimeManager>.Current.WorldTimeAsDouble > start, 60);
+		}
+	}
+}
