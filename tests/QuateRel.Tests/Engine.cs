@@ -39,6 +39,8 @@ namespace QuateRel.Tests
 				Program.RegisterScenes();
 			}
 			SceneManager.LoadScene(sceneName);
+			// The load happens at the next frame; until then the scene before is still the current one.
+			HeadlessHost.RunFrame(1f / 60f);
 			RunFrames(done, maxFrames);
 		}
 
