@@ -99,7 +99,17 @@ namespace QuateRel.Player
 				new GameObject("MainMenuController").AddComponent<MainMenuController>();
 			});
 			HeadlessHost.AddScene("GameScene", () => new GameObject("GameController").AddComponent<GameController>());
-			HeadlessHost.AddScene("ModelEditorScene", () => new GameObject("ModelEditorController").AddComponent<ModelEditorController>());
+			HeadlessHost.AddScene("ModelEditorScene", () =>
+			{
+				// The editor scene's own objects besides its controller: the main camera
+				// (CameraController), the light its LegacyLightingManager drives, and the EventSystem.
+				UnityEngine.Object.Instantiate(QuateRel.R.Prefabs.Camera).gameObject.tag = "MainCamera";
+				GameObject light = new GameObject("Directional Light");
+				light.AddComponent<Light>();
+				light.AddComponent<LegacyLightingManager>();
+				UnityEngine.Object.Instantiate(QuateRel.R.Prefabs.EventSystem).name = "EventSystem";
+				new GameObject("ModelEditorController").AddComponent<ModelEditorController>();
+			});
 		}
 
 		/// <summary>The folder holding Content/, from the working folder or this program's folder upwards.</summary>
