@@ -46,20 +46,20 @@ namespace UnityEngine.Events {
 	[Serializable]
 	public class UnityEvent : UnityEventBase {
 		/// <summary>
-		/// A call set in a prefab (the view's serialized data): the named method, without arguments, on the
-		/// first component of the target object that has it. Copied with the prefab, its target pointing
-		/// into the copy.
+		/// A call set in a prefab (the view's serialized data): the named method, without arguments (or,
+		/// on a UnityEvent&lt;T0&gt;, with the event's argument), on the first component of the target
+		/// object that has it. Copied with the prefab, its target pointing into the copy.
 		/// </summary>
 		[Serializable]
 		public class PersistentCall {
 			public GameObject m_Target;
 			public string m_MethodName;
 
-			internal void Invoke() {
+			internal void Invoke(Type[] types, params object[] args) {
 				foreach (Component component in m_Target.GetComponents<Component>()) {
-					var method = component.GetType().GetMethod(m_MethodName, Type.EmptyTypes);
+					var method = component.GetType().GetMethod(m_MethodName, types);
 					if (method != null) {
-						method.Invoke(component, null);
+						method.Invoke(component, args);
 						return;
 					}
 				}
@@ -79,7 +79,7 @@ namespace UnityEngine.Events {
 
 		public void Invoke() {
 			foreach (PersistentCall call in m_PersistentCalls) {
-				call.Invoke();
+				call.Invoke(Type.EmptyTypes);
 			}
 			foreach (Delegate listener in Snapshot()) {
 				((UnityAction)listener)();
@@ -89,11 +89,17 @@ namespace UnityEngine.Events {
 
 	[Serializable]
 	public abstract class UnityEvent<T0> : UnityEventBase {
+		[SerializeField]
+		private List<UnityEvent.PersistentCall> m_PersistentCalls = new List<UnityEvent.PersistentCall>();
+
 		public void AddListener(UnityAction<T0> call) {
 			AddDelegate(call);
 		}
 
 		public void Invoke(T0 arg0) {
+			foreach (UnityEvent.PersistentCall call in m_PersistentCalls) {
+				call.Invoke(new[] { typeof(T0) }, arg0);
+			}
 			foreach (Delegate listener in Snapshot()) {
 				((UnityAction<T0>)listener)(arg0);
 			}
