@@ -1,3 +1,4 @@
+using System.Linq;
 using JetBrains.Annotations;
 using Newtonsoft.Json.Linq;
 
@@ -12,7 +13,7 @@ namespace QuateRel.AssetLoading.Patching {
         /// array. Any other non-array match throws.
         /// </summary>
         public override void Apply(JObject asset) {
-            foreach (var token in asset.SelectTokens(_path)) {
+            foreach (var token in asset.SelectTokens(_path).ToList()) {
                 if (token.Type == JTokenType.Null) {
                     token.Replace(_values);
                     continue;

@@ -1,3 +1,4 @@
+using System.Linq;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -14,7 +15,7 @@ namespace QuateRel.AssetLoading.Patching {
         /// A JSON null match is replaced by the Value object. Any other non-object match throws.
         /// </summary>
         public override void Apply(JObject asset) {
-            foreach (var token in asset.SelectTokens(_path)) {
+            foreach (var token in asset.SelectTokens(_path).ToList()) {
                 if (token.Type == JTokenType.Null) {
                     token.Replace(_value);
                     continue;
@@ -32,8 +33,8 @@ namespace QuateRel.AssetLoading.Patching {
             // Value must be a JSON object. Any other kind fails the conversion here, at parse
             // time.
             _value = input.ValueRequired<JObject>("Value");
-            _arrayHandling = input.Value<MergeArrayHandling>("ArrayHandling");
-            _nullValueHandling = input.Value<MergeNullValueHandling>("NullValueHandling");
+            _arrayHandling = input["ArrayHandling"]?.ToObject<MergeArrayHandling>() ?? default;
+            _nullValueHandling = input["NullValueHandling"]?.ToObject<MergeNullValueHandling>() ?? default;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using JetBrains.Annotations;
 using Newtonsoft.Json.Linq;
 
@@ -9,7 +10,7 @@ namespace QuateRel.AssetLoading.Patching {
 
         public override void Apply(JObject asset) {
             // Every match is replaced, whatever its current type.
-            foreach (var token in asset.SelectTokens(_path)) {
+            foreach (var token in asset.SelectTokens(_path).ToList()) {
                 token.Replace(_value);
             }
         }
