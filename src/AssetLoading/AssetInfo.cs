@@ -13,8 +13,7 @@ namespace QuateRel.AssetLoading
     public string FilePath { get; set; }
 
     /// <summary>
-    /// Derived from string.GetHashCode of the lower-cased Uri, so it is not stable across runtimes
-    /// and can collide.
+    /// A hash of the lower-cased Uri; it can collide.
     /// </summary>
     public int Id => AssetInfo.GetId(this.Uri);
 
@@ -71,6 +70,16 @@ namespace QuateRel.AssetLoading
       return (str1, str2, str3);
     }
 
-    public static int GetId(string uri) => uri.GetHashCode();
+    /// <summary>
+    /// Saves store asset ids, so an id must be the same number in every run. string.GetHashCode
+    /// differs from run to run on .NET, so the characters are hashed here (FNV-1a).
+    /// </summary>
+    public static int GetId(string uri)
+    {
+      uint hash = 2166136261;
+      foreach (char c in uri)
+        hash = (hash ^ c) * 16777619;
+      return (int) hash;
+    }
   }
 }

@@ -31,9 +31,8 @@ namespace QuateRel.Buildings
             // Id is its string hash. Liveries that share all four parts end up with the same Id.
             livery.name = $"{name}_{biome}_{timeOfDay}_{index}".ToLower();
             livery.Liveries = liveries;
-            // Saves store this Id, and string.GetHashCode is not guaranteed to stay stable across
-            // runtimes.
-            livery.Id = livery.name.GetHashCode();
+            // Saves store this Id, so it is hashed as asset ids are, the same in every run.
+            livery.Id = QuateRel.AssetLoading.AssetInfo.GetId(livery.name);
             livery.Name = name;
             livery.DisplayName = displayName;
             livery.Biome = biome;

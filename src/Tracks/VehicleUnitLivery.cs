@@ -17,9 +17,9 @@ namespace QuateRel.Tracks
 			var livery = CreateInstance<VehicleUnitLivery>();
 			livery.name = $"{name}_{timeOfDay}_{index}".ToLower();
 			livery.Liveries = liveries;
-			// The id is the string hash of the lower-cased name, so it can differ between runtimes
-			// and two names could collide.
-			livery.Id = livery.name.GetHashCode();
+			// Saves store the id, so it is hashed as asset ids are, the same in every run; two
+			// names could collide.
+			livery.Id = QuateRel.AssetLoading.AssetInfo.GetId(livery.name);
 			livery.Name = name;
 			livery.DisplayName = displayName;
 			livery.TimeOfDay = timeOfDay;
