@@ -1,0 +1,21 @@
+using QuateRel.Game.UI.Formatting;
+using QuateRel.SceneControl;
+using Xunit;
+
+namespace QuateRel.Tests.UI {
+	[Collection("Engine")]
+	public class CurrencyTests {
+		[Fact]
+		public void MoneyIsConvertedRoundedAndShownInTheSignsFormat() {
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			var euro = new Currency { ExchangeRate = 0.5, PositiveFormat = "{0} €", NegativeFormat = "({0} €)" };
+			Assert.Equal(2, euro.Convert(3));
+			Assert.Equal("1,234 €", euro.Format(2467));
+			Assert.Equal("(1,234 €)", euro.Format(-2467));
+			Assert.Equal("0 €", euro.Format(0));
+			Assert.Equal("2500B €", euro.Format(5e12));
+			Assert.Equal("∞ €", euro.Format(double.PositiveInfinity));
+			Assert.Equal("(1.2K €)", euro.SimplifyFormat(-2467));
+		}
+	}
+}
