@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using QuateRel.Audio;
@@ -267,6 +268,12 @@ namespace QuateRel.Game
             var regions = Manager<RegionManager>.Current;
             var home = regions.CreateRegionByIndex(new Xz(0, 0), new Xz(0, 0));
             regions.UnlockRegion(home);
+            // What the world generator made, for the log.
+            var logger = new Logger<GameController>();
+            logger.Log($"World generated: {regions.Regions.Count} regions, {Manager<CityManager>.Current.Cities.Count} cities");
+            logger.Log($"Home region {home.Name}: cities {string.Join(", ", home.Cities.Select(x => $"{x.Name} ({x.Population})"))}; {home.Deposits.Count} deposits");
+            var startMoney = global::UIFormat.Money.Format(company.Money);
+            logger.Log($"Company {company.Name}: {startMoney}");
         }
 
         private void SetupLoadingIndicator()
