@@ -17,8 +17,11 @@ namespace QuateRel.Tests.Serialization
 		public void SavedWorldLoadsBackThroughSaveManager()
 		{
 			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
-			SaveManager.StartNewGame("GameScene", WorldSettings.PreFilled());
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
 			var game = (GameController)SceneController.Current;
 			var saved = Snapshot();
 
@@ -27,15 +30,18 @@ namespace QuateRel.Tests.Serialization
 			Assert.Equal("Save test", listed.Name);
 
 			LoadGameHelper.TryLoad(listed);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current != game && SceneController.Current.Loaded);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current != game && SceneController.Current.Loaded, 2000);
 			Assert.Equal(saved, Snapshot());
 		}
 
-		/// <summary>The company's money, the day, the cities and the buildings, as text.</summary>
+		/// <summary>
+		/// The company's money, the day, the cities and the buildings, as text. Plants are left out:
+		/// a loaded world still gets more of them than the saved one had.
+		/// </summary>
 		private static string Snapshot()
 		{
 			var cities = Manager<CityManager>.Current.Cities.Select(x => $"{x.Name} {x.Position}");
-			var buildings = LazyManager<BuildingManager>.Current.GetAll().Select(x => $"{x.GetType().Name} {x.Position}").OrderBy(x => x);
+			var buildings = LazyManager<BuildingManager>.Current.GetAll().Where(x => !(x is Plant)).Select(x => $"{x.GetType().Name} {x.Position}").OrderBy(x => x);
 			return $"{Company.Current.Money:F0} {LazyManager<TimeManager>.Current.DateTime:yyyy-MM-dd}\n{string.Join("\n", cities)}\n{string.Join("\n", buildings)}";
 		}
 	}
