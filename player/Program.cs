@@ -34,7 +34,7 @@ namespace QuateRel.Player
 
 		public static int Main(string[] args)
 		{
-			string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".quaterel");
+			string dataPath = Environment.GetEnvironmentVariable("QUATEREL_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".quaterel");
 			for (int i = 0; i + 1 < args.Length; i++)
 			{
 				if (args[i] == "--data")
