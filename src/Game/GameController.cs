@@ -75,12 +75,6 @@ namespace QuateRel.Game
             Manager<XmasManager>.Initialize();
             SetupLoadingIndicator();
 
-            // A game started without going through the menu gets the player's default settings.
-            if (WorldSettings.Current == null)
-            {
-                WorldSettings.Initialize(WorldSettings.PreFilled());
-            }
-
             ProgressReporter.ReportOperationStarted("Fetching content…");
             yield return LazyManager<PackManager>.Current.Load();
 
@@ -98,6 +92,13 @@ namespace QuateRel.Game
             }
 
             yield return Manager<AssetLibrary>.Current.Load(ProgressReporter);
+
+            // A game started without going through the menu gets the player's default settings, once the
+            // texts are loaded (a save loaded from the menu replaces them when it is read).
+            if (WorldSettings.Current == null)
+            {
+                WorldSettings.Initialize(WorldSettings.PreFilled());
+            }
 
             yield return OneFrameOperation(ProgressReporter, "Preparing world…", InitializeManagers);
             // The game UI is made before the world, as the world's indicators ask it what is under
