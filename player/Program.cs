@@ -159,7 +159,9 @@ namespace QuateRel.Player
 				case "click":
 					// exact first, else ignoring case: the game shows some labels upper-case
 					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
-						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase));
+						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
+						// else as it reads, without its rich-text tags (e.g. a coloured <color=...>Remove</color>)
+						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
 					GameObject target = label != null ? ClickTarget(label.transform) : null;
 					if (target == null || !HeadlessPointer.Click(target))
 					{
