@@ -13,7 +13,8 @@ namespace QuateRel.AssetLoading
     public string FilePath { get; set; }
 
     /// <summary>
-    /// A hash of the lower-cased Uri; it can collide.
+    /// Derived from string.GetHashCode of the lower-cased Uri, so it is not stable across runtimes
+    /// and can collide.
     /// </summary>
     public int Id => AssetInfo.GetId(this.Uri);
 
@@ -70,16 +71,6 @@ namespace QuateRel.AssetLoading
       return (str1, str2, str3);
     }
 
-    /// <summary>
-    /// Saves store asset ids, so an id must be the same number in every run. string.GetHashCode
-    /// differs from run to run on .NET, so the characters are hashed here (FNV-1a).
-    /// </summary>
-    public static int GetId(string uri)
-    {
-      uint hash = 2166136261;
-      foreach (char c in uri)
-        hash = (hash ^ c) * 16777619;
-      return (int) hash;
-    }
+    public static int GetId(string uri) => uri.GetStableHashCode();
   }
 }
