@@ -13,8 +13,7 @@ namespace QuateRel.AssetLoading
     public string FilePath { get; set; }
 
     /// <summary>
-    /// Derived from string.GetHashCode of the lower-cased Uri, so it is not stable across runtimes
-    /// and can collide.
+    /// A stable hash of the lower-cased Uri (the same in every run, as saves need); it can collide.
     /// </summary>
     public int Id => AssetInfo.GetId(this.Uri);
 
