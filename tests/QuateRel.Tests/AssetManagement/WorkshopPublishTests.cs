@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using QuateRel.AssetManagement;
+using QuateRel.SceneControl;
+using Steamworks;
+using Xunit;
+
+namespace QuateRel.Tests.AssetManagement {
+	[Collection("Engine")]
+	public class WorkshopPublishTests {
+		[Fact]
+		public void PublishedLocalPackComesBackAsSubscribedSteamPackWithItsFiles() {
+			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			// The main menu starts Steam only once per run; Init again reads the fresh Workshop folder.
+			SteamAPI.Init();
+
+			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
+			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}");
+			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+			File.WriteAllText(Path.Combine(folder.FullName, "tram.csv"), "id;speed\ntram;60\n");
+			var pack = new LocalPack(folder);
+			pack.LoadMetadata();
+
+			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
+			Engine.RunFrames(() => publish.IsCompleted, 300);
+			ulong id = publish.Result;
+			Assert.Equal(id, pack.PublishedFileId);
+			pack.LoadMetadata();
+			Assert.Equal(id, pack.PublishedFileId);
+
+			SteamUGC.SubscribeItem(new PublishedFileId_t(id));
+			Promise<List<SteamPack>> fetch = SteamWorkshopHelper.FetchSubscribedPacks();
+			Engine.RunFrames(() => fetch.IsCompleted, 300);
+			SteamPack steamPack = Assert.Single(fetch.Result, x => x.PublishedFileId == new SteamPackId(id));
+			Assert.Equal("Trams", steamPack.Title);
+			Assert.True(File.Exists(Path.Combine(steamPack.Directory.FullName, "tram.csv")));
+
+			// The pack list reloads on every workshop change; unsubscribing leaves it without the pack for later tests.
+			Func<bool> listed = () => PackManager.Current.GetPacks(PacksQuery.IncludeDisabled).OfType<SteamPack>().Any();
+			Engine.RunFrames(() => !PackManager.Current.Loading && listed(), 300);
+			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(id));
+			Engine.RunFrames(() => !PackManager.Current.Loading && !listed(), 300);
+		}
+	}
+}
