@@ -74,12 +74,8 @@ namespace QuateRel
         }
 
         /// <summary>
-        /// Wraps the list without copying it, so later changes to the list show through.
-        /// </summary>
-        public static ImmutableList<T> ToImmutableList<T>(this IList<T> list) => new ImmutableList<T>(list);
-
-        /// <summary>
-        /// A sequence that is not a list is first copied into a new one.
+        /// Copies the items into a new list, so later changes to the source don't show through
+        /// (Biome.Plants and StorageNetworkBuilding's getters return copies).
         /// </summary>
         public static ImmutableList<T> ToImmutableList<T>(this IEnumerable<T> source) => new ImmutableList<T>(source.ToList());
     }
