@@ -106,6 +106,7 @@ namespace QuateRel {
         public static DisplayString LabWaitingForResourcesState { get { return LazyManager<QuateRel.Localization.LocaleManager>.Current.Locale.GetString("base/lab_waiting_for_resources_state"); } }
         public static DisplayString LabsActive { get { return LazyManager<QuateRel.Localization.LocaleManager>.Current.Locale.GetString("base/labs_active"); } }
         public static DisplayString LandscapeShadows { get { return LazyManager<QuateRel.Localization.LocaleManager>.Current.Locale.GetString("base/landscape_shadows"); } }
+        public static DisplayString Language { get { return LazyManager<QuateRel.Localization.LocaleManager>.Current.Locale.GetString("base/language"); } }
         /// <summary>
         /// Digits stay in place in both the name and the key, so Last30Days maps to
         /// "base/last_30_days", with an underscore on each side of the number.

@@ -1,5 +1,9 @@
 using System;
+using System.Linq;
 using UnityEngine;
+using QuateRel.Localization;
+using QuateRel.MainMenu;
+using QuateRel.SceneControl;
 using QuateRel.UI;
 using QuateRel.UI.Controls;
 using QuateRel.UI.Windows;
@@ -155,6 +159,7 @@ namespace QuateRel.Game.UI
         private static void InitializeGamePage(SettingsControl control)
         {
             var settings = Manager<Settings>.Current;
+            control.AddDropdown(S.Language, null, Locale.Current.DisplayName, CreateLanguageOptions(settings));
             control.AddDropdown(S.DistanceUnits, null, settings.Units);
             control.AddDropdown(S.PowerUnits, null, settings.PowerUnits);
             control.AddPercentSlider(S.UIScale, null, () => settings.UIScale.Value, value => settings.UIScale.Value = value, 50, 200, 25);
@@ -202,6 +207,33 @@ namespace QuateRel.Game.UI
                 options[i] = new SettingsWindowUpDownItem.Option(GetAutosaveIntervalText(minutes), () => setting.Value = minutes);
             }
             return options;
+        }
+
+        /// <summary>
+        /// The locales the loaded packs hold, hidden ones left out. The one picked is kept as the
+        /// override; the main menu reloads to show its texts, elsewhere it applies from the next
+        /// scene on.
+        /// </summary>
+        private static SettingsWindowDropdownItem.Option[] CreateLanguageOptions(Settings settings)
+        {
+            return Manager<AssetLibrary>.Current.GetAll<Locale>()
+                .Where(x => !x.Hidden)
+                .OrderBy(x => x.LanguageCode)
+                .Select(x => new SettingsWindowDropdownItem.Option(x.DisplayName, () =>
+                {
+                    if (x.AssetUri == Locale.Current.AssetUri)
+                    {
+                        return;
+                    }
+
+                    settings.LocaleOverride.Value = x.AssetUri;
+                    LocaleManager.SetLocaleChangedFlag();
+                    if (SceneController.Current is MainMenuController)
+                    {
+                        Helper.ReloadCurrentScene();
+                    }
+                }))
+                .ToArray();
         }
 
         private static string GetAutosaveIntervalText(int minutes)
