@@ -1,0 +1,74 @@
+using System.IO;
+using System.Linq;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.MainMenu;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class SettingsTests
+	{
+		[Fact]
+		public void SettingsChangedInOneSceneAreReadBackFromTheFileInTheNext()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
+			var before = Manager<Settings>.Current;
+			try
+			{
+				// As the settings window's rows set them: a toggle, a slider, a dropdown, a hotkey slot.
+				before.VSync.Value = false;
+				before.MusicVolume.Value = 0.4f;
+				before.Units.Value = UIFormat.UIUnitsFormat.Imperial;
+				var pause = before.PauseKey.Value;
+				pause[0] = new HotkeyValue(KeyCode.P);
+				before.PauseKey.Value = pause;
+				before.LocaleOverride.Value = "base/en.locale";
+
+				Helper.ReloadCurrentScene();
+				Engine.RunFrames(() => SceneController.Current is MainMenuController && SceneController.Current.Loaded && Manager<Settings>.Current != before);
+
+				var after = Manager<Settings>.Current;
+				Assert.False(after.VSync.Value);
+				Assert.Equal(0.4f, after.MusicVolume.Value);
+				Assert.Equal(UIFormat.UIUnitsFormat.Imperial, after.Units.Value);
+				Assert.Equal(new Hotkey(new HotkeyValue(KeyCode.P), new HotkeyValue(KeyCode.BackQuote)), after.PauseKey.Value);
+				Assert.Equal("base/en.locale", after.LocaleOverride.Value);
+			}
+			finally
+			{
+				File.Delete(Path.Combine(Application.persistentDataPath, "Settings.json"));
+			}
+		}
+
+		[Fact]
+		public void AutosaveIsWrittenOnceItsIntervalHasPassed()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
+			Manager<Settings>.Current.AutosaveInterval.Value = 1;
+			try
+			{
+				WorldSettings settings = WorldSettings.PreFilled();
+				settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+				GameSettingsWindow.ShowFor(settings, true);
+				SaveManager.StartNewGame("GameScene", settings);
+				Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+				float start = Time.unscaledTime;
+
+				Engine.RunFrames(() => Time.unscaledTime - start >= 59.5f, 4000);
+				Assert.DoesNotContain(SaveManager.GetAllMetadata<ExtendedSaveMetadata>(), x => x.IsAutosave);
+				Engine.RunFrames(() => Time.unscaledTime - start >= 61f, 200);
+				var autosave = SaveManager.GetAllMetadata<ExtendedSaveMetadata>().Single(x => x.IsAutosave);
+				File.Delete(Path.Combine(SaveManager.SavesDirectory, autosave.Filename));
+			}
+			finally
+			{
+				File.Delete(Path.Combine(Application.persistentDataPath, "Settings.json"));
+			}
+		}
+	}
+}
