@@ -6,7 +6,8 @@ namespace QuateRel.UI.Controls
 {
     /// <summary>
     /// Type-to-search without a visible field: while active, letters, digits and spaces typed
-    /// anywhere (outside an input field) add to Text and Backspace takes the last one off.
+    /// anywhere (outside an input field, and while game input is on: not while a hotkey is being
+    /// picked) add to Text and Backspace takes the last one off.
     /// TextChanged reports the text itself; DisplayTextChanged the text as shown, with a blinking
     /// caret, and an empty string once nothing is typed.
     /// </summary>
@@ -41,7 +42,7 @@ namespace QuateRel.UI.Controls
 
         protected void Update()
         {
-            if (InputHelper.IsInputFieldFocused())
+            if (InputHelper.IsInputFieldFocused() || !LazyManager<InputManager>.Current.Enabled)
             {
                 return;
             }
