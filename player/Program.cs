@@ -162,7 +162,9 @@ namespace QuateRel.Player
 						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
 						// else as it reads, without its rich-text tags (e.g. a coloured <color=...>Remove</color>)
 						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
-					GameObject target = label != null ? ClickTarget(label.transform) : null;
+					// else an icon-only element by the tooltip a user reads on hovering it
+					TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
+					GameObject target = label != null ? ClickTarget(label.transform) : tooltip != null ? ClickTarget(tooltip.transform) : null;
 					if (target == null || !HeadlessPointer.Click(target))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
@@ -172,7 +174,42 @@ namespace QuateRel.Player
 					TypeText(argument);
 					break;
 				case "key":
-					HeadlessHost.HoldKey((KeyCode) Enum.Parse(typeof(KeyCode), argument, true));
+					// a chord such as LeftControl+Alpha1: all its keys down in the same frame
+					string[] names = argument.Split('+');
+					KeyCode[] keys = names.Select(x => Enum.TryParse(x.Trim(), true, out KeyCode key) && Enum.IsDefined(typeof(KeyCode), key) ? key : KeyCode.None).ToArray();
+					if (keys.Contains(KeyCode.None))
+					{
+						Console.WriteLine("key: no key named '" + names[Array.IndexOf(keys, KeyCode.None)].Trim() + "'");
+						break;
+					}
+					foreach (KeyCode key in keys)
+					{
+						HeadlessHost.HoldKey(key);
+					}
+					RunFrames(1);
+					break;
+				case "point":
+					Point(argument);
+					break;
+				case "mouse":
+					// down or up, then the button (left when not given); the change reads in the next frame
+					string[] words = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					int button = words.Length < 2 ? 0 : Array.IndexOf(new[] { "left", "right", "middle" }, words[1].ToLowerInvariant());
+					if (words.Length == 0 || words.Length > 2 || (words[0] != "down" && words[0] != "up") || button < 0)
+					{
+						Console.WriteLine("mouse: use 'mouse down|up [left|right|middle]'");
+						break;
+					}
+					HeadlessHost.SetMouseButton(button, words[0] == "down");
+					RunFrames(1);
+					break;
+				case "scroll":
+					if (!float.TryParse(argument, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float scroll))
+					{
+						Console.WriteLine("scroll: use 'scroll N' (N positive away from you)");
+						break;
+					}
+					HeadlessHost.Scroll(scroll);
 					RunFrames(1);
 					break;
 				case "screen":
@@ -185,6 +222,69 @@ namespace QuateRel.Player
 					Console.WriteLine("unknown command: " + command);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Puts the mouse where the centre of voxel X Y Z (the game's voxel coordinates: the voxel fills X..X+1 and
+		/// so on, as VoxelRaycaster steps through them) shows through the main camera; not when that is behind the
+		/// camera or off the screen.
+		/// </summary>
+		private static void Point(string argument)
+		{
+			string[] parts = argument.Split(new[] { ' ', ',', '(', ')' }, StringSplitOptions.RemoveEmptyEntries);
+			int[] xyz = parts.Select(x => int.TryParse(x, out int value) ? value : (int?) null).Where(x => x.HasValue).Select(x => x.Value).ToArray();
+			if (parts.Length != 3 || xyz.Length != 3)
+			{
+				Console.WriteLine("point: use 'point X Y Z' (voxel coordinates)");
+				return;
+			}
+			Camera camera = Camera.main;
+			if (camera == null)
+			{
+				Console.WriteLine("point: no main camera");
+				return;
+			}
+			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] + 0.5f, xyz[1] + 0.5f, xyz[2] + 0.5f));
+			string spot = "(" + string.Join(", ", xyz) + ")";
+			if (screen.z <= 0f)
+			{
+				Console.WriteLine("point: " + spot + " is behind the camera");
+			}
+			else if (screen.x < 0f || screen.y < 0f || screen.x >= UnityEngine.Screen.width || screen.y >= UnityEngine.Screen.height)
+			{
+				Console.WriteLine("point: " + spot + " is off the screen");
+			}
+			else
+			{
+				HeadlessHost.SetMousePosition(screen);
+				Console.WriteLine("point: mouse on " + spot + " at " + (int) screen.x + ", " + (int) screen.y);
+			}
+		}
+
+		/// <summary>What a tooltip reads, without rich-text tags: its title, else its text (null when neither).</summary>
+		private static string TooltipText(TooltipTarget tooltip)
+		{
+			string text = tooltip.DynamicTitle?.Invoke() ?? tooltip.Title ?? tooltip.DynamicText?.Invoke() ?? tooltip.Text;
+			return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "").Trim();
+		}
+
+		/// <summary>An active element whose tooltip reads text (or its first line), exactly first, else ignoring case.</summary>
+		private static TooltipTarget FindByTooltip(string text)
+		{
+			TooltipTarget[] tooltips = Roots().SelectMany(x => x.GetComponentsInChildren<TooltipTarget>()).Where(x => x.isActiveAndEnabled).ToArray();
+			string[] read = tooltips.Select(TooltipText).ToArray();
+			string[] firstLines = read.Select(x => x?.Split('\n')[0].Trim()).ToArray();
+			foreach (StringComparison comparison in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
+			{
+				for (int i = 0; i < tooltips.Length; i++)
+				{
+					if (string.Equals(read[i], text, comparison) || string.Equals(firstLines[i], text, comparison))
+					{
+						return tooltips[i];
+					}
+				}
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -234,7 +334,10 @@ namespace QuateRel.Player
 			return Roots().SelectMany(x => x.GetComponentsInChildren<Text>()).Where(x => x.isActiveAndEnabled && !string.IsNullOrWhiteSpace(x.text));
 		}
 
-		/// <summary>Each active frame and its visible labels, in hierarchy order, since nothing is drawn.</summary>
+		/// <summary>
+		/// Each active frame and its visible labels, in hierarchy order, since nothing is drawn; an element whose
+		/// labels read no word (an icon) shows as "(tooltip: TEXT)", the first line its tooltip reads.
+		/// </summary>
 		public static string Screen()
 		{
 			var builder = new StringBuilder();
@@ -243,9 +346,20 @@ namespace QuateRel.Player
 				foreach (Frame frame in root.GetComponentsInChildren<Frame>())
 				{
 					builder.AppendLine("[" + frame.name + "]");
-					foreach (Text label in frame.GetComponentsInChildren<Text>())
+					foreach (Transform t in frame.GetComponentsInChildren<Transform>())
 					{
-						if (label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text) && label.GetComponentInParent<Frame>() == frame)
+						if (t.GetComponentInParent<Frame>() != frame)
+						{
+							continue;
+						}
+						TooltipTarget tooltip = t.GetComponent<TooltipTarget>();
+						string tip = tooltip != null && tooltip.isActiveAndEnabled ? TooltipText(tooltip) : null;
+						if (!string.IsNullOrEmpty(tip) && !t.GetComponentsInChildren<Text>().Any(x => x.isActiveAndEnabled && x.text.Any(char.IsLetterOrDigit)))
+						{
+							builder.AppendLine("  (tooltip: " + tip.Split('\n')[0].Trim() + ")");
+						}
+						Text label = t.GetComponent<Text>();
+						if (label != null && label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text))
 						{
 							builder.AppendLine("  " + label.text.Trim());
 						}

@@ -33,6 +33,22 @@ namespace UnityEngine {
 			Input.Hold(key);
 		}
 
+		// Puts the mouse at a screen position (pixels from the bottom left), as Input.mousePosition reads it.
+		public static void SetMousePosition(Vector2 position) {
+			Input.SetMousePosition(position);
+		}
+
+		// Presses (down true) or releases a mouse button (0 left, 1 right, 2 middle); it reads pressed or released
+		// from the next frame on, GetMouseButtonDown and GetMouseButtonUp for that one frame.
+		public static void SetMouseButton(int button, bool down) {
+			Input.SetMouseButton(button, down);
+		}
+
+		// Turns the scroll wheel by delta (positive away from the user); Input.mouseScrollDelta reads it in the next frame.
+		public static void Scroll(float delta) {
+			Input.Scroll(delta);
+		}
+
 		// Runs one frame: advances Time by deltaTime, then Start, Update, coroutines, animations, LateUpdate,
 		// end-of-frame coroutines, deferred destroys and scene loads.
 		public static void RunFrame(float deltaTime) {

@@ -1,5 +1,9 @@
-// Stand-in for the Unity engine: Input with no devices: no button is down and the mouse rests at the screen's origin; a key
-// reads down only for the one frame a host holds it (HeadlessHost.HoldKey).
+// Stand-in for the Unity engine: Input driven by a host (HeadlessHost) instead of devices. The mouse is where the host
+// puts it; a mouse button is down from the frame after the host presses it until the frame after it releases it, with
+// GetMouseButtonDown and GetMouseButtonUp (and GetKeyDown/GetKeyUp of KeyCode.Mouse0..2) true for one frame each; the
+// scroll wheel turns for one frame; the keys a host holds (several at once for a chord) are down for the one next frame
+// and read up in the frame after. GetAxis gives "Mouse X" and "Mouse Y", the mouse's movement in the frame scaled by 0.1
+// as in the engine's default input settings.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -151,29 +155,62 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		// keys a host holds for the next frame, and the keys down in this frame
+		// keys a host holds for the next frame, the keys down in this frame and those of the frame before
 		static readonly HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_Previous = new HashSet<KeyCode>();
+		// mouse buttons (0 left, 1 right, 2 middle) the host holds, down in this frame, and in the frame before
+		static readonly bool[] s_ButtonsHeld = new bool[3];
+		static readonly bool[] s_Buttons = new bool[3];
+		static readonly bool[] s_ButtonsBefore = new bool[3];
+		static Vector3 s_MousePosition;
+		static Vector3 s_MouseDelta;
+		static Vector3 s_FramePosition;
+		static float s_PendingScroll;
+		static Vector2 s_Scroll;
 
 		internal static void Hold(KeyCode key) { s_Pending.Add(key); }
+		internal static void SetMousePosition(Vector3 position) { s_MousePosition = new Vector3(position.x, position.y, 0f); }
+		internal static void SetMouseButton(int button, bool down) { s_ButtonsHeld[button] = down; }
+		internal static void Scroll(float delta) { s_PendingScroll += delta; }
 
 		// At a frame's start: the held keys go down (pressed this frame); those of the frame before are released.
+		// Mouse buttons take the state the host holds, the wheel the turn it made since the last frame.
 		internal static void BeginFrame() {
+			s_Previous.Clear();
+			s_Previous.UnionWith(s_Down);
 			s_Down.Clear();
 			s_Down.UnionWith(s_Pending);
 			s_Pending.Clear();
+			for (int i = 0; i < s_Buttons.Length; i++) {
+				s_ButtonsBefore[i] = s_Buttons[i];
+				s_Buttons[i] = s_ButtonsHeld[i];
+			}
+			s_Scroll = new Vector2(0f, s_PendingScroll);
+			s_PendingScroll = 0f;
+			s_MouseDelta = s_MousePosition - s_FramePosition;
+			s_FramePosition = s_MousePosition;
 		}
 
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-		public static bool anyKey { get { return s_Down.Count > 0; } }
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
+		public static Vector2 mouseScrollDelta { get { return s_Scroll; } }
+		public static bool anyKey { get { return s_Down.Count > 0 || s_Buttons[0] || s_Buttons[1] || s_Buttons[2]; } }
 
-		public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
+		// KeyCode.Mouse0..Mouse2 read the mouse buttons
+		static bool IsButton(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2; }
+
+		public static bool GetKey(KeyCode key) { return IsButton(key) ? GetMouseButton(key - KeyCode.Mouse0) : s_Down.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return IsButton(key) ? GetMouseButtonDown(key - KeyCode.Mouse0) : s_Down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return IsButton(key) ? GetMouseButtonUp(key - KeyCode.Mouse0) : s_Previous.Contains(key) && !s_Down.Contains(key); }
+		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && s_Buttons[button]; }
+		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && !s_ButtonsBefore[button]; }
+		public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && s_ButtonsBefore[button] && !s_Buttons[button]; }
+		public static float GetAxis(string axisName) {
+			switch (axisName) {
+				case "Mouse X": return s_MouseDelta.x * 0.1f;
+				case "Mouse Y": return s_MouseDelta.y * 0.1f;
+				default: return 0f;
+			}
+		}
 	}
 }

@@ -24,8 +24,11 @@ namespace UnityEngine.EventSystems {
 
 		public RaycastResult pointerCurrentRaycast { get; set; }
 
-		/// <summary>The object the pointer is over (set by the headless pointer while it acts).</summary>
+		/// <summary>The object the pointer is over (set by the input module each frame, by the headless pointer while it acts).</summary>
 		internal GameObject pointerEnter { get; set; }
+
+		/// <summary>The object that took the press of the button now down, or null.</summary>
+		internal GameObject pointerPress { get; set; }
 	}
 
 	public struct RaycastResult {

@@ -1,9 +1,11 @@
-// Stand-in for the Unity engine: EventSystem, which holds the current selection and input module.
+// Stand-in for the Unity engine: EventSystem, which holds the current selection and input module and has the module
+// process the input each frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems {
+	[DefaultExecutionOrder(-1000)]
 	public class EventSystem : UIBehaviour {
 		private static readonly List<EventSystem> s_Systems = new List<EventSystem>();
 
@@ -26,7 +28,7 @@ namespace UnityEngine.EventSystems {
 			}
 		}
 
-		/// <summary>True when the mouse pointer is over a UI object.</summary>
+		/// <summary>True when the mouse pointer is over a UI raycast target (as the input module found it this frame).</summary>
 		public bool IsPointerOverGameObject() {
 			PointerInputModule module = currentInputModule as PointerInputModule;
 			return module != null && module.IsPointerOver(PointerInputModule.kMouseLeftId);
@@ -46,6 +48,13 @@ namespace UnityEngine.EventSystems {
 				foreach (Selectable selectable in previous.GetComponents<Selectable>()) {
 					selectable.OnSelectionLost();
 				}
+			}
+		}
+
+		// Before other scripts' Update (DefaultExecutionOrder), the current input module processes the input.
+		protected virtual void Update() {
+			if (current == this) {
+				currentInputModule?.Process();
 			}
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: HeadlessPointer is NOT a Unity type. It lets a host program click a GameObject
-// through the EventSystems path (pointer down, pointer up, click), as the input module would for a real mouse.
+// through the EventSystems path (pointer down, pointer up, click), as the input module does for the mouse.
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems {
@@ -29,40 +29,76 @@ namespace UnityEngine.EventSystems {
 			data.clickCount = 1;
 			data.pointerCurrentRaycast = new RaycastResult { gameObject = target };
 			data.pointerEnter = target;
+			PointerEventData mouse = module?.GetPointerData(pointerId);
 			module?.SetPointerData(pointerId, data);
 			try {
 				GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-				if (eventSystem.currentSelectedGameObject != null) {
-					Selectable selectable = target.GetComponentInParent<Selectable>();
-					if (selectable == null || selectable.gameObject != eventSystem.currentSelectedGameObject) {
-						eventSystem.SetSelected(null);
-					}
-				}
-
-				GameObject pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
-				if (pressed == null) {
-					pressed = clickHandler;
-				}
-				if (pressed != null) {
-					ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
-				}
-				if (pressed != null && pressed == clickHandler) {
-					return ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
-				}
-				return false;
+				return Release(Press(eventSystem, target, data), clickHandler, data);
 			} finally {
 				data.pointerEnter = null;
-				module?.SetPointerData(pointerId, null);
+				module?.SetPointerData(pointerId, mouse);
 			}
 		}
 
 		/// <summary>
-		/// Whether a graphic raycast can reach t: no CanvasGroup above it (up to one that ignores its
-		/// parents) stops blocking raycasts, its nearest Canvas has an enabled GraphicRaycaster, and the
-		/// ICanvasRaycastFilter components at and above it (up to a canvas that overrides sorting) accept
+		/// A press over target (null: over no UI): the selection is cleared unless target is in the selected
+		/// Selectable, then IPointerDownHandler goes to the first object from target upwards that handles it.
+		/// Returns the pressed object: that one, else the click handler of target, or null.
+		/// </summary>
+		internal static GameObject Press(EventSystem eventSystem, GameObject target, PointerEventData data) {
+			if (eventSystem.currentSelectedGameObject != null) {
+				Selectable selectable = target != null ? target.GetComponentInParent<Selectable>() : null;
+				if (selectable == null || selectable.gameObject != eventSystem.currentSelectedGameObject) {
+					eventSystem.SetSelected(null);
+				}
+			}
+			if (target == null) {
+				return null;
+			}
+			return ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler)
+				?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
+		}
+
+		/// <summary>
+		/// The release of a press: IPointerUpHandler to the pressed object, then IPointerClickHandler when it is also
+		/// the click handler of what the pointer is over. Returns whether a click handler received the click.
+		/// </summary>
+		internal static bool Release(GameObject pressed, GameObject clickHandler, PointerEventData data) {
+			if (pressed == null) {
+				return false;
+			}
+			ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
+			return pressed == clickHandler && ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
+		}
+
+		/// <summary>
+		/// Whether a graphic raycast can reach t: its nearest Canvas has an enabled GraphicRaycaster and Accepts t at
 		/// the screen point of t's centre.
 		/// </summary>
 		private static bool IsReachable(Transform t) {
+			GraphicRaycaster raycaster = null;
+			for (Transform current = t; current != null; current = current.parent) {
+				Canvas canvas = current.GetComponent<Canvas>();
+				if (canvas != null && canvas.isActiveAndEnabled) {
+					raycaster = current.GetComponent<GraphicRaycaster>();
+					break;
+				}
+			}
+			if (raycaster == null || !raycaster.isActiveAndEnabled) {
+				return false;
+			}
+			Camera eventCamera = raycaster.eventCamera;
+			RectTransform rect = t as RectTransform;
+			Vector3 center = rect != null ? rect.TransformPoint(rect.rect.center) : t.position;
+			return Accepts(t, RectTransformUtility.WorldToScreenPoint(eventCamera, center), eventCamera);
+		}
+
+		/// <summary>
+		/// Whether a raycast at screenPoint gets through to t: no CanvasGroup above it (up to one that ignores its
+		/// parents) stops blocking raycasts, and the ICanvasRaycastFilter components at and above it (up to a canvas
+		/// that overrides sorting) accept the point.
+		/// </summary>
+		internal static bool Accepts(Transform t, Vector2 screenPoint, Camera eventCamera) {
 			for (Transform current = t; current != null; current = current.parent) {
 				bool ignoreParents = false;
 				foreach (CanvasGroup group in current.GetComponents<CanvasGroup>()) {
@@ -80,21 +116,6 @@ namespace UnityEngine.EventSystems {
 					break;
 				}
 			}
-			GraphicRaycaster raycaster = null;
-			for (Transform current = t; current != null; current = current.parent) {
-				Canvas canvas = current.GetComponent<Canvas>();
-				if (canvas != null && canvas.isActiveAndEnabled) {
-					raycaster = current.GetComponent<GraphicRaycaster>();
-					break;
-				}
-			}
-			if (raycaster == null || !raycaster.isActiveAndEnabled) {
-				return false;
-			}
-			Camera eventCamera = raycaster.eventCamera;
-			RectTransform rect = t as RectTransform;
-			Vector3 center = rect != null ? rect.TransformPoint(rect.rect.center) : t.position;
-			Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(eventCamera, center);
 			for (Transform current = t; current != null; current = current.parent) {
 				foreach (Component component in current.GetComponents<Component>()) {
 					ICanvasRaycastFilter filter = component as ICanvasRaycastFilter;

@@ -1,10 +1,14 @@
-// Stand-in for the Unity engine: the input modules. No device is read; pointer data comes from HeadlessPointer.
+// Stand-in for the Unity engine: the input modules. Each frame the mouse's pointer data takes the UI under
+// Input.mousePosition, and a left press and release there go to the UI (Process); HeadlessPointer clicks directly.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems {
 	[RequireComponent(typeof(EventSystem))]
 	public abstract class BaseInputModule : UIBehaviour {
+		/// <summary>Called by the EventSystem once a frame while this is its current module.</summary>
+		internal virtual void Process() {
+		}
 	}
 
 	public abstract class PointerInputModule : BaseInputModule {
@@ -19,11 +23,40 @@ namespace UnityEngine.EventSystems {
 			return data;
 		}
 
+		internal PointerEventData GetPointerData(int id) {
+			return GetLastPointerEventData(id);
+		}
+
 		internal void SetPointerData(int id, PointerEventData data) {
 			if (data == null) {
 				_pointerData.Remove(id);
 			} else {
 				_pointerData[id] = data;
+			}
+		}
+
+		/// <summary>
+		/// The mouse (kMouseLeftId): the topmost UI raycast target under Input.mousePosition is what the pointer is
+		/// over; a left press sends pointer down there, its release pointer up and, over the same click handler, a click.
+		/// </summary>
+		internal override void Process() {
+			PointerEventData data = GetLastPointerEventData(kMouseLeftId);
+			if (data == null) {
+				data = new PointerEventData(EventSystem.current);
+				SetPointerData(kMouseLeftId, data);
+			}
+			GameObject over = UI.GraphicRaycaster.RaycastTop(Input.mousePosition);
+			data.button = PointerEventData.InputButton.Left;
+			data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
+			data.pointerEnter = over;
+			data.scrollDelta = Input.mouseScrollDelta;
+			if (Input.GetMouseButtonDown(0)) {
+				data.clickCount = 1;
+				data.pointerPress = HeadlessPointer.Press(GetComponent<EventSystem>(), over, data);
+			}
+			if (Input.GetMouseButtonUp(0)) {
+				HeadlessPointer.Release(data.pointerPress, ExecuteEvents.GetEventHandler<IPointerClickHandler>(over), data);
+				data.pointerPress = null;
 			}
 		}
 
