@@ -225,9 +225,10 @@ namespace QuateRel.Player
 		}
 
 		/// <summary>
-		/// Puts the mouse where the centre of voxel X Y Z (the game's voxel coordinates: the voxel fills X..X+1 and
-		/// so on, as VoxelRaycaster steps through them) shows through the main camera; not when that is behind the
-		/// camera or off the screen.
+		/// Puts the mouse where the centre of the top face of voxel X Y Z (the game's voxel coordinates: the voxel
+		/// fills X..X+1, Y..Y+1, Z..Z+1, as VoxelRaycaster steps through them; its top face is what shows of the
+		/// ground) shows through the main camera, and tells the ground voxel the game's raycast finds there; not
+		/// when that is behind the camera or off the screen.
 		/// </summary>
 		private static void Point(string argument)
 		{
@@ -244,7 +245,7 @@ namespace QuateRel.Player
 				Console.WriteLine("point: no main camera");
 				return;
 			}
-			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] + 0.5f, xyz[1] + 0.5f, xyz[2] + 0.5f));
+			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] + 0.5f, xyz[1] + 1f, xyz[2] + 0.5f));
 			string spot = "(" + string.Join(", ", xyz) + ")";
 			if (screen.z <= 0f)
 			{
@@ -257,7 +258,14 @@ namespace QuateRel.Player
 			else
 			{
 				HeadlessHost.SetMousePosition(screen);
-				Console.WriteLine("point: mouse on " + spot + " at " + (int) screen.x + ", " + (int) screen.y);
+				// in a world, the ground voxel the game's own raycast finds under the mouse
+				string ground = "";
+				if (CameraController.Current != null && Manager<WorldManager>.Current != null)
+				{
+					Xyz? hit = VoxelRaycaster.TryGetVoxelPosition(screen);
+					ground = hit.HasValue ? "; ground there: " + hit.Value : "; no ground there";
+				}
+				Console.WriteLine("point: mouse on " + spot + " at " + (int) screen.x + ", " + (int) screen.y + ground);
 			}
 		}
 
