@@ -272,7 +272,7 @@ namespace QuateRel.Game
             // What the world generator made, for the log.
             var logger = new Logger<GameController>();
             logger.Log($"World generated: {regions.Regions.Count} regions, {Manager<CityManager>.Current.Cities.Count} cities");
-            logger.Log($"Home region {home.Name}: cities {string.Join(", ", home.Cities.Select(x => $"{x.Name} ({x.Population}) at {x.GetSurfacePosition()}"))}; {home.Deposits.Count} deposits{string.Concat(home.Deposits.Select(x => $", {x.DisplayName} at {x.GetSurfacePosition()}"))}");
+            logger.Log($"Home region {home.Name}: cities {string.Join(", ", home.Cities.Select(x => $"{x.Name} ({x.Population}) at {Manager<WorldManager>.Current.GetSurface(x.Position)}"))}; {home.Deposits.Count} deposits{string.Concat(home.Deposits.Select(x => $", {x.DisplayName} at {Manager<WorldManager>.Current.GetSurface((Xz) x.Position)}"))}");
             var startMoney = global::UIFormat.Money.Format(company.Money);
             logger.Log($"Company {company.Name}: {startMoney}");
         }
