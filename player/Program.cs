@@ -227,8 +227,9 @@ namespace QuateRel.Player
 		/// <summary>
 		/// Puts the mouse where the centre of the top face of voxel X Y Z (the game's voxel coordinates: the voxel
 		/// fills X..X+1, Y..Y+1, Z..Z+1, as VoxelRaycaster steps through them; its top face is what shows of the
-		/// ground) shows through the main camera, and tells the ground voxel the game's raycast finds there; not
-		/// when that is behind the camera or off the screen.
+		/// ground) shows through the main camera, runs a frame, and tells the ground voxel the game's raycast finds
+		/// there and the UI element under the mouse, which takes its clicks; not when that is behind the camera or
+		/// off the screen.
 		/// </summary>
 		private static void Point(string argument)
 		{
@@ -258,12 +259,17 @@ namespace QuateRel.Player
 			else
 			{
 				HeadlessHost.SetMousePosition(screen);
-				// in a world, the ground voxel the game's own raycast finds under the mouse
+				RunFrames(1);
+				// in a world, the ground voxel the game's own raycast finds under the mouse; the UI there takes clicks
 				string ground = "";
 				if (CameraController.Current != null && Manager<WorldManager>.Current != null)
 				{
 					Xyz? hit = VoxelRaycaster.TryGetVoxelPosition(screen);
 					ground = hit.HasValue ? "; ground there: " + hit.Value : "; no ground there";
+				}
+				if (EventSystem.current != null && EventSystem.current.IsPointerOverGameObject())
+				{
+					ground += "; over the UI (" + InputHelper.GetUIGameObjectUnderPointer()?.name + ")";
 				}
 				Console.WriteLine("point: mouse on " + spot + " at " + (int) screen.x + ", " + (int) screen.y + ground);
 			}
