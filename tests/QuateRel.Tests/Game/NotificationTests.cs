@@ -1,0 +1,57 @@
+using System.Linq;
+using QuateRel.Cities;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.Game.UI.Notifications;
+using QuateRel.Notifications;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class NotificationTests
+	{
+		[Fact]
+		public void ANotificationRaisedInARunningGameReachesTheLogAndPopsUpUnlessItsKindIsSwitchedOff()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+
+			var notifications = Manager<NotificationManager>.Current;
+			int before = notifications.GetAll().Count;
+			CityDemand demand = Manager<CityManager>.Current.Cities.First(x => x.Region.State == RegionState.Unlocked && x.Demands.Count > 0).Demands[0];
+
+			// A demand's level-up always tells; its level-down is a demand warning, here switched off.
+			LazyManager<NotificationSettings>.Current.DemandWarnings = DemandWarningsLevel.None;
+			Assert.True(demand.TryLevelUp());
+			Assert.True(demand.TryLevelUp());
+			Assert.True(demand.TryLevelDown());
+			Assert.Equal(new[] { (string)S.DemandIncreased, S.DemandIncreased }, notifications.GetAll().Skip(before).Select(x => x.Title));
+			Engine.RunFrames(() => PopupTitle() != null, 10);
+			Assert.Equal((string)S.DemandIncreased, PopupTitle());
+
+			Manager<NotificationPopupManager>.Current.Clear(true);
+			Engine.RunFrames(() => PopupTitle() == null, 60);
+			LazyManager<NotificationSettings>.Current.DemandWarnings = DemandWarningsLevel.All;
+			Assert.True(demand.TryLevelDown());
+			Engine.RunFrames(() => PopupTitle() != null, 10);
+			Assert.Equal((string)S.DemandDecreased, PopupTitle());
+
+			GameUI.Current.NotificationLog.Open();
+			string[] logged = GameUI.Current.NotificationLog.Content.GetComponentsInChildren<NotificationView>().Select(x => x.TitleText.text).ToArray();
+			Assert.Equal(new[] { (string)S.DemandIncreased, S.DemandIncreased, S.DemandDecreased }, logged.Skip(logged.Length - 3));
+		}
+
+		private static string PopupTitle()
+		{
+			return Object.FindObjectOfType<NotificationPopup>()?.GetComponentInChildren<NotificationView>().TitleText.text;
+		}
+	}
+}
