@@ -7,6 +7,7 @@ using QuateRel.Notifications;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace QuateRel.Tests.Game
@@ -47,6 +48,20 @@ namespace QuateRel.Tests.Game
 			GameUI.Current.NotificationLog.Open();
 			string[] logged = GameUI.Current.NotificationLog.Content.GetComponentsInChildren<NotificationView>().Select(x => x.TitleText.text).ToArray();
 			Assert.Equal(new[] { (string)S.DemandIncreased, S.DemandIncreased, S.DemandDecreased }, logged.Skip(logged.Length - 3));
+		}
+
+		[Fact]
+		public void TheConsoleHotkeyOpensTheConsoleListingTheLogsEntries()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Debug.LogWarning("a warning for the console");
+			HeadlessHost.HoldKey(KeyCode.LeftControl);
+			HeadlessHost.HoldKey(KeyCode.BackQuote);
+			HeadlessHost.RunFrame(1f / 60f);
+
+			var console = Object.FindObjectOfType<ConsoleWindow>();
+			Assert.Contains(console.GetComponentsInChildren<ConsoleWindowEntry>(), x => x.GetComponent<Text>().text == "a warning for the console");
+			console.Close();
 		}
 
 		private static string PopupTitle()
