@@ -18,6 +18,7 @@ namespace QuateRel.Game.UI
         private readonly FontIcon _sortingIconAscending = FontIcon.Fa6Solid("\uF885");
         private readonly FontIcon _sortingIconDescending = FontIcon.Fa6Solid("\uF160");
         private Text _counterText;
+        private BuilderWindowFilterArgs _filterArgs;
         private InputField _inputField;
         private Button _modsButton;
         private Text _modsIcon;
@@ -36,7 +37,7 @@ namespace QuateRel.Game.UI
         {
             // An empty pack selection is passed as null, meaning no pack filter, rather than a
             // filter that matches nothing.
-            return new BuilderWindowFilterArgs(_inputField.text,
+            return _filterArgs = new BuilderWindowFilterArgs(_inputField.text,
                 _state.SelectedPacks.Count > 0 ? _state.SelectedPacks : null);
         }
 
@@ -159,9 +160,9 @@ namespace QuateRel.Game.UI
         {
             _window.OnFiltersChanged();
 
-            // The counter uses amounts from fresh filter args after the window has refiltered,
-            // e.g. "12 / 40" with the total dimmed.
-            SetCounters(GetFilterArgs().FilteredAmount, GetFilterArgs().TotalAmount);
+            // The counter uses the amounts the window wrote into the args it was handed, e.g.
+            // "12 / 40" with the total dimmed.
+            SetCounters(_filterArgs.FilteredAmount, _filterArgs.TotalAmount);
         }
 
         private void OnPackPickerItemSelected(Pack pack)
