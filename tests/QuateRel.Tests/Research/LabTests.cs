@@ -2,10 +2,9 @@ using System.Linq;
 using QuateRel.Buildings;
 using QuateRel.Game;
 using QuateRel.Game.UI;
-using QuateRel.Serialization;
 using QuateRel.Researches;
 using QuateRel.SceneControl;
-using QuateRel.UI;
+using QuateRel.Serialization;
 using Xunit;
 
 namespace QuateRel.Tests.Research
@@ -16,27 +15,13 @@ namespace QuateRel.Tests.Research
 		[Fact]
 		public void ALabFedByAMineCompletesItsResearchAndTheFactoryUnlocks()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
-
-			var research = Manager<AssetLibrary>.Current.Get<Researches.Research>("base/manufacturing.research");
-			var recipes = LazyManager<BuildingRecipeManager>.Current.GetAll().ToList();
-			var factory = recipes.Single(x => x.Building.AssetId == Manager<AssetLibrary>.Current.GetAssetId("base/factory.device"));
+			var lab = StartWithLabBesideCoalMine();
+			var research = Manufacturing;
+			var factory = Recipe("base/factory.device");
 			Assert.False(factory.IsUnlocked);
 
-			// A coal mine on the home region's deposit and a lab beside it, as the builder tool builds them.
-			var deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0];
-			var position = deposit.GetSurfacePosition();
-			var mine = Build(recipes, "base/coal.mine", position);
-			var lab = (Lab)Build(recipes, "base/research.lab", position + new Xyz(4, 0, 0));
-			Assert.Equal(LabState.Idle, lab.State);
-
-			// With no research the lab stays idle; picked, it waits for coal, researches a day at a time.
-			for (int i = 0; i < 60; i++) UnityEngine.HeadlessHost.RunFrame(1f / 60f);
+			// With no research the lab stays idle; picked, it waits for coal, then researches a day at a time.
+			RunFrames(60);
 			Assert.Equal(LabState.Idle, lab.State);
 			lab.Research = research;
 			double money = Company.Current.Money;
@@ -51,13 +36,68 @@ namespace QuateRel.Tests.Research
 			Assert.Equal(LabState.Idle, lab.State);
 		}
 
-		private static Building Build(System.Collections.Generic.List<BuildingRecipe> recipes, string uri, Xyz position)
+		[Fact]
+		public void ALabSavedMidResearchLoadsAndFinishesIt()
 		{
-			var recipe = recipes.Single(x => x.Building.AssetId == Manager<AssetLibrary>.Current.GetAssetId(uri));
-			var building = recipe.Instantiate();
+			var lab = StartWithLabBesideCoalMine();
+			lab.Research = Manufacturing;
+			Engine.RunFrames(() => LazyManager<ResearchManager>.Current.GetCompletedDays(Manufacturing) == 1 && lab.State == LabState.Researching, 2 * 60 * 60);
+			// The last day is paid and fed; the mine goes before the save (a saved mine doesn't load yet).
+			LazyManager<BuildingManager>.Current.GetAll().ToList().OfType<Mine>().Single().Remove();
+
+			var game = (GameController)SceneController.Current;
+			var filename = game.Save("Lab test").Filename;
+			LoadGameHelper.TryLoad(SaveManager.GetAllMetadata<ExtendedSaveMetadata>().Single(x => x.Filename == filename));
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current != game && SceneController.Current.Loaded, 2000);
+
+			lab = LazyManager<ResearchManager>.Current.Labs.Single();
+			Assert.Equal("Lab 1", lab.Name);
+			Assert.Same(Manufacturing, lab.Research);
+			Assert.Equal(1, LazyManager<ResearchManager>.Current.GetCompletedDays(Manufacturing));
+			Assert.False(LazyManager<ResearchManager>.Current.IsCompleted(Manufacturing));
+			Assert.Equal(LabState.Researching, lab.State);
+			Engine.RunFrames(() => LazyManager<ResearchManager>.Current.IsCompleted(Manufacturing), 60 * 60);
+			Assert.True(Recipe("base/factory.device").IsUnlocked);
+		}
+
+		private static Researches.Research Manufacturing => Manager<AssetLibrary>.Current.Get<Researches.Research>("base/manufacturing.research");
+
+		/// <summary>
+		/// A new game with a coal mine on the home region's deposit and a lab beside it, built as the builder tool builds them.
+		/// </summary>
+		private static Lab StartWithLabBesideCoalMine()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+
+			var position = Manager<RegionManager>.Current.HomeRegion.Deposits[0].GetSurfacePosition();
+			Build("base/coal.mine", position);
+			return (Lab)Build("base/research.lab", position + new Xyz(4, 0, 0));
+		}
+
+		private static BuildingRecipe Recipe(string uri)
+		{
+			return LazyManager<BuildingRecipeManager>.Current.GetAll().ToList().Single(x => x.Building.AssetId == Manager<AssetLibrary>.Current.GetAssetId(uri));
+		}
+
+		private static Building Build(string uri, Xyz position)
+		{
+			var building = Recipe(uri).Instantiate();
 			building.Company = Company.Current;
 			building.Build(position);
 			return building;
+		}
+
+		private static void RunFrames(int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				UnityEngine.HeadlessHost.RunFrame(1f / 60f);
+			}
 		}
 	}
 }
