@@ -362,7 +362,7 @@ namespace QuateRel.Player
 					builder.AppendLine("[" + frame.name + "]");
 					foreach (Transform t in frame.GetComponentsInChildren<Transform>())
 					{
-						if (t.GetComponentInParent<Frame>() != frame)
+						if (t.GetComponentInParent<Frame>() != frame || Faded(t))
 						{
 							continue;
 						}
@@ -381,6 +381,20 @@ namespace QuateRel.Player
 				}
 			}
 			return builder.ToString();
+		}
+
+		/// <summary>Under a canvas group faded out (a tab hidden by its alpha), so not to be seen.</summary>
+		private static bool Faded(Transform t)
+		{
+			for (; t != null; t = t.parent)
+			{
+				CanvasGroup group = t.GetComponent<CanvasGroup>();
+				if (group != null && group.alpha == 0f)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 	}
 }
