@@ -4,23 +4,19 @@ using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace QuateRel.Tests.Game
 {
 	[Collection("Engine")]
-	public class CityGrowthTests
+	public class CityAndRegionTests
 	{
 		[Fact]
 		public void ACityWhoseDemandsAreDeliveredGrowsAndOneLeftUnservedStays()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.SeedString = "cities";
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			StartNewGame();
 			City[] cities = Manager<RegionManager>.Current.HomeRegion.Cities.ToArray();
 			City served = cities.First(x => x.Type == CityType.Industrial);
 			City unserved = cities.First(x => x != served);
@@ -53,6 +49,43 @@ namespace QuateRel.Tests.Game
 			Assert.True(served.GrowIntervalDays < unserved.GrowIntervalDays);
 			Assert.Equal(unservedPopulation, unserved.Population);
 			Assert.Equal(unservedBuildings, unserved.BuildingsCount);
+		}
+
+		[Fact]
+		public void BuyingARegionWithTooLittleMoneyIsRefusedAndWithEnoughTakesItsPrice()
+		{
+			StartNewGame();
+			Region region = Manager<RegionManager>.Current.Regions.ToArray().First(x => x.State == RegionState.Visible);
+			double price = region.Price;
+			Company.Current.AddMoney(price / 2 - Company.Current.Money, BudgetItem.Other, true);
+			RegionDetailsWindow.ShowUnique(region);
+			Button unlock = UnityEngine.Object.FindObjectOfType<RegionDetailsWindowContent>().UnlockButton;
+			Engine.RunFrames(() => !unlock.interactable, 2);
+			HeadlessPointer.Click(unlock.gameObject);
+			int frames = 0;
+			Engine.RunFrames(() => frames++ >= 30);
+
+			Assert.Equal(RegionState.Visible, region.State);
+			Assert.Equal(price / 2, Company.Current.Money);
+
+			Company.Current.Borrow(Company.Current.MaxLoanCount);
+			double money = Company.Current.Money;
+			Engine.RunFrames(() => unlock.interactable, 2);
+			HeadlessPointer.Click(unlock.gameObject);
+			Engine.RunFrames(() => region.State == RegionState.Unlocked, 120);
+
+			Assert.Equal(money - price, Company.Current.Money);
+		}
+
+		private static void StartNewGame()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.SeedString = "cities";
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
 		}
 
 		private static void RunDay(TimeManager time)
