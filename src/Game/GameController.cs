@@ -128,6 +128,11 @@ namespace QuateRel.Game
             // pushed while loading is in the log.
             Manager<NotificationPopupManager>.Initialize();
             UIManager.Current.Interactable = true;
+            // A new company is welcomed to its home region; closing the welcome starts the tutorial.
+            if (home != null && !_loadedFromSave)
+            {
+                RegionDetailsWindow.ShowWelcome(home);
+            }
         }
 
         public bool LastSaveWasLongTimeAgo()
