@@ -4,6 +4,7 @@ using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
+using QuateRel.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -59,7 +60,7 @@ namespace QuateRel.Tests.Game
 			double price = region.Price;
 			Company.Current.AddMoney(price / 2 - Company.Current.Money, BudgetItem.Other, true);
 			RegionDetailsWindow.ShowUnique(region);
-			Button unlock = UnityEngine.Object.FindObjectOfType<RegionDetailsWindowContent>().UnlockButton;
+			Button unlock = UIManager.Current.FindWindow<RegionDetailsWindow>(x => x.Region == region).GetComponentInChildren<RegionDetailsWindowContent>().UnlockButton;
 			Engine.RunFrames(() => !unlock.interactable, 2);
 			HeadlessPointer.Click(unlock.gameObject);
 			int frames = 0;
