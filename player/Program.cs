@@ -215,6 +215,18 @@ namespace QuateRel.Player
 				case "screen":
 					Console.Write(Screen());
 					break;
+				case "camera":
+					// where the game's camera is and how it looks, as nothing is drawn
+					Camera main = CameraController.Current != null ? CameraController.Current.Camera : Camera.main;
+					if (main == null)
+					{
+						Console.WriteLine("camera: no main camera");
+						break;
+					}
+					Vector3 p = main.transform.position, r = main.transform.eulerAngles;
+					Console.WriteLine(FormattableString.Invariant($"camera: {CameraController.Current?.View?.GetType().Name ?? "no view"} at ({p.x:F1}, {p.y:F1}, {p.z:F1}), rotation ({r.x:F1}, {r.y:F1}, {r.z:F1}), ") +
+						(main.orthographic ? FormattableString.Invariant($"orthographic size {main.orthographicSize:F1}") : FormattableString.Invariant($"field of view {main.fieldOfView:F1}")));
+					break;
 				case "quit":
 					Application.Quit();
 					break;
@@ -348,6 +360,20 @@ namespace QuateRel.Player
 			return Roots().SelectMany(x => x.GetComponentsInChildren<Text>()).Where(x => x.isActiveAndEnabled && !string.IsNullOrWhiteSpace(x.text));
 		}
 
+		/// <summary>Whether the UI's layer mask leaves out a frame holding t (the UI hidden by its hotkey draws none of it).</summary>
+		private static bool Hidden(Transform t)
+		{
+			for (; t != null && UIManager.Current != null; t = t.parent)
+			{
+				Frame frame = t.GetComponent<Frame>();
+				if (frame != null && !UIManager.Current.CheckLayerMask(frame.UILayer))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// Each active frame and its visible labels, in hierarchy order, since nothing is drawn; an element whose
 		/// labels read no word (an icon) shows as "(tooltip: TEXT)", the first line its tooltip reads.
@@ -359,6 +385,11 @@ namespace QuateRel.Player
 			{
 				foreach (Frame frame in root.GetComponentsInChildren<Frame>())
 				{
+					// the frames the UI's layer mask leaves out (the UI hidden by its hotkey) are not drawn
+					if (Hidden(frame.transform))
+					{
+						continue;
+					}
 					builder.AppendLine("[" + frame.name + "]");
 					foreach (Transform t in frame.GetComponentsInChildren<Transform>())
 					{
