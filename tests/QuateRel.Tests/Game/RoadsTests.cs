@@ -1,0 +1,126 @@
+using System.Linq;
+using QuateRel.Buildings;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using QuateRel.Tools.Builder;
+using QuateRel.Tools.TrackBuilder;
+using QuateRel.Tracks;
+using QuateRel.Tracks.Roads;
+using QuateRel.Tracks.Tasks;
+using QuateRel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class RoadsTests
+	{
+		[Fact]
+		public void ATruckFromTheGarageCarriesCoalFromTheMineToTheShopAndTheCompanyIsPaid()
+		{
+			NewGame("tutorial");
+			Region home = Manager<RegionManager>.Current.HomeRegion;
+			Xyz deposit = home.Deposits[0].Position;
+			Store shop = home.Cities.SelectMany(x => x.GetBuildings()).OfType<Store>()
+				.Where(x => x.Demand?.Item == home.Deposits[0].Item).OrderBy(x => Xyz.Distance(x.Position, deposit)).First();
+			int x0 = deposit.X - 1, z = deposit.Z, z1 = shop.Position.Z - 9;
+
+			// As the builder windows start them: the mine on the deposit, a station beside it and one
+			// beside the shop, a road between them, a garage beside the road.
+			Build<MineRecipe>(x0, z - 1, BuildingRotation.Rotate0);
+			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
+			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
+			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
+			Click(Ground(x0 + 1, z + 8), Ground(x0 + 1, (z + z1) / 2));
+			Click(Ground(x0 + 1, z1 - 1), Ground(x0 + 1, (z + z1) / 2));
+			UIManager.Current.SetTool(null);
+			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
+			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
+			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetSourceNodes(stations[0]), x => x is Mine);
+			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetTargetNodes(stations[1]), x => x == shop);
+
+			// Bought as the garage's buy window does, given the stops as the schedule tab adds them.
+			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
+			Vehicle truck = depot.CreateVehicle();
+			VehicleRecipe recipe = LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => !x.Hidden);
+			VehicleRecipeInstance instance = truck.Consist.Add(recipe, "default", null);
+			foreach (VehicleRecipeSection section in recipe.Sections)
+			{
+				VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
+				foreach (VehicleRecipeSectionUnit unit in section.Units)
+				{
+					sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
+				}
+			}
+			truck.InvalidateUnitsCollection(true);
+			depot.AddVehicle(truck, false, false);
+			var load = new VehicleStationTask(truck);
+			load.SetDestination(new VehicleStationDestination(stations[0].Location, null), false);
+			load.AddSubTask(new LoadTask(load));
+			truck.Schedule.AddTask(load, null);
+			var unload = new VehicleStationTask(truck);
+			unload.SetDestination(new VehicleStationDestination(stations[1].Location, null), false);
+			unload.AddSubTask(new UnloadTask(unload));
+			truck.Schedule.AddTask(unload, null);
+			truck.IsEnabled = true;
+
+			// It drives to the mine's station, loads, drives to the shop's and unloads; the shop pays.
+			Engine.RunFrames(() => truck.Units[0].Storage?.Count > 0, 60 * 60);
+			double money = Company.Current.Money;
+			Engine.RunFrames(() => Company.Current.CurrentBudgetPeriod.Get(BudgetItem.Trade) > 0, 60 * 60);
+			Assert.True(truck.VehicleStation == stations[1]);
+			Assert.True(Company.Current.Money > money);
+			Engine.RunFrames(() => truck.Schedule.TaskIndex == 0, 60 * 30);
+		}
+
+		private static void NewGame(string seed)
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.SeedString = seed;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			// The loading screen fades out over the world (0.3 s, then 1 s).
+			for (int i = 0; i < 120; i++)
+			{
+				HeadlessHost.RunFrame(1f / 60f);
+			}
+		}
+
+		/// <summary>The top of the ground at X Z, where the pointer finds it.</summary>
+		private static Vector3 Ground(float x, float z)
+		{
+			return new Vector3(x + 0.5f, Manager<WorldManager>.Current.GetHeight(new Xz((int)x, (int)z)) + 1, z + 0.5f);
+		}
+
+		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
+		{
+			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
+			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
+			UIManager.Current.SetTool(tool);
+			tool.Rotation = rotation;
+			Xyz size = recipe.Building.GetSize(rotation);
+			Vector3 at = Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
+			Click(at, at);
+			Assert.Null(UIManager.Current.Tool);
+		}
+
+		/// <summary>The pointer put on a spot with the camera looking at another, then a click there.</summary>
+		private static void Click(Vector3 at, Vector3 look)
+		{
+			GameCameraView.Current.SetTarget(look, false);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
+		}
+	}
+}
