@@ -76,6 +76,26 @@ namespace QuateRel.Tests.Game
 			Engine.RunFrames(() => truck.Schedule.TaskIndex == 0, 60 * 30);
 		}
 
+		[Fact]
+		public void ARoadDraggedOverWaterIsRefusedAndCostsNothing()
+		{
+			NewGame("ocean");
+			WorldManager world = Manager<WorldManager>.Current;
+			RegionManager regions = Manager<RegionManager>.Current;
+			// A lake cell of the home region, the ground around it unlocked for a road across.
+			Xz lake = Enumerable.Range(-60, 300).SelectMany(x => Enumerable.Range(-60, 300).Select(z => new Xz(x, z)))
+				.First(x => world.GetVoxel(world.GetSurface(x)).IsLiquid
+					&& Enumerable.Range(-9, 19).All(dx => Enumerable.Range(-2, 5).All(dz => regions.IsUnlocked(x + new Xz(dx, dz)))));
+			double money = Company.Current.Money;
+
+			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
+			Click(Ground(lake.X + 7, lake.Z), Ground(lake.X, lake.Z));
+			Click(Ground(lake.X - 7, lake.Z), Ground(lake.X, lake.Z));
+
+			Assert.Empty(LazyManager<BuildingManager>.Current.GetAll(Company.Current).ToList().OfType<Road>());
+			Assert.Equal(money, Company.Current.Money);
+		}
+
 		private static void NewGame(string seed)
 		{
 			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
