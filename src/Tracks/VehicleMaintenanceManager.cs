@@ -588,7 +588,7 @@ namespace QuateRel.Tracks
                 }
 
                 // Vehicles already on their way to a depot are skipped so they are not sent twice.
-                if (_plannedMaintenances.ContainsKey(vehicle))
+                if (_plannedMaintenances.ContainsKey(vehicle) && !vehicle.IsInDepot)
                 {
                     continue;
                 }
@@ -618,7 +618,7 @@ namespace QuateRel.Tracks
             // more than 60 seconds of world time.
             bool IsCancelled(Vehicle vehicle)
             {
-                if (!VehicleDepotHelper.IsGoingToDepot(vehicle))
+                if (!vehicle.IsInDepot && !VehicleDepotHelper.IsGoingToDepot(vehicle))
                 {
                     return true;
                 }

@@ -1,0 +1,128 @@
+using System.Linq;
+using QuateRel.Buildings;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using QuateRel.Tools.Builder;
+using QuateRel.Tools.TrackBuilder;
+using QuateRel.Tracks;
+using QuateRel.Tracks.Roads;
+using QuateRel.Tracks.Tasks;
+using QuateRel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class FleetTests
+	{
+		[Fact]
+		public void AWornVanDrivesToTheGarageIsServicedThereAndGoesBackToWork()
+		{
+			NewGame("tutorial");
+			Region home = Manager<RegionManager>.Current.HomeRegion;
+			Xyz deposit = home.Deposits[0].Position;
+			int x0 = deposit.X - 1, z = deposit.Z, z1 = z + 24;
+
+			// Two road stations joined by a road with a garage beside it, built with the builder tools.
+			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
+			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
+			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
+			Click(Ground(x0 + 1, z + 8), Ground(x0 + 1, (z + z1) / 2));
+			Click(Ground(x0 + 1, z1 - 1), Ground(x0 + 1, (z + z1) / 2));
+			UIManager.Current.SetTool(null);
+			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
+			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
+
+			// A van bought at the garage that drives between the stations.
+			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
+			Vehicle van = Buy(depot, "Van");
+			foreach (RoadStation station in stations)
+			{
+				var task = new VehicleStationTask(van);
+				task.SetDestination(new VehicleStationDestination(station.Location, null), false);
+				van.Schedule.AddTask(task, null);
+			}
+			van.IsEnabled = true;
+			Engine.RunFrames(() => !van.IsInDepot, 60 * 10);
+
+			// Worn past its service interval, it has less power, and after its next stop it drives
+			// to the garage, is serviced there (paid) and goes back to work.
+			VehicleUnit unit = van.Units[0];
+			float power = van.AvailablePower;
+			unit.AddWear(unit.ServiceInterval * 1.7f);
+			Assert.True(van.RequiresService());
+			Assert.True(van.AvailablePower < power);
+			double money = Company.Current.Money;
+			Engine.RunFrames(() => unit.ServiceCounter.Lifetime > 0, 60 * 120);
+			Assert.Equal(0f, unit.WearTime);
+			Assert.True(Company.Current.Money < money);
+			Assert.True(unit.Wear > 0f);
+			Engine.RunFrames(() => !van.IsInDepot && van.IsEnabled, 60 * 10);
+		}
+
+		/// <summary>Bought as the garage's buy window does.</summary>
+		private static Vehicle Buy(RoadDepot depot, string name)
+		{
+			Vehicle vehicle = depot.CreateVehicle();
+			VehicleRecipe recipe = LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => (string)x.DisplayName == name);
+			VehicleRecipeInstance instance = vehicle.Consist.Add(recipe, "default", null);
+			foreach (VehicleRecipeSection section in recipe.Sections)
+			{
+				VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
+				foreach (VehicleRecipeSectionUnit unit in section.Units)
+				{
+					sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
+				}
+			}
+			vehicle.InvalidateUnitsCollection(true);
+			depot.AddVehicle(vehicle, false, false);
+			return vehicle;
+		}
+
+		private static void NewGame(string seed)
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.SeedString = seed;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			for (int i = 0; i < 120; i++)
+			{
+				HeadlessHost.RunFrame(1f / 60f);
+			}
+		}
+
+		private static Vector3 Ground(float x, float z)
+		{
+			return new Vector3(x + 0.5f, Manager<WorldManager>.Current.GetHeight(new Xz((int)x, (int)z)) + 1, z + 0.5f);
+		}
+
+		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
+		{
+			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
+			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
+			UIManager.Current.SetTool(tool);
+			tool.Rotation = rotation;
+			Xyz size = recipe.Building.GetSize(rotation);
+			Vector3 at = Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
+			Click(at, at);
+		}
+
+		private static void Click(Vector3 at, Vector3 look)
+		{
+			GameCameraView.Current.SetTarget(look, false);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
+		}
+	}
+}
