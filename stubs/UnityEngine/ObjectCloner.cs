@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the copying behind Object.Instantiate. A GameObject is copied with its children and
-// its components' serialized field values; references into the copied hierarchy are pointed at the copies.
+// its components' serialized field values (a null serialized array or list comes back empty); references into the
+// copied hierarchy are pointed at the copies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -135,7 +136,10 @@ namespace UnityEngine {
 				bool engineOwned = allFields || IsEngineType(f.DeclaringType);
 				object value = f.GetValue(source);
 				object copy;
-				if (TryCopyValue(value, map, engineOwned, out copy)) f.SetValue(target, copy);
+				// the engine serializes no null array or list: a script's serialized one comes back empty
+				if (value == null && !engineOwned && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+					f.SetValue(target, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+				else if (TryCopyValue(value, map, engineOwned, out copy)) f.SetValue(target, copy);
 			}
 		}
 

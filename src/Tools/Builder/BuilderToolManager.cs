@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuateRel.Buildings;
+using QuateRel.Tracks.Rails;
 
 namespace QuateRel.Tools.Builder;
 
@@ -55,6 +56,7 @@ public class BuilderToolManager : LazyManager<BuilderToolManager>
 		Register((RoadStationRecipe x) => new RoadStationBuilderTool(x));
 		Register((RoadDepotRecipe x) => new RoadDepotBuilderTool(x));
 		Register((RailDepotRecipe x) => new RailDepotBuilderTool(x));
+		Register((RailStationRecipe x) => new RailStationBuilderTool((RailStation)x.Building));
 		Register((StorageNetworkBuildingRecipe x) => new StorageNetworkBuildingBuilderTool(x));
 		Register((DecorationRecipe x) => new DecorationBuilderTool(x));
 		// The catch-all fallback; its position here does not matter since GetTool sorts by depth.

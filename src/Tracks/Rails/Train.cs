@@ -92,9 +92,12 @@ namespace QuateRel.Tracks.Rails
                 if (rail.SignalCount > 0)
                 {
                     var signal = ((RailConnection) (reverse ? connection.InnerConnection : connection)).Signal;
-                    // A missing signal on a signalled rail counts as closed in this direction.
+                    // A missing signal on a signalled rail counts as closed in this direction. It
+                    // holds the train at the rail's entry; a train already past it (whose own
+                    // front now fills the block ahead) goes on.
+                    var entry = reverse ? 1f : 0f;
                     if (signal == null || !signal.IsOpen(this))
-                        if (TrackUnitHelper.IsTravelClampedByObstacle(connection, position, ref position2))
+                        if (TrackUnitHelper.IsTravelClampedByObstacle(connection, position, ref position2, entry, entry))
                         {
                             obstacle = ClosedSignalObstacle;
                             return position2;
