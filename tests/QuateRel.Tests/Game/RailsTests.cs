@@ -1,0 +1,159 @@
+using System.Linq;
+using QuateRel.Buildings;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using QuateRel.Tools;
+using QuateRel.Tools.Builder;
+using QuateRel.Tools.TrackBuilder;
+using QuateRel.Tracks;
+using QuateRel.Tracks.Rails;
+using QuateRel.Tracks.Tasks;
+using QuateRel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class RailsTests
+	{
+		[Fact]
+		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidAndASecondOneHoldsAtTheRedSignal()
+		{
+			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 33 92.
+			NewGame("tutorial");
+			Xyz deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0].Position;
+			Build<MineRecipe>(deposit.X - 1, deposit.Z - 1, BuildingRotation.Rotate0);
+			Build<RailStationRecipe>(30, 39, BuildingRotation.Rotate0);
+			Build<RailStationRecipe>(37, 84, BuildingRotation.Rotate90);
+
+			// A loop laid with the rail tool: north from the mine's station, turning east into the
+			// shop's, then south, west and north again into the mine's; the depot joins it from the south.
+			Rail rail = Manager<AssetLibrary>.Current.GetAll<Rail>().First();
+			Lay(rail, 31.2f, 54.2f, 31.1f, 81.1f, 36.3f, 85.1f);
+			Lay(rail, 52.2f, 85.2f, 53.3f, 85.1f, 57.1f, 37.1f, 35.3f, 33.1f, 31.1f, 38.3f);
+			Build<RailDepotRecipe>(43, 25, BuildingRotation.Rotate180);
+			Lay(rail, 44.2f, 29.2f, 44.1f, 29.4f, 38.3f, 33.1f);
+			Assert.All(LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>().Where(x => x.Parent == null), x => Assert.True(x.Joints.All(j => j.IsConnected)));
+
+			// Three signals split it into blocks: before the shop's station, on the east side, on the south side.
+			RailSignal signal = Manager<AssetLibrary>.Current.GetAll<RailSignal>().First(x => x.GetType() == typeof(BlockRailSignal));
+			UIManager.Current.SetTool(new RailSignalBuilderTool(signal));
+			Click(Corner(31.72f, 70.5f));
+			Click(Corner(56.28f, 60.5f));
+			Click(Corner(50.5f, 33.72f));
+			UIManager.Current.SetTool(null);
+			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(30, 3, 70));
+			Assert.Equal(3, Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Length);
+
+			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RailStation>().OrderBy(x => x.Position.Z).ToList();
+			RailDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RailDepot>().Single();
+			Vehicle first = Buy(depot, stations[0], stations[1]);
+			Engine.RunFrames(() => first.Units.Any(x => x.Storage?.Count > 0), 60 * 60);
+			double money = Company.Current.Money;
+			Engine.RunFrames(() => Company.Current.CurrentBudgetPeriod.Get(BudgetItem.Trade) > 0, 60 * 60);
+			Assert.Same(stations[1], first.VehicleStation);
+			Assert.True(Company.Current.Money > money);
+
+			// Switched off in the shop's station, the first train holds the block there; the second
+			// loads at the mine and waits at the signal before it, red until the first leaves.
+			first.IsEnabled = false;
+			Vehicle second = Buy(depot, stations[0], stations[1]);
+			Engine.RunFrames(() => second.IsWaitingForOpenSignal, 60 * 90);
+			Assert.Equal(RailSignalState.Red, beforeShop.GetState());
+			Assert.Contains(second.Units, x => x.Storage?.Count > 0);
+			first.IsEnabled = true;
+			Engine.RunFrames(() => second.VehicleStation == stations[1], 60 * 60);
+		}
+
+		private static void NewGame(string seed)
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.SeedString = seed;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			for (int i = 0; i < 120; i++)
+			{
+				HeadlessHost.RunFrame(1f / 60f);
+			}
+		}
+
+		/// <summary>As the depot's buy window and the schedule tab do: a steam locomotive and a coal wagon, loading at one station and unloading at the other.</summary>
+		private static Vehicle Buy(RailDepot depot, VehicleStation from, VehicleStation to)
+		{
+			Vehicle train = depot.CreateVehicle();
+			foreach (string uri in new[] { "base/steam.trainrecipe", "base/coal_wagon.trainrecipe" })
+			{
+				VehicleRecipe recipe = Manager<AssetLibrary>.Current.Get<TrainRecipe>(uri);
+				VehicleRecipeInstance instance = train.Consist.Add(recipe, "default", null);
+				foreach (VehicleRecipeSection section in recipe.Sections)
+				{
+					VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
+					foreach (VehicleRecipeSectionUnit unit in section.Units)
+					{
+						sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
+					}
+				}
+			}
+			train.InvalidateUnitsCollection(true);
+			depot.AddVehicle(train, false, false);
+			var load = new VehicleStationTask(train);
+			load.SetDestination(new VehicleStationDestination(from.Location, null), false);
+			load.AddSubTask(new LoadTask(load));
+			train.Schedule.AddTask(load, null);
+			var unload = new VehicleStationTask(train);
+			unload.SetDestination(new VehicleStationDestination(to.Location, null), false);
+			unload.AddSubTask(new UnloadTask(unload));
+			train.Schedule.AddTask(unload, null);
+			train.IsEnabled = true;
+			return train;
+		}
+
+		/// <summary>The rail tool: a click at the first point picks the origin, each next click lays track to it.</summary>
+		private static void Lay(Rail rail, params float[] xz)
+		{
+			UIManager.Current.SetTool(new RailBuilderTool(rail));
+			for (int i = 0; i < xz.Length; i += 2)
+			{
+				Click(Corner(xz[i], xz[i + 1]));
+			}
+			UIManager.Current.SetTool(null);
+		}
+
+		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
+		{
+			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
+			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
+			UIManager.Current.SetTool(tool);
+			tool.Rotation = rotation;
+			Xyz size = recipe.Building.GetSize(rotation);
+			Click(Corner(x + size.X / 2f, z + size.Z / 2f));
+			Assert.Null(UIManager.Current.Tool);
+		}
+
+		/// <summary>The top of the ground at X Z (a point on it, not a voxel's centre).</summary>
+		private static Vector3 Corner(float x, float z)
+		{
+			return new Vector3(x, Manager<WorldManager>.Current.GetHeight(new Xz(Mathf.FloorToInt(x), Mathf.FloorToInt(z))) + 1, z);
+		}
+
+		/// <summary>The pointer moved off and back onto a spot, the camera on the layout's middle, then a click there.</summary>
+		private static void Click(Vector3 at)
+		{
+			GameCameraView.Current.SetTarget(Corner(43, 60), false);
+			HeadlessHost.SetMousePosition(Vector2.zero);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
+		}
+	}
+}
