@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: colliders, rigidbodies and Physics queries. There is no 3D physics world: rays and
-// overlaps hit nothing and bodies do not move. 2D collider distance is plain geometry and really computed.
+// Stand-in for the Unity engine: colliders, rigidbodies and Physics queries. There is no 3D physics simulation: bodies do
+// not move and overlaps hit nothing. A ray hits the active colliders of the loaded scenes by their world bounds.
+// 2D collider distance is plain geometry and really computed.
 using System;
 using System.Collections.Generic;
 
@@ -12,12 +13,29 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
+		// every collider made, for the ray queries of Physics; destroyed ones are dropped as a query meets them
+		internal static readonly List<Collider> s_All = new List<Collider>();
+
+		public Collider() { s_All.Add(this); }
+
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
 		// The world bounds of the collider's shape.
 		public Bounds bounds { get { return WorldBounds(); } }
 		internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
+		internal virtual Bounds LocalBounds() { return new Bounds(Vector3.zero, Vector3.zero); }
+
+		// Whether the ray comes within the sphere around the shape's bounds (cheaper than the bounds, so a query skips the
+		// far colliders with it).
+		internal bool Near(Ray ray, float maxDistance) {
+			Bounds local = LocalBounds();
+			Vector3 scale = transform.lossyScale;
+			float radius = local.extents.magnitude * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z))) + 0.01f;
+			Vector3 center = transform.TransformPoint(local.center);
+			float along = Mathf.Clamp(Vector3.Dot(center - ray.origin, ray.direction), 0f, maxDistance);
+			return (ray.GetPoint(along) - center).sqrMagnitude <= radius * radius;
+		}
 
 		// No physics world: a ray against a single collider is tested against its bounds.
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
@@ -40,7 +58,8 @@ namespace UnityEngine {
 	public sealed class BoxCollider : Collider {
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
-		internal override Bounds WorldBounds() { return TransformBounds(transform, new Bounds(center, size)); }
+		internal override Bounds WorldBounds() { return TransformBounds(transform, LocalBounds()); }
+		internal override Bounds LocalBounds() { return new Bounds(center, size); }
 	}
 
 	public sealed class MeshCollider : Collider {
@@ -49,6 +68,7 @@ namespace UnityEngine {
 		internal override Bounds WorldBounds() {
 			return sharedMesh == null ? base.WorldBounds() : TransformBounds(transform, sharedMesh.bounds);
 		}
+		internal override Bounds LocalBounds() { return sharedMesh == null ? base.LocalBounds() : sharedMesh.bounds; }
 	}
 
 	public sealed class Rigidbody : Component {
@@ -108,12 +128,45 @@ namespace UnityEngine {
 		public Vector2 textureCoord { get; private set; }
 	}
 
-	// Queries against the (empty) physics world.
+	// Queries: rays against the colliders of the loaded scenes (as Collider.Raycast tests each), overlaps against none.
 	public static class Physics {
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-		public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance) { return 0; }
-		public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance, int layerMask) { return 0; }
+		public const int IgnoreRaycastLayer = 4;
+		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
+			hitInfo = default(RaycastHit);
+			bool found = false;
+			foreach (RaycastHit hit in Hits(ray, maxDistance, layerMask))
+				if (!found || hit.distance < hitInfo.distance) {
+					hitInfo = hit;
+					found = true;
+				}
+			return found;
+		}
+		public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance) { return RaycastNonAlloc(ray, results, maxDistance, DefaultRaycastLayers); }
+		public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance, int layerMask) {
+			int count = 0;
+			foreach (RaycastHit hit in Hits(ray, maxDistance, layerMask)) {
+				if (count == results.Length) break;
+				results[count++] = hit;
+			}
+			return count;
+		}
+
+		// the hits of a ray on the enabled colliders of active objects in a scene, in no particular order
+		static List<RaycastHit> Hits(Ray ray, float maxDistance, int layerMask) {
+			var hits = new List<RaycastHit>();
+			Collider.s_All.RemoveAll(c => c.m_Destroyed || c.m_GameObject == null || c.m_GameObject.m_Destroyed);
+			foreach (Collider c in Collider.s_All) {
+				GameObject go = c.gameObject;
+				if (!c.enabled || (layerMask & (1 << go.layer)) == 0 || !c.Near(ray, maxDistance)) continue;
+				if (!go.activeInHierarchy || go.transform.root.gameObject.m_Scene == null) continue;
+				RaycastHit hit;
+				if (c.Raycast(ray, out hit, maxDistance)) hits.Add(hit);
+			}
+			return hits;
+		}
 		public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results) { return 0; }
 		public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask) { return 0; }
 		public static int OverlapBoxNonAlloc(Vector3 center, Vector3 halfExtents, Collider[] results) { return 0; }
