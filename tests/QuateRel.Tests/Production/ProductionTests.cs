@@ -1,0 +1,91 @@
+using System.Linq;
+using QuateRel.Buildings;
+using QuateRel.Deposits;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using QuateRel.Tools.Builder;
+using QuateRel.Tools.TrackBuilder;
+using QuateRel.Tracks.Conveyors;
+using QuateRel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Production
+{
+	[Collection("Engine")]
+	public class ProductionTests
+	{
+		[Fact]
+		public void AMineAConveyorAndAFactoryTurnCoalIntoGoods()
+		{
+			StartNewGame();
+			// A coal mine on the home region's deposit, its output connector south of it, a
+			// factory turned to take the belt from the north, belts between them and out of it.
+			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
+			var mine = Build<Mine>("base/coal.mine", deposit.Position.X, deposit.Position.Z, BuildingRotation.Rotate0);
+			Assert.Same(deposit, mine.Deposit);
+			var connector = Build<ConveyorConnector>("base/regular.conveyorconnector", mine.Position.X, mine.Position.Z - 1, BuildingRotation.Rotate0);
+			Assert.Same(mine, connector.StorageBuilding);
+			int x = connector.Position.X, z = connector.Position.Z;
+			var factory = Build<Device>("base/factory.device", x, z - 8, BuildingRotation.Rotate180);
+			BuildConveyor(x, z, z - 6);
+			BuildConveyor(x, z - 10, z - 14);
+			Assert.Equal(DeviceState.NoRecipe, factory.State);
+
+			factory.Recipe = Manager<RecipeManager>.Current.GetRecipes(factory.SharedData.RecipeTarget).Single();
+			Engine.RunFrames(() => factory.ItemsProducedCounter.Lifetime >= 2, 60 * 90);
+			Assert.True(mine.ResourcesMinedCounter.Lifetime > ((ItemStorage) mine.Storage).Count, "the mine sent no coal");
+		}
+
+		private static void StartNewGame()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.CustomRules.Set("base/difficulty_setting_all_research_completed", true);
+			settings.SeedString = "08p2flqmet";
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+		}
+
+		// Points the mouse at the top of the ground at x, z and clicks there.
+		private static void Click(int x, int z)
+		{
+			int y = Manager<WorldManager>.Current.GetHeight(new Xz(x, z));
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(x + 0.5f, y + 0.99f, z + 0.5f)));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
+		}
+
+		// The builder tool of the asset's recipe, as its builder window starts it.
+		private static T Build<T>(string uri, int x, int z, BuildingRotation rotation) where T : Building
+		{
+			int count = LazyManager<BuildingManager>.Current.GetAll<T>().Count;
+			BuildingRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().First(r => r.Building.name == uri);
+			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
+			UIManager.Current.SetTool(tool);
+			tool.Rotation = rotation;
+			Click(x, z);
+			Assert.Equal(count + 1, LazyManager<BuildingManager>.Current.GetAll<T>().Count);
+			return LazyManager<BuildingManager>.Current.GetAll<T>().Last();
+		}
+
+		// A conveyor along x from z1 to z2, clicked at both ends as the conveyor builder takes it.
+		private static void BuildConveyor(int x, int z1, int z2)
+		{
+			var asset = (Conveyor) LazyManager<BuildingRecipeManager>.Current.GetAll().First(r => r.Building.name == "base/regular.conveyor").Building;
+			UIManager.Current.SetTool(new ConveyorBuilderTool(asset));
+			int count = LazyManager<BuildingManager>.Current.GetAll<Conveyor>().Count;
+			Click(x, z1);
+			Click(x, z2);
+			UIManager.Current.SetTool(null);
+			Assert.True(LazyManager<BuildingManager>.Current.GetAll<Conveyor>().Count > count, "no conveyor built");
+		}
+	}
+}
