@@ -22,30 +22,30 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidAndASecondOneHoldsAtTheRedSignal()
 		{
-			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 33 92.
+			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 21 79.
 			NewGame("tutorial");
 			Xyz deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0].Position;
 			Build<MineRecipe>(deposit.X - 1, deposit.Z - 1, BuildingRotation.Rotate0);
-			Build<RailStationRecipe>(30, 39, BuildingRotation.Rotate0);
-			Build<RailStationRecipe>(37, 84, BuildingRotation.Rotate90);
+			Build<RailStationRecipe>(16, 39, BuildingRotation.Rotate0);
+			Build<RailStationRecipe>(23, 72, BuildingRotation.Rotate90);
 
 			// A loop laid with the rail tool: north from the mine's station, turning east into the
 			// shop's, then south, west and north again into the mine's; the depot joins it from the south.
 			Rail rail = Manager<AssetLibrary>.Current.GetAll<Rail>().First();
-			Lay(rail, 31.2f, 54.2f, 31.1f, 81.1f, 36.3f, 85.1f);
-			Lay(rail, 52.2f, 85.2f, 53.3f, 85.1f, 57.1f, 37.1f, 35.3f, 33.1f, 31.1f, 38.3f);
-			Build<RailDepotRecipe>(43, 25, BuildingRotation.Rotate180);
-			Lay(rail, 44.2f, 29.2f, 44.1f, 29.4f, 38.3f, 33.1f);
+			Lay(rail, 17.2f, 54.2f, 17.1f, 69.1f, 22.3f, 73.1f);
+			Lay(rail, 38.2f, 73.2f, 39.3f, 73.1f, 43.1f, 37.1f, 21.3f, 33.1f, 17.1f, 38.3f);
+			Build<RailDepotRecipe>(29, 25, BuildingRotation.Rotate180);
+			Lay(rail, 30.2f, 29.2f, 30.1f, 29.4f, 24.3f, 33.1f);
 			Assert.All(LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>().Where(x => x.Parent == null), x => Assert.True(x.Joints.All(j => j.IsConnected)));
 
 			// Three signals split it into blocks: before the shop's station, on the east side, on the south side.
 			RailSignal signal = Manager<AssetLibrary>.Current.GetAll<RailSignal>().First(x => x.GetType() == typeof(BlockRailSignal));
 			UIManager.Current.SetTool(new RailSignalBuilderTool(signal));
-			Click(Corner(31.72f, 70.5f));
-			Click(Corner(56.28f, 60.5f));
-			Click(Corner(50.5f, 33.72f));
+			Click(Corner(17.72f, 60.5f));
+			Click(Corner(42.28f, 50.5f));
+			Click(Corner(36.5f, 33.72f));
 			UIManager.Current.SetTool(null);
-			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(30, 3, 70));
+			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(16, 3, 60));
 			Assert.Equal(3, Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Length);
 
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RailStation>().OrderBy(x => x.Position.Z).ToList();
@@ -145,7 +145,7 @@ namespace QuateRel.Tests.Game
 		/// <summary>The pointer moved off and back onto a spot, the camera on the layout's middle, then a click there.</summary>
 		private static void Click(Vector3 at)
 		{
-			GameCameraView.Current.SetTarget(Corner(43, 60), false);
+			GameCameraView.Current.SetTarget(Corner(29, 55), false);
 			HeadlessHost.SetMousePosition(Vector2.zero);
 			HeadlessHost.RunFrame(1f / 60f);
 			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
