@@ -239,15 +239,15 @@ namespace QuateRel.Player
 		/// <summary>
 		/// Puts the mouse where the centre of the top face of voxel X Y Z (the game's voxel coordinates: the voxel
 		/// fills X..X+1, Y..Y+1, Z..Z+1, as VoxelRaycaster steps through them; its top face is what shows of the
-		/// ground) shows through the main camera, runs a frame, and tells the ground voxel the game's raycast finds
-		/// there and the UI element under the mouse, which takes its clicks; not when that is behind the camera or
-		/// off the screen.
+		/// ground; an X or Z with a fraction is that spot of the face) shows through the main camera, runs a frame,
+		/// and tells the ground voxel the game's raycast finds there and the UI element under the mouse, which takes
+		/// its clicks; not when that is behind the camera or off the screen.
 		/// </summary>
 		private static void Point(string argument)
 		{
 			string[] parts = argument.Split(new[] { ' ', ',', '(', ')' }, StringSplitOptions.RemoveEmptyEntries);
-			int[] xyz = parts.Select(x => int.TryParse(x, out int value) ? value : (int?) null).Where(x => x.HasValue).Select(x => x.Value).ToArray();
-			if (parts.Length != 3 || xyz.Length != 3)
+			float[] xyz = parts.Select(x => float.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value) ? value : (float?) null).Where(x => x.HasValue).Select(x => x.Value).ToArray();
+			if (parts.Length != 3 || xyz.Length != 3 || xyz[1] != Mathf.Floor(xyz[1]))
 			{
 				Console.WriteLine("point: use 'point X Y Z' (voxel coordinates)");
 				return;
@@ -258,8 +258,9 @@ namespace QuateRel.Player
 				Console.WriteLine("point: no main camera");
 				return;
 			}
-			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] + 0.5f, xyz[1] + 1f, xyz[2] + 0.5f));
-			string spot = "(" + string.Join(", ", xyz) + ")";
+			// a whole X or Z is the voxel's middle; one with a fraction is that spot of its top face (X 31.2: 0.2 into voxel 31)
+			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] == Mathf.Floor(xyz[0]) ? xyz[0] + 0.5f : xyz[0], xyz[1] + 1f, xyz[2] == Mathf.Floor(xyz[2]) ? xyz[2] + 0.5f : xyz[2]));
+			string spot = "(" + string.Join(", ", parts) + ")";
 			if (screen.z <= 0f)
 			{
 				Console.WriteLine("point: " + spot + " is behind the camera");
