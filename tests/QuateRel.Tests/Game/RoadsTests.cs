@@ -40,7 +40,7 @@ namespace QuateRel.Tests.Game
 			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
 			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetSourceNodes(stations[0]), x => x is Mine);
-			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetTargetNodes(stations[1]), x => x == shop);
+			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetTargetNodes(stations[1]), x => ReferenceEquals(x, shop));
 
 			// Bought as the garage's buy window does, given the stops as the schedule tab adds them.
 			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
