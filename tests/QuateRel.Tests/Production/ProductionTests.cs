@@ -32,11 +32,39 @@ namespace QuateRel.Tests.Production
 			var factory = Build<Device>("base/factory.device", x, z - 8, BuildingRotation.Rotate180);
 			BuildConveyor(x, z, z - 6);
 			BuildConveyor(x, z - 10, z - 14);
+			// With no recipe picked the factory takes nothing: the coal waits at the end of its belt.
+			Engine.RunFrames(() => factory.SpawnConnections[0].GetItem() == deposit.Item, 60 * 60);
 			Assert.Equal(DeviceState.NoRecipe, factory.State);
 
 			factory.Recipe = Manager<RecipeManager>.Current.GetRecipes(factory.SharedData.RecipeTarget).Single();
 			Engine.RunFrames(() => factory.ItemsProducedCounter.Lifetime >= 2, 60 * 90);
 			Assert.True(mine.ResourcesMinedCounter.Lifetime > ((ItemStorage) mine.Storage).Count, "the mine sent no coal");
+		}
+
+		[Fact]
+		public void AFilterPassesOnlyItsItemAndABufferHoldsWhatItsBeltCannotTake()
+		{
+			StartNewGame();
+			// Coal from a mine's connector into a filter, on out of it into a buffer whose own
+			// output ends at once.
+			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
+			var mine = Build<Mine>("base/coal.mine", deposit.Position.X, deposit.Position.Z, BuildingRotation.Rotate0);
+			var connector = Build<ConveyorConnector>("base/regular.conveyorconnector", mine.Position.X, mine.Position.Z - 1, BuildingRotation.Rotate0);
+			int x = connector.Position.X, z = connector.Position.Z;
+			var filter = Build<ConveyorFilter>("base/regular.conveyorfilter", x, z - 1, BuildingRotation.Rotate180);
+			var buffer = Build<ConveyorBuffer>("base/regular.conveyorbuffer", x, z - 3, BuildingRotation.Rotate180);
+			Item coal = deposit.Item;
+			Item goods = Manager<AssetLibrary>.Current.Get<Item>("base/goods.item");
+
+			// Set to goods, the filter sends the coal out of its side, none on to the buffer.
+			filter.Filter = goods;
+			Engine.RunFrames(() => filter.SpawnConnections[2].InnerConnection.GetItem() == coal, 60 * 30);
+			Assert.Null(buffer.Storage);
+
+			// Set to coal, it passes the coal on; the buffer keeps what its short belt can't take.
+			filter.Filter = coal;
+			Engine.RunFrames(() => buffer.Storage != null && buffer.Storage.Count >= 3, 60 * 60);
+			Assert.Equal(coal, buffer.Item);
 		}
 
 		private static void StartNewGame()
