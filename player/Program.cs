@@ -215,6 +215,18 @@ namespace QuateRel.Player
 				case "screen":
 					Console.Write(Screen());
 					break;
+				case "camera":
+					// where the game's camera is and how it looks, as nothing is drawn
+					Camera main = CameraController.Current != null ? CameraController.Current.Camera : Camera.main;
+					if (main == null)
+					{
+						Console.WriteLine("camera: no main camera");
+						break;
+					}
+					Vector3 p = main.transform.position, r = main.transform.eulerAngles;
+					Console.WriteLine(FormattableString.Invariant($"camera: {CameraController.Current?.View?.GetType().Name ?? "no view"} at ({p.x:F1}, {p.y:F1}, {p.z:F1}), rotation ({r.x:F1}, {r.y:F1}, {r.z:F1}), ") +
+						(main.orthographic ? FormattableString.Invariant($"orthographic size {main.orthographicSize:F1}") : FormattableString.Invariant($"field of view {main.fieldOfView:F1}")));
+					break;
 				case "quit":
 					Application.Quit();
 					break;
@@ -227,15 +239,15 @@ namespace QuateRel.Player
 		/// <summary>
 		/// Puts the mouse where the centre of the top face of voxel X Y Z (the game's voxel coordinates: the voxel
 		/// fills X..X+1, Y..Y+1, Z..Z+1, as VoxelRaycaster steps through them; its top face is what shows of the
-		/// ground) shows through the main camera, runs a frame, and tells the ground voxel the game's raycast finds
-		/// there and the UI element under the mouse, which takes its clicks; not when that is behind the camera or
-		/// off the screen.
+		/// ground; an X or Z with a fraction is that spot of the face) shows through the main camera, runs a frame,
+		/// and tells the ground voxel the game's raycast finds there and the UI element under the mouse, which takes
+		/// its clicks; not when that is behind the camera or off the screen.
 		/// </summary>
 		private static void Point(string argument)
 		{
 			string[] parts = argument.Split(new[] { ' ', ',', '(', ')' }, StringSplitOptions.RemoveEmptyEntries);
-			int[] xyz = parts.Select(x => int.TryParse(x, out int value) ? value : (int?) null).Where(x => x.HasValue).Select(x => x.Value).ToArray();
-			if (parts.Length != 3 || xyz.Length != 3)
+			float[] xyz = parts.Select(x => float.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value) ? value : (float?) null).Where(x => x.HasValue).Select(x => x.Value).ToArray();
+			if (parts.Length != 3 || xyz.Length != 3 || xyz[1] != Mathf.Floor(xyz[1]))
 			{
 				Console.WriteLine("point: use 'point X Y Z' (voxel coordinates)");
 				return;
@@ -246,8 +258,9 @@ namespace QuateRel.Player
 				Console.WriteLine("point: no main camera");
 				return;
 			}
-			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] + 0.5f, xyz[1] + 1f, xyz[2] + 0.5f));
-			string spot = "(" + string.Join(", ", xyz) + ")";
+			// a whole X or Z is the voxel's middle; one with a fraction is that spot of its top face (X 31.2: 0.2 into voxel 31)
+			Vector3 screen = camera.WorldToScreenPoint(new Vector3(xyz[0] == Mathf.Floor(xyz[0]) ? xyz[0] + 0.5f : xyz[0], xyz[1] + 1f, xyz[2] == Mathf.Floor(xyz[2]) ? xyz[2] + 0.5f : xyz[2]));
+			string spot = "(" + string.Join(", ", parts) + ")";
 			if (screen.z <= 0f)
 			{
 				Console.WriteLine("point: " + spot + " is behind the camera");
@@ -348,6 +361,20 @@ namespace QuateRel.Player
 			return Roots().SelectMany(x => x.GetComponentsInChildren<Text>()).Where(x => x.isActiveAndEnabled && !string.IsNullOrWhiteSpace(x.text));
 		}
 
+		/// <summary>Whether the UI's layer mask leaves out a frame holding t (the UI hidden by its hotkey draws none of it).</summary>
+		private static bool Hidden(Transform t)
+		{
+			for (; t != null && UIManager.Current != null; t = t.parent)
+			{
+				Frame frame = t.GetComponent<Frame>();
+				if (frame != null && !UIManager.Current.CheckLayerMask(frame.UILayer))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// Each active frame and its visible labels, in hierarchy order, since nothing is drawn; an element whose
 		/// labels read no word (an icon) shows as "(tooltip: TEXT)", the first line its tooltip reads.
@@ -359,6 +386,11 @@ namespace QuateRel.Player
 			{
 				foreach (Frame frame in root.GetComponentsInChildren<Frame>())
 				{
+					// the frames the UI's layer mask leaves out (the UI hidden by its hotkey) are not drawn
+					if (Hidden(frame.transform))
+					{
+						continue;
+					}
 					builder.AppendLine("[" + frame.name + "]");
 					foreach (Transform t in frame.GetComponentsInChildren<Transform>())
 					{
