@@ -24,7 +24,9 @@ namespace QuateRel.Tracks.Tasks
 
 		public static RootTask Create(Type type, Vehicle vehicle)
 		{
-			return (RootTask) Activator.CreateInstance(type, vehicle);
+			// The vehicle goes in an argument array: on its own, its conversion to bool would pick the
+			// CreateInstance(Type, bool nonPublic) overload.
+			return (RootTask) Activator.CreateInstance(type, new object[] { vehicle });
 		}
 
 		public RootTask Clone(Vehicle vehicle)
