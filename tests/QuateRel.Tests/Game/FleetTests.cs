@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using QuateRel.Buildings;
 using QuateRel.Game;
 using QuateRel.Game.UI;
+using QuateRel.Notifications;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.Tools.Builder;
@@ -19,7 +21,7 @@ namespace QuateRel.Tests.Game
 	public class FleetTests
 	{
 		[Fact]
-		public void AWornVanDrivesToTheGarageIsServicedThereAndGoesBackToWork()
+		public void AWornVanIsServicedAtTheGarageAndReplacedByATruck()
 		{
 			NewGame("tutorial");
 			Region home = Manager<RegionManager>.Current.HomeRegion;
@@ -61,6 +63,21 @@ namespace QuateRel.Tests.Game
 			Assert.True(Company.Current.Money < money);
 			Assert.True(unit.Wear > 0f);
 			Engine.RunFrames(() => !van.IsInDepot && van.IsEnabled, 60 * 10);
+
+			// Replaced by a truck: the van drives to the garage, the truck takes its name and
+			// schedule there and goes to work, and the completed replacement is notified.
+			Vehicle model = Buy(depot, "Truck");
+			var to = new VehicleConsist(model.Consist, VehicleUnit.CloneOptions.Storage);
+			depot.SellVehicle(model);
+			LazyManager<VehicleReplacementManager>.Current.Create(new VehicleConsist(van.Consist, VehicleUnit.CloneOptions.Storage), to, new List<VehicleRoute> { null }, null, false);
+			Engine.RunFrames(() => !van.IsReal, 60 * 120);
+			Vehicle truck = LazyManager<VehicleManager>.Current.GetAll().Single(x => x.IsReal);
+			Assert.Equal(van.Name, truck.Name);
+			Assert.Equal(to.Hash.Units, truck.Consist.Hash.Units);
+			Assert.Equal(2, truck.Schedule.GetTasks().Count);
+			Engine.RunFrames(() => !truck.IsInDepot && truck.IsEnabled, 60 * 10);
+			Assert.Empty(LazyManager<VehicleReplacementManager>.Current.GetAll());
+			Assert.Contains(Manager<NotificationManager>.Current.GetAll(), x => x.Action is VehicleReplacementCompletedNotificationAction);
 		}
 
 		/// <summary>Bought as the garage's buy window does.</summary>
