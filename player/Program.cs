@@ -227,6 +227,33 @@ namespace QuateRel.Player
 					Console.WriteLine(FormattableString.Invariant($"camera: {CameraController.Current?.View?.GetType().Name ?? "no view"} at ({p.x:F1}, {p.y:F1}, {p.z:F1}), rotation ({r.x:F1}, {r.y:F1}, {r.z:F1}), ") +
 						(main.orthographic ? FormattableString.Invariant($"orthographic size {main.orthographicSize:F1}") : FormattableString.Invariant($"field of view {main.fieldOfView:F1}")));
 					break;
+				case "subscribe":
+					// the Workshop item page's Subscribe button, which the local Steam client stands in for
+					if (!ulong.TryParse(argument, out ulong item))
+					{
+						Console.WriteLine("subscribe: use 'subscribe ID' (a Workshop item's id)");
+						break;
+					}
+					Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(item));
+					break;
+				case "testmods":
+					// the mod check a developer starts from the main menu: every subscribed pack, or those with a DLL
+					try
+					{
+						if (argument == "scripts")
+						{
+							QuateRel.Tests.TestMods.TestScriptMods();
+						}
+						else
+						{
+							QuateRel.Tests.TestMods.TestAllMods();
+						}
+					}
+					catch (InvalidOperationException ex)
+					{
+						Console.WriteLine("testmods: " + ex.Message);
+					}
+					break;
 				case "quit":
 					Application.Quit();
 					break;

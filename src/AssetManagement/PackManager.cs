@@ -70,10 +70,14 @@ namespace QuateRel.AssetManagement {
 
         public IEnumerator Load() {
             Loading = true;
-            _packs.Clear();
 
+            // Fetched into a list of its own and swapped in whole: several workshop changes at once
+            // start several loads, which would otherwise all add their packs to the one list.
+            var packs = new List<Pack>();
             var fetcher = new PackFetcher();
-            yield return fetcher.Fetch(_packs);
+            yield return fetcher.Fetch(packs);
+            _packs.Clear();
+            _packs.AddRange(packs);
             // This must be set before Sort, because the dependency callback calls GetPacks, which
             // throws until a load has finished.
             _loaded = true;
