@@ -1,0 +1,85 @@
+using System.Linq;
+using QuateRel.Buildings;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
+using QuateRel.Tools;
+using QuateRel.Tools.Builder;
+using QuateRel.Tools.Remover;
+using QuateRel.UI;
+using UnityEngine;
+using Xunit;
+
+namespace QuateRel.Tests.Game
+{
+	[Collection("Engine")]
+	public class TerraformingTests
+	{
+		[Fact]
+		public void RaiseAndLowerChangeTheGroundAndChargeTheCompanyAndTheBulldozerRemovesAStatue()
+		{
+			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.SeedString = "mouse";
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			WorldManager world = Manager<WorldManager>.Current;
+			Vector3 target = GameCameraView.Current.Target;
+			var at = new Xz(Mathf.FloorToInt(target.x), Mathf.FloorToInt(target.z));
+			Assert.True(Manager<RegionManager>.Current.IsUnlocked(at));
+
+			// A drag over a 3 x 3 square raises each column by one, then lowers it back; each costs its price.
+			foreach (int direction in new[] { 1, -1 })
+			{
+				int[] heights = Square(at).Select(x => world.GetHeight(x)).ToArray();
+				double price = Square(at).Sum(x => ToolHelper.GetFlattenPrice(world.GetSurface(x), world.GetHeight(x) + direction));
+				double money = Company.Current.Money;
+				UIManager.Current.SetTool(new FlattenTool(direction));
+				Drag(Ground(at), Ground(at + new Xz(2, 2)));
+				Assert.Equal(heights.Select(x => x + direction), Square(at).Select(x => world.GetHeight(x)));
+				Assert.True(price > 0);
+				Assert.Equal(money - price, Company.Current.Money, 3);
+			}
+
+			// A statue on the square, then the bulldozer clicked on it: it is gone and the refund is the code's.
+			var recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<DecorationRecipe>().First();
+			UIManager.Current.SetTool(LazyManager<BuilderToolManager>.Current.GetTool(recipe));
+			Drag(Ground(at), Ground(at));
+			Decoration statue = LazyManager<BuildingManager>.Current.GetAll().OfType<Decoration>().Single();
+			double refund = RemoveHelper.GetRemovePrice(statue.Company, statue.BuildTime, statue.Price);
+			double before = Company.Current.Money;
+			UIManager.Current.SetTool(new ObjectRemoverTool());
+			Vector3 middle = (Vector3)statue.Position + new Vector3(0.5f, 1f, 0.5f);
+			Drag(middle, middle);
+			Assert.Empty(LazyManager<BuildingManager>.Current.GetAll().OfType<Decoration>());
+			Assert.Equal(before - refund, Company.Current.Money, 3);
+		}
+
+		private static Xz[] Square(Xz at)
+		{
+			return Enumerable.Range(0, 3).SelectMany(x => Enumerable.Range(0, 3).Select(z => at + new Xz(x, z))).ToArray();
+		}
+
+		/// <summary>The top of the ground at a column, where the pointer finds it.</summary>
+		private static Vector3 Ground(Xz xz)
+		{
+			return new Vector3(xz.X + 0.5f, Manager<WorldManager>.Current.GetHeight(xz) + 1, xz.Z + 0.5f);
+		}
+
+		/// <summary>The button pressed with the pointer on one spot and released on another.</summary>
+		private static void Drag(Vector3 from, Vector3 to)
+		{
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(from));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(to));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
+		}
+	}
+}
