@@ -451,6 +451,7 @@ namespace QuateRel.AssetEditing
             _modelControlsWindow.RightGroup.transform.localScale = Vector3.zero;
 
             _trisCountFrame = UIManager.Current.CreateFrame<TrisCountFrame>(Anchoring.BottomLeft);
+            _trisCountFrame.Show();
         }
 
         private void CycleModel(int offset)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: colliders, rigidbodies and Physics queries. There is no 3D physics simulation: bodies do
-// not move and overlaps hit nothing. A ray hits the active colliders of the loaded scenes by their world bounds.
+// not move and overlaps hit nothing. A ray hits the active colliders of the loaded scenes by their world bounds; a mesh
+// collider by the front faces of its mesh's triangles, telling the texture coordinate there.
 // 2D collider distance is plain geometry and really computed.
 using System;
 using System.Collections.Generic;
@@ -38,7 +39,9 @@ namespace UnityEngine {
 		}
 
 		// No physics world: a ray against a single collider is tested against its bounds.
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Cast(ray, out hitInfo, maxDistance); }
+
+		internal virtual bool Cast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default(RaycastHit);
 			float distance;
 			if (!enabled || !bounds.IntersectRay(ray, out distance) || distance > maxDistance) return false;
@@ -69,6 +72,40 @@ namespace UnityEngine {
 			return sharedMesh == null ? base.WorldBounds() : TransformBounds(transform, sharedMesh.bounds);
 		}
 		internal override Bounds LocalBounds() { return sharedMesh == null ? base.LocalBounds() : sharedMesh.bounds; }
+
+		// The nearest front face the ray meets (Moller-Trumbore in the mesh's space), its point, normal and uv there.
+		internal override bool Cast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
+			hitInfo = default(RaycastHit);
+			if (!enabled || sharedMesh == null || !bounds.IntersectRay(ray)) return false;
+			Vector3 origin = transform.InverseTransformPoint(ray.origin);
+			Vector3 dir = (transform.InverseTransformPoint(ray.origin + ray.direction) - origin).normalized;
+			Vector3[] v = sharedMesh.vertices;
+			Vector2[] uv = sharedMesh.uv;
+			int[] t = sharedMesh.triangles;
+			bool found = false;
+			for (int i = 0; i + 2 < t.Length; i += 3) {
+				Vector3 e1 = v[t[i + 1]] - v[t[i]], e2 = v[t[i + 2]] - v[t[i]];
+				Vector3 p = Vector3.Cross(dir, e2);
+				float det = Vector3.Dot(e1, p);
+				if (det < 1e-6f) continue;
+				Vector3 s = origin - v[t[i]];
+				float a = Vector3.Dot(s, p) / det;
+				if (a < 0f || a > 1f) continue;
+				Vector3 q = Vector3.Cross(s, e1);
+				float b = Vector3.Dot(dir, q) / det;
+				if (b < 0f || a + b > 1f) continue;
+				float along = Vector3.Dot(e2, q) / det;
+				if (along <= 0f) continue;
+				Vector3 point = transform.TransformPoint(origin + dir * along);
+				float distance = Vector3.Distance(ray.origin, point);
+				if (distance > maxDistance || (found && distance >= hitInfo.distance)) continue;
+				Vector3 normal = transform.TransformDirection(Vector3.Cross(e1, e2)).normalized;
+				Vector2 coord = uv.Length == v.Length ? uv[t[i]] * (1f - a - b) + uv[t[i + 1]] * a + uv[t[i + 2]] * b : Vector2.zero;
+				hitInfo = new RaycastHit(this, point, normal, distance, coord);
+				found = true;
+			}
+			return found;
+		}
 	}
 
 	public sealed class Rigidbody : Component {
@@ -113,12 +150,12 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		readonly Collider m_Collider;
 
-		internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance) {
+		internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance, Vector2 textureCoord = default(Vector2)) {
 			m_Collider = collider;
 			this.point = point;
 			this.normal = normal;
 			this.distance = distance;
-			textureCoord = Vector2.zero;
+			this.textureCoord = textureCoord;
 		}
 
 		public Collider collider { get { return m_Collider; } }
@@ -163,7 +200,7 @@ namespace UnityEngine {
 				if (!c.enabled || (layerMask & (1 << go.layer)) == 0 || !c.Near(ray, maxDistance)) continue;
 				if (!go.activeInHierarchy || go.transform.root.gameObject.m_Scene == null) continue;
 				RaycastHit hit;
-				if (c.Raycast(ray, out hit, maxDistance)) hits.Add(hit);
+				if (c.Cast(ray, out hit, maxDistance)) hits.Add(hit);
 			}
 			return hits;
 		}
