@@ -49,7 +49,7 @@ namespace QuateRel.AssetEditing
         /// <summary>
         /// The list is refreshed only when the set of changes differs from the one shown.
         /// </summary>
-        private void InvalidateChanges()
+        public void InvalidateChanges()
         {
             _scratch.Clear();
             LazyManager<AssetPaintToolManager>.Current.GetChanges(_scratch);

@@ -18,6 +18,11 @@ namespace QuateRel.AssetEditing
         public void SetAvailableHeightAbovePaletteEditorWindow(int availableHeight)
         {
             _changeListTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 10f, availableHeight);
+            // A hidden list view runs no updates of its own, so its changes are looked up from here.
+            if (!_changeListTransform.gameObject.activeSelf)
+            {
+                _changeListView.InvalidateChanges();
+            }
             // Hides the change list while it is empty.
             _changeListTransform.SetActiveFast(_changeListView.HasItems);
         }
