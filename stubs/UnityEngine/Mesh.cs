@@ -49,6 +49,14 @@ namespace UnityEngine {
 			}
 		}
 
+		// The data itself, for the ray queries of MeshCollider (read only there).
+		internal Vector3[] VerticesData { get { return m_Vertices; } }
+		internal Vector2[] UVData { get { return m_UVs[0]; } }
+		internal IEnumerable<int[]> TriangleSubMeshes() {
+			for (int i = 0; i < m_SubMeshes.Count; i++)
+				if (m_Topologies[i] == MeshTopology.Triangles) yield return m_SubMeshes[i];
+		}
+
 		// All submeshes' indices together.
 		public int[] triangles {
 			get {

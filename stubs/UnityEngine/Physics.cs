@@ -73,21 +73,22 @@ namespace UnityEngine {
 		}
 		internal override Bounds LocalBounds() { return sharedMesh == null ? base.LocalBounds() : sharedMesh.bounds; }
 
-		// The nearest front face the ray meets (Moller-Trumbore in the mesh's space), its point, normal and uv there.
+		// The nearest face the ray meets (Moller-Trumbore in the mesh's space), its point, normal and uv there: a front
+		// face, or either side of one when convex (the ray meets the hull from outside).
 		internal override bool Cast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = default(RaycastHit);
 			if (!enabled || sharedMesh == null || !bounds.IntersectRay(ray)) return false;
 			Vector3 origin = transform.InverseTransformPoint(ray.origin);
 			Vector3 dir = (transform.InverseTransformPoint(ray.origin + ray.direction) - origin).normalized;
-			Vector3[] v = sharedMesh.vertices;
-			Vector2[] uv = sharedMesh.uv;
-			int[] t = sharedMesh.triangles;
+			Vector3[] v = sharedMesh.VerticesData;
+			Vector2[] uv = sharedMesh.UVData;
 			bool found = false;
+			foreach (int[] t in sharedMesh.TriangleSubMeshes())
 			for (int i = 0; i + 2 < t.Length; i += 3) {
 				Vector3 e1 = v[t[i + 1]] - v[t[i]], e2 = v[t[i + 2]] - v[t[i]];
 				Vector3 p = Vector3.Cross(dir, e2);
 				float det = Vector3.Dot(e1, p);
-				if (det < 1e-6f) continue;
+				if (convex ? Mathf.Abs(det) < 1e-6f : det < 1e-6f) continue;
 				Vector3 s = origin - v[t[i]];
 				float a = Vector3.Dot(s, p) / det;
 				if (a < 0f || a > 1f) continue;
