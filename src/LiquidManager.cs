@@ -93,18 +93,49 @@ namespace QuateRel
             Spawn(xyz + Xyz.Up, MaxCount);
         }
 
+        /// <summary>
+        /// Puts a liquid voxel at xyz, the cell just above its column's top, and adds it to the
+        /// flood list, which holds at most count cells. Cells above MaxHeight or holding a
+        /// building take no liquid. Liquid lying on liquid takes the deep colour.
+        /// </summary>
         private bool Spawn(Xyz xyz, int count)
         {
-            return false;
+            var world = Manager<WorldManager>.Current;
+            if (_list.Count >= count || xyz.Y > WorldManager.MaxHeight || world.GetBuildings(xyz) != null)
+                return false;
+
+            var color = world.GetVoxel(xyz - Xyz.Up).IsLiquid ? _deepColor : _color;
+            world.PutVoxel(xyz, new Voxel { Color = color, IsLiquid = true });
+            if (_hashSet.Add(xyz))
+                _list.Add(xyz);
+            return true;
         }
 
+        /// <summary>
+        /// Liquid at xyz spills into the first of its eight neighbours whose top lies below it,
+        /// one cell onto that top, so a basin fills up to xyz's level one cell per call. False
+        /// when xyz holds no liquid any more or nothing around it is lower.
+        /// </summary>
         public bool Flood(Xyz xyz)
         {
+            var world = Manager<WorldManager>.Current;
+            if (!world.GetVoxel(xyz).IsLiquid)
+                return false;
+
+            foreach (var offset in _offsets)
+            {
+                var surface = world.GetSurface((Xz)xyz + offset);
+                if (surface.Y < xyz.Y && Spawn(surface + Xyz.Up, MaxCount))
+                    return true;
+            }
+
             return false;
         }
 
         public void AddEmitter(Xyz xyz)
         {
+            if (_emitterHashSet.Add(xyz))
+                _emitterList.Add(xyz);
         }
     }
 }

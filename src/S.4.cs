@@ -51,6 +51,8 @@ namespace QuateRel
 
 		public static DisplayString ToolbarTerraformingTrees => LazyManager<LocaleManager>.Current.Locale.GetString("base/toolbar_terraforming_trees");
 
+		public static DisplayString ToolbarTerraformingWater => LazyManager<LocaleManager>.Current.Locale.GetString("base/toolbar_terraforming_water");
+
 		public static DisplayString Total => LazyManager<LocaleManager>.Current.Locale.GetString("base/total");
 
 		public static DisplayString Town => LazyManager<LocaleManager>.Current.Locale.GetString("base/town");

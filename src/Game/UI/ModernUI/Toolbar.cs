@@ -145,6 +145,9 @@ namespace QuateRel.Game.UI.ModernUI
 				terraformingButtons.Add(new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Dynamite2), (string) S.ToolbarTerraformingTnt, new ToolToolbarAction(() => new TNTTool())) {
 					VisibilityPredicate = () => (bool) Manager<Settings>.Current.Cheats
 				});
+				terraformingButtons.Add(new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Glass), (string) S.ToolbarTerraformingWater, new ToolToolbarAction(() => new LiquidTool())) {
+					VisibilityPredicate = () => (bool) Manager<Settings>.Current.Cheats
+				});
 			}
 			Add(QuateRel.UI.FontIcon.FaSolid("\uF1BB"), S.ToolbarTerraforming, new ShowSubToolbarAction(terraformingButtons.ToArray()));
 			{
