@@ -17,7 +17,7 @@ namespace QuateRel.Tests.Game
 	public class TerraformingTests
 	{
 		[Fact]
-		public void RaiseAndLowerChangeTheGroundAndChargeTheCompanyAndTheBulldozerRemovesAStatue()
+		public void RaiseAndLowerChangeTheGroundAndChargeTheCompanyAndTheBulldozerRemovesAStatueAndWaterFillsAPit()
 		{
 			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
 			WorldSettings settings = WorldSettings.PreFilled();
@@ -56,6 +56,17 @@ namespace QuateRel.Tests.Game
 			Drag(middle, middle);
 			Assert.Empty(LazyManager<BuildingManager>.Current.GetAll().OfType<Decoration>());
 			Assert.Equal(before - refund, Company.Current.Money, 3);
+
+			// The square lowered into a pit and water poured on its middle: the pit fills up to the middle's former ground, no higher.
+			int[] ground = Square(at).Select(x => world.GetHeight(x)).ToArray();
+			int rim = world.GetHeight(at - Xz.One);
+			UIManager.Current.SetTool(new FlattenTool(-1));
+			Drag(Ground(at), Ground(at + new Xz(2, 2)));
+			UIManager.Current.SetTool(new LiquidTool());
+			Drag(Ground(at + Xz.One), Ground(at + Xz.One));
+			Engine.RunFrames(() => Square(at).All(x => world.GetSurfaceVoxel(x, out _).IsLiquid), 100);
+			Assert.All(Square(at), x => Assert.Equal(ground[4], world.GetHeight(x)));
+			Assert.Equal(rim, world.GetHeight(at - Xz.One));
 		}
 
 		private static Xz[] Square(Xz at)
