@@ -157,6 +157,9 @@ namespace QuateRel.Player
 					RunFrames(int.Parse(argument));
 					break;
 				case "click":
+					// "TEXT >": the last element taking clicks around the label (an up/down item's more button)
+					bool last = argument.EndsWith(" >", StringComparison.Ordinal);
+					argument = last ? argument.Substring(0, argument.Length - 2).TrimEnd() : argument;
 					// exact first, else ignoring case: the game shows some labels upper-case
 					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
 						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
@@ -164,7 +167,7 @@ namespace QuateRel.Player
 						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
 					// else an icon-only element by the tooltip a user reads on hovering it
 					TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
-					GameObject target = label != null ? ClickTarget(label.transform) : tooltip != null ? ClickTarget(tooltip.transform) : null;
+					GameObject target = label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : null;
 					if (target == null || !HeadlessPointer.Click(target))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
@@ -227,6 +230,9 @@ namespace QuateRel.Player
 					Console.WriteLine(FormattableString.Invariant($"camera: {CameraController.Current?.View?.GetType().Name ?? "no view"} at ({p.x:F1}, {p.y:F1}, {p.z:F1}), rotation ({r.x:F1}, {r.y:F1}, {r.z:F1}), ") +
 						(main.orthographic ? FormattableString.Invariant($"orthographic size {main.orthographicSize:F1}") : FormattableString.Invariant($"field of view {main.fieldOfView:F1}")));
 					break;
+				case "objects":
+					Console.Write(Objects(argument));
+					break;
 				case "quit":
 					Application.Quit();
 					break;
@@ -288,6 +294,58 @@ namespace QuateRel.Player
 			}
 		}
 
+		/// <summary>
+		/// The active objects whose name begins with prefix, as nothing is drawn: where each is (not for a UI element),
+		/// its children, and what it shows: a line's points, a renderer's colour (and its children's), an image's texture.
+		/// </summary>
+		private static string Objects(string prefix)
+		{
+			var builder = new StringBuilder();
+			foreach (Transform t in Roots().SelectMany(x => x.GetComponentsInChildren<Transform>()).Where(x => x.name.StartsWith(prefix, StringComparison.Ordinal)))
+			{
+				string line = t.name + (t is RectTransform ? "" : " at " + Format(t.position)) + ", " + t.childCount + " children";
+				LineRenderer wire = t.GetComponent<LineRenderer>();
+				if (wire != null)
+				{
+					line += wire.positionCount == 0 ? ", no line" : ", line of " + wire.positionCount + " points from " + Format(wire.GetPosition(0)) + " to " + Format(wire.GetPosition(wire.positionCount - 1));
+				}
+				string colour = ColourOf(t);
+				if (colour != null)
+				{
+					line += ", colour " + colour;
+				}
+				string[] colours = Enumerable.Range(0, t.childCount).Select(i => ColourOf(t.GetChild(i))).Where(x => x != null).ToArray();
+				if (colours.Length > 0)
+				{
+					line += ", children's colours " + string.Join(" ", colours.Take(6)) + (colours.Length > 6 ? " …" : "");
+				}
+				RawImage image = t.GetComponent<RawImage>();
+				if (image != null && image.texture != null)
+				{
+					line += ", texture " + image.texture.name;
+				}
+				builder.AppendLine(line);
+			}
+			return builder.ToString();
+		}
+
+		/// <summary>The colour of an active object's renderer (its material's), as hex RGB; null when it has none.</summary>
+		private static string ColourOf(Transform t)
+		{
+			Renderer renderer = t.gameObject.activeInHierarchy ? t.GetComponent<Renderer>() : null;
+			if (renderer == null || renderer.sharedMaterial == null)
+			{
+				return null;
+			}
+			Color c = renderer.sharedMaterial.color;
+			return string.Concat(new[] { c.r, c.g, c.b }.Select(x => Mathf.RoundToInt(Mathf.Clamp01(x) * 255f).ToString("x2")));
+		}
+
+		private static string Format(Vector3 v)
+		{
+			return FormattableString.Invariant($"({v.x:F2}, {v.y:F2}, {v.z:F2})");
+		}
+
 		/// <summary>What a tooltip reads, without rich-text tags: its title, else its text (null when neither).</summary>
 		private static string TooltipText(TooltipTarget tooltip)
 		{
@@ -316,13 +374,14 @@ namespace QuateRel.Player
 
 		/// <summary>
 		/// The element a label names: from the label upwards, the first object that itself or a child
-		/// of it takes clicks (a label may sit beside its button, not in it).
+		/// of it takes clicks (a label may sit beside its button, not in it); with last, the last such one.
 		/// </summary>
-		private static GameObject ClickTarget(Transform label)
+		private static GameObject ClickTarget(Transform label, bool last = false)
 		{
 			for (Transform t = label; t != null; t = t.parent)
 			{
-				MonoBehaviour handler = t.GetComponentsInChildren<MonoBehaviour>().FirstOrDefault(x => x is IPointerClickHandler && x.isActiveAndEnabled);
+				IEnumerable<MonoBehaviour> handlers = t.GetComponentsInChildren<MonoBehaviour>().Where(x => x is IPointerClickHandler && x.isActiveAndEnabled);
+				MonoBehaviour handler = last ? handlers.LastOrDefault() : handlers.FirstOrDefault();
 				if (handler != null)
 				{
 					return handler.gameObject;
