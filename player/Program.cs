@@ -300,7 +300,7 @@ namespace QuateRel.Player
 		/// </summary>
 		private static string Objects(string prefix)
 		{
-			var builder = new StringBuilder();
+			var lines = new List<string>();
 			foreach (Transform t in Roots().SelectMany(x => x.GetComponentsInChildren<Transform>()).Where(x => x.name.StartsWith(prefix, StringComparison.Ordinal)))
 			{
 				string line = t.name + (t is RectTransform ? "" : " at " + Format(t.position)) + ", " + t.childCount + " children";
@@ -324,7 +324,16 @@ namespace QuateRel.Player
 				{
 					line += ", texture " + image.texture.name;
 				}
-				builder.AppendLine(line);
+				lines.Add(line);
+			}
+			// alike objects one after another are told once, with their count
+			var builder = new StringBuilder();
+			for (int i = 0, n; i < lines.Count; i += n)
+			{
+				for (n = 1; i + n < lines.Count && lines[i + n] == lines[i]; n++)
+				{
+				}
+				builder.AppendLine(lines[i] + (n > 1 ? " (" + n + " of them)" : ""));
 			}
 			return builder.ToString();
 		}
