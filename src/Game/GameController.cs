@@ -133,11 +133,6 @@ namespace QuateRel.Game
             {
                 RegionDetailsWindow.ShowWelcome(home);
             }
-            // In the holiday season the intro window tells of the decorations; closing it opens the holiday tool.
-            if (Manager<XmasManager>.Current.ItsTime)
-            {
-                UIManager.Current.CreateFrame<Xmas.UI.XmasIntroWindow>(Anchoring.Center).Show();
-            }
         }
 
         public bool LastSaveWasLongTimeAgo()

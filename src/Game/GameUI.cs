@@ -344,6 +344,11 @@ namespace QuateRel.Game
 		{
 			Setting<bool> xmas = Manager<Settings>.Current.Xmas;
 			xmas.Value = !xmas.Value;
+			// Switched on, the holiday intro tells of the decorations; closing it opens the holiday tool.
+			if (xmas.Value)
+			{
+				UIManager.Current.CreateFrame<Xmas.UI.XmasIntroWindow>(Anchoring.Center).Show();
+			}
 		}
 
 		private void OnVehicleCursorEnter(Vehicle vehicle)
