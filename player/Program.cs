@@ -233,6 +233,33 @@ namespace QuateRel.Player
 				case "objects":
 					Console.Write(Objects(argument));
 					break;
+				case "subscribe":
+					// the Workshop item page's Subscribe button, which the local Steam client stands in for
+					if (!ulong.TryParse(argument, out ulong item))
+					{
+						Console.WriteLine("subscribe: use 'subscribe ID' (a Workshop item's id)");
+						break;
+					}
+					Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(item));
+					break;
+				case "testmods":
+					// the mod check a developer starts from the main menu: every subscribed pack, or those with a DLL
+					try
+					{
+						if (argument == "scripts")
+						{
+							QuateRel.Tests.TestMods.TestScriptMods();
+						}
+						else
+						{
+							QuateRel.Tests.TestMods.TestAllMods();
+						}
+					}
+					catch (InvalidOperationException ex)
+					{
+						Console.WriteLine("testmods: " + ex.Message);
+					}
+					break;
 				case "quit":
 					Application.Quit();
 					break;
