@@ -73,10 +73,17 @@ namespace QuateRel.Buildings
             return deposit != null && LazyManager<StorageManager>.Current.TryGetStorage(AssetId, deposit.Item, out _);
         }
 
-        protected internal override void OnRestored()
+        /// <summary>
+        /// The save holds the buildings before the deposits, so a restored mine finds its deposit
+        /// by id only once the whole save is read.
+        /// </summary>
+        protected override void Start()
         {
-            base.OnRestored();
-            _deposit = _depositId != 0 ? Manager<DepositManager>.Current.FindById(_depositId) : null;
+            base.Start();
+            if (_depositId != 0)
+            {
+                _deposit = Manager<DepositManager>.Current.FindById(_depositId);
+            }
         }
 
         protected internal override void Read(StateBinaryReader reader)
