@@ -67,6 +67,29 @@ namespace QuateRel.Tests.Production
 			Assert.Equal(coal, buffer.Item);
 		}
 
+		[Fact]
+		public void ASavedMineLoadsOnItsDeposit()
+		{
+			StartNewGame();
+			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
+			var mine = Build<Mine>("base/coal.mine", deposit.Position.X, deposit.Position.Z, BuildingRotation.Rotate0);
+			ExtendedSaveMetadata save = SaveManager.Save("Mine on a deposit");
+			try
+			{
+				// The save holds the buildings before the deposits.
+				SceneController game = SceneController.Current;
+				LoadGameHelper.TryLoad(save);
+				Engine.RunFrames(() => SceneController.Current != game && SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+				HeadlessHost.RunFrame(1f / 60f);
+				Mine loaded = LazyManager<BuildingManager>.Current.GetAll<Mine>().Single();
+				Assert.Equal(deposit.Id, loaded.Deposit.Id);
+			}
+			finally
+			{
+				System.IO.File.Delete(System.IO.Path.Combine(SaveManager.SavesDirectory, save.Filename));
+			}
+		}
+
 		private static void StartNewGame()
 		{
 			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
