@@ -7,7 +7,8 @@ namespace QuateRel.Game.UI
 {
     /// <summary>
     /// One row per unit of the vehicle in the details tab. The rows are rebuilt when the vehicle's
-    /// units change, and the old rows are told so they drop their handlers.
+    /// units change, and the old rows are told so they drop their handlers; so are the rows of a
+    /// closed window (they may never have been active, so their own OnDestroy doesn't run).
     /// </summary>
     public class VehicleWindowDetailsTabBody : MonoBehaviour
     {
@@ -26,6 +27,14 @@ namespace QuateRel.Game.UI
             if (_vehicle != null && _unitsHash != _vehicle.Consist.Hash.Units)
             {
                 FillItems();
+            }
+        }
+
+        protected void OnDestroy()
+        {
+            foreach (var item in _items)
+            {
+                item.OnRemove();
             }
         }
 

@@ -9,9 +9,8 @@ using QuateRel.Game.UI.VehicleWear;
 namespace QuateRel.Game.UI {
 	/// <summary>
 	/// One row of the details tab for a single vehicle unit. It shows a thumbnail, the cargo
-	/// button, the sub-items and the wear indicator. OnDeselect, OnRemove and OnDestroy (the
-	/// window closed with another tab selected) detach the StorageChanged handler that Initialize
-	/// attaches.
+	/// button, the sub-items and the wear indicator. OnDeselect and OnRemove detach the
+	/// StorageChanged handler that Initialize attaches.
 	/// </summary>
 	public class VehicleWindowDetailsTabBodyItem : MonoBehaviour, IWindowTabDeselectHandler {
 		private Button _cargoButton;
@@ -63,7 +62,6 @@ namespace QuateRel.Game.UI {
 		}
 
 		protected void OnDestroy() {
-			_vehicleUnit.StorageChanged -= OnStorageChanged;
 			if (_picker != null) {
 				_picker.Close();
 				_picker = null;
