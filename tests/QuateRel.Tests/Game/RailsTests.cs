@@ -20,7 +20,7 @@ namespace QuateRel.Tests.Game
 	public class RailsTests
 	{
 		[Fact]
-		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidAndASecondOneHoldsAtTheRedSignal()
+		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidASecondOneHoldsAtTheRedSignalAndAnElectricOneRunsOnceElectrified()
 		{
 			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 21 79.
 			NewGame("tutorial");
@@ -38,15 +38,17 @@ namespace QuateRel.Tests.Game
 			Lay(rail, 30.2f, 29.2f, 30.1f, 29.4f, 24.3f, 33.1f);
 			Assert.All(LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>().Where(x => x.Parent == null), x => Assert.True(x.Joints.All(j => j.IsConnected)));
 
-			// Three signals split it into blocks: before the shop's station, on the east side, on the south side.
+			// Five signals split it into blocks: before the shop's station, two on the east side, two on the south side.
 			RailSignal signal = Manager<AssetLibrary>.Current.GetAll<RailSignal>().First(x => x.GetType() == typeof(BlockRailSignal));
 			UIManager.Current.SetTool(new RailSignalBuilderTool(signal));
 			Click(Corner(17.72f, 60.5f));
+			Click(Corner(42.28f, 62.5f));
 			Click(Corner(42.28f, 50.5f));
 			Click(Corner(36.5f, 33.72f));
+			Click(Corner(23.5f, 33.72f));
 			UIManager.Current.SetTool(null);
 			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(16, 3, 60));
-			Assert.Equal(3, Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Length);
+			Assert.Equal(5, Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Length);
 
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RailStation>().OrderBy(x => x.Position.Z).ToList();
 			RailDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RailDepot>().Single();
@@ -66,6 +68,23 @@ namespace QuateRel.Tests.Game
 			Assert.Contains(second.Units, x => x.Storage?.Count > 0);
 			first.IsEnabled = true;
 			Engine.RunFrames(() => second.VehicleStation == stations[1], 60 * 60);
+
+			// An electric locomotive has no power on bare track; once the rails are electrified (as the
+			// electrification tool sets them), it sets off.
+			Vehicle third = Buy(depot, stations[0], stations[1], "base/electric.trainrecipe");
+			for (int i = 0; i < 600; i++)
+			{
+				HeadlessHost.RunFrame(1f / 60f);
+			}
+			Assert.False(third.IsPowered);
+			Assert.Equal(0f, third.Velocity);
+			foreach (Rail electrified in LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>())
+			{
+				electrified.ElectrificationMode = RailElectrificationMode.Right;
+			}
+			HeadlessHost.RunFrame(1f / 60f);
+			Assert.True(third.IsPowered);
+			Engine.RunFrames(() => third.Velocity > 0f, 60 * 60);
 		}
 
 		private static void NewGame(string seed)
@@ -83,11 +102,11 @@ namespace QuateRel.Tests.Game
 			}
 		}
 
-		/// <summary>As the depot's buy window and the schedule tab do: a steam locomotive and a coal wagon, loading at one station and unloading at the other.</summary>
-		private static Vehicle Buy(RailDepot depot, VehicleStation from, VehicleStation to)
+		/// <summary>As the depot's buy window and the schedule tab do: a locomotive and a coal wagon, loading at one station and unloading at the other.</summary>
+		private static Vehicle Buy(RailDepot depot, VehicleStation from, VehicleStation to, string locomotive = "base/steam.trainrecipe")
 		{
 			Vehicle train = depot.CreateVehicle();
-			foreach (string uri in new[] { "base/steam.trainrecipe", "base/coal_wagon.trainrecipe" })
+			foreach (string uri in new[] { locomotive, "base/coal_wagon.trainrecipe" })
 			{
 				VehicleRecipe recipe = Manager<AssetLibrary>.Current.Get<TrainRecipe>(uri);
 				VehicleRecipeInstance instance = train.Consist.Add(recipe, "default", null);
