@@ -132,9 +132,6 @@ namespace QuateRel.Game.UI.ModernUI
 				new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.ToolbarConveyorClear), (string) S.ToolbarIndustryClearConveyors, new ToolToolbarAction(() => new ConveyorCleanerTool()), manufacturingResearch),
 				new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.ToolbarConveyorDevice), (string) S.ToolbarConveyorsDevices, new WindowToolbarAction(() => ConveyorDeviceBuilderWindow.Create()), manufacturingResearch))
 				);
-			Add(QuateRel.UI.FontIcon.Ketizoloto(I.ToolbarElectricity), S.ToolbarElectricity, new ShowSubToolbarAction(
-				new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Electric), (string) S.ToolbarElectricityPoles, new ToolToolbarAction(() => new WiringTool())))
-				);
 			var terraformingButtons = new List<SubToolbarButton>();
 			{
 				terraformingButtons.Add(new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Terra1), (string) S.ToolbarTerraformingLower, new ToolToolbarAction(() => new FlattenTool(-1))));
@@ -153,6 +150,10 @@ namespace QuateRel.Game.UI.ModernUI
 				});
 			}
 			Add(QuateRel.UI.FontIcon.FaSolid("\uF1BB"), S.ToolbarTerraforming, new ShowSubToolbarAction(terraformingButtons.ToArray()));
+			// After Terraforming, which XmasIntroWindow selects as index 4.
+			Add(QuateRel.UI.FontIcon.Ketizoloto(I.ToolbarElectricity), S.ToolbarElectricity, new ShowSubToolbarAction(
+				new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Electric), (string) S.ToolbarElectricityPoles, new ToolToolbarAction(() => new WiringTool())))
+				);
 			{
 				_otherToolbarAction = new ShowSubToolbarAction();
 				_otherToolbarItem = Add(QuateRel.UI.FontIcon.FaSolid("\uF142"), S.ToolbarOther, _otherToolbarAction);
