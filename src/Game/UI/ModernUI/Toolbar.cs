@@ -150,6 +150,10 @@ namespace QuateRel.Game.UI.ModernUI
 				});
 			}
 			Add(QuateRel.UI.FontIcon.FaSolid("\uF1BB"), S.ToolbarTerraforming, new ShowSubToolbarAction(terraformingButtons.ToArray()));
+			// After Terraforming, which XmasIntroWindow selects as index 4.
+			Add(QuateRel.UI.FontIcon.Ketizoloto(I.ToolbarElectricity), S.ToolbarElectricity, new ShowSubToolbarAction(
+				new SubToolbarButton(QuateRel.UI.FontIcon.Ketizoloto(I.Electric), (string) S.ToolbarElectricityPoles, new ToolToolbarAction(() => new WiringTool())))
+				);
 			{
 				_otherToolbarAction = new ShowSubToolbarAction();
 				_otherToolbarItem = Add(QuateRel.UI.FontIcon.FaSolid("\uF142"), S.ToolbarOther, _otherToolbarAction);
