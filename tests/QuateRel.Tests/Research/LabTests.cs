@@ -42,7 +42,7 @@ namespace QuateRel.Tests.Research
 			var lab = StartWithLabBesideCoalMine();
 			lab.Research = Manufacturing;
 			Engine.RunFrames(() => LazyManager<ResearchManager>.Current.GetCompletedDays(Manufacturing) == 1 && lab.State == LabState.Researching, 2 * 60 * 60);
-			// The last day is paid and fed; the mine goes before the save (a saved mine doesn't load yet).
+			// The last day is paid and fed; the mine goes before the save.
 			LazyManager<BuildingManager>.Current.GetAll().ToList().OfType<Mine>().Single().Remove();
 
 			var game = (GameController)SceneController.Current;
