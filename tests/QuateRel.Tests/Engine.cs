@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using QuateRel.Game;
+using QuateRel.Game.UI;
+using QuateRel.SceneControl;
+using QuateRel.Serialization;
 using QuateRel.Player;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -51,6 +55,42 @@ namespace QuateRel.Tests
 				HeadlessHost.RunFrame(1f / 60f);
 			}
 			Assert.True(done(), "the game didn't get there within " + maxFrames + " frames");
+		}
+
+		/// <summary>A new game from the main menu on a world seed, as the New game window starts it, its loading screen faded out.</summary>
+		public static void NewGame(string seed)
+		{
+			LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			WorldSettings settings = WorldSettings.PreFilled();
+			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
+			settings.SeedString = seed;
+			GameSettingsWindow.ShowFor(settings, true);
+			SaveManager.StartNewGame("GameScene", settings);
+			RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			// The loading screen fades out over the world (0.3 s, then 1 s).
+			for (int i = 0; i < 120; i++)
+			{
+				HeadlessHost.RunFrame(1f / 60f);
+			}
+		}
+
+		/// <summary>The top of the ground at X Z, where the pointer finds it.</summary>
+		public static Vector3 Ground(float x, float z)
+		{
+			return new Vector3(x + 0.5f, Manager<WorldManager>.Current.GetHeight(new Xz((int)x, (int)z)) + 1, z + 0.5f);
+		}
+
+		/// <summary>The pointer put on a spot with the camera looking at another, then a click there.</summary>
+		public static void Click(Vector3 at, Vector3 look)
+		{
+			GameCameraView.Current.SetTarget(look, false);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, true);
+			HeadlessHost.RunFrame(1f / 60f);
+			HeadlessHost.SetMouseButton(0, false);
+			HeadlessHost.RunFrame(1f / 60f);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void AWornVanIsServicedAtTheGarageAndReplacedByATruck()
 		{
-			NewGame("tutorial");
+			Engine.NewGame("tutorial");
 			Region home = Manager<RegionManager>.Current.HomeRegion;
 			Xyz deposit = home.Deposits[0].Position;
 			int x0 = deposit.X - 1, z = deposit.Z, z1 = z + 24;
@@ -32,8 +32,8 @@ namespace QuateRel.Tests.Game
 			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
 			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
-			Click(Ground(x0 + 1, z + 8), Ground(x0 + 1, (z + z1) / 2));
-			Click(Ground(x0 + 1, z1 - 1), Ground(x0 + 1, (z + z1) / 2));
+			Engine.Click(Engine.Ground(x0 + 1, z + 8), Engine.Ground(x0 + 1, (z + z1) / 2));
+			Engine.Click(Engine.Ground(x0 + 1, z1 - 1), Engine.Ground(x0 + 1, (z + z1) / 2));
 			UIManager.Current.SetTool(null);
 			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
@@ -99,26 +99,6 @@ namespace QuateRel.Tests.Game
 			return vehicle;
 		}
 
-		private static void NewGame(string seed)
-		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = seed;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
-			for (int i = 0; i < 120; i++)
-			{
-				HeadlessHost.RunFrame(1f / 60f);
-			}
-		}
-
-		private static Vector3 Ground(float x, float z)
-		{
-			return new Vector3(x + 0.5f, Manager<WorldManager>.Current.GetHeight(new Xz((int)x, (int)z)) + 1, z + 0.5f);
-		}
-
 		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
 		{
 			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
@@ -126,20 +106,8 @@ namespace QuateRel.Tests.Game
 			UIManager.Current.SetTool(tool);
 			tool.Rotation = rotation;
 			Xyz size = recipe.Building.GetSize(rotation);
-			Vector3 at = Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
-			Click(at, at);
-		}
-
-		private static void Click(Vector3 at, Vector3 look)
-		{
-			GameCameraView.Current.SetTarget(look, false);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, true);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, false);
-			HeadlessHost.RunFrame(1f / 60f);
+			Vector3 at = Engine.Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
+			Engine.Click(at, at);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace QuateRel.Tests.Game
 		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidASecondOneHoldsAtTheRedSignalAndAnElectricOneRunsOnceElectrified()
 		{
 			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 21 79.
-			NewGame("tutorial");
+			Engine.NewGame("tutorial");
 			Xyz deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0].Position;
 			Build<MineRecipe>(deposit.X - 1, deposit.Z - 1, BuildingRotation.Rotate0);
 			Build<RailStationRecipe>(16, 39, BuildingRotation.Rotate0);
@@ -85,21 +85,6 @@ namespace QuateRel.Tests.Game
 			HeadlessHost.RunFrame(1f / 60f);
 			Assert.True(third.IsPowered);
 			Engine.RunFrames(() => third.Velocity > 0f, 60 * 60);
-		}
-
-		private static void NewGame(string seed)
-		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = seed;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
-			for (int i = 0; i < 120; i++)
-			{
-				HeadlessHost.RunFrame(1f / 60f);
-			}
 		}
 
 		/// <summary>As the depot's buy window and the schedule tab do: a locomotive and a coal wagon, loading at one station and unloading at the other.</summary>

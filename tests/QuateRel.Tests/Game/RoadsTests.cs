@@ -21,7 +21,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ATruckFromTheGarageCarriesCoalFromTheMineToTheShopAndTheCompanyIsPaid()
 		{
-			NewGame("tutorial");
+			Engine.NewGame("tutorial");
 			Region home = Manager<RegionManager>.Current.HomeRegion;
 			Xyz deposit = home.Deposits[0].Position;
 			Store shop = home.Cities.SelectMany(x => x.GetBuildings()).OfType<Store>()
@@ -34,8 +34,8 @@ namespace QuateRel.Tests.Game
 			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
 			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
-			Click(Ground(x0 + 1, z + 8), Ground(x0 + 1, (z + z1) / 2));
-			Click(Ground(x0 + 1, z1 - 1), Ground(x0 + 1, (z + z1) / 2));
+			Engine.Click(Engine.Ground(x0 + 1, z + 8), Engine.Ground(x0 + 1, (z + z1) / 2));
+			Engine.Click(Engine.Ground(x0 + 1, z1 - 1), Engine.Ground(x0 + 1, (z + z1) / 2));
 			UIManager.Current.SetTool(null);
 			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
@@ -79,7 +79,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ARoadDraggedOverWaterIsRefusedAndCostsNothing()
 		{
-			NewGame("ocean");
+			Engine.NewGame("ocean");
 			WorldManager world = Manager<WorldManager>.Current;
 			RegionManager regions = Manager<RegionManager>.Current;
 			// A lake cell of the home region, the ground around it unlocked for a road across.
@@ -89,33 +89,11 @@ namespace QuateRel.Tests.Game
 			double money = Company.Current.Money;
 
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
-			Click(Ground(lake.X + 7, lake.Z), Ground(lake.X, lake.Z));
-			Click(Ground(lake.X - 7, lake.Z), Ground(lake.X, lake.Z));
+			Engine.Click(Engine.Ground(lake.X + 7, lake.Z), Engine.Ground(lake.X, lake.Z));
+			Engine.Click(Engine.Ground(lake.X - 7, lake.Z), Engine.Ground(lake.X, lake.Z));
 
 			Assert.Empty(LazyManager<BuildingManager>.Current.GetAll(Company.Current).ToList().OfType<Road>());
 			Assert.Equal(money, Company.Current.Money);
-		}
-
-		private static void NewGame(string seed)
-		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = seed;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
-			// The loading screen fades out over the world (0.3 s, then 1 s).
-			for (int i = 0; i < 120; i++)
-			{
-				HeadlessHost.RunFrame(1f / 60f);
-			}
-		}
-
-		/// <summary>The top of the ground at X Z, where the pointer finds it.</summary>
-		private static Vector3 Ground(float x, float z)
-		{
-			return new Vector3(x + 0.5f, Manager<WorldManager>.Current.GetHeight(new Xz((int)x, (int)z)) + 1, z + 0.5f);
 		}
 
 		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
@@ -125,22 +103,9 @@ namespace QuateRel.Tests.Game
 			UIManager.Current.SetTool(tool);
 			tool.Rotation = rotation;
 			Xyz size = recipe.Building.GetSize(rotation);
-			Vector3 at = Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
-			Click(at, at);
+			Vector3 at = Engine.Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
+			Engine.Click(at, at);
 			Assert.Null(UIManager.Current.Tool);
-		}
-
-		/// <summary>The pointer put on a spot with the camera looking at another, then a click there.</summary>
-		private static void Click(Vector3 at, Vector3 look)
-		{
-			GameCameraView.Current.SetTarget(look, false);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, true);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, false);
-			HeadlessHost.RunFrame(1f / 60f);
 		}
 	}
 }
