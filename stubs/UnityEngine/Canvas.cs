@@ -53,6 +53,8 @@ namespace UnityEngine {
 		public static void ForceUpdateCanvases() { SendWillRenderCanvases(); }
 
 		// A root canvas in screen space covers the screen: its rectangle is the screen's size over the scale factor.
+		// Its world units are screen pixels, so a screen-space camera canvas's camera is put where it sees the canvas
+		// fill its view (Unity moves the canvas in front of the camera instead; the camera maps the same either way).
 		static void FitRootCanvasesToScreen() {
 			s_All.RemoveAll(w => !w.TryGetTarget(out Canvas c) || c.m_Destroyed);
 			foreach (WeakReference<Canvas> w in s_All.ToArray()) {
@@ -62,6 +64,15 @@ namespace UnityEngine {
 				if (rt == null) continue;
 				float scale = c.scaleFactor > 0f ? c.scaleFactor : 1f;
 				var size = new Vector2(Screen.width / scale, Screen.height / scale);
+				if (c.renderMode == RenderMode.ScreenSpaceCamera && c.worldCamera != null) {
+					Camera camera = c.worldCamera;
+					float distance = camera.orthographic ? 100f : Screen.height * 0.5f / (float)Math.Tan(camera.fieldOfView * Mathf.Deg2Rad * 0.5f);
+					if (camera.orthographic) {
+						camera.orthographicSize = Screen.height * 0.5f;
+					}
+					camera.transform.rotation = Quaternion.identity;
+					camera.transform.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, -distance);
+				}
 				if (rt.sizeDelta == size && rt.localScale == new Vector3(scale, scale, scale)) continue;
 				rt.anchorMin = Vector2.zero;
 				rt.anchorMax = Vector2.zero;

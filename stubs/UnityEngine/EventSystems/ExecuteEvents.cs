@@ -15,6 +15,12 @@ namespace UnityEngine.EventSystems {
 		internal static EventFunction<IPointerUpHandler> pointerUpHandler { get; } =
 			(handler, eventData) => handler.OnPointerUp((PointerEventData)eventData);
 
+		internal static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } =
+			(handler, eventData) => handler.OnPointerEnter((PointerEventData)eventData);
+
+		internal static EventFunction<IPointerExitHandler> pointerExitHandler { get; } =
+			(handler, eventData) => handler.OnPointerExit((PointerEventData)eventData);
+
 		/// <summary>
 		/// Calls the functor on every component of the target that implements T and is enabled on an
 		/// active object. Returns whether any did.

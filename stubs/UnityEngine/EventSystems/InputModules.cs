@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the input modules. Each frame the mouse's pointer data takes the UI under
-// Input.mousePosition, and a left press and release there go to the UI (Process); HeadlessPointer clicks directly.
+// Input.mousePosition (entering and leaving it as Unity does), and a left press and release there go to the UI
+// (Process); HeadlessPointer clicks directly.
 using System;
 using System.Collections.Generic;
 
@@ -38,6 +39,8 @@ namespace UnityEngine.EventSystems {
 		/// <summary>
 		/// The mouse (kMouseLeftId): the topmost UI raycast target under Input.mousePosition is what the pointer is
 		/// over; a left press sends pointer down there, its release pointer up and, over the same click handler, a click.
+		/// When that object changes, the objects left (from the old one up to the parent both share) get pointer exit
+		/// and those entered (from the new one up to that parent) pointer enter.
 		/// </summary>
 		internal override void Process() {
 			PointerEventData data = GetLastPointerEventData(kMouseLeftId);
@@ -48,7 +51,21 @@ namespace UnityEngine.EventSystems {
 			GameObject over = UI.GraphicRaycaster.RaycastTop(Input.mousePosition);
 			data.button = PointerEventData.InputButton.Left;
 			data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
-			data.pointerEnter = over;
+			if (data.pointerEnter != over) {
+				Transform common = null;
+				for (Transform t = over != null ? over.transform : null; t != null && common == null; t = t.parent) {
+					if (data.pointerEnter != null && data.pointerEnter.transform.IsChildOf(t)) {
+						common = t;
+					}
+				}
+				for (Transform t = data.pointerEnter != null ? data.pointerEnter.transform : null; t != null && t != common; t = t.parent) {
+					ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
+				}
+				data.pointerEnter = over;
+				for (Transform t = over != null ? over.transform : null; t != null && t != common; t = t.parent) {
+					ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
+				}
+			}
 			data.scrollDelta = Input.mouseScrollDelta;
 			if (Input.GetMouseButtonDown(0)) {
 				data.clickCount = 1;
