@@ -167,8 +167,10 @@ namespace QuateRel.Player
 						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
 					// else an icon-only element by the tooltip a user reads on hovering it
 					TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
-					GameObject target = label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : null;
-					if (target == null || !HeadlessPointer.Click(target))
+					// else an element with neither by its object's name in its view (a unit's checkbox group), which may take only the press
+					GameObject named = label == null && tooltip == null ? FindByName(argument) : null;
+					GameObject target = label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : named;
+					if (target == null || !HeadlessPointer.Click(target) && (named == null || ExecuteEvents.GetEventHandler<IPointerDownHandler>(named) == null))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
 					}
@@ -406,6 +408,13 @@ namespace QuateRel.Player
 				}
 			}
 			return null;
+		}
+
+		/// <summary>The first active UI element whose object is named name, as its view names it (a copy's "(Clone)" left off).</summary>
+		private static GameObject FindByName(string name)
+		{
+			return Roots().SelectMany(x => x.GetComponentsInChildren<RectTransform>())
+				.FirstOrDefault(x => x.gameObject.activeInHierarchy && (x.name == name || x.name == name + "(Clone)"))?.gameObject;
 		}
 
 		/// <summary>
