@@ -14,7 +14,7 @@ namespace UnityEngine.EventSystems {
 		/// Nothing is sent (and false returned) where Unity's pointer could not reach target: when there
 		/// is no enabled EventSystem, target is inactive, a CanvasGroup above it does not block raycasts,
 		/// its nearest Canvas has no enabled GraphicRaycaster, or an ICanvasRaycastFilter at or above it
-		/// rejects the screen point of its centre.
+		/// rejects the screen point of its centre. What the click destroyed is gone when it returns.
 		/// </summary>
 		public static bool Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left) {
 			EventSystem eventSystem = EventSystem.current;
@@ -37,6 +37,9 @@ namespace UnityEngine.EventSystems {
 			} finally {
 				data.pointerEnter = null;
 				module?.SetPointerData(pointerId, mouse);
+				// Unity clicks inside a frame, whose end destroys what the click removed; this click comes between
+				// frames, so that end comes here, before the next frame's updates look at the world under the mouse.
+				PlayerLoop.RunDestroys();
 			}
 		}
 
