@@ -6,10 +6,8 @@ using QuateRel.AssetLoading;
 using QuateRel.AssetLoading.Surrogates;
 using QuateRel.AssetManagement;
 using QuateRel.AssetManagement.UI;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
-using QuateRel.Serialization;
 using QuateRel.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -36,12 +34,7 @@ namespace QuateRel.Tests.AssetEditing
 				Click("crate");
 				Click("Generate palette");
 				// a click on the model's top face picks its part, then a colour is set on it and saved
-				HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(0.5f, 1f, 0.5f)));
-				HeadlessHost.RunFrame(1f / 60f);
-				HeadlessHost.SetMouseButton(0, true);
-				HeadlessHost.RunFrame(1f / 60f);
-				HeadlessHost.SetMouseButton(0, false);
-				HeadlessHost.RunFrame(1f / 60f);
+				Engine.Click(new Vector3(0.5f, 1f, 0.5f));
 				Object.FindObjectOfType<PaletteEditorWindow>().SetMaterial("#3366cc");
 				Click("save");
 
@@ -63,11 +56,7 @@ namespace QuateRel.Tests.AssetEditing
 				// the in-game paint tool, a developer switch, on a world that loaded the pack's model
 				MakePack(true);
 				DebugSettings.AssetPaintTool = true;
-				WorldSettings settings = WorldSettings.PreFilled();
-				settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-				GameSettingsWindow.ShowFor(settings, true);
-				SaveManager.StartNewGame("GameScene", settings);
-				Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+				Engine.NewGame();
 				UIManager.Current.SetTool(new AssetPaintTool());
 
 				// the top face's part (the fourth face's corner) takes a colour, and the change list shows the model
@@ -98,7 +87,7 @@ namespace QuateRel.Tests.AssetEditing
 		/// </summary>
 		private static void MakePack(bool withPalette)
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			Directory.CreateDirectory(PackDirectory);
 			File.WriteAllText(Path.Combine(PackDirectory, "mod.json"), "{ \"Title\": \"Test crate\" }");
 			File.WriteAllText(Path.Combine(PackDirectory, "crate.obj"), "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nv 0 0 1\nv 1 0 1\nv 1 1 1\nv 0 1 1\nvt 0.1 0.1\nvt 0.3 0.1\n" +
@@ -107,7 +96,7 @@ namespace QuateRel.Tests.AssetEditing
 			{
 				AssetHandler.SaveDataToPath(Path.Combine(PackDirectory, "crate.obj.meta"), new ObjMetaAssetSurrogate { Materials = Palette.Generate(4).Materials.ToArray() });
 			}
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 		}
 
 		/// <summary>Clicks the button a label reads, after the frames that show it.</summary>
@@ -116,10 +105,7 @@ namespace QuateRel.Tests.AssetEditing
 			Text text = null;
 			Engine.RunFrames(() => (text = Object.FindObjectsOfType<Text>().FirstOrDefault(x => x.isActiveAndEnabled && x.text == label)) != null, 60);
 			Assert.True(HeadlessPointer.Click(text.GetComponentInParent<Button>().gameObject));
-			for (int i = 0; i < 10; i++)
-			{
-				HeadlessHost.RunFrame(1f / 60f);
-			}
+			Engine.RunFrames(10);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json.Linq;
 using QuateRel.AssetLoading;
 using QuateRel.AssetLoading.Patching;
-using QuateRel.SceneControl;
 using Xunit;
 
 namespace QuateRel.Tests.AssetLoading {
@@ -10,7 +9,7 @@ namespace QuateRel.Tests.AssetLoading {
 	public class AssetPatchingManagerTests {
 		[Fact]
 		public void CommandsAttachToKnownTargetsAndMissingOnesNeedTheOptionalFlag() {
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			var manager = Manager<AssetPatchingManager>.Current;
 			var target = AssetInfo.GetId("base/usd.currency");
 			var before = manager.GetPatch(target)?.Commands.Count ?? 0;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QuateRel.AssetManagement;
-using QuateRel.SceneControl;
 using Steamworks;
 using Xunit;
 
@@ -14,7 +13,7 @@ namespace QuateRel.Tests.AssetManagement {
 		public void PublishedLocalPackComesBackAsSubscribedSteamPackWithItsFiles() {
 			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			// The main menu starts Steam only once per run; Init again reads the fresh Workshop folder.
 			SteamAPI.Init();
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using QuateRel.Cameras.Playback.UI;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
@@ -35,13 +34,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ABookmarkReturnsTheCameraAndAPlayedTimelinePassesThroughEachKeyframe()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = "mouse";
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame("mouse");
 			// the mouse off the screen's edge, which scrolls the camera
 			HeadlessHost.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f));
 			Engine.RunFrames(() => GameCameraView.Current.IsTargetReached(), 600);

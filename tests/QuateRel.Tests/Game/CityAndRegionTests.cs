@@ -1,8 +1,6 @@
 using System.Linq;
 using QuateRel.Cities;
-using QuateRel.Game;
 using QuateRel.Game.UI;
-using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.UI;
 using UnityEngine.EventSystems;
@@ -17,7 +15,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ACityWhoseDemandsAreDeliveredGrowsAndOneLeftUnservedStays()
 		{
-			StartNewGame();
+			Engine.NewGame("cities");
 			City[] cities = Manager<RegionManager>.Current.HomeRegion.Cities.ToArray();
 			City served = cities.First(x => x.Type == CityType.Industrial);
 			City unserved = cities.First(x => x != served);
@@ -55,7 +53,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void BuyingARegionWithTooLittleMoneyIsRefusedAndWithEnoughTakesItsPrice()
 		{
-			StartNewGame();
+			Engine.NewGame("cities");
 			Region region = Manager<RegionManager>.Current.Regions.ToArray().First(x => x.State == RegionState.Visible);
 			double price = region.Price;
 			Company.Current.AddMoney(price / 2 - Company.Current.Money, BudgetItem.Other, true);
@@ -63,8 +61,7 @@ namespace QuateRel.Tests.Game
 			Button unlock = UIManager.Current.FindWindow<RegionDetailsWindow>(x => x.Region == region).GetComponentInChildren<RegionDetailsWindowContent>().UnlockButton;
 			Engine.RunFrames(() => !unlock.interactable, 2);
 			HeadlessPointer.Click(unlock.gameObject);
-			int frames = 0;
-			Engine.RunFrames(() => frames++ >= 30);
+			Engine.RunFrames(30);
 
 			Assert.Equal(RegionState.Visible, region.State);
 			Assert.Equal(price / 2, Company.Current.Money);
@@ -76,17 +73,6 @@ namespace QuateRel.Tests.Game
 			Engine.RunFrames(() => region.State == RegionState.Unlocked, 120);
 
 			Assert.Equal(money - price, Company.Current.Money);
-		}
-
-		private static void StartNewGame()
-		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.SeedString = "cities";
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
 		}
 
 		private static void RunDay(TimeManager time)

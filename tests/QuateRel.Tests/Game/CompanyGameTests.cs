@@ -1,8 +1,6 @@
 using System.Linq;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.Notifications;
-using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.UI;
 using UnityEngine;
@@ -16,12 +14,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void LoanInterestIsChargedMonthlyAndFourMonthsInDebtEndInTheLosingWindow()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 
 			Company company = Company.Current;
 			company.Borrow(company.MaxLoanCount);

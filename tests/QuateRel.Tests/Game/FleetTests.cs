@@ -12,7 +12,6 @@ using QuateRel.Tracks;
 using QuateRel.Tracks.Roads;
 using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
-using UnityEngine;
 using Xunit;
 
 namespace QuateRel.Tests.Game
@@ -29,13 +28,13 @@ namespace QuateRel.Tests.Game
 			int x0 = deposit.X - 1, z = deposit.Z, z1 = z + 24;
 
 			// Two road stations joined by a road with a garage beside it, built with the builder tools.
-			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
-			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
+			Engine.Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
+			Engine.Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
 			Engine.Click(Engine.Ground(x0 + 1, z + 8), Engine.Ground(x0 + 1, (z + z1) / 2));
 			Engine.Click(Engine.Ground(x0 + 1, z1 - 1), Engine.Ground(x0 + 1, (z + z1) / 2));
 			UIManager.Current.SetTool(null);
-			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
+			Engine.Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
 
 			// A van bought at the garage that drives between the stations.
@@ -83,31 +82,7 @@ namespace QuateRel.Tests.Game
 		/// <summary>Bought as the garage's buy window does.</summary>
 		private static Vehicle Buy(RoadDepot depot, string name)
 		{
-			Vehicle vehicle = depot.CreateVehicle();
-			VehicleRecipe recipe = LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => (string)x.DisplayName == name);
-			VehicleRecipeInstance instance = vehicle.Consist.Add(recipe, "default", null);
-			foreach (VehicleRecipeSection section in recipe.Sections)
-			{
-				VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
-				foreach (VehicleRecipeSectionUnit unit in section.Units)
-				{
-					sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
-				}
-			}
-			vehicle.InvalidateUnitsCollection(true);
-			depot.AddVehicle(vehicle, false, false);
-			return vehicle;
-		}
-
-		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
-		{
-			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
-			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
-			UIManager.Current.SetTool(tool);
-			tool.Rotation = rotation;
-			Xyz size = recipe.Building.GetSize(rotation);
-			Vector3 at = Engine.Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
-			Engine.Click(at, at);
+			return Engine.Buy(depot, LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => (string)x.DisplayName == name));
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using QuateRel.Cities;
 using QuateRel.Game;
-using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using UnityEngine;
@@ -16,12 +15,7 @@ namespace QuateRel.Tests.Game
 		{
 			// From the main menu's New game window (its packs page picks the packs), on the smallest
 			// regions the settings offer, started as its start button does.
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 
 			Assert.NotEmpty(Manager<RegionManager>.Current.Regions);
 			Assert.NotEmpty(Manager<CityManager>.Current.Cities);

@@ -4,7 +4,6 @@ using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.Game.UI.Notifications;
 using QuateRel.Notifications;
-using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,12 +17,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ANotificationRaisedInARunningGameReachesTheLogAndPopsUpUnlessItsKindIsSwitchedOff()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 
 			var notifications = Manager<NotificationManager>.Current;
 			int before = notifications.GetAll().Count;
@@ -53,7 +47,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void TheConsoleHotkeyOpensTheConsoleListingTheLogsEntries()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			Debug.LogWarning("a warning for the console");
 			HeadlessHost.HoldKey(KeyCode.LeftControl);
 			HeadlessHost.HoldKey(KeyCode.BackQuote);

@@ -9,7 +9,6 @@ using QuateRel.Tools.Builder;
 using QuateRel.Tools.TrackBuilder;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Rails;
-using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
 using UnityEngine;
 using Xunit;
@@ -72,10 +71,7 @@ namespace QuateRel.Tests.Game
 			// An electric locomotive has no power on bare track; once the rails are electrified (as the
 			// electrification tool sets them), it sets off.
 			Vehicle third = Buy(depot, stations[0], stations[1], "base/electric.trainrecipe");
-			for (int i = 0; i < 600; i++)
-			{
-				HeadlessHost.RunFrame(1f / 60f);
-			}
+			Engine.RunFrames(600);
 			Assert.False(third.IsPowered);
 			Assert.Equal(0f, third.Velocity);
 			foreach (Rail electrified in LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>())
@@ -90,31 +86,8 @@ namespace QuateRel.Tests.Game
 		/// <summary>As the depot's buy window and the schedule tab do: a locomotive and a coal wagon, loading at one station and unloading at the other.</summary>
 		private static Vehicle Buy(RailDepot depot, VehicleStation from, VehicleStation to, string locomotive = "base/steam.trainrecipe")
 		{
-			Vehicle train = depot.CreateVehicle();
-			foreach (string uri in new[] { locomotive, "base/coal_wagon.trainrecipe" })
-			{
-				VehicleRecipe recipe = Manager<AssetLibrary>.Current.Get<TrainRecipe>(uri);
-				VehicleRecipeInstance instance = train.Consist.Add(recipe, "default", null);
-				foreach (VehicleRecipeSection section in recipe.Sections)
-				{
-					VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
-					foreach (VehicleRecipeSectionUnit unit in section.Units)
-					{
-						sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
-					}
-				}
-			}
-			train.InvalidateUnitsCollection(true);
-			depot.AddVehicle(train, false, false);
-			var load = new VehicleStationTask(train);
-			load.SetDestination(new VehicleStationDestination(from.Location, null), false);
-			load.AddSubTask(new LoadTask(load));
-			train.Schedule.AddTask(load, null);
-			var unload = new VehicleStationTask(train);
-			unload.SetDestination(new VehicleStationDestination(to.Location, null), false);
-			unload.AddSubTask(new UnloadTask(unload));
-			train.Schedule.AddTask(unload, null);
-			train.IsEnabled = true;
+			Vehicle train = Engine.Buy(depot, Manager<AssetLibrary>.Current.Get<TrainRecipe>(locomotive), Manager<AssetLibrary>.Current.Get<TrainRecipe>("base/coal_wagon.trainrecipe"));
+			Engine.LoadAndUnload(train, from, to);
 			return train;
 		}
 
@@ -152,12 +125,7 @@ namespace QuateRel.Tests.Game
 			GameCameraView.Current.SetTarget(Corner(29, 55), false);
 			HeadlessHost.SetMousePosition(Vector2.zero);
 			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, true);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, false);
-			HeadlessHost.RunFrame(1f / 60f);
+			Engine.Click(at);
 		}
 	}
 }

@@ -8,9 +8,7 @@ using QuateRel.Tools.Builder;
 using QuateRel.Tools.TrackBuilder;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Roads;
-using QuateRel.Tracks.Tasks;
 using QuateRel.UI;
-using UnityEngine;
 using Xunit;
 
 namespace QuateRel.Tests.Game
@@ -44,28 +42,8 @@ namespace QuateRel.Tests.Game
 
 			// Bought as the garage's buy window does, given the stops as the schedule tab adds them.
 			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
-			Vehicle truck = depot.CreateVehicle();
-			VehicleRecipe recipe = LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => !x.Hidden);
-			VehicleRecipeInstance instance = truck.Consist.Add(recipe, "default", null);
-			foreach (VehicleRecipeSection section in recipe.Sections)
-			{
-				VehicleRecipeSectionInstance sectionInstance = instance.Add(section);
-				foreach (VehicleRecipeSectionUnit unit in section.Units)
-				{
-					sectionInstance.Add(unit.Unit, VehicleUnit.CloneOptions.Storage);
-				}
-			}
-			truck.InvalidateUnitsCollection(true);
-			depot.AddVehicle(truck, false, false);
-			var load = new VehicleStationTask(truck);
-			load.SetDestination(new VehicleStationDestination(stations[0].Location, null), false);
-			load.AddSubTask(new LoadTask(load));
-			truck.Schedule.AddTask(load, null);
-			var unload = new VehicleStationTask(truck);
-			unload.SetDestination(new VehicleStationDestination(stations[1].Location, null), false);
-			unload.AddSubTask(new UnloadTask(unload));
-			truck.Schedule.AddTask(unload, null);
-			truck.IsEnabled = true;
+			Vehicle truck = Engine.Buy(depot, LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => !x.Hidden));
+			Engine.LoadAndUnload(truck, stations[0], stations[1]);
 
 			// It drives to the mine's station, loads, drives to the shop's and unloads; the shop pays.
 			Engine.RunFrames(() => truck.Units[0].Storage?.Count > 0, 60 * 60);
@@ -96,15 +74,10 @@ namespace QuateRel.Tests.Game
 			Assert.Equal(money, Company.Current.Money);
 		}
 
+		/// <summary>Built with the builder tool, which closes once it has built.</summary>
 		private static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
 		{
-			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
-			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
-			UIManager.Current.SetTool(tool);
-			tool.Rotation = rotation;
-			Xyz size = recipe.Building.GetSize(rotation);
-			Vector3 at = Engine.Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
-			Engine.Click(at, at);
+			Engine.Build<TRecipe>(x, z, rotation);
 			Assert.Null(UIManager.Current.Tool);
 		}
 	}

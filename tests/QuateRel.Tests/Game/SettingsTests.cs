@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.MainMenu;
 using QuateRel.SceneControl;
@@ -16,7 +15,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void SettingsChangedInOneSceneAreReadBackFromTheFileInTheNext()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			var before = Manager<Settings>.Current;
 			try
 			{
@@ -48,15 +47,12 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void AutosaveIsWrittenOnceItsIntervalHasPassed()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			Manager<Settings>.Current.AutosaveInterval.Value = 1;
 			try
 			{
-				WorldSettings settings = WorldSettings.PreFilled();
-				settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-				GameSettingsWindow.ShowFor(settings, true);
-				SaveManager.StartNewGame("GameScene", settings);
-				Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+				// Counted from the load, as the game counts its time since the last save.
+				Engine.NewGame(waitForLoadingScreen: false);
 				float start = Time.unscaledTime;
 
 				Engine.RunFrames(() => Time.unscaledTime - start >= 59.5f, 4000);

@@ -1,6 +1,5 @@
 using System.Linq;
 using QuateRel.Buildings;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
@@ -19,13 +18,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void RaiseAndLowerChangeTheGroundAndChargeTheCompanyAndTheBulldozerRemovesAStatueAndWaterFillsAPit()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = "mouse";
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame("mouse");
 			WorldManager world = Manager<WorldManager>.Current;
 			Vector3 target = GameCameraView.Current.Target;
 			var at = new Xz(Mathf.FloorToInt(target.x), Mathf.FloorToInt(target.z));
@@ -38,7 +31,7 @@ namespace QuateRel.Tests.Game
 				double price = Square(at).Sum(x => ToolHelper.GetFlattenPrice(world.GetSurface(x), world.GetHeight(x) + direction));
 				double money = Company.Current.Money;
 				UIManager.Current.SetTool(new FlattenTool(direction));
-				Drag(Ground(at), Ground(at + new Xz(2, 2)));
+				Drag(Engine.Ground(at.X, at.Z), Engine.Ground(at.X + 2, at.Z + 2));
 				Assert.Equal(heights.Select(x => x + direction), Square(at).Select(x => world.GetHeight(x)));
 				Assert.True(price > 0);
 				Assert.Equal(money - price, Company.Current.Money, 3);
@@ -47,7 +40,7 @@ namespace QuateRel.Tests.Game
 			// A statue on the square, then the bulldozer clicked on it: it is gone and the refund is the code's.
 			var recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<DecorationRecipe>().First();
 			UIManager.Current.SetTool(LazyManager<BuilderToolManager>.Current.GetTool(recipe));
-			Drag(Ground(at), Ground(at));
+			Drag(Engine.Ground(at.X, at.Z), Engine.Ground(at.X, at.Z));
 			Decoration statue = LazyManager<BuildingManager>.Current.GetAll().OfType<Decoration>().Single();
 			double refund = RemoveHelper.GetRemovePrice(statue.Company, statue.BuildTime, statue.Price);
 			double before = Company.Current.Money;
@@ -61,9 +54,9 @@ namespace QuateRel.Tests.Game
 			int[] ground = Square(at).Select(x => world.GetHeight(x)).ToArray();
 			int rim = world.GetHeight(at - Xz.One);
 			UIManager.Current.SetTool(new FlattenTool(-1));
-			Drag(Ground(at), Ground(at + new Xz(2, 2)));
+			Drag(Engine.Ground(at.X, at.Z), Engine.Ground(at.X + 2, at.Z + 2));
 			UIManager.Current.SetTool(new LiquidTool());
-			Drag(Ground(at + Xz.One), Ground(at + Xz.One));
+			Drag(Engine.Ground(at.X + 1, at.Z + 1), Engine.Ground(at.X + 1, at.Z + 1));
 			Engine.RunFrames(() => Square(at).All(x => world.GetSurfaceVoxel(x, out _).IsLiquid), 100);
 			Assert.All(Square(at), x => Assert.Equal(ground[4], world.GetHeight(x)));
 			Assert.Equal(rim, world.GetHeight(at - Xz.One));
@@ -72,12 +65,6 @@ namespace QuateRel.Tests.Game
 		private static Xz[] Square(Xz at)
 		{
 			return Enumerable.Range(0, 3).SelectMany(x => Enumerable.Range(0, 3).Select(z => at + new Xz(x, z))).ToArray();
-		}
-
-		/// <summary>The top of the ground at a column, where the pointer finds it.</summary>
-		private static Vector3 Ground(Xz xz)
-		{
-			return new Vector3(xz.X + 0.5f, Manager<WorldManager>.Current.GetHeight(xz) + 1, xz.Z + 0.5f);
 		}
 
 		/// <summary>The button pressed with the pointer on one spot and released on another.</summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using QuateRel.Buildings;
 using QuateRel.Game;
 using QuateRel.Game.UI;
-using QuateRel.MainMenu;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using QuateRel.Xmas;
@@ -18,12 +17,7 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void AWireIsSavedWithItsColoursAndAWireWhoseBuildingIsGoneIsDropped()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 			var game = (GameController)SceneController.Current;
 
 			// The wires show while the holiday setting is on. Two over three of the cities' buildings,

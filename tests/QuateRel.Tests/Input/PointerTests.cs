@@ -1,4 +1,3 @@
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
@@ -13,13 +12,7 @@ namespace QuateRel.Tests.Input
 		[Fact]
 		public void APointerOnAVoxelThroughTheGameCameraHitsItAndAHeldButtonReadsDownHeldUp()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.SeedString = "mouse";
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame("mouse");
 
 			// The ground the camera looks at, pointed at through the camera at the centre of its top face
 			// (a voxel fills X..X+1, Y..Y+1, Z..Z+1).

@@ -1,5 +1,4 @@
 using QuateRel.Player;
-using QuateRel.SceneControl;
 using Xunit;
 
 namespace QuateRel.Tests.MainMenu
@@ -10,7 +9,7 @@ namespace QuateRel.Tests.MainMenu
 		[Fact]
 		public void MainMenuSceneShowsItsItemsAndVersion()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			string screen = Program.Screen().ToLowerInvariant();
 			foreach (string item in new[] { "new game", "load game", "mods", "asset editor", "settings", "credits", "exit" })
 			{

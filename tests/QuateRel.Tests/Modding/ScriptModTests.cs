@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QuateRel.AssetManagement;
-using QuateRel.Game;
 using QuateRel.Game.UI;
 using QuateRel.Game.UI.Formatting;
 using QuateRel.Modding;
-using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using Xunit;
 
@@ -50,13 +48,8 @@ namespace QuateRel.Tests.Modding
 				File.WriteAllText(Path.Combine(folder.FullName, "name.patch"),
 					"{'Commands':[{'TargetAssetUri':'base/usd.currency','Command':'Set','Path':'$.DisplayName','Value':'Probe dollar'}]}");
 
-				Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
 				// The New game window's packs page enables the packs for the new game.
-				var settings = WorldSettings.PreFilled();
-				settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-				GameSettingsWindow.ShowFor(settings, true);
-				SaveManager.StartNewGame("GameScene", settings);
-				Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 3000);
+				Engine.NewGame();
 
 				var mod = Assert.Single(ModManager.Current.GetModsForPack(new LocalPackId(name)));
 				Assert.Equal(nameof(ProbeMod), mod.GetType().Name);

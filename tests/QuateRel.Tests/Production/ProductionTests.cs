@@ -20,7 +20,7 @@ namespace QuateRel.Tests.Production
 		[Fact]
 		public void AMineAConveyorAndAFactoryTurnCoalIntoGoods()
 		{
-			StartNewGame();
+			Engine.NewGame("08p2flqmet", allResearchCompleted: true);
 			// A coal mine on the home region's deposit, its output connector south of it, a
 			// factory turned to take the belt from the north, belts between them and out of it.
 			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
@@ -44,7 +44,7 @@ namespace QuateRel.Tests.Production
 		[Fact]
 		public void AFilterPassesOnlyItsItemAndABufferHoldsWhatItsBeltCannotTake()
 		{
-			StartNewGame();
+			Engine.NewGame("08p2flqmet", allResearchCompleted: true);
 			// Coal from a mine's connector into a filter, on out of it into a buffer whose own
 			// output ends at once.
 			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
@@ -70,7 +70,7 @@ namespace QuateRel.Tests.Production
 		[Fact]
 		public void ASavedMineLoadsOnItsDeposit()
 		{
-			StartNewGame();
+			Engine.NewGame("08p2flqmet", allResearchCompleted: true);
 			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
 			var mine = Build<Mine>("base/coal.mine", deposit.Position.X, deposit.Position.Z, BuildingRotation.Rotate0);
 			ExtendedSaveMetadata save = SaveManager.Save("Mine on a deposit");
@@ -90,28 +90,11 @@ namespace QuateRel.Tests.Production
 			}
 		}
 
-		private static void StartNewGame()
-		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			settings.CustomRules.Set("base/difficulty_setting_all_research_completed", true);
-			settings.SeedString = "08p2flqmet";
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
-		}
-
 		// Points the mouse at the top of the ground at x, z and clicks there.
 		private static void Click(int x, int z)
 		{
 			int y = Manager<WorldManager>.Current.GetHeight(new Xz(x, z));
-			HeadlessHost.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(x + 0.5f, y + 0.99f, z + 0.5f)));
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, true);
-			HeadlessHost.RunFrame(1f / 60f);
-			HeadlessHost.SetMouseButton(0, false);
-			HeadlessHost.RunFrame(1f / 60f);
+			Engine.Click(new Vector3(x + 0.5f, y + 0.99f, z + 0.5f));
 		}
 
 		// The builder tool of the asset's recipe, as its builder window starts it.

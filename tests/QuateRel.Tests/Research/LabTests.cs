@@ -21,7 +21,7 @@ namespace QuateRel.Tests.Research
 			Assert.False(factory.IsUnlocked);
 
 			// With no research the lab stays idle; picked, it waits for coal, then researches a day at a time.
-			RunFrames(60);
+			Engine.RunFrames(60);
 			Assert.Equal(LabState.Idle, lab.State);
 			lab.Research = research;
 			double money = Company.Current.Money;
@@ -67,12 +67,7 @@ namespace QuateRel.Tests.Research
 		/// </summary>
 		private static Lab StartWithLabBesideCoalMine()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 
 			var position = Manager<RegionManager>.Current.HomeRegion.Deposits[0].GetSurfacePosition();
 			Build("base/coal.mine", position);
@@ -90,14 +85,6 @@ namespace QuateRel.Tests.Research
 			building.Company = Company.Current;
 			building.Build(position);
 			return building;
-		}
-
-		private static void RunFrames(int count)
-		{
-			for (int i = 0; i < count; i++)
-			{
-				UnityEngine.HeadlessHost.RunFrame(1f / 60f);
-			}
 		}
 	}
 }

@@ -3,7 +3,6 @@ using QuateRel.Buildings;
 using QuateRel.Cities;
 using QuateRel.Game;
 using QuateRel.Game.UI;
-using QuateRel.MainMenu;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using Xunit;
@@ -16,12 +15,7 @@ namespace QuateRel.Tests.Serialization
 		[Fact]
 		public void SavedWorldLoadsBackThroughSaveManager()
 		{
-			Engine.LoadScene("MainMenu", () => SceneController.Current is MainMenuController && SceneController.Current.Loaded);
-			WorldSettings settings = WorldSettings.PreFilled();
-			settings.RegionSizeDifficulty = Difficulty.VeryEasy;
-			GameSettingsWindow.ShowFor(settings, true);
-			SaveManager.StartNewGame("GameScene", settings);
-			Engine.RunFrames(() => SceneController.Current is GameController && SceneController.Current.Loaded, 2000);
+			Engine.NewGame();
 			var game = (GameController)SceneController.Current;
 			var saved = Snapshot();
 

@@ -1,5 +1,4 @@
 using QuateRel.Game.UI.Formatting;
-using QuateRel.SceneControl;
 using Xunit;
 
 namespace QuateRel.Tests.UI {
@@ -7,7 +6,7 @@ namespace QuateRel.Tests.UI {
 	public class CurrencyTests {
 		[Fact]
 		public void MoneyIsConvertedRoundedAndShownInTheSignsFormat() {
-			Engine.LoadScene("MainMenu", () => SceneController.Current != null && SceneController.Current.Loaded);
+			Engine.MainMenu();
 			var euro = new Currency { ExchangeRate = 0.5, PositiveFormat = "{0} €", NegativeFormat = "({0} €)" };
 			Assert.Equal(2, euro.Convert(3));
 			Assert.Equal("1,234 €", euro.Format(2467));
