@@ -127,10 +127,11 @@ namespace QuateRel.Tools.Builder
                 _tracksToBuild.Add(trackToBuild);
 
                 // Index 0 means no index. PlaceGhost always starts at 1, so a piece at 0 here came
-                // from Rebuild.
+                // from Rebuild. A road junction split into three straights hands them all its
+                // index; the first keeps it.
                 if (trackToBuild.RebuildIndex > 0)
                 {
-                    _rebuildIndexToTrack.Add(trackToBuild.RebuildIndex, trackToBuild);
+                    _rebuildIndexToTrack.TryAdd(trackToBuild.RebuildIndex, trackToBuild);
                 }
             }
 
