@@ -8,6 +8,27 @@ namespace UnityEngine.Events {
 
 	public delegate void UnityAction<T0>(T0 arg0);
 
+	/// <summary>What a persistent call passes: the event's own argument, none, or its fixed argument.</summary>
+	public enum PersistentListenerMode {
+		EventDefined,
+		Void,
+		Object,
+		Int,
+		Float,
+		String,
+		Bool
+	}
+
+	/// <summary>A persistent call's fixed argument, one field a mode.</summary>
+	[Serializable]
+	public class ArgumentCache {
+		public Object m_ObjectArgument;
+		public int m_IntArgument;
+		public float m_FloatArgument;
+		public string m_StringArgument;
+		public bool m_BoolArgument;
+	}
+
 	/// <summary>
 	/// Holds the listeners of an event; Invoke calls a snapshot of them in the order they were added.
 	/// Listeners added at run time are not serialized data, so a copy of the event (made by
@@ -48,14 +69,25 @@ namespace UnityEngine.Events {
 		/// <summary>
 		/// A call set in a prefab (the view's serialized data): the named method, without arguments (or,
 		/// on a UnityEvent&lt;T0&gt;, with the event's argument), on the first component of the target
-		/// object that has it. Copied with the prefab, its target pointing into the copy.
+		/// object that has it; with a mode other than EventDefined, with no argument (Void) or the fixed
+		/// argument of that mode in m_Arguments. Copied with the prefab, its target pointing into the copy.
 		/// </summary>
 		[Serializable]
 		public class PersistentCall {
 			public GameObject m_Target;
 			public string m_MethodName;
+			public PersistentListenerMode m_Mode;
+			public ArgumentCache m_Arguments = new ArgumentCache();
 
 			internal void Invoke(Type[] types, params object[] args) {
+				switch (m_Mode) {
+					case PersistentListenerMode.Void: types = Type.EmptyTypes; args = new object[0]; break;
+					case PersistentListenerMode.Object: types = new[] { m_Arguments.m_ObjectArgument.GetType() }; args = new object[] { m_Arguments.m_ObjectArgument }; break;
+					case PersistentListenerMode.Int: types = new[] { typeof(int) }; args = new object[] { m_Arguments.m_IntArgument }; break;
+					case PersistentListenerMode.Float: types = new[] { typeof(float) }; args = new object[] { m_Arguments.m_FloatArgument }; break;
+					case PersistentListenerMode.String: types = new[] { typeof(string) }; args = new object[] { m_Arguments.m_StringArgument }; break;
+					case PersistentListenerMode.Bool: types = new[] { typeof(bool) }; args = new object[] { m_Arguments.m_BoolArgument }; break;
+				}
 				foreach (Component component in m_Target.GetComponents<Component>()) {
 					var method = component.GetType().GetMethod(m_MethodName, types);
 					if (method != null) {
