@@ -480,7 +480,26 @@ namespace QuateRel.Player
 		}
 
 		/// <summary>
-		/// Each active frame and its visible labels, in hierarchy order, since nothing is drawn; an element whose
+		/// t and its active descendants in hierarchy order, but a list view's rows top to bottom as it places them
+		/// (sorted again, a list moves its rows' objects, not their order in the hierarchy).
+		/// </summary>
+		private static IEnumerable<Transform> Shown(Transform t)
+		{
+			IEnumerable<Transform> children = t.Cast<Transform>().Where(x => x.gameObject.activeSelf);
+			if (t.GetComponents<MonoBehaviour>().Any(x => IsListView(x.GetType())))
+			{
+				children = children.OrderBy(x => -((RectTransform)x).anchoredPosition.y).ThenBy(x => ((RectTransform)x).anchoredPosition.x);
+			}
+			return new[] { t }.Concat(children.SelectMany(Shown));
+		}
+
+		private static bool IsListView(Type type)
+		{
+			return type != null && (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(QuateRel.UI.Controls.ListView<,>) || IsListView(type.BaseType));
+		}
+
+		/// <summary>
+		/// Each active frame and its visible labels, in hierarchy order (a list view's rows as placed), since nothing is drawn; an element whose
 		/// labels read no word (an icon) shows as "(tooltip: TEXT)", the first line its tooltip reads.
 		/// </summary>
 		public static string Screen()
@@ -496,7 +515,7 @@ namespace QuateRel.Player
 						continue;
 					}
 					builder.AppendLine("[" + frame.name + "]");
-					foreach (Transform t in frame.GetComponentsInChildren<Transform>())
+					foreach (Transform t in Shown(frame.transform))
 					{
 						if (t.GetComponentInParent<Frame>() != frame || Faded(t))
 						{
