@@ -160,16 +160,7 @@ namespace QuateRel.Player
 					// "TEXT >": the last element taking clicks around the label (an up/down item's more button)
 					bool last = argument.EndsWith(" >", StringComparison.Ordinal);
 					argument = last ? argument.Substring(0, argument.Length - 2).TrimEnd() : argument;
-					// exact first, else ignoring case: the game shows some labels upper-case
-					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
-						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
-						// else as it reads, without its rich-text tags (e.g. a coloured <color=...>Remove</color>)
-						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
-					// else an icon-only element by the tooltip a user reads on hovering it
-					TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
-					// else an element with neither by its object's name in its view (a unit's checkbox group), which may take only the press
-					GameObject named = label == null && tooltip == null ? FindByName(argument) : null;
-					GameObject target = label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : named;
+					GameObject target = FindElement(argument, last, out GameObject named);
 					if (target == null || !HeadlessPointer.Click(target) && (named == null || ExecuteEvents.GetEventHandler<IPointerDownHandler>(named) == null))
 					{
 						Console.WriteLine("click: nothing to click reads '" + argument + "'");
@@ -192,6 +183,9 @@ namespace QuateRel.Player
 						HeadlessHost.HoldKey(key);
 					}
 					RunFrames(1);
+					break;
+				case "point" when argument.StartsWith("ui ", StringComparison.Ordinal):
+					PointUI(argument.Substring(3));
 					break;
 				case "point":
 					Point(argument);
@@ -269,6 +263,49 @@ namespace QuateRel.Player
 					Console.WriteLine("unknown command: " + command);
 					break;
 			}
+		}
+
+		/// <summary>The element click TEXT reaches (with last, the last one by its label); named when found by its object's name.</summary>
+		private static GameObject FindElement(string argument, bool last, out GameObject named)
+		{
+			// exact first, else ignoring case: the game shows some labels upper-case
+			Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
+				?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
+				// else as it reads, without its rich-text tags (e.g. a coloured <color=...>Remove</color>)
+				?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
+			// else an icon-only element by the tooltip a user reads on hovering it
+			TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
+			// else an element with neither by its object's name in its view (a unit's checkbox group), which may take only the press
+			named = label == null && tooltip == null ? FindByName(argument) : null;
+			return label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : named;
+		}
+
+		/// <summary>
+		/// point ui TEXT FX FY: puts the mouse on the element click TEXT reaches, FX of its width from its left and FY of
+		/// its height from its bottom, runs a frame and tells the UI element under the mouse.
+		/// </summary>
+		private static void PointUI(string argument)
+		{
+			string[] parts = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			float[] at = parts.Skip(parts.Length - 2).Select(x => float.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value) ? value : float.NaN).ToArray();
+			if (parts.Length < 3 || at.Any(float.IsNaN))
+			{
+				Console.WriteLine("point: use 'point ui TEXT FX FY' (FX, FY: fractions of its width and height)");
+				return;
+			}
+			string text = string.Join(" ", parts.Take(parts.Length - 2));
+			RectTransform rect = FindElement(text, false, out _)?.GetComponent<RectTransform>();
+			if (rect == null)
+			{
+				Console.WriteLine("point: nothing to point at reads '" + text + "'");
+				return;
+			}
+			Rect r = rect.rect;
+			Vector3 world = rect.TransformPoint(new Vector3(r.xMin + at[0] * r.width, r.yMin + at[1] * r.height));
+			Vector2 screen = RectTransformUtility.WorldToScreenPoint(rect.GetComponentInParent<GraphicRaycaster>()?.eventCamera, world);
+			HeadlessHost.SetMousePosition(screen);
+			RunFrames(1);
+			Console.WriteLine("point: mouse on " + text + " at " + (int) screen.x + ", " + (int) screen.y + "; over the UI (" + InputHelper.GetUIGameObjectUnderPointer()?.name + ")");
 		}
 
 		/// <summary>
@@ -367,15 +404,17 @@ namespace QuateRel.Player
 			return builder.ToString();
 		}
 
-		/// <summary>The colour of an active object's renderer (its material's), as hex RGB; null when it has none.</summary>
+		/// <summary>The colour of an active object's renderer (its material's) or UI graphic, as hex RGB; null when it has neither.</summary>
 		private static string ColourOf(Transform t)
 		{
 			Renderer renderer = t.gameObject.activeInHierarchy ? t.GetComponent<Renderer>() : null;
-			if (renderer == null || renderer.sharedMaterial == null)
+			Graphic graphic = t.gameObject.activeInHierarchy ? t.GetComponent<Graphic>() : null;
+			Color? colour = renderer != null && renderer.sharedMaterial != null ? renderer.sharedMaterial.color : graphic?.color;
+			if (colour == null)
 			{
 				return null;
 			}
-			Color c = renderer.sharedMaterial.color;
+			Color c = colour.Value;
 			return string.Concat(new[] { c.r, c.g, c.b }.Select(x => Mathf.RoundToInt(Mathf.Clamp01(x) * 255f).ToString("x2")));
 		}
 
@@ -407,7 +446,9 @@ namespace QuateRel.Player
 					}
 				}
 			}
-			return null;
+			// else one that reads text and then its value (a slider's "Smoothness 128")
+			return tooltips.Where((x, i) => firstLines[i] != null && firstLines[i].StartsWith(text + " ", StringComparison.Ordinal)
+				&& double.TryParse(firstLines[i].Substring(text.Length + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _)).FirstOrDefault();
 		}
 
 		/// <summary>The first active UI element whose object is named name, as its view names it (a copy's "(Clone)" left off).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the input modules. Each frame the mouse's pointer data takes the UI under
-// Input.mousePosition (entering and leaving it as Unity does), and a left press and release there go to the UI
+// Input.mousePosition (entering and leaving it as Unity does), and a left or right press and release there go to the UI
 // (Process); HeadlessPointer clicks directly.
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ namespace UnityEngine.EventSystems {
 
 		/// <summary>
 		/// The mouse (kMouseLeftId): the topmost UI raycast target under Input.mousePosition is what the pointer is
-		/// over; a left press sends pointer down there, its release pointer up and, over the same click handler, a click.
+		/// over; a left (or right) press sends pointer down there, its release pointer up and, over the same click handler, a click.
 		/// When that object changes, the objects left (from the old one up to the parent both share) get pointer exit
 		/// and those entered (from the new one up to that parent) pointer enter.
 		/// </summary>
@@ -67,11 +67,23 @@ namespace UnityEngine.EventSystems {
 				}
 			}
 			data.scrollDelta = Input.mouseScrollDelta;
-			if (Input.GetMouseButtonDown(0)) {
+			ProcessPress(data, 0, over);
+			// the right button is a pointer of its own over the same object
+			PointerEventData right = GetLastPointerEventData(kMouseRightId);
+			if (right == null) {
+				right = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right };
+				SetPointerData(kMouseRightId, right);
+			}
+			right.pointerCurrentRaycast = data.pointerCurrentRaycast;
+			ProcessPress(right, 1, over);
+		}
+
+		private void ProcessPress(PointerEventData data, int button, GameObject over) {
+			if (Input.GetMouseButtonDown(button)) {
 				data.clickCount = 1;
 				data.pointerPress = HeadlessPointer.Press(GetComponent<EventSystem>(), over, data);
 			}
-			if (Input.GetMouseButtonUp(0)) {
+			if (Input.GetMouseButtonUp(button)) {
 				HeadlessPointer.Release(data.pointerPress, ExecuteEvents.GetEventHandler<IPointerClickHandler>(over), data);
 				data.pointerPress = null;
 			}
