@@ -404,17 +404,16 @@ namespace QuateRel.Player
 			return builder.ToString();
 		}
 
-		/// <summary>The colour of an active object's renderer (its material's) or UI graphic, as hex RGB; null when it has neither.</summary>
+		/// <summary>The colour of an active object's renderer (its material's), else of its UI graphic, as hex RGB; null when it has neither.</summary>
 		private static string ColourOf(Transform t)
 		{
 			Renderer renderer = t.gameObject.activeInHierarchy ? t.GetComponent<Renderer>() : null;
 			Graphic graphic = t.gameObject.activeInHierarchy ? t.GetComponent<Graphic>() : null;
-			Color? colour = renderer != null && renderer.sharedMaterial != null ? renderer.sharedMaterial.color : graphic?.color;
-			if (colour == null)
+			if ((renderer == null || renderer.sharedMaterial == null) && graphic == null)
 			{
 				return null;
 			}
-			Color c = colour.Value;
+			Color c = renderer != null && renderer.sharedMaterial != null ? renderer.sharedMaterial.color : graphic.color;
 			return string.Concat(new[] { c.r, c.g, c.b }.Select(x => Mathf.RoundToInt(Mathf.Clamp01(x) * 255f).ToString("x2")));
 		}
 
