@@ -348,6 +348,12 @@ namespace QuateRel.Player
 				{
 					line += ", children's colours " + string.Join(" ", colours.Take(6)) + (colours.Length > 6 ? " …" : "");
 				}
+				MeshFilter filter = t.GetComponent<MeshFilter>();
+				if (filter != null && filter.sharedMesh != null && filter.sharedMesh.vertices.Length > 0)
+				{
+					Bounds bounds = filter.sharedMesh.bounds;
+					line += ", mesh of " + filter.sharedMesh.vertices.Length + " vertices from " + Format(bounds.min) + " to " + Format(bounds.max);
+				}
 				RawImage image = t.GetComponent<RawImage>();
 				if (image != null && image.texture != null)
 				{

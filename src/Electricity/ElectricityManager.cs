@@ -40,14 +40,27 @@ namespace QuateRel.Electricity
             }
         }
 
+        /// <summary>
+        /// A tile joins the powered area with its first pole and leaves it with its last.
+        /// </summary>
         public void Mark(Xz xz, Pole pole)
         {
             _polesMarker.Mark(xz, pole);
+            if (_areaHashSet.Add(xz))
+            {
+                _areaList.Add(xz);
+                _areaChanged = true;
+            }
         }
 
         public void Unmark(Xz xz, Pole pole)
         {
             _polesMarker.Unmark(xz, pole);
+            if (_polesMarker.GetAll(xz).Count == 0 && _areaHashSet.Remove(xz))
+            {
+                _areaList.Remove(xz);
+                _areaChanged = true;
+            }
         }
     }
 }

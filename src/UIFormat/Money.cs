@@ -10,27 +10,12 @@ namespace UIFormat
 	/// </summary>
 	public static class Money
 	{
-		private static Currency _currency;
-		private static string _currencyUri;
-
 		public static double ExchangeRate => Currency.ExchangeRate;
 
 		public static string Symbol => Currency.Symbol;
 
-		private static Currency Currency
-		{
-			get
-			{
-				string uri = GetCurrencyUri();
-				// The asset is looked up again only when the chosen currency changes.
-				if (_currency == null || _currencyUri != uri)
-				{
-					_currency = Manager<AssetLibrary>.Current.Get<Currency>(uri);
-					_currencyUri = uri;
-				}
-				return _currency;
-			}
-		}
+		// Looked up each time, so after the packs reload it is the asset the library holds now.
+		private static Currency Currency => Manager<AssetLibrary>.Current.Get<Currency>(GetCurrencyUri());
 
 		public static double Convert(double dollars)
 		{

@@ -32,11 +32,11 @@ namespace QuateRel.Game.UI
 
 		internal void RemoveItem(SaveLoadWindowItem item)
 		{
-			// The save is removed from storage before its row is destroyed. The placeholder is
-			// then rechecked because the list may now be empty.
+			// The save is removed from storage before its row is destroyed, at once, so the
+			// placeholder's recheck counts the rows left.
 			SaveManager.Remove(item.Metadata);
 
-			item.DestroyGameObject();
+			item.DestroyGameObject(true);
 			InvalidatePlaceholder();
 		}
 

@@ -1,4 +1,5 @@
 using QuateRel.Game.UI.Formatting;
+using UIFormat;
 using Xunit;
 
 namespace QuateRel.Tests.UI {
@@ -15,6 +16,16 @@ namespace QuateRel.Tests.UI {
 			Assert.Equal("2500B €", euro.Format(5e12));
 			Assert.Equal("∞ €", euro.Format(double.PositiveInfinity));
 			Assert.Equal("(1.2K €)", euro.SimplifyFormat(-2467));
+		}
+
+		[Fact]
+		public void MoneyReadsTheCurrencyTheAssetsHoldAfterAReload() {
+			// The loaded dollar patched as the pound patch pack does; the reloaded assets hold a fresh one.
+			Engine.MainMenu();
+			Manager<AssetLibrary>.Current.Get<Currency>("base/usd.currency").PositiveFormat = "£{0}";
+			Assert.Equal("£1,000", Money.Format(1000));
+			Engine.MainMenu();
+			Assert.Equal("$1,000", Money.Format(1000));
 		}
 	}
 }
