@@ -122,9 +122,9 @@ namespace QuateRel.Game.UI
       item.Initialize(name, description, getter, setter, fromPercent / 100f, toPercent / 100f,
         value => StringHelper.ToPercentString(value), 
         s => int.Parse(s) / 100f);
-      // Range takes a start and a count, so with from 50, to 100, step 10 it yields 60..149, and
-      // the multiples of 10 give snap points 0.6 to 1.4.
-      item.SnapPoints = Enumerable.Range(fromPercent + percentStep, toPercent - percentStep)
+      // Range takes a start and a count, so with from 50, to 100, step 10 it yields 60..99, and
+      // the multiples of 10 give snap points 0.6 to 0.9 between the slider's ends.
+      item.SnapPoints = Enumerable.Range(fromPercent + percentStep, toPercent - fromPercent - percentStep)
         .Where(x => x % percentStep == 0)
         .Select(x => x / 100f)
         .ToArray();

@@ -136,7 +136,7 @@ namespace QuateRel.Game.UI
             }
             // Picks the candidate closest to value, keeping the later one on a tie. With points
             // {0.5}, range 0–1 and value 0.7, the candidates are 0.5, 0 and 1, and the result is
-            // 0.5. Values outside the range are not clamped here.
+            // 0.5. A value outside the range ends at its nearer end, as every candidate lies within it.
             return SnapPoints.Concat(new[] { _minValue, _maxValue }).Aggregate((x, y) => Math.Abs(x - value) < Math.Abs(y - value) ? x : y);
         }
     }

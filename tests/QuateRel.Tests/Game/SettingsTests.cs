@@ -4,6 +4,8 @@ using QuateRel.Game.UI;
 using QuateRel.MainMenu;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
+using QuateRel.UI;
+using QuateRel.UI.Windows;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +39,30 @@ namespace QuateRel.Tests.Game
 				Assert.Equal(UIFormat.UIUnitsFormat.Imperial, after.Units.Value);
 				Assert.Equal(new Hotkey(new HotkeyValue(KeyCode.P), new HotkeyValue(KeyCode.BackQuote)), after.PauseKey.Value);
 				Assert.Equal("base/en.locale", after.LocaleOverride.Value);
+			}
+			finally
+			{
+				File.Delete(Path.Combine(Application.persistentDataPath, "Settings.json"));
+			}
+		}
+
+		[Fact]
+		public void AValueTypedAboveAPercentSlidersRangeIsKeptAtItsTop()
+		{
+			Engine.MainMenu();
+			try
+			{
+				// Render quality runs 50 to 100 %; 140 is typed into its value's dialog.
+				var window = UIManager.Current.CreateFrame<SettingsWindow>(Anchoring.Center);
+				window.Show();
+				var slider = window.GetComponentsInChildren<SettingsWindowSliderItem>(true).Single(x => x.NameText.text == S.RenderQuality);
+				slider.Button.onClick.Invoke();
+				var dialog = Object.FindObjectOfType<InputDialog>();
+				dialog.InputFieldValue = "140";
+				dialog.PrimaryButton.onClick.Invoke();
+
+				Assert.Equal(1f, Manager<Settings>.Current.RenderQuality.Value);
+				Assert.Equal("100%", slider.ValueText.text);
 			}
 			finally
 			{
