@@ -509,7 +509,7 @@ namespace QuateRel.Player
 							builder.AppendLine("  (tooltip: " + tip.Split('\n')[0].Trim() + ")");
 						}
 						Text label = t.GetComponent<Text>();
-						if (label != null && label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text))
+						if (label != null && label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text) && !ScrolledOut(label))
 						{
 							builder.AppendLine("  " + label.text.Trim());
 						}
@@ -517,6 +517,28 @@ namespace QuateRel.Player
 				}
 			}
 			return builder.ToString();
+		}
+
+		/// <summary>
+		/// Scrolled out of sight, so not to be seen: in a scroll view's content and wholly outside both its viewport
+		/// and the screen.
+		/// </summary>
+		private static bool ScrolledOut(Text label)
+		{
+			ScrollRect scroll = label.GetComponentInParent<ScrollRect>();
+			RectTransform view = scroll == null ? null : scroll.viewport != null ? scroll.viewport : scroll.transform as RectTransform;
+			Canvas canvas = label.canvas != null ? label.canvas.rootCanvas : null;
+			if (view == null || !label.transform.IsChildOf(view) || canvas == null || canvas.renderMode == RenderMode.WorldSpace)
+			{
+				return false;
+			}
+			Vector3[] corners = new Vector3[4];
+			label.rectTransform.GetWorldCorners(corners);
+			Vector3 min = view.InverseTransformPoint(corners[0]), max = view.InverseTransformPoint(corners[2]);
+			Camera camera = canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
+			Vector2 screenMin = RectTransformUtility.WorldToScreenPoint(camera, corners[0]), screenMax = RectTransformUtility.WorldToScreenPoint(camera, corners[2]);
+			return !view.rect.Overlaps(Rect.MinMaxRect(min.x, min.y, max.x, max.y))
+				&& !new Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height).Overlaps(Rect.MinMaxRect(screenMin.x, screenMin.y, screenMax.x, screenMax.y));
 		}
 
 		/// <summary>Under a canvas group faded out (a tab hidden by its alpha), so not to be seen.</summary>

@@ -105,10 +105,10 @@ namespace UnityEngine.UI {
 			return path;
 		}
 
-		/// <summary>No camera for a screen-space overlay canvas, else the canvas's camera.</summary>
+		/// <summary>No camera for a screen-space overlay canvas, else the canvas's camera (a nested canvas's root's, as in Unity).</summary>
 		public Camera eventCamera {
 			get {
-				Canvas canvas = GetComponent<Canvas>();
+				Canvas canvas = GetComponent<Canvas>()?.rootCanvas;
 				if (canvas == null || canvas.renderMode == RenderMode.ScreenSpaceOverlay) {
 					return null;
 				}

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: ScrollRect, which positions its content inside the viewport by normalized position.
-// There is no dragging here, so velocity is kept as data.
+// Stand-in for the Unity engine: ScrollRect, which positions its content inside the viewport by normalized position
+// and moves it by its velocity each frame, within its bounds (no dragging, inertia or elastic movement).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -104,6 +104,28 @@ namespace UnityEngine.UI {
 			local[axis] += delta;
 			m_Content.localPosition = local;
 			m_OnValueChanged.Invoke(normalizedPosition);
+		}
+
+		/// <summary>Moves the content by its velocity on each scrolling axis, no further than its edges.</summary>
+		protected virtual void LateUpdate() {
+			if (m_Content == null || viewRect == null || velocity == Vector2.zero) {
+				return;
+			}
+			Rect view = viewRect.rect;
+			Rect content = GetContentBounds();
+			Vector3 local = m_Content.localPosition;
+			for (int axis = 0; axis < 2; axis++) {
+				float hidden = content.size[axis] - view.size[axis];
+				if (!(axis == 0 ? m_Horizontal : m_Vertical) || hidden <= 0f) {
+					continue;
+				}
+				float min = Mathf.Clamp(content.min[axis] + velocity[axis] * Time.unscaledDeltaTime, view.min[axis] - hidden, view.min[axis]);
+				local[axis] += min - content.min[axis];
+			}
+			if (local != m_Content.localPosition) {
+				m_Content.localPosition = local;
+				m_OnValueChanged.Invoke(normalizedPosition);
+			}
 		}
 
 		/// <summary>The content's rect in the viewport's local space.</summary>
