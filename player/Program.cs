@@ -325,7 +325,8 @@ namespace QuateRel.Player
 
 		/// <summary>
 		/// The active objects whose name begins with prefix, as nothing is drawn: where each is (not for a UI element),
-		/// its children, and what it shows: a line's points, a renderer's colour (and its children's), an image's texture.
+		/// its children, and what it shows: a line's points (a UI line's with its colour and dashes), a renderer's colour
+		/// (and its children's), an image's texture.
 		/// </summary>
 		private static string Objects(string prefix)
 		{
@@ -337,6 +338,11 @@ namespace QuateRel.Player
 				if (wire != null)
 				{
 					line += wire.positionCount == 0 ? ", no line" : ", line of " + wire.positionCount + " points from " + Format(wire.GetPosition(0)) + " to " + Format(wire.GetPosition(wire.positionCount - 1));
+				}
+				Line link = t.GetComponent<Line>();
+				if (link != null && link.isActiveAndEnabled)
+				{
+					line += ", line from " + Format(link.Point1.Position) + " to " + Format(link.Point2.Position) + ", colour " + Hex(link.Point1.Color) + (link.AnimationSpeed == 0f ? ", dashes still" : ", dashes moving");
 				}
 				string colour = ColourOf(t);
 				if (colour != null)
@@ -375,7 +381,11 @@ namespace QuateRel.Player
 			{
 				return null;
 			}
-			Color c = renderer.sharedMaterial.color;
+			return Hex(renderer.sharedMaterial.color);
+		}
+
+		private static string Hex(Color c)
+		{
 			return string.Concat(new[] { c.r, c.g, c.b }.Select(x => Mathf.RoundToInt(Mathf.Clamp01(x) * 255f).ToString("x2")));
 		}
 

@@ -33,8 +33,9 @@ namespace UnityEngine {
 			return true;
 		}
 
+		/// <summary>Whether the rect holds the screen point; a rect scaled to nothing (a hidden element) holds none.</summary>
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) {
-			return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 localPoint) && rect.rect.Contains(localPoint);
+			return rect != null && rect.lossyScale.x != 0f && rect.lossyScale.y != 0f && ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 localPoint) && rect.rect.Contains(localPoint);
 		}
 	}
 }
