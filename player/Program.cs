@@ -362,7 +362,8 @@ namespace QuateRel.Player
 
 		/// <summary>
 		/// The active objects whose name begins with prefix, as nothing is drawn: where each is (not for a UI element),
-		/// its children, and what it shows: a line's points, a renderer's colour (and its children's), an image's texture.
+		/// its children, and what it shows: a line's points (a UI line's with its colour and dashes), a renderer's colour
+		/// (and its children's), an image's texture.
 		/// </summary>
 		private static string Objects(string prefix)
 		{
@@ -374,6 +375,11 @@ namespace QuateRel.Player
 				if (wire != null)
 				{
 					line += wire.positionCount == 0 ? ", no line" : ", line of " + wire.positionCount + " points from " + Format(wire.GetPosition(0)) + " to " + Format(wire.GetPosition(wire.positionCount - 1));
+				}
+				Line link = t.GetComponent<Line>();
+				if (link != null && link.isActiveAndEnabled)
+				{
+					line += ", line from " + Format(link.Point1.Position) + " to " + Format(link.Point2.Position) + ", colour " + Hex(link.Point1.Color) + (link.AnimationSpeed == 0f ? ", dashes still" : ", dashes moving");
 				}
 				string colour = ColourOf(t);
 				if (colour != null)
@@ -419,7 +425,11 @@ namespace QuateRel.Player
 			{
 				return null;
 			}
-			Color c = renderer != null && renderer.sharedMaterial != null ? renderer.sharedMaterial.color : graphic.color;
+			return Hex(renderer != null && renderer.sharedMaterial != null ? renderer.sharedMaterial.color : graphic.color);
+		}
+
+		private static string Hex(Color c)
+		{
 			return string.Concat(new[] { c.r, c.g, c.b }.Select(x => Mathf.RoundToInt(Mathf.Clamp01(x) * 255f).ToString("x2")));
 		}
 
@@ -574,7 +584,7 @@ namespace QuateRel.Player
 							builder.AppendLine("  (tooltip: " + tip.Split('\n')[0].Trim() + ")");
 						}
 						Text label = t.GetComponent<Text>();
-						if (label != null && label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text))
+						if (label != null && label.isActiveAndEnabled && !string.IsNullOrWhiteSpace(label.text) && !ScrolledOut(label))
 						{
 							builder.AppendLine("  " + label.text.Trim());
 						}
@@ -582,6 +592,28 @@ namespace QuateRel.Player
 				}
 			}
 			return builder.ToString();
+		}
+
+		/// <summary>
+		/// Scrolled out of sight, so not to be seen: in a scroll view's content and wholly outside both its viewport
+		/// and the screen.
+		/// </summary>
+		private static bool ScrolledOut(Text label)
+		{
+			ScrollRect scroll = label.GetComponentInParent<ScrollRect>();
+			RectTransform view = scroll == null ? null : scroll.viewport != null ? scroll.viewport : scroll.transform as RectTransform;
+			Canvas canvas = label.canvas != null ? label.canvas.rootCanvas : null;
+			if (view == null || !label.transform.IsChildOf(view) || canvas == null || canvas.renderMode == RenderMode.WorldSpace)
+			{
+				return false;
+			}
+			Vector3[] corners = new Vector3[4];
+			label.rectTransform.GetWorldCorners(corners);
+			Vector3 min = view.InverseTransformPoint(corners[0]), max = view.InverseTransformPoint(corners[2]);
+			Camera camera = canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
+			Vector2 screenMin = RectTransformUtility.WorldToScreenPoint(camera, corners[0]), screenMax = RectTransformUtility.WorldToScreenPoint(camera, corners[2]);
+			return !view.rect.Overlaps(Rect.MinMaxRect(min.x, min.y, max.x, max.y))
+				&& !new Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height).Overlaps(Rect.MinMaxRect(screenMin.x, screenMin.y, screenMax.x, screenMax.y));
 		}
 
 		/// <summary>Under a canvas group faded out (a tab hidden by its alpha), so not to be seen.</summary>
