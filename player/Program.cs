@@ -160,20 +160,7 @@ namespace QuateRel.Player
 					// "TEXT >": the last element taking clicks around the label (an up/down item's more button)
 					bool last = argument.EndsWith(" >", StringComparison.Ordinal);
 					argument = last ? argument.Substring(0, argument.Length - 2).TrimEnd() : argument;
-					// exact first, else ignoring case: the game shows some labels upper-case
-					Text label = ActiveLabels().FirstOrDefault(x => x.text.Trim() == argument)
-						?? ActiveLabels().FirstOrDefault(x => string.Equals(x.text.Trim(), argument, StringComparison.OrdinalIgnoreCase))
-						// else as it reads, without its rich-text tags (e.g. a coloured <color=...>Remove</color>)
-						?? ActiveLabels().FirstOrDefault(x => System.Text.RegularExpressions.Regex.Replace(x.text, "<[^>]*>", "").Trim() == argument);
-					// else an icon-only element by the tooltip a user reads on hovering it
-					TooltipTarget tooltip = label == null ? FindByTooltip(argument) : null;
-					// else an element with neither by its object's name in its view (a unit's checkbox group), which may take only the press
-					GameObject named = label == null && tooltip == null ? FindByName(argument) : null;
-					GameObject target = label != null ? ClickTarget(label.transform, last) : tooltip != null ? ClickTarget(tooltip.transform, last) : named;
-					if (target == null || !HeadlessPointer.Click(target) && (named == null || ExecuteEvents.GetEventHandler<IPointerDownHandler>(named) == null))
-					{
-						Console.WriteLine("click: nothing to click reads '" + argument + "'");
-					}
+					Click(argument, last);
 					break;
 				case "type":
 					TypeText(argument);
@@ -391,8 +378,50 @@ namespace QuateRel.Player
 			return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "").Trim();
 		}
 
-		/// <summary>An active element whose tooltip reads text (or its first line), exactly first, else ignoring case.</summary>
-		private static TooltipTarget FindByTooltip(string text)
+		/// <summary>
+		/// Clicks the element text names, as a pointer at its place would. The elements that match, in order: those whose
+		/// label reads text exactly, ignoring case (the game shows some labels upper-case), then without rich-text tags;
+		/// else those whose tooltip (or its first line) reads it; else those named so in their view. Of them, the first
+		/// one that no other frame covers at its centre (a modal window's button, not the one under its overlay); another
+		/// element of its own frame on top of it doesn't count, as the stand-in's views don't all carry their layout (a
+		/// list's rows may lie over each other). Where each one is covered, the first.
+		/// </summary>
+		private static void Click(string text, bool last)
+		{
+			string Plain(string x) => System.Text.RegularExpressions.Regex.Replace(x, "<[^>]*>", "").Trim();
+			Text[] labels = ActiveLabels().ToArray();
+			GameObject[] targets = labels.Where(x => x.text.Trim() == text)
+				.Concat(labels.Where(x => string.Equals(x.text.Trim(), text, StringComparison.OrdinalIgnoreCase)))
+				.Concat(labels.Where(x => Plain(x.text) == text))
+				.Select(x => ClickTarget(x.transform, last)).Where(x => x != null).Distinct().ToArray();
+			bool byName = false;
+			if (targets.Length == 0)
+			{
+				targets = FindByTooltip(text).Select(x => ClickTarget(x.transform, last)).Where(x => x != null).Distinct().ToArray();
+			}
+			if (targets.Length == 0)
+			{
+				// an element with neither by its object's name in its view (a unit's checkbox group), which may take only the press
+				targets = FindByName(text).ToArray();
+				byName = true;
+			}
+			// the first one no other frame covers at its place, else the first
+			GameObject target = targets.FirstOrDefault(x => !Covered(x)) ?? targets.FirstOrDefault();
+			if (target == null || !HeadlessPointer.Click(target) && (!byName || ExecuteEvents.GetEventHandler<IPointerDownHandler>(target) == null))
+			{
+				Console.WriteLine("click: nothing to click reads '" + text + "'");
+			}
+		}
+
+		/// <summary>Whether the topmost raycast target at the centre of target, what a pointer there reaches, is in another frame (a window or a modal overlay over it).</summary>
+		private static bool Covered(GameObject target)
+		{
+			GameObject over = HeadlessPointer.RaycastAtCenter(target);
+			return over != null && over.GetComponentInParent<Frame>() != target.GetComponentInParent<Frame>();
+		}
+
+		/// <summary>The active elements whose tooltip reads text (or its first line), exactly first, then ignoring case.</summary>
+		private static IEnumerable<TooltipTarget> FindByTooltip(string text)
 		{
 			TooltipTarget[] tooltips = Roots().SelectMany(x => x.GetComponentsInChildren<TooltipTarget>()).Where(x => x.isActiveAndEnabled).ToArray();
 			string[] read = tooltips.Select(TooltipText).ToArray();
@@ -403,18 +432,17 @@ namespace QuateRel.Player
 				{
 					if (string.Equals(read[i], text, comparison) || string.Equals(firstLines[i], text, comparison))
 					{
-						return tooltips[i];
+						yield return tooltips[i];
 					}
 				}
 			}
-			return null;
 		}
 
-		/// <summary>The first active UI element whose object is named name, as its view names it (a copy's "(Clone)" left off).</summary>
-		private static GameObject FindByName(string name)
+		/// <summary>The active UI elements whose object is named name, as their view names them (a copy's "(Clone)" left off).</summary>
+		private static IEnumerable<GameObject> FindByName(string name)
 		{
 			return Roots().SelectMany(x => x.GetComponentsInChildren<RectTransform>())
-				.FirstOrDefault(x => x.gameObject.activeInHierarchy && (x.name == name || x.name == name + "(Clone)"))?.gameObject;
+				.Where(x => x.gameObject.activeInHierarchy && (x.name == name || x.name == name + "(Clone)")).Select(x => x.gameObject);
 		}
 
 		/// <summary>

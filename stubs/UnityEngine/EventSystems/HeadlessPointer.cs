@@ -75,25 +75,39 @@ namespace UnityEngine.EventSystems {
 		}
 
 		/// <summary>
+		/// The topmost UI raycast target a pointer at the screen point of target's centre is over (what a user's click
+		/// there reaches, as the input module finds it), or null: none there, or target is not under an enabled raycaster.
+		/// </summary>
+		public static GameObject RaycastAtCenter(GameObject target) {
+			GraphicRaycaster raycaster = Raycaster(target.transform);
+			return raycaster != null ? GraphicRaycaster.RaycastTop(CenterOnScreen(target.transform, raycaster.eventCamera)) : null;
+		}
+
+		/// <summary>
 		/// Whether a graphic raycast can reach t: its nearest Canvas has an enabled GraphicRaycaster and Accepts t at
 		/// the screen point of t's centre.
 		/// </summary>
 		private static bool IsReachable(Transform t) {
-			GraphicRaycaster raycaster = null;
+			GraphicRaycaster raycaster = Raycaster(t);
+			return raycaster != null && Accepts(t, CenterOnScreen(t, raycaster.eventCamera), raycaster.eventCamera);
+		}
+
+		// The enabled GraphicRaycaster of t's nearest active Canvas, or null.
+		private static GraphicRaycaster Raycaster(Transform t) {
 			for (Transform current = t; current != null; current = current.parent) {
 				Canvas canvas = current.GetComponent<Canvas>();
 				if (canvas != null && canvas.isActiveAndEnabled) {
-					raycaster = current.GetComponent<GraphicRaycaster>();
-					break;
+					GraphicRaycaster raycaster = current.GetComponent<GraphicRaycaster>();
+					return raycaster != null && raycaster.isActiveAndEnabled ? raycaster : null;
 				}
 			}
-			if (raycaster == null || !raycaster.isActiveAndEnabled) {
-				return false;
-			}
-			Camera eventCamera = raycaster.eventCamera;
+			return null;
+		}
+
+		private static Vector2 CenterOnScreen(Transform t, Camera eventCamera) {
 			RectTransform rect = t as RectTransform;
 			Vector3 center = rect != null ? rect.TransformPoint(rect.rect.center) : t.position;
-			return Accepts(t, RectTransformUtility.WorldToScreenPoint(eventCamera, center), eventCamera);
+			return RectTransformUtility.WorldToScreenPoint(eventCamera, center);
 		}
 
 		/// <summary>
