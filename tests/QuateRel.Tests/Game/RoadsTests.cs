@@ -42,7 +42,7 @@ namespace QuateRel.Tests.Game
 
 			// Bought as the garage's buy window does, given the stops as the schedule tab adds them.
 			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
-			Vehicle truck = Engine.Buy(depot, LazyManager<VehicleRecipeManager>.Current.GetAll<CarRecipe>().First(x => !x.Hidden));
+			Vehicle truck = Engine.Buy(depot, Manager<AssetLibrary>.Current.Get<CarRecipe>("base/truck.carrecipe"));
 			Engine.LoadAndUnload(truck, stations[0], stations[1]);
 
 			// It drives to the mine's station, loads, drives to the shop's and unloads; the shop pays.
