@@ -135,11 +135,16 @@ namespace QuateRel.Tests
 		public static void Build<TRecipe>(int x, int z, BuildingRotation rotation) where TRecipe : BuildingRecipe
 		{
 			TRecipe recipe = LazyManager<BuildingRecipeManager>.Current.GetAll().OfType<TRecipe>().First();
+			Xyz size = recipe.Building.GetSize(rotation);
+			Build(recipe, rotation, Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f));
+		}
+
+		/// <summary>The builder tool of a recipe, as its builder window starts it, clicked at a spot.</summary>
+		public static void Build(BuildingRecipe recipe, BuildingRotation rotation, Vector3 at)
+		{
 			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
 			UIManager.Current.SetTool(tool);
 			tool.Rotation = rotation;
-			Xyz size = recipe.Building.GetSize(rotation);
-			Vector3 at = Ground(x, z) + new Vector3(size.X / 2f - 0.5f, 0f, size.Z / 2f - 0.5f);
 			Click(at, at);
 		}
 

@@ -111,20 +111,11 @@ namespace UnityEngine.UI {
 			if (m_Content == null || viewRect == null || velocity == Vector2.zero) {
 				return;
 			}
-			Rect view = viewRect.rect;
-			Rect content = GetContentBounds();
-			Vector3 local = m_Content.localPosition;
 			for (int axis = 0; axis < 2; axis++) {
-				float hidden = content.size[axis] - view.size[axis];
-				if (!(axis == 0 ? m_Horizontal : m_Vertical) || hidden <= 0f) {
-					continue;
+				float hidden = GetContentBounds().size[axis] - viewRect.rect.size[axis];
+				if ((axis == 0 ? m_Horizontal : m_Vertical) && hidden > 0f) {
+					SetNormalizedPosition(Mathf.Clamp01(GetNormalizedPosition(axis) - velocity[axis] * Time.unscaledDeltaTime / hidden), axis);
 				}
-				float min = Mathf.Clamp(content.min[axis] + velocity[axis] * Time.unscaledDeltaTime, view.min[axis] - hidden, view.min[axis]);
-				local[axis] += min - content.min[axis];
-			}
-			if (local != m_Content.localPosition) {
-				m_Content.localPosition = local;
-				m_OnValueChanged.Invoke(normalizedPosition);
 			}
 		}
 

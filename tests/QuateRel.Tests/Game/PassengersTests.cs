@@ -1,6 +1,5 @@
 using System.Linq;
 using QuateRel.Buildings;
-using QuateRel.Tools.Builder;
 using QuateRel.Tools.TrackBuilder;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Roads;
@@ -55,11 +54,7 @@ namespace QuateRel.Tests.Game
 		/// <summary>The builder tool of one recipe, as its builder window starts it, clicked on the ground at X Z (a fraction puts the pointer that far into the voxel, as the README's `point` does).</summary>
 		private static void Build(string uri, float x, float z, BuildingRotation rotation)
 		{
-			BuildingRecipe recipe = LazyManager<BuildingRecipeManager>.Current.Get(Manager<AssetLibrary>.Current.GetAssetId(uri));
-			BuilderTool tool = LazyManager<BuilderToolManager>.Current.GetTool(recipe);
-			UIManager.Current.SetTool(tool);
-			tool.Rotation = rotation;
-			Engine.Click(Engine.Ground(x, z), Engine.Ground(x, z));
+			Engine.Build(LazyManager<BuildingRecipeManager>.Current.Get(Manager<AssetLibrary>.Current.GetAssetId(uri)), rotation, Engine.Ground(x, z));
 			Assert.Null(UIManager.Current.Tool);
 		}
 	}
