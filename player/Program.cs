@@ -423,7 +423,13 @@ namespace QuateRel.Player
 		private static string TooltipText(TooltipTarget tooltip)
 		{
 			string text = tooltip.DynamicTitle?.Invoke() ?? tooltip.Title ?? tooltip.DynamicText?.Invoke() ?? tooltip.Text;
-			return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "").Trim();
+			return text == null ? null : Plain(text);
+		}
+
+		/// <summary>Text as it reads, without its rich-text tags (a coloured label, a tooltip).</summary>
+		private static string Plain(string text)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "").Trim();
 		}
 
 		/// <summary>
@@ -446,7 +452,6 @@ namespace QuateRel.Player
 		/// <summary>The element click TEXT clicks (with last, the last one by its label); byName when found by its object's name.</summary>
 		private static GameObject FindElement(string text, bool last, out bool byName)
 		{
-			string Plain(string x) => System.Text.RegularExpressions.Regex.Replace(x, "<[^>]*>", "").Trim();
 			Text[] labels = ActiveLabels().ToArray();
 			GameObject[] targets = labels.Where(x => x.text.Trim() == text)
 				.Concat(labels.Where(x => string.Equals(x.text.Trim(), text, StringComparison.OrdinalIgnoreCase)))
