@@ -29,9 +29,13 @@ namespace QuateRel.Tests.Game
 			Assert.Equal(new[] { "Dunmore", "Pinehurst" }, stations.Select(x => x.ClosestCity.Name));
 			Assert.All(stations, x => Assert.NotNull(x.VirtualWarehouse));
 
-			// A bus bought at the garage that unloads and then loads at both stops (TRANSFER).
+			// A bus bought at the garage, refitted to passengers as its window's refit picker does (else it
+			// takes the first item it is offered, mail or passengers, for good), that unloads and then loads
+			// at both stops (TRANSFER).
 			RoadDepot depot = LazyManager<BuildingManager>.Current.GetAll().OfType<RoadDepot>().Single();
 			Vehicle bus = Engine.Buy(depot, Manager<AssetLibrary>.Current.Get<CarRecipe>("base/bus.carrecipe"));
+			Assert.True(LazyManager<StorageManager>.Current.TryGetStorage(bus.Units[0].AssetId, VirtualWarehouse.PassengerItem.AssetId, out Storage passengers));
+			StorageHelper.Set(bus.Units[0], false, passengers);
 			foreach (RoadStation station in stations)
 			{
 				var task = new VehicleStationTask(bus);
