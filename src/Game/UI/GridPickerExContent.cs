@@ -51,9 +51,9 @@ namespace QuateRel.Game.UI
 
         public void CalculateLayoutInputVertical()
         {
-            // Integer division: with 7 items and 5 columns this gives 1, and with 5 items it gives
-            // 0.
-            var rowsCount = (_itemsCount - 1) / Grid.constraintCount;
+            // Integer division rounded up: with 7 items and 5 columns this gives 2, and with 5 items
+            // it gives 1.
+            var rowsCount = (_itemsCount - 1) / Grid.constraintCount + 1;
             preferredHeight = Grid.padding.top + Grid.padding.bottom + rowsCount * Grid.cellSize.y + (rowsCount - 1) * Grid.spacing.y;
         }
 
