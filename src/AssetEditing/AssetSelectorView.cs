@@ -608,9 +608,10 @@ namespace QuateRel.AssetEditing
 
             // The filter and the collider share one mesh instance, so cleanup destroys it only
             // once through the filter.
+            Destroy(_modelGameObject.GetComponent<MeshFilter>().sharedMesh);
             _modelGameObject.GetComponent<MeshFilter>().sharedMesh = _modelGameObject.GetComponent<MeshCollider>().sharedMesh = mesh;
 
-            if (meta.HasPalette)
+            if (meta.HasPalette && _editor != null)
             {
                 _editor.SetUVs(mesh.uv);
 
