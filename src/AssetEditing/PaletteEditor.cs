@@ -226,11 +226,16 @@ namespace QuateRel.AssetEditing
                 Variants.Remove(variant);
             }
 
-            if (Variant == variant)
+            for (var selected = Variant; selected != null; selected = selected.Parent)
             {
-                // When the selected variant is removed, selection falls back to its parent. The
-                // parent is null for a top-level variant, which means the base.
-                Variant = parent;
+                if (selected == variant)
+                {
+                    // When the selected variant or one of its ancestors is removed, selection
+                    // falls back to the removed variant's parent. The parent is null for a
+                    // top-level variant, which means the base.
+                    Variant = parent;
+                    break;
+                }
             }
 
             PaletteChanged?.Invoke();
