@@ -71,7 +71,16 @@ namespace QuateRel.AssetEditing
             {
                 if (!excludedExtensions.Contains(Path.GetExtension(file)))
                 {
-                    var contents = File.ReadAllText(file);
+                    string contents;
+                    try
+                    {
+                        contents = File.ReadAllText(file);
+                    }
+                    catch
+                    {
+                        log.AppendLine(Red($"Can't read {Bold(file)}"));
+                        continue;
+                    }
                     if (contents.Contains(oldValue))
                     {
                         try
