@@ -37,7 +37,7 @@ namespace QuateRel.AssetLoading
       // Uri, pack name, name and extension are lower-cased; LegacyUri keeps the pack name's
       // original case.
       string lower1 = pack.Name.ToLower();
-      Uri uri = new Uri(pack.Directory.FullName);
+      Uri uri = new Uri(pack.Directory.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar);
       string lower2 = Path.GetFileNameWithoutExtension(fileInfo.Name).ToLower();
       // Drops the leading dot. Example: ".JSON" gives "json".
       string lower3 = fileInfo.Extension.Substring(1, fileInfo.Extension.Length - 1).ToLower();
@@ -50,7 +50,7 @@ namespace QuateRel.AssetLoading
         Extension = lower3,
         FilePath = fileInfo.FullName,
         DirectoryPath = fileInfo.DirectoryName,
-        RelativeFilePath = uri.MakeRelativeUri(new Uri(fileInfo.FullName)).ToString(),
+        RelativeFilePath = System.Uri.UnescapeDataString(uri.MakeRelativeUri(new Uri(fileInfo.FullName)).ToString()),
         Pack = pack
       };
     }
