@@ -58,6 +58,11 @@ namespace QuateRel.AssetManagement {
       }
       // Create a pack.
       SteamWorkshopHelper.SteamPackMetadata data = JsonConvert.DeserializeObject<SteamWorkshopHelper.SteamPackMetadata>(metadata);
+      if (data == null) {
+        Logger.LogError("Metadata is empty");
+        result = null;
+        return false;
+      }
       result = new SteamPack(path, data.Name, BuildVersion.Parse(data.BuildVersion), details, children);
       return true;
     }

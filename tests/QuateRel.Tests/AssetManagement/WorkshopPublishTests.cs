@@ -44,5 +44,33 @@ namespace QuateRel.Tests.AssetManagement {
 			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(id));
 			Engine.RunFrames(() => !PackManager.Current.Loading && !listed(), 300);
 		}
+
+		[Fact]
+		public void ASubscribedItemWithoutMetadataIsSkippedByTheFetch() {
+			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
+			Engine.MainMenu();
+			SteamAPI.Init();
+
+			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
+			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}");
+			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+			var pack = new LocalPack(folder);
+			pack.LoadMetadata();
+			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
+			Engine.RunFrames(() => publish.IsCompleted, 300);
+			// the item's metadata emptied, as an item not published by the game has it
+			UGCUpdateHandle_t update = SteamUGC.StartItemUpdate(SteamUtils.GetAppID(), new PublishedFileId_t(publish.Result));
+			SteamUGC.SetItemMetadata(update, "");
+			SteamUGC.SubmitItemUpdate(update, null);
+
+			SteamUGC.SubscribeItem(new PublishedFileId_t(publish.Result));
+			Promise<List<SteamPack>> fetch = SteamWorkshopHelper.FetchSubscribedPacks();
+			Engine.RunFrames(() => fetch.IsCompleted, 300);
+			Assert.Empty(fetch.Result);
+
+			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(publish.Result));
+			Engine.RunFrames(() => !PackManager.Current.Loading, 300);
+		}
 	}
 }
