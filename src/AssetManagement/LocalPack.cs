@@ -60,7 +60,9 @@ namespace QuateRel.AssetManagement {
 
     internal void WriteMetadataFile() {
       // Writes the in-memory metadata, including any published file id set earlier.
-      File.WriteAllText(GetMetadataPath(), JsonConvert.SerializeObject(GetMetadata(), Formatting.Indented));
+      var settings = new JsonSerializerSettings();
+      settings.Converters.Add(new PackIdJsonConverter());
+      File.WriteAllText(GetMetadataPath(), JsonConvert.SerializeObject(GetMetadata(), Formatting.Indented, settings));
       File.Delete(GetTempMetadataPath());
     }
 

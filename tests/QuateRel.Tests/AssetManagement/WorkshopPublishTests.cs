@@ -46,6 +46,26 @@ namespace QuateRel.Tests.AssetManagement {
 		}
 
 		[Fact]
+		public void APublishedPackReadsItsDependenciesBackFromItsModJson() {
+			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
+			Engine.MainMenu();
+			SteamAPI.Init();
+
+			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
+			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles'],'Dependencies':['trains',42]}");
+			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+			var pack = new LocalPack(folder);
+			pack.LoadMetadata();
+
+			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
+			Engine.RunFrames(() => publish.IsCompleted, 300);
+			pack.LoadMetadata();
+			Assert.Equal(new PackId[] { new LocalPackId("trains"), new SteamPackId(42) }, pack.GetDependencies());
+			Engine.RunFrames(() => !PackManager.Current.Loading, 300);
+		}
+
+		[Fact]
 		public void ASubscribedItemWithoutMetadataIsSkippedByTheFetch() {
 			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
