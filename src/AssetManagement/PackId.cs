@@ -13,6 +13,9 @@ namespace QuateRel.AssetManagement {
         }
 
         public static bool operator ==(PackId left, PackId right) {
+            if (ReferenceEquals(left, null)) {
+                return ReferenceEquals(right, null);
+            }
             return left.Equals(right);
         }
 
