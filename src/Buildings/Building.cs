@@ -297,10 +297,8 @@ namespace QuateRel.Buildings
             Id = LazyManager<BuildingManager>.Current.GenerateId();
             LazyManager<BuildingManager>.Current.Register(this);
 
-            // This must be measured before Place moves Position. Unbuilt children are later built
-            // shifted by the same amount.
-            var deltaPosition = position - Position;
-
+            // Place shifts unbuilt children by the same amount as this building, so they are later
+            // built where they now are.
             Place(position, true);
 
             using (var positions = TakeXyzPositions(position))
@@ -348,7 +346,7 @@ namespace QuateRel.Buildings
                 var child = GetChild(i);
                 if (!child.IsBuilt)
                 {
-                    child.Build(child.Position + deltaPosition);
+                    child.Build(child.Position);
                 }
             }
         }
@@ -616,11 +614,29 @@ namespace QuateRel.Buildings
         /// </summary>
         public virtual IEnumerator RemoveAnimated()
         {
+            var descendants = new List<Building>();
+            CollectDescendants(descendants);
+
             Remove(false);
 
             yield return TransformExtensions.AnimateScale(transform, 0f, 0.15f, 2f, true);
 
             Remove();
+
+            foreach (var descendant in descendants)
+            {
+                descendant.Remove();
+            }
+        }
+
+        private void CollectDescendants(List<Building> result)
+        {
+            for (var i = 0; i < ChildrenCount; i++)
+            {
+                var child = GetChild(i);
+                result.Add(child);
+                child.CollectDescendants(result);
+            }
         }
 
         public void RemoveCover()
