@@ -174,9 +174,9 @@ namespace QuateRel.Buildings
 
         public void Write(StateBinaryWriter writer)
         {
-            // The count includes null entries, which are then skipped, so a null building would
-            // leave the count higher than the written records.
-            writer.WriteInt(_idToBuilding.Count);
+            // The count excludes null entries, which are then skipped, so it matches the written
+            // records.
+            writer.WriteInt(_idToBuilding.Count(x => x.Value != null));
             foreach (var idToBuildingPair in _idToBuilding)
             {
                 var building = idToBuildingPair.Value;
