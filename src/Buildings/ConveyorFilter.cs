@@ -129,6 +129,7 @@ namespace QuateRel.Buildings
                 if (_indicator != null)
                 {
                     _indicator.Remove();
+                    _indicator = null;
                 }
             }
         }
