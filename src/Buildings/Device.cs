@@ -468,7 +468,7 @@ namespace QuateRel.Buildings
 				case DeviceState.Working:
 					_elapsedTime += deltaTime;
 					// Exact comparison works because Progress is clamped to 1.
-					if (Progress == 1f)
+					if (Progress == 1f || _elapsedTime >= Recipe.Duration)
 					{
 						State = DeviceState.WaitingForOutputItem;
 					}
