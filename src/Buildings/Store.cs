@@ -105,7 +105,7 @@ namespace QuateRel.Buildings
                     transaction.Price += sold * Demand.Price;
                     if (!preview)
                     {
-                        QuateRel.Company.Current.AddMoney(transaction.Price,
+                        QuateRel.Company.Current.AddMoney(sold * Demand.Price,
                             BudgetItem.Trade,
                             isExpense: false);
                     }
