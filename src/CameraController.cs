@@ -187,13 +187,13 @@ namespace QuateRel
                     continue;
                 }
 
-                // Squared distance, so the strength grows with distance and reaches full Power *
-                // 0.05 at 30 squared units (about 5.5 units) and beyond.
+                // Squared distance, so the strength falls with distance from full Power * 0.05 at
+                // the source to zero at 30 squared units (about 5.5 units) and beyond.
                 var distance = (transform.position - shakeSource.Position).sqrMagnitude;
                 // Fades from 1 at start to 0 at the end, and is squared below, e.g. halfway gives
                 // 0.25 of the peak.
                 var amount = 1.0f - (Time.unscaledTime - shakeSource.StartTime) / shakeSource.Duration;
-                var ss = Mathf.Lerp(0.0f, shakeSource.Power * 0.05f, distance / 30) * amount * amount;
+                var ss = Mathf.Lerp(shakeSource.Power * 0.05f, 0.0f, distance / 30) * amount * amount;
                 // Overlapping shakes do not add up; the strongest one wins.
                 shake = Mathf.Max(shake, ss);
             }
