@@ -76,12 +76,12 @@ namespace QuateRel.Cameras.Playback
 		}
 
 		/// <summary>
-		/// Curves are not marked dirty here, so they keep the old keys until the next Add, Move or
-		/// Remove.
+		/// Curves are marked dirty here, so they are rebuilt without the old keys on next use.
 		/// </summary>
 		public void Clear()
 		{
 			_keyframes.Clear();
+			_curvesDirty = true;
 			_playbackPosition = 0;
 			_duration = 0;
 		}
@@ -95,9 +95,9 @@ namespace QuateRel.Cameras.Playback
 			if (_curvesDirty)
 				InvalidateCurves();
 
-			// A zero Duration, as with one keyframe or all-zero transitions, makes the remainder
-			// NaN.
-			playbackPosition = playbackPosition % Duration;
+			// A zero Duration, as with one keyframe or all-zero transitions, pins the position
+			// to 0.
+			playbackPosition = Duration != 0 ? playbackPosition % Duration : 0;
 			if (playbackPosition < 0)
 				playbackPosition += Duration;
 
