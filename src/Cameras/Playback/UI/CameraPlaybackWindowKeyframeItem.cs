@@ -68,7 +68,7 @@ namespace QuateRel.Cameras.Playback.UI
 		{
 			// The invariant-culture parse means a dot is the decimal separator; blank or
 			// unparsable input is ignored.
-			InputDialog.ShowFor(message, getter().ToString(), newValue =>
+			InputDialog.ShowFor(message, getter().ToString(CultureInfo.InvariantCulture), newValue =>
 			{
 				if (!string.IsNullOrWhiteSpace(newValue))
 				{
