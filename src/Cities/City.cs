@@ -31,7 +31,7 @@ public class City {
     
     public City(Region region, Xz position, CityType type, int baseDemandLimit) : this() {
         _random = new QuickRandom(WorldSettings.Current.Seed, 2);
-        _random.SetSeed(Position);
+        _random.SetSeed(position);
         Id = Manager<CityManager>.Current.GenerateId();
         Manager<CityManager>.Current.Register(this);
         Region = region;

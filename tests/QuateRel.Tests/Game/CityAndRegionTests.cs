@@ -17,14 +17,16 @@ namespace QuateRel.Tests.Game
 		{
 			Engine.NewGame("cities");
 			City[] cities = Manager<RegionManager>.Current.HomeRegion.Cities.ToArray();
+			// The birthday is the first draw of a city's random, seeded by the world seed and its place.
+			Assert.True(cities.Select(x => x.Birthday).Distinct().Count() == cities.Length, string.Join(", ", cities.Select(x => x.Position + ": " + x.Birthday)));
 			City served = cities.First(x => x.Type == CityType.Industrial);
 			City unserved = cities.First(x => x != served);
 			TimeManager time = LazyManager<TimeManager>.Current;
 			time.TimeScale = 8f;
 			// A day for the first growth every city makes at once.
 			RunDay(time);
-			int servedPopulation = served.Population, servedBuildings = served.BuildingsCount;
-			int unservedPopulation = unserved.Population, unservedBuildings = unserved.BuildingsCount;
+			int servedSize = served.BuildingsCount + served.GetRoads().Count;
+			int unservedPopulation = unserved.Population, unservedSize = unserved.BuildingsCount + unserved.GetRoads().Count;
 			double money = Company.Current.Money;
 			for (int day = 0; day < 25; day++)
 			{
@@ -39,15 +41,14 @@ namespace QuateRel.Tests.Game
 				RunDay(time);
 			}
 
-			// Paid for, its satisfaction up and its growth interval shortened: it grew; the other,
-			// left to its own growth interval, didn't.
+			// Paid for, its satisfaction up and its growth interval shortened: it grew, by roads or
+			// buildings as its own random draws them; the other, left to its own growth interval, didn't.
 			Assert.True(Company.Current.Money > money);
-			Assert.True(served.Population > servedPopulation);
-			Assert.True(served.BuildingsCount > servedBuildings);
+			Assert.True(served.BuildingsCount + served.GetRoads().Count > servedSize);
 			Assert.True(served.DemandSatisfactionGrade > unserved.DemandSatisfactionGrade);
 			Assert.True(served.GrowIntervalDays < unserved.GrowIntervalDays);
 			Assert.Equal(unservedPopulation, unserved.Population);
-			Assert.Equal(unservedBuildings, unserved.BuildingsCount);
+			Assert.Equal(unservedSize, unserved.BuildingsCount + unserved.GetRoads().Count);
 		}
 
 		[Fact]

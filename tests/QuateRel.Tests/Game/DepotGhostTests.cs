@@ -18,7 +18,8 @@ namespace QuateRel.Tests.Game
 		{
 			Engine.NewGame("tutorial");
 			Xyz deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0].Position;
-			int x = deposit.X, z = deposit.Z;
+			// East of the deposit: a city road runs north from z + 22 just west of it.
+			int x = deposit.X + 4, z = deposit.Z;
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
 			Engine.Click(Engine.Ground(x, z + 8), Engine.Ground(x, z + 14));
 			Engine.Click(Engine.Ground(x, z + 20), Engine.Ground(x, z + 14));

@@ -25,7 +25,8 @@ namespace QuateRel.Tests.Game
 			Engine.NewGame("tutorial");
 			Region home = Manager<RegionManager>.Current.HomeRegion;
 			Xyz deposit = home.Deposits[0].Position;
-			int x0 = deposit.X - 1, z = deposit.Z, z1 = z + 24;
+			// East of the deposit: a city road runs north from z + 22 just west of it.
+			int x0 = deposit.X + 4, z = deposit.Z, z1 = z + 24;
 
 			// Two road stations joined by a road with a garage beside it, built with the builder tools.
 			Engine.Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);

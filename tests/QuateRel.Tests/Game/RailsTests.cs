@@ -21,32 +21,32 @@ namespace QuateRel.Tests.Game
 		[Fact]
 		public void ATrainOnALoopWithSignalsCarriesCoalAndIsPaidASecondOneHoldsAtTheRedSignalAndAnElectricOneRunsOnceElectrified()
 		{
-			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 21 79.
+			// The tutorial world: a coal deposit at 26 45 on flat ground, a shop that takes coal at 74 50.
 			Engine.NewGame("tutorial");
 			Xyz deposit = Manager<RegionManager>.Current.HomeRegion.Deposits[0].Position;
 			Build<MineRecipe>(deposit.X - 1, deposit.Z - 1, BuildingRotation.Rotate0);
 			Build<RailStationRecipe>(16, 39, BuildingRotation.Rotate0);
-			Build<RailStationRecipe>(23, 72, BuildingRotation.Rotate90);
+			Build<RailStationRecipe>(53, 41, BuildingRotation.Rotate0);
 
-			// A loop laid with the rail tool: north from the mine's station, turning east into the
-			// shop's, then south, west and north again into the mine's; the depot joins it from the south.
+			// A loop laid with the rail tool: north from the mine's station, then east and south into the
+			// shop's, then west and north again into the mine's; the depot joins it from the south.
 			Rail rail = Manager<AssetLibrary>.Current.GetAll<Rail>().First();
-			Lay(rail, 17.2f, 54.2f, 17.1f, 69.1f, 22.3f, 73.1f);
-			Lay(rail, 38.2f, 73.2f, 39.3f, 73.1f, 43.1f, 37.1f, 21.3f, 33.1f, 17.1f, 38.3f);
+			Lay(rail, 17.2f, 54.2f, 17.1f, 60.1f, 22.3f, 64.1f, 50.3f, 64.1f, 54.1f, 54.7f);
+			Lay(rail, 54.2f, 38.8f, 54.1f, 37.1f, 21.3f, 33.1f, 17.1f, 38.3f);
 			Build<RailDepotRecipe>(29, 25, BuildingRotation.Rotate180);
 			Lay(rail, 30.2f, 29.2f, 30.1f, 29.4f, 24.3f, 33.1f);
 			Assert.All(LazyManager<BuildingManager>.Current.GetAll().OfType<Rail>().Where(x => x.Parent == null), x => Assert.True(x.Joints.All(j => j.IsConnected)));
 
-			// Five signals split it into blocks: before the shop's station, two on the east side, two on the south side.
+			// Five signals split it into blocks: before the shop's station and four on the south side.
 			RailSignal signal = Manager<AssetLibrary>.Current.GetAll<RailSignal>().First(x => x.GetType() == typeof(BlockRailSignal));
 			UIManager.Current.SetTool(new RailSignalBuilderTool(signal));
-			Click(Corner(17.72f, 60.5f));
-			Click(Corner(42.28f, 62.5f));
-			Click(Corner(42.28f, 50.5f));
+			Click(Corner(17.72f, 57.5f));
+			Click(Corner(47.5f, 33.72f));
+			Click(Corner(42.5f, 33.72f));
 			Click(Corner(36.5f, 33.72f));
 			Click(Corner(23.5f, 33.72f));
 			UIManager.Current.SetTool(null);
-			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(16, 3, 60));
+			RailSignal beforeShop = Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Single(x => x.Connection.Track.Position == new Xyz(16, 3, 57));
 			Assert.Equal(5, Object.FindObjectsByType<RailSignal>(FindObjectsSortMode.None).Length);
 
 			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RailStation>().OrderBy(x => x.Position.Z).ToList();
@@ -122,7 +122,7 @@ namespace QuateRel.Tests.Game
 		/// <summary>The pointer moved off and back onto a spot, the camera on the layout's middle, then a click there.</summary>
 		private static void Click(Vector3 at)
 		{
-			GameCameraView.Current.SetTarget(Corner(29, 55), false);
+			GameCameraView.Current.SetTarget(Corner(35, 45), false);
 			HeadlessHost.SetMousePosition(Vector2.zero);
 			HeadlessHost.RunFrame(1f / 60f);
 			Engine.Click(at);

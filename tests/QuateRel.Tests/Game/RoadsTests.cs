@@ -24,19 +24,19 @@ namespace QuateRel.Tests.Game
 			Xyz deposit = home.Deposits[0].Position;
 			Store shop = home.Cities.SelectMany(x => x.GetBuildings()).OfType<Store>()
 				.Where(x => x.Demand?.Item == home.Deposits[0].Item).OrderBy(x => Xyz.Distance(x.Position, deposit)).First();
-			int x0 = deposit.X - 1, z = deposit.Z, z1 = shop.Position.Z - 9;
+			int x0 = deposit.X - 1, z = deposit.Z, x1 = shop.Position.X - 12;
 
-			// As the builder windows start them: the mine on the deposit, a station beside it and one
-			// beside the shop, a road between them, a garage beside the road.
+			// As the builder windows start them: the mine on the deposit, a station east of it and one
+			// west of the shop, a road between them, a garage beside the road.
 			Build<MineRecipe>(x0, z - 1, BuildingRotation.Rotate0);
-			Build<RoadStationRecipe>(x0, z + 3, BuildingRotation.Rotate0);
-			Build<RoadStationRecipe>(x0, z1, BuildingRotation.Rotate0);
+			Build<RoadStationRecipe>(x0 + 4, z - 1, BuildingRotation.Rotate90);
+			Build<RoadStationRecipe>(x1, z - 1, BuildingRotation.Rotate90);
 			UIManager.Current.SetTool(new RoadBuilderTool(Manager<AssetLibrary>.Current.GetAll<Road>().First()));
-			Engine.Click(Engine.Ground(x0 + 1, z + 8), Engine.Ground(x0 + 1, (z + z1) / 2));
-			Engine.Click(Engine.Ground(x0 + 1, z1 - 1), Engine.Ground(x0 + 1, (z + z1) / 2));
+			Engine.Click(Engine.Ground(x0 + 9, z), Engine.Ground((x0 + x1) / 2, z));
+			Engine.Click(Engine.Ground(x1 - 1, z), Engine.Ground((x0 + x1) / 2, z));
 			UIManager.Current.SetTool(null);
-			Build<RoadDepotRecipe>(x0 + 4, (z + z1) / 2, BuildingRotation.Rotate90);
-			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.Z).ToList();
+			Build<RoadDepotRecipe>((x0 + x1) / 2, z + 3, BuildingRotation.Rotate0);
+			var stations = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().OrderBy(x => x.Position.X).ToList();
 			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetSourceNodes(stations[0]), x => x is Mine);
 			Assert.Contains(LazyManager<StorageNetworkManager>.Current.GetTargetNodes(stations[1]), x => ReferenceEquals(x, shop));
 
