@@ -102,6 +102,10 @@ namespace QuateRel
                 throw new InvalidOperationException("Can't unregister company.");
             }
             _idToCompany.Remove(company.Id);
+            if (CurrentCompany == company)
+            {
+                CurrentCompany = null;
+            }
         }
         public void Write(StateBinaryWriter writer)
         {
