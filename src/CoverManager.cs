@@ -191,11 +191,11 @@ namespace QuateRel
                         for (int z = -1; z <= 1; z++)
                         {
                             // Keeps only the four edge neighbours, dropping the centre and
-                            // diagonals. The dictionary lookup throws if a neighbour has no patch.
+                            // diagonals. A neighbour with no patch is skipped.
                             if (Mathf.Abs(x) != Mathf.Abs(z))
                             {
                                 var adjacent = new Xz(rand.X + x, rand.Z + z);
-                                if (!_static.Contains(adjacent) && CanSpread(patch, _patches[adjacent]))
+                                if (!_static.Contains(adjacent) && _patches.TryGetValue(adjacent, out var adjacentPatch) && CanSpread(patch, adjacentPatch))
                                 {
                                     // Restarting the timer gives a freshly seeded patch the
                                     // minimum step of 1.
