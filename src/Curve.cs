@@ -31,12 +31,12 @@ namespace QuateRel
             }
             if (t < 0f)
             {
-                return Points[0] + EvaluateTangent(0f) * t;
+                return Points[0] + ((Component)this).transform.InverseTransformVector(EvaluateTangent(0f)).normalized * t;
             }
             if (t > 1f)
             {
                 Vector3[] points = Points;
-                return points[points.Length - 1] + EvaluateTangent(1f) * (t - 1f);
+                return points[points.Length - 1] + ((Component)this).transform.InverseTransformVector(EvaluateTangent(1f)).normalized * (t - 1f);
             }
             int num = Points.Length - 1;
             // Scales t to a segment index; e.g. 5 points and t 0.6 gives 2.4, so segment 2 at 40
