@@ -162,6 +162,7 @@ namespace QuateRel.Electricity
             else if (_indicator != null && _wires.Count > 0)
             {
                 Manager<IndicatorManager>.Current.RemoveIndicator(_indicator);
+                _indicator = null;
             }
         }
 
