@@ -106,9 +106,10 @@ namespace QuateRel.Experimental.Pathfinding
 
                 var end = origin + bitmapSize;
 
-                // X is rounded over 0..Width-1; Y is floored over 0..Height, so the top edge of
-                // the image can give Height, one row past the last drawn one.
-                var positionX = Mathf.RoundToInt( Mathf.Lerp(0, Width - 1, Mathf.InverseLerp(origin.x, end.x, Input.mousePosition.x)));
+                // X is floored over 0..Width and capped at the last column; Y is floored over
+                // 0..Height, so the top edge of the image can give Height, one row past the last
+                // drawn one.
+                var positionX = Mathf.Min(Width - 1, Mathf.FloorToInt( Mathf.Lerp(0, Width, Mathf.InverseLerp(origin.x, end.x, Input.mousePosition.x))));
                 var positionY = Mathf.FloorToInt(Mathf.Lerp(0, Height, Mathf.InverseLerp(origin.y, end.y, Input.mousePosition.y)));
 
                 // Stored heights are relative to HeightOffset, so the bottom row is height -7.
