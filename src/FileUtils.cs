@@ -18,9 +18,9 @@ public static class FileUtils
                 continue;
             }
 
-            // Each copied path has every occurrence of the source prefix swapped for the
+            // Each copied path has its leading source prefix swapped for the
             // destination, so files keep their relative layout under the destination folder.
-            var target = file.Replace(source, destination);
+            var target = destination + file.Substring(source.Length);
             // Subfolders are created on demand per file; existing files at the target are
             // overwritten.
             Directory.CreateDirectory(Path.GetDirectoryName(target));
