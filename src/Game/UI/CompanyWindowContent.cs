@@ -15,6 +15,7 @@ namespace QuateRel.Game.UI
         private CompanyWindowHeader _header;
         private CompanyWindowBody _body;
         private CompanyWindowFooter _footer;
+        private bool _headerAndBodyInitialized;
 
         public void Initialize(CompanyWindow window)
         {
@@ -40,10 +41,14 @@ namespace QuateRel.Game.UI
                 _header.SetActive(true);
                 _body.SetActive(true);
 
-                // Runs on each show, so their Initialize subscribes to company events again every
-                // time the window is shown.
-                _header.Initialize(_window);
-                _body.Initialize(_window);
+                // Initialized only on the first show with a headquarters, so their company event
+                // subscriptions are made once.
+                if (!_headerAndBodyInitialized)
+                {
+                    _header.Initialize(_window);
+                    _body.Initialize(_window);
+                    _headerAndBodyInitialized = true;
+                }
             }
             else
             {
