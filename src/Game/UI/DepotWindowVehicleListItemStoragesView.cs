@@ -55,7 +55,7 @@ namespace QuateRel.Game.UI
             _itemsContainer.Clear();
 
             // Units without storage are skipped, so a vehicle with no cargo units ends up with no
-            // items and the view hides itself.
+            // items and the view shows neither icons nor counts.
             var storages = _vehicle.Units.ToList().Select(x => x.Storage).Where(x => x != null).ToList();
             // Distinct means two units carrying the same item give one icon; empty storages (null
             // item) show no icon.
@@ -79,7 +79,8 @@ namespace QuateRel.Game.UI
 
             if (items.Count == 0)
             {
-                gameObject.SetActive(false);
+                _capacityValueContainer.SetActive(false);
+                _capacityOverflowTextContainer.SetActive(false);
             }
             else
             {
