@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using QuateRel.Buildings;
 using QuateRel.Recipes;
 using QuateRel.UI;
-using QuateRel.UI.Controls;
 
 namespace QuateRel.Game.UI
 {
@@ -11,7 +10,7 @@ namespace QuateRel.Game.UI
     /// Overview tab: shows a placeholder while no recipe is set, otherwise each recipe item's
     /// progress.
     /// </summary>
-    public class DeviceWindowOverviewTab : MonoBehaviour, IWindowTabDeselectHandler
+    public class DeviceWindowOverviewTab : MonoBehaviour
     {
         private Transform _body;
         private Device _device;
@@ -44,9 +43,10 @@ namespace QuateRel.Game.UI
         }
 
         /// <summary>
-        /// The event subscriptions end here, when the tab is deselected.
+        /// The event subscriptions stay while the tab is deselected and end when the tab is
+        /// destroyed.
         /// </summary>
-        public void OnDeselect()
+        private void OnDestroy()
         {
             if (_device != null)
             {

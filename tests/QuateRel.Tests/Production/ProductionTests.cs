@@ -68,6 +68,27 @@ namespace QuateRel.Tests.Production
 		}
 
 		[Fact]
+		public void TheDeviceWindowsOverviewShowsARecipePickedAfterTheStatsTabWasOpened()
+		{
+			Engine.NewGame("08p2flqmet", allResearchCompleted: true);
+			Deposit deposit = Manager<DepositManager>.Current.GetAll().First(x => Manager<RegionManager>.Current.IsUnlocked(x.Position));
+			var factory = Build<Device>("base/factory.device", deposit.Position.X, deposit.Position.Z - 9, BuildingRotation.Rotate180);
+			UIManager.Current.SetTool(null);
+			DeviceWindow window = DeviceWindow.ShowUnique(factory);
+			HeadlessHost.RunFrame(1f / 60f);
+			window.SelectedTab = 1;
+			HeadlessHost.RunFrame(1f / 60f);
+			window.SelectedTab = 0;
+			HeadlessHost.RunFrame(1f / 60f);
+
+			factory.Recipe = Manager<RecipeManager>.Current.GetRecipes(factory.SharedData.RecipeTarget).Single();
+			HeadlessHost.RunFrame(1f / 60f);
+			Transform overview = window.GetComponentsInChildren<DeviceWindowOverviewTab>(true).Single().transform;
+			Assert.True(overview.Find("Container/Body").gameObject.activeSelf, "the overview still shows no recipe");
+			Assert.False(overview.Find("Container/Placeholder").gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void ASavedMineLoadsOnItsDeposit()
 		{
 			Engine.NewGame("08p2flqmet", allResearchCompleted: true);
