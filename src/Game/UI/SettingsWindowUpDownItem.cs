@@ -48,7 +48,7 @@ namespace QuateRel.Game.UI
 					{
 						_layoutElement = base.transform.Find<Text>("Row1/Component/ValueContainer/Value").gameObject.AddComponent<LayoutElement>();
 					}
-					_layoutElement.preferredWidth = 150f;
+					_layoutElement.preferredWidth = value.Value;
 				}
 				else if (_layoutElement != null)
 				{
