@@ -66,6 +66,8 @@ namespace QuateRel.Game.UI
         /// </summary>
         protected void OnDestroy()
         {
+            this._target.StorageChanged -= new PropertyChangedEventHandler<object, Storage>(this.OnStorageChanged);
+            this._target.RefitableChanged -= new PropertyChangedEventHandler<object, bool>(this.OnRefitableChanged);
             if (_target.Storage == null)
                 return;
             this.OnStorageChanged((object) this._target, this._target.Storage, (Storage) null);
