@@ -112,7 +112,7 @@ namespace QuateRel.Game.UI.StorageNetworking
                     sourcesContainer.SetActive(true);
                     // Fills _resourceViews with the views already under the container, without
                     // allocating.
-                    sourcesItemsContainer.GetComponentsInChildren(_resourceViews);
+                    sourcesItemsContainer.GetComponentsInChildren(true, _resourceViews);
                     // Largest count first; equal counts fall back to display name so the order
                     // does not jump between refreshes.
                     _routelessAvailableItems.Sort((CargoGroup x, CargoGroup y) =>
@@ -203,7 +203,7 @@ namespace QuateRel.Game.UI.StorageNetworking
                 if (_acceptedItems.Count > 0)
                 {
                     targetsContainer.SetActive(true);
-                    targetsItemsContainer.GetComponentsInChildren(_resourceViews);
+                    targetsItemsContainer.GetComponentsInChildren(true, _resourceViews);
                     var acceptedItems = _acceptedItems.ToList();
                     acceptedItems.Sort((Item x, Item y) => x.DisplayName.CompareTo(y.DisplayName));
                     int i = 0;
