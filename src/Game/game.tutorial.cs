@@ -20,7 +20,7 @@ namespace QuateRel.Game
 
 		public virtual bool AllowForceSkip => false;
 
-		public bool AtLastStep => _stepIndex < _steps.Count - 1;
+		public bool AtLastStep => _stepIndex >= _steps.Count - 1;
 
 		public int CompletedStepsCount => _completedStepIndex + 1;
 
@@ -85,9 +85,18 @@ namespace QuateRel.Game
 		/// </summary>
 		public void Reset()
 		{
+			bool isCurrent = LazyManager<TutorialManager>.Current.Tutorial == this;
+			if (isCurrent)
+			{
+				CurrentStep.Deactivate();
+			}
 			AddSteps();
 			_completedStepIndex = -1;
-			SetStepIndex(0);
+			_stepIndex = 0;
+			if (isCurrent)
+			{
+				CurrentStep.Activate();
+			}
 		}
 
 		public void Write(StateBinaryWriter writer)

@@ -1,5 +1,6 @@
 using QuateRel.Cities;
 using QuateRel.Game;
+using QuateRel.Game.Tutorials;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using UnityEngine;
@@ -25,6 +26,23 @@ namespace QuateRel.Tests.Game
 
 			double start = LazyManager<TimeManager>.Current.WorldTimeAsDouble;
 			Engine.RunFrames(() => LazyManager<TimeManager>.Current.WorldTimeAsDouble > start, 60);
+		}
+
+		[Fact]
+		public void TheRunningTutorialStartedFromScratchHasOnlyItsNewFirstStepActive()
+		{
+			// The first tutorial running, as closing the welcome window starts it, then started from
+			// scratch, as the tutorials window's button does.
+			Engine.NewGame();
+			var manager = LazyManager<TutorialManager>.Current;
+			Tutorial tutorial = manager.GetAll()[0];
+			manager.Tutorial = tutorial;
+			TutorialStep before = tutorial.CurrentStep;
+			tutorial.Reset();
+			manager.Tutorial = tutorial;
+
+			Assert.False(before.IsActive);
+			Assert.True(tutorial.CurrentStep.IsActive);
 		}
 	}
 }
