@@ -56,8 +56,8 @@ namespace QuateRel.Generators.Cargo
 
         private void SpawnItem()
         {
-            // The saved remainder is passed in, yet a new delay is drawn and a new remainder
-            // overwrites it.
+            // The saved remainder is passed in and delays this spawn; a new delay is drawn and its
+            // remainder is saved in turn.
             UpdateSpawnTime(_restOfPreviousDelay);
             // When the storage is full the spawn is skipped, but the timer has already moved on,
             // so that slot is lost rather than retried.
@@ -97,10 +97,10 @@ namespace QuateRel.Generators.Cargo
         private void UpdateSpawnTime(float restOfPreviousDelay)
         {
             var delay = SpawnDelay;
-            // The next spawn lands at a random point inside the fresh delay, and the unused
-            // remainder is kept so the spawn after it starts from there.
+            // The next spawn lands after the previous remainder plus a random point inside the fresh
+            // delay, and the unused remainder is kept so the spawn after it starts from there.
             var restOfDelay = Random.value * delay;
-            _spawnTime = LazyManager<TimeManager>.Current.WorldTime + restOfDelay;
+            _spawnTime = LazyManager<TimeManager>.Current.WorldTime + restOfPreviousDelay + restOfDelay;
             _restOfPreviousDelay = delay - restOfDelay;
         }
     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using QuateRel.Buildings;
+using QuateRel.Generators.Cargo;
 using QuateRel.Tools.TrackBuilder;
 using QuateRel.Tracks;
 using QuateRel.Tracks.Roads;
@@ -53,6 +54,41 @@ namespace QuateRel.Tests.Game
 			Engine.RunFrames(() => bus.Units[0].Storage?.Count > 0, 60 * 60);
 			Engine.RunFrames(() => Company.Current.CurrentBudgetPeriod.Get(BudgetItem.PassengerTransportation) > 0, 60 * 60);
 			Assert.Contains(stations, x => x.ClosestCity.PassengersArrivedCounter.Sum() > 0);
+		}
+
+		[Fact]
+		public void AStationSpawnsItsMonthlyCountOfPassengersInAMonth()
+		{
+			// A bus station's passenger storage set to 30 a month, as its warehouse handler sets it, run
+			// for one game month (900 s), counting the spawns.
+			Engine.NewGame("tutorial");
+			Build("base/passenger.roadstation", 36, 74, BuildingRotation.Rotate90);
+			RoadStation station = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().Single();
+			var storage = new CountingStorage(station, VirtualWarehouse.PassengerItem);
+			var handler = new CargoStorageHandler(storage) { CountPerMonth = 30 };
+			LazyManager<TimeManager>.Current.TimeScale = 60f;
+			double end = LazyManager<TimeManager>.Current.WorldTimeAsDouble + 900;
+			Engine.RunFrames(() =>
+			{
+				handler.Invalidate();
+				return LazyManager<TimeManager>.Current.WorldTimeAsDouble >= end;
+			}, 60 * 60);
+			Assert.InRange(storage.Spawned, 27, 33);
+		}
+
+		private class CountingStorage : VirtualCargoStorage
+		{
+			public int Spawned;
+
+			public CountingStorage(StorageNetworkBuilding building, Item item) : base(building, item)
+			{
+			}
+
+			public override bool TrySpawnCargo(Cargo cargo)
+			{
+				Spawned++;
+				return true;
+			}
 		}
 
 		/// <summary>The builder tool of one recipe, as its builder window starts it, clicked on the ground at X Z (a fraction puts the pointer that far into the voxel, as the README's `point` does).</summary>
