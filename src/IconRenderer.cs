@@ -710,6 +710,7 @@ namespace QuateRel {
                 var building = key.Instantiate();
 
                 var bounds = building.GetBounds().Value;
+                building.Remove();
 
                 var rotation = Quaternion.Euler(40, 45 + 90, 0);
                 var cameraPosition = bounds.center + rotation * Vector3.back * 5f;
@@ -744,7 +745,6 @@ namespace QuateRel {
                 size = new Vector2Int(width, height);
 
                 context = new RenderContext {
-                    Building = building,
                     ProjectedBounds = projectedBounds,
                     View = view,
                     CameraPosition = cameraPosition
@@ -773,7 +773,8 @@ namespace QuateRel {
                 _cb.SetRenderTargetAndClear(_rt, _clearColor, true);
 
                 _renderers.Clear();
-                context.Building.GetRenderers(_renderers);
+                var building = key.Instantiate();
+                building.GetRenderers(_renderers);
                 foreach (var renderer in _renderers) {
                     var mesh = renderer.GetComponent<MeshFilter>().sharedMesh;
                     if (mesh) {
@@ -786,7 +787,7 @@ namespace QuateRel {
 
                 // The building instance is removed once its draws are recorded; the command buffer
                 // keeps mesh and material references, not the object.
-                context.Building.Remove();
+                building.Remove();
 
                 _cb.BlitColorCorrected(_rt, sprite.Texture, sprite.UVRect);
                 _cb.ReleaseTemporaryRT(_rt);
@@ -795,7 +796,6 @@ namespace QuateRel {
             }
 
             public struct RenderContext {
-                public Building Building;
                 public Bounds ProjectedBounds;
                 public Matrix4x4 View;
                 public Vector3 CameraPosition;
