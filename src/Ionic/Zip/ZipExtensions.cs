@@ -15,7 +15,7 @@ namespace Ionic.Zip
         public static IEnumerator SaveAsync(this ZipFile zipFile, Promise<bool> promise, Stream outputStream, IProgress<float> progress, ICancelToken cancelToken = null)
         {
             var progressValue = 0f;
-            zipFile.SaveProgress += (s, e) =>
+            EventHandler<SaveProgressEventArgs> saveHandler = (s, e) =>
             {
                 // Progress moves only after whole entries are written, so 3 of 4 entries saved
                 // reports 0.75.
@@ -31,9 +31,14 @@ namespace Ionic.Zip
                     e.Cancel = true;
                 }
             };
+            zipFile.SaveProgress += saveHandler;
 
             var task = Task.Run(() => zipFile.Save(outputStream));
-            task.ContinueWith(t => ZipFileOperationContinuation(t, promise, cancelToken));
+            task.ContinueWith(t =>
+            {
+                zipFile.SaveProgress -= saveHandler;
+                ZipFileOperationContinuation(t, promise, cancelToken);
+            });
 
             while (!promise.IsCompleted)
             {
@@ -52,7 +57,7 @@ namespace Ionic.Zip
         public static IEnumerator ExtractAllAsync(this ZipFile zipFile, Promise<bool> promise, string directory, IProgress<float> progress, ICancelToken cancelToken = null)
         {
             var progressValue = 0f;
-            zipFile.ExtractProgress += (s, e) =>
+            EventHandler<ExtractProgressEventArgs> extractHandler = (s, e) =>
             {
                 if (e.EventType == ZipProgressEventType.Extracting_AfterExtractEntry)
                 {
@@ -64,9 +69,14 @@ namespace Ionic.Zip
                     e.Cancel = true;
                 }
             };
+            zipFile.ExtractProgress += extractHandler;
 
             var task = Task.Run(() => zipFile.ExtractAll(directory));
-            task.ContinueWith(t => ZipFileOperationContinuation(t, promise, cancelToken));
+            task.ContinueWith(t =>
+            {
+                zipFile.ExtractProgress -= extractHandler;
+                ZipFileOperationContinuation(t, promise, cancelToken);
+            });
 
             while (!promise.IsCompleted)
             {
