@@ -21,7 +21,7 @@ namespace QuateRel.JsonConverters {
       if (jObject["Materials"] != null) {
         return new ObjMetaAssetSurrogate.VariantInfo {
           Materials = jObject["Materials"].ToObject<Dictionary<int, PaletteMaterial>>(serializer),
-          Variants = jObject["Variants"].ToObject<Dictionary<string, ObjMetaAssetSurrogate.VariantInfo>>(serializer)
+          Variants = jObject["Variants"]?.ToObject<Dictionary<string, ObjMetaAssetSurrogate.VariantInfo>>(serializer)
         };
       }
 
