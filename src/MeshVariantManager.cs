@@ -36,7 +36,7 @@ namespace QuateRel
             }
 
             // Registering the same uri and variant twice throws from Dictionary.Add.
-            _variants.Add(meshUri + "#" + variant, mesh);
+            _variants.Add(meshUri.ToLower() + "#" + variant, mesh);
         }
 
         public bool TryGet(string meshVariantUri, out Mesh mesh)
