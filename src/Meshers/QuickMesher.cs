@@ -179,9 +179,9 @@ namespace QuateRel.Meshers
 				for (var l = _min.Z; l <= _max.Z; l++)
 				{
 					var height = GetHeight(k, l);
-					// A height below -32 ends the whole fill at once, not just this column.
+					// A height below -32 skips just this column.
 					if (height < -32)
-						return;
+						continue;
 
 					var voxel = Manager<WorldManager>.Current.GetVoxel(new Xyz(k, height, l), preview: true);
 					MeshFace(ref voxel, k, height, l, VoxelFace.Up, GetVoxelHeight(ref voxel, topmost: true));
