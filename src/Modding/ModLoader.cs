@@ -90,7 +90,7 @@ namespace QuateRel.Modding
         {
             // References to Assembly-CSharp are redirected to the assembly holding Voxel, with a
             // warning.
-            if (args.Name == "Assembly-CSharp")
+            if (new AssemblyName(args.Name).Name == "Assembly-CSharp")
             {
                 var newAssembly = typeof(Voxel).Assembly;
 
@@ -106,7 +106,12 @@ namespace QuateRel.Modding
             _logger.Log("Resolving " + args.Name + "…");
 
             // Dependencies are found beside the DLL being loaded, by simple name.
-            return Assembly.Load(File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(_assemblyFilename), new AssemblyName(args.Name).Name + ".dll")));
+            if (_assemblyFilename == null)
+                return null;
+
+            var path = Path.Combine(Path.GetDirectoryName(_assemblyFilename), new AssemblyName(args.Name).Name + ".dll");
+
+            return File.Exists(path) ? Assembly.Load(File.ReadAllBytes(path)) : null;
         }
 
         private Assembly LoadAssembly(string path)
