@@ -46,6 +46,7 @@ namespace QuateRel.Networking
             {
                 case UnityWebRequest.Result.ConnectionError:
                 case UnityWebRequest.Result.ProtocolError:
+                case UnityWebRequest.Result.DataProcessingError:
 
                     // A cancel counts only when the request ended in error; a request that
                     // succeeded despite a cancel still resolves.
