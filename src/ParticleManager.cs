@@ -78,7 +78,10 @@ namespace QuateRel
 
 			// Darkens below y = 0, from at least half-black down to fully black at a depth of 32;
 			// for example, y = -24 gives a 0.75 blend.
-			color = Color.Lerp(color, Color.black, Mathf.Clamp(-position.y / 32, 0.5f, 1));
+			if (position.y < 0)
+			{
+				color = Color.Lerp(color, Color.black, Mathf.Clamp(-position.y / 32, 0.5f, 1));
+			}
 
 			var parameters = new ParticleSystem.EmitParams
 			{
