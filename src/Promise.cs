@@ -181,6 +181,20 @@ namespace QuateRel
                 yield return null;
             }
 
+            var failed = promises.FirstOrDefault(x => x.IsFailed);
+            if (failed != null)
+            {
+                result.Reject(failed.Exception);
+                yield break;
+            }
+
+            var canceled = promises.FirstOrDefault(x => x.IsCanceled);
+            if (canceled != null)
+            {
+                result.Cancel(canceled.CancelToken);
+                yield break;
+            }
+
             result.Resolve(promises.Select(x => x.Result).ToArray());
         }
 
