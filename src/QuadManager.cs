@@ -18,6 +18,7 @@ namespace QuateRel
                 // it.
                 var go = GameObject.CreatePrimitive(PrimitiveType.Quad);
                 go.transform.SetParent(Behaviour.transform);
+                go.SetActive(false);
                 // This is the built-in quad mesh, which lies in the XY plane.
                 _xy = go.GetComponent<MeshFilter>().sharedMesh;
             }
