@@ -75,7 +75,7 @@ namespace QuateRel.Rendering
 			projection.SetColumn(2, -1 * projection.GetColumn(2));
 			SetViewProjectionMatrices(view, projection);
 
-			SetGlobalMatrix(_viewProjectionID, view);
+			SetGlobalMatrix(_viewProjectionID, projection * view);
 			SetGlobalVector(_worldSpaceCameraPosID, cameraPosition);
 			// The alpha channel carries the day light intensity rather than opacity.
 			SetGlobalColor(_lightColorID, Color.white.WithAlpha(LightingManager.LightingSettings.Day.Intensity));
