@@ -49,9 +49,9 @@ namespace QuateRel.Rendering
 
 		public void SetTexture(string name, Texture texture)
 		{
-			// Add throws if the same name is set twice. The texture goes to existing materials and
-			// is kept for later ones.
-			_textures.Add(name, texture);
+			// Setting the same name again replaces the stored texture. The texture goes to existing
+			// materials and is kept for later ones.
+			_textures[name] = texture;
 			foreach (var material in _cache)
 				material.Value.SetTexture(name, texture);
 		}
