@@ -338,6 +338,9 @@ namespace QuateRel.Researches {
 
     private void RequestItems() {
       _itemToRequiredCount.Clear();
+      if (Research == null) {
+        return;
+      }
       ImmutableList<Research.RequiredItem> itemsPerDay = Research.GetItemsPerDay();
       for (int i = 0; i < itemsPerDay.Count; i++) {
         Research.RequiredItem requiredItem = itemsPerDay[i];
