@@ -89,11 +89,11 @@ namespace QuateRel.SceneControl {
       _parent = new GameObject();
       _parent.SetActive(value: false);
       yield return Bootstrap();
-      // GetComponentsInChildren includes the parent's own Transform; reparenting every descendant
-      // to the root activates the spawned objects before the holder is destroyed.
-      Transform[] componentsInChildren = _parent.transform.GetComponentsInChildren<Transform>();
-      foreach (Transform child in componentsInChildren) {
-        child.SetParent(null);
+      // Reparenting each direct child to the root activates the spawned objects before the holder
+      // is destroyed.
+      Transform parentTransform = _parent.transform;
+      while (parentTransform.childCount > 0) {
+        parentTransform.GetChild(0).SetParent(null);
       }
       Destroy(_parent);
       // Collects garbage left over from loading before the first frame of play.

@@ -23,6 +23,10 @@ namespace QuateRel.Tests.Game
 			Assert.NotNull(Company.Current);
 			Assert.True(Company.Current.Money > 0);
 			Assert.NotNull(GameUI.Current);
+			// The game spawns the ambient player under a hidden holder while loading, then moves it to the root.
+			var ambientPlayer = Object.FindObjectOfType<AmbientPlayer>();
+			Assert.Null(ambientPlayer.transform.parent);
+			Assert.Equal(5, ambientPlayer.transform.childCount);
 
 			double start = LazyManager<TimeManager>.Current.WorldTimeAsDouble;
 			Engine.RunFrames(() => LazyManager<TimeManager>.Current.WorldTimeAsDouble > start, 60);
