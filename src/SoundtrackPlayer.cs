@@ -16,11 +16,15 @@ namespace QuateRel
         public bool IsPlaying => _coroutine != null;
 
         /// <summary>
-        /// Calling Play again overwrites the stored coroutine handle, and Stop only stops the most
-        /// recent one.
+        /// Calling Play again stops the previous coroutine before starting a new one.
         /// </summary>
         public void Play(Playlist playlist)
         {
+            if (_coroutine != null)
+            {
+                StopCoroutine(_coroutine);
+            }
+
             _coroutine = StartCoroutine(PlayNextFrame(playlist));
         }
 
@@ -51,7 +55,7 @@ namespace QuateRel
 
         protected override void OnUpdate()
         {
-            if (LazyManager<InputManager>.Current.GetKeyDown(Manager<Settings>.Current.NextTrackKey))
+            if (_tracks != null && LazyManager<InputManager>.Current.GetKeyDown(Manager<Settings>.Current.NextTrackKey))
             {
                 PlayNextTrack();
             }
