@@ -13,6 +13,8 @@ namespace QuateRel
         public Mesh Mesh;
         public float Size;
 
+        private Mesh _copy;
+
         public void Update()
         {
             // A new copy is built every frame so the source mesh stays as it is.
@@ -42,6 +44,12 @@ namespace QuateRel
 
             mesh.vertices = newVertices;
             GetComponent<MeshFilter>().sharedMesh = mesh;
+            if (_copy != null)
+            {
+                if (Application.isPlaying) Destroy(_copy);
+                else DestroyImmediate(_copy);
+            }
+            _copy = mesh;
         }
     }
 }
