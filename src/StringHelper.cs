@@ -46,7 +46,7 @@ namespace QuateRel
       s = s.Replace("[list]", string.Empty).Replace("[/list]", string.Empty);
       s = s.Replace("[*]", "•");
       // Only the link text is kept and the address is dropped.
-      return Regex.Replace(s, @"\[url=.*\](.*?)\[\/url\]", "$1");
+      return Regex.Replace(s, @"\[url=.*?\](.*?)\[\/url\]", "$1");
     }
 
 		public static string Format(this string s, object arg0)
@@ -103,8 +103,8 @@ namespace QuateRel
     }
 
     /// <summary>
-    /// Calendar difference that borrows a month when days go negative. Start day 31, end day 1 in a
-    /// 31-day end month: -30 + 31 gives 1 day, and a month is taken from months.
+    /// Calendar difference that borrows a month when days go negative. Start day 31 in a 31-day
+    /// start month, end day 1: -30 + 31 gives 1 day, and a month is taken from months.
     /// </summary>
     public static string FormatTimeSpan(DateTime startDate, DateTime endDate, int maxUnits)
     {
@@ -118,7 +118,7 @@ namespace QuateRel
       if (days < 0)
       {
         months--;
-        days += DateTime.DaysInMonth(endDate.Year, endDate.Month);
+        days += DateTime.DaysInMonth(startDate.Year, startDate.Month);
       }
       if (months < 0)
       {
