@@ -76,13 +76,19 @@ namespace QuateRel
             _currentDay = reader.ReadInt();
             _currentIndex = reader.ReadInt();
 
-            // Extra saved values beyond this counter's length are not read, which shifts the
-            // stream if a save held more days than this counter.
-            var valuesCount = Math.Min(reader.ReadInt(), _data.Length);
+            // Extra saved values beyond this counter's length are read and discarded, so the
+            // stream stays aligned if a save held more days than this counter.
+            var savedCount = reader.ReadInt();
+            var valuesCount = Math.Min(savedCount, _data.Length);
 
             for (var i = 0; i < valuesCount; i++)
             {
                 _data[i] = ReadValue(reader);
+            }
+
+            for (var i = valuesCount; i < savedCount; i++)
+            {
+                ReadValue(reader);
             }
             
             // Lifetime exists only from schema 1, so older saves keep it at default.
