@@ -120,10 +120,10 @@ namespace QuateRel.Tools
                             var rotatedAsset = LazyManager<BuildingManager>.Current.GetRotatedAsset<Building>(plant.AssetId,
                                 BuildingRotationHelper.Rotations.Random());
                             var worldPosition = xyz3 + Xyz.Up;
-                            // Money is checked for each tree, but the total is charged once
+                            // Money is checked against the running total, which is charged once
                             // afterwards.
                             if (CanBuildHelper.CanBuildPlant(worldPosition, rotatedAsset.Size) &&
-                                Company.Current.HasEnoughMoney(rotatedAsset.Price))
+                                Company.Current.HasEnoughMoney(num + rotatedAsset.Price))
                             {
                                 num += rotatedAsset.Price;
                                 var building = Object.Instantiate(rotatedAsset);

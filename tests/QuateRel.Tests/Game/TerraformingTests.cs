@@ -62,6 +62,23 @@ namespace QuateRel.Tests.Game
 			Assert.Equal(rim, world.GetHeight(at - Xz.One));
 		}
 
+		[Fact]
+		public void TreesDraggedOverALargeSquareCostNoMoreThanTheCompanyHas()
+		{
+			Engine.NewGame("mouse");
+			Vector3 target = GameCameraView.Current.Target;
+			var at = new Xz(Mathf.FloorToInt(target.x), Mathf.FloorToInt(target.z));
+			Plant[] before = LazyManager<BuildingManager>.Current.GetAll().OfType<Plant>().ToArray();
+
+			// Money for one tree and a half; a drag over 13 x 13 cells plants one tree and pays for it.
+			double price = Manager<WorldManager>.Current.GetBiome(at).Plants[0].Plant.Price;
+			Company.Current.SetMoney(price * 1.5, false);
+			UIManager.Current.SetTool(new PlantTool());
+			Drag(Engine.Ground(at.X - 6, at.Z - 6), Engine.Ground(at.X + 6, at.Z + 6));
+			Plant planted = Assert.Single(LazyManager<BuildingManager>.Current.GetAll().OfType<Plant>().Except(before));
+			Assert.Equal(price * 1.5 - planted.Price, Company.Current.Money, 3);
+		}
+
 		private static Xz[] Square(Xz at)
 		{
 			return Enumerable.Range(0, 3).SelectMany(x => Enumerable.Range(0, 3).Select(z => at + new Xz(x, z))).ToArray();
