@@ -96,7 +96,7 @@ namespace QuateRel.Tools.TrackBuilder
             // Unlike conveyors, the origin also snaps to half height, to the centre of a cell.
             var pickOffset = new Vector3(0.5f, 0.5f, 0.5f);
             var containingVoxel = (Vector3)VoxelRaycaster.GetVoxelPosition();
-            var plane = new Plane(Vector3.up, containingVoxel + Vector3.up);
+            var plane = new Plane(Vector3.up, containingVoxel + Vector3.up + new Vector3(0f, 0.5f, 0f));
             var ray = CameraController.Current.Camera.ScreenPointToRay(Input.mousePosition);
             plane.Raycast(ray, out float distance);
             return (ray.GetPoint(distance) - pickOffset).Round() + pickOffset;
