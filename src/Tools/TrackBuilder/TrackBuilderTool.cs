@@ -170,6 +170,7 @@ namespace QuateRel.Tools.TrackBuilder
             WorldGridManager.Current.IsActive = true;
             
             SetupHotkeyUI();
+            ToolSettingsRequiresInitialization = false;
 
             // The asset lists are refilled when research changes, so newly unlocked bridges and
             // tunnels show up while the tool is open.
@@ -689,10 +690,11 @@ namespace QuateRel.Tools.TrackBuilder
             }
             else
             {
-                // Assigns the settings back to themselves to refresh the asset hotkey captions.
+                // Assigns the settings back to themselves to refresh the asset hotkey captions. An
+                // asset left unset before any was unlocked takes the first one now unlocked.
                 TrackAsset = TrackAsset;
-                BridgeAsset = BridgeAsset;
-                TunnelAsset = TunnelAsset;
+                BridgeAsset = BridgeAsset ?? (_bridgeAssets.Count > 0 ? _bridgeAssets[0] : default);
+                TunnelAsset = TunnelAsset ?? (_tunnelAssets.Count > 0 ? _tunnelAssets[0] : default);
             }
 
             CursorHeight = 0;
@@ -1607,6 +1609,19 @@ namespace QuateRel.Tools.TrackBuilder
                 if (ResearchHelper.IsUnlocked(tunnelAsset.SharedData.Research))
                 {
                     _tunnelAssets.Add(tunnelAsset);
+                }
+            }
+
+            if (ToolSettings != null)
+            {
+                if (BridgeAsset == null && _bridgeAssets.Count > 0)
+                {
+                    BridgeAsset = _bridgeAssets[0];
+                }
+
+                if (TunnelAsset == null && _tunnelAssets.Count > 0)
+                {
+                    TunnelAsset = _tunnelAssets[0];
                 }
             }
         }
