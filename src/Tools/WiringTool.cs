@@ -72,15 +72,13 @@ namespace QuateRel.Tools
                 Rotate();
             }
 
-            var position = GetCursorPosition();
-            // The cursor position is computed and then replaced by the build position, so the
-            // snapping result itself is not used here.
-            position = ToolHelper.GetBuildPosition(_building);
+            // The snapped cursor position is the ground voxel; the pole stands on the voxel above.
+            var position = GetCursorPosition().Above;
 
-            // The money check comes first, so a blocked click reports missing funds ahead of a
-            // blocked spot.
+            // A blocked click reports missing funds ahead of a blocked spot. Snapping to an
+            // existing pole costs nothing, so it needs no funds.
             var hasMoney = Company.Current.Money >= _building.Price;
-            var canBuild = hasMoney && CanBuild(position);
+            var canBuild = CanBuild(position) && (hasMoney || _anotherPole != null);
             PlaceAt(position);
             OnPlaced(_building, canBuild);
             Highlight(canBuild);
@@ -92,7 +90,7 @@ namespace QuateRel.Tools
 
             if (!canBuild)
             {
-                ShowBlockedHint(!hasMoney);
+                ShowBlockedHint(!hasMoney && _anotherPole == null);
                 SoundManager.Current.PlayOnce(R.Audio.BuildBlocked.Value);
                 return false;
             }

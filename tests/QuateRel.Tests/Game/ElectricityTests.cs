@@ -28,6 +28,36 @@ namespace QuateRel.Tests.Game
 			Assert.Contains("42..49 52..59, 49 tiles", Outlines());
 		}
 
+		[Fact]
+		public void APoleClickedBeyondTheWiresReachIsBuiltWithinIt()
+		{
+			// A wooden pole reaches 8 tiles; the second click is 15 away.
+			Engine.NewGame("ore");
+			UIManager.Current.SetTool(new WiringTool());
+			Engine.Click(Engine.Ground(45, 55), Engine.Ground(45, 55));
+			Engine.Click(Engine.Ground(60, 55));
+			UIManager.Current.SetTool(null);
+			Pole[] poles = LazyManager<BuildingManager>.Current.GetAll().OfType<Pole>().Where(x => x.Company == Company.Current).OrderBy(x => x.Position.X).ToArray();
+			Assert.Equal(2, poles.Length);
+			Assert.InRange(poles[1].Position.X - poles[0].Position.X, 1, 8);
+		}
+
+		[Fact]
+		public void WithTooLittleMoneyForAPoleTwoBuiltPolesAreStillWired()
+		{
+			Engine.NewGame("ore");
+			UIManager.Current.SetTool(new WiringTool());
+			Engine.Click(Engine.Ground(45, 55), Engine.Ground(45, 55));
+			UIManager.Current.SetTool(new WiringTool());
+			Engine.Click(Engine.Ground(50, 55));
+			Company.Current.AddMoney(-Company.Current.Money, BudgetItem.Other, true);
+			UIManager.Current.SetTool(new WiringTool());
+			Engine.Click(Engine.Ground(45, 55));
+			Engine.Click(Engine.Ground(50, 55));
+			UIManager.Current.SetTool(null);
+			Assert.Single(LazyManager<BuildingManager>.Current.GetAll().OfType<Pole>().Single(x => x.Company == Company.Current && x.Position.X == 45)._wires);
+		}
+
 		/// <summary>The outlines drawn, each by its extent and its tiles (a quad each).</summary>
 		private static string[] Outlines()
 		{
