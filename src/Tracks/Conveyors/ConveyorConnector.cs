@@ -182,6 +182,7 @@ namespace QuateRel.Tracks.Conveyors {
           _indicator = FilterIndicator.For(this);
       } else {
         if (_indicator != null) _indicator.Remove();
+        _indicator = null;
       }
     }
   }
