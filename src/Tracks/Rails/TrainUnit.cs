@@ -71,7 +71,7 @@ namespace QuateRel.Tracks.Rails
 			int step = ((!base.Flipped) ? 1 : (-1));
 			for (int index = (base.Flipped ? (Bogies.Length - 1) : 0); index >= 0 && index < Bogies.Length; index += step)
 			{
-				Bogies[index].FillPoints(points, offset);
+				Bogies[index]?.FillPoints(points, offset);
 			}
 		}
 
@@ -196,6 +196,10 @@ namespace QuateRel.Tracks.Rails
 				for (int i = 0; i < Bogies.Length; i++)
 				{
 					TrainBogie trainBogie = Bogies[i];
+					if (trainBogie == null)
+					{
+						continue;
+					}
 					if (trainBogie.Anchor1)
 					{
 						// Anchor 1 is the average of its bogies' positions; anchor 2 also averages
@@ -238,7 +242,7 @@ namespace QuateRel.Tracks.Rails
 			{
 				for (int j = 0; j < Bogies.Length; j++)
 				{
-					Bogies[j].UpdatePosition();
+					Bogies[j]?.UpdatePosition();
 				}
 			}
 			// Any clamped bogie hides the whole car.
