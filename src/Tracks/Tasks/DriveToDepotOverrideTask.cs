@@ -16,7 +16,7 @@ namespace QuateRel.Tracks.Tasks
 		{
 		}
 
-		public VehicleDepotDestination Destination { get; private set; }
+		public VehicleDepotDestination Destination { get => _destination; private set => _destination = value; }
 
 		IVehicleDestination IDestinationTask.Destination => _destination;
 
@@ -31,8 +31,7 @@ namespace QuateRel.Tracks.Tasks
 				throw new ArgumentNullException(nameof(depot));
 			}
 
-			// Only the private field is set; the public Destination property is never assigned
-			// here and stays null.
+			// The private field is set; the public Destination property reads from it.
 			_destination = new VehicleDepotDestination(depot.Location);
 		}
 
