@@ -40,7 +40,7 @@ namespace QuateRel.Tracks.Tasks
         public override void CommitTransaction(VehicleUnit unit, NodeStoragePair source, NodeStoragePair target,
             IStorageTransaction transaction)
         {
-            StorageHelper.CommitTransaction(_unit, source, target, transaction);
+            StorageHelper.CommitTransaction(unit, source, target, transaction);
             _money += transaction.Price;
             _count++;
             Vehicle.ItemsTransferredCounter.Add(1);
