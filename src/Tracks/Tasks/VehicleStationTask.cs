@@ -63,6 +63,10 @@ namespace QuateRel.Tracks.Tasks
             if (insertIndex != null)
             {
                 _subTasks.Insert(insertIndex.Value, task);
+                if (CurrentSubTask != null && insertIndex.Value <= _subTaskIndex)
+                {
+                    _subTaskIndex++;
+                }
             }
             else
             {
