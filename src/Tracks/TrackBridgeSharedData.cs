@@ -47,8 +47,8 @@ namespace QuateRel.Tracks {
         // Piece count is rounded to the nearest whole, at least 1; a middle of height 1 filling
         // 2.6 gives 3 pieces of 0.867.
         partCount = Mathf.Max(Mathf.RoundToInt(heightForPierCenter / PierMesh.bounds.size.y), 1);
-        // Despite the name, this is the target height per piece, passed to Add as the Y scale.
-        partHeightMultiplier2 = heightForPierCenter / partCount;
+        // Target height per piece divided by the middle mesh height, passed to Add as the Y scale.
+        partHeightMultiplier2 = heightForPierCenter / partCount / PierMesh.bounds.size.y;
       } else {
         // If top and bottom do not fit, both shrink alike and no middle piece is used; 1.5 into 2
         // gives 0.75.
