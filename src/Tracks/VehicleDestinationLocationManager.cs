@@ -348,7 +348,7 @@ namespace QuateRel.Tracks
         {
             if (name == nameof(TrackUnitManager))
             {
-                for (var i = 0; i < _locations.Count; i++)
+                for (var i = _locations.Count - 1; i >= 0; i--)
                 {
                     var location = _locations[i];
                     // Dead routes are not consulted here, unlike LocationCanBeRemoved.
