@@ -133,10 +133,10 @@ namespace QuateRel.Tracks
                     {
                         _units.Add(sectionUnit);
 
-                        // Only passes k = 0 to MinCount (inclusive) count toward the totals, so
+                        // Only the first MinCount passes (k = 0 to MinCount - 1) count toward the totals, so
                         // repeats past that adjust the flat list but not price, weight or power.
-                        // With MinCount 1 and Count 3, passes 0 and 1 are counted.
-                        if (k <= section.MinCount)
+                        // With MinCount 1 and Count 3, only pass 0 is counted.
+                        if (k < section.MinCount)
                         {
                             var sharedData = sectionUnit.Unit.SharedData;
                             _basePrice += sharedData.BasePrice;
