@@ -55,7 +55,7 @@ namespace QuateRel.Tracks
             if (insertIndex.HasValue)
             {
                 _tasks.Insert(insertIndex.Value, task);
-                if (TaskIndex >= insertIndex.Value)
+                if (_tasks.Count > 1 && TaskIndex >= insertIndex.Value)
                 {
                     TaskIndex++;
                 }
