@@ -535,9 +535,9 @@ public abstract class VehicleUnit
                 : GetSuitableLivery(liveries, liveryName, TimeOfDay.Day));
         SetLivery(livery);
 
-        // Compares the requested name with the name actually applied, so the event also fires when
-        // the request could not be honoured.
-        if (liveryName != _livery.Name)
+        // Compares the previous name with the name actually applied, so the event fires only when
+        // the livery name changed.
+        if (oldLivery != _livery.Name)
         {
             LiveryNameChanged?.Invoke(this, oldLivery, _livery.Name);
         }
