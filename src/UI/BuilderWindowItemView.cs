@@ -109,10 +109,8 @@ namespace QuateRel.UI
             int assetId = item.AssetId;
             // The checkbox is shown from the start only for favourites; others show it on hover
             // through the fade in InvalidateHeaderActions.
-            if (_favoriteCheckbox.SetActive(item.Favorite))
-            {
-                _favoriteCheckbox.IsChecked = item.Favorite;
-            }
+            _favoriteCheckbox.SetActive(item.Favorite);
+            _favoriteCheckbox.IsChecked = item.Favorite;
             AssetEditingHelper.AddContextMenu(_button, assetId);
 
             SetView(_window.ViewType);
