@@ -21,7 +21,7 @@ namespace QuateRel.UI.Controls
         if (_button != null)
           Unsubscribe();
         _button = value;
-        if (_button == null)
+        if (_button == null || !isActiveAndEnabled)
           return;
         Subscribe();
       }
