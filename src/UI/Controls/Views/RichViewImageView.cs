@@ -42,8 +42,11 @@ namespace QuateRel.UI.Controls.Views
 
 		private void OnDestroy()
 		{
-			// Clears the texture reference on the panel when the view goes away.
+			// Clears the texture reference on the panel and releases the loaded texture when the view goes away.
+			var texture = _panel.Texture;
 			_panel.Texture = null;
+			if (texture != null)
+				Destroy(texture);
 		}
 	}
 }
