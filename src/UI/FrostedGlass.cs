@@ -221,8 +221,8 @@ namespace QuateRel.UI
 					c3 = c2 = Color.Lerp(color, _color2, uv.z);
 					break;
 				case Gradient.Vertical:
-					c0 = c3 = Color.Lerp(color, _color2, uv.w);
-					c1 = c2 = Color.Lerp(color, _color2, uv.y);
+					c0 = c3 = Color.Lerp(color, _color2, 1f - uv.y);
+					c1 = c2 = Color.Lerp(color, _color2, 1f - uv.w);
 					break;
 				case Gradient.Diagonal1:
 					c1 = color;
@@ -230,13 +230,13 @@ namespace QuateRel.UI
 					// Corners 1 and 3 take the two pure colours; corners 0 and 2 are blended, and
 					// _gradientBalance moves that blend toward color2.
 					c0 = Color.Lerp(c0, c3, _gradientBalance);
-					c2 = Color.Lerp(c0, c3, _gradientBalance);
+					c2 = Color.Lerp(c1, c3, _gradientBalance);
 					break;
 				case Gradient.Diagonal2:
 					c0 = color;
 					c2 = _color2;
 					c1 = Color.Lerp(c1, c2, _gradientBalance);
-					c3 = Color.Lerp(c1, c2, _gradientBalance);
+					c3 = Color.Lerp(c0, c2, _gradientBalance);
 					break;
 			}
 
