@@ -146,8 +146,8 @@ namespace QuateRel.UI
             var clickDistance = 2;
             var distance = Width / 2 + clickDistance;
 
-            // This needs a camera to convert the point, so eventCamera must not be null here.
-            var local = (Vector2)transform.InverseTransformPoint(eventCamera.ScreenToWorldPoint(sp));
+            // eventCamera is null for screen-space overlay canvases, which this conversion accepts.
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, sp, eventCamera, out var local);
 
             // Using bounding box for the first check.
             var point1 = Point1.Position;
