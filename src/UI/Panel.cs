@@ -84,6 +84,7 @@ namespace QuateRel.UI
 			    {
 				    _customSprite = value;
 				    SetVerticesDirty();
+				    SetMaterialDirty();
 			    }
 		    }
 	    }
