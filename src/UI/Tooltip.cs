@@ -49,10 +49,12 @@ namespace QuateRel.UI
 
 				_fontIcon = value;
 
-				// A null icon keeps the old glyph but hides the icon, because the visibility check
-				// below looks at the text that is left over.
+				// A null icon clears the old glyph, so the visibility check below, which looks at
+				// the text that is left over, hides the icon.
 				if (value != null)
 					_icon.SetFontIcon(value.Value);
+				else
+					_icon.text = string.Empty;
 
 				InvalidateVisibility(_icon);
 				InvalidateIconSize();
