@@ -68,7 +68,10 @@ namespace QuateRel.UI
 			Manager<Settings>.Current.UIBlur.Subscribe(
 				value =>
 				{
-					AddOrRemoveCommandBuffer(value);
+					if (this)
+					{
+						AddOrRemoveCommandBuffer(value);
+					}
 				},
 				false);
 		}
