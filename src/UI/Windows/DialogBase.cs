@@ -174,9 +174,9 @@ namespace QuateRel.UI.Windows
             base.OnUpdate();
             if (_cornersDirty) SetupCorners();
             // Enter activates the first button added. onClick is invoked directly, not through a
-            // pointer event, so its listener runs without going through the button's click
-            // handling.
-            if (ButtonsContainer.childCount > 0 && InputHelper.EnterDown)
+            // pointer event, so the button's interactable state is checked here.
+            if (ButtonsContainer.childCount > 0 && InputHelper.EnterDown
+                && ButtonsContainer.GetChild(0).GetComponent<Button>().IsInteractable())
                 ButtonsContainer.GetChild(0).GetComponent<Button>().onClick.Invoke();
         }
 
