@@ -61,7 +61,13 @@ namespace QuateRel
         {
             base.FinishRoute(cargo);
 
-            var sourceCity = cargo.SourceStation.ClosestCity;
+            var sourceStation = cargo.SourceStation;
+            if (sourceStation == null)
+            {
+                return;
+            }
+
+            var sourceCity = sourceStation.ClosestCity;
             // A path that exists but has zero length counts as self-arrived rather than
             // transported.
             if (cargo.Route.PathExist && cargo.Route.PathDistance == 0f)

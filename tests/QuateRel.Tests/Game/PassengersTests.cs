@@ -91,6 +91,20 @@ namespace QuateRel.Tests.Game
 			}
 		}
 
+		[Fact]
+		public void PassengersWhoseSourceStationIsGoneFinishTheirRouteAtTheirTarget()
+		{
+			// Passengers read back from a save after their source station was removed have no source
+			// station; reaching their target station they finish their route there.
+			Engine.NewGame("tutorial");
+			Build("base/passenger.roadstation", 62, 74, BuildingRotation.Rotate90);
+			RoadStation station = LazyManager<StorageBuildingManager>.Current.GetAll().OfType<RoadStation>().Single();
+			Item item = VirtualWarehouse.PassengerItem;
+			IVirtualStorage storage = station.VirtualWarehouse.GetStorage(item);
+			storage.AddCargo(new Cargo(item) { Route = new CargoRoute(item, null, station) });
+			Assert.Equal(0, storage.Count);
+		}
+
 		/// <summary>The builder tool of one recipe, as its builder window starts it, clicked on the ground at X Z (a fraction puts the pointer that far into the voxel, as the README's `point` does).</summary>
 		private static void Build(string uri, float x, float z, BuildingRotation rotation)
 		{
