@@ -202,6 +202,8 @@ namespace QuateRel.Xmas
 
         private void SetupOptions()
         {
+            Types.Clear();
+
             {
                 var type = new WireType
                 {
@@ -389,7 +391,7 @@ namespace QuateRel.Xmas
             }
 
             // Must come after both types are added. Since SetupOptions runs on every Activate,
-            // Types gains a further copy of each type each time the tool is activated.
+            // Types is rebuilt from scratch each time the tool is activated.
             CurrentType = Types[0];
         }
 
