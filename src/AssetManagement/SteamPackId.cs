@@ -31,6 +31,9 @@ namespace QuateRel.AssetManagement {
         }
 
         public static bool operator ==(SteamPackId left, SteamPackId right) {
+            if (ReferenceEquals(left, null)) {
+                return ReferenceEquals(right, null);
+            }
             return left.Equals(right);
         }
 
