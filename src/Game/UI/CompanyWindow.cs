@@ -72,7 +72,8 @@ namespace QuateRel.Game.UI
         }
 
         /// <summary>
-        /// Runs on every show, so the Removing handler may be added each time the window is shown.
+        /// Runs on every show, so the Removing handler is first dropped, then added, and is held
+        /// once however often the window is shown.
         /// </summary>
         protected override void OnShow()
         {
@@ -81,6 +82,7 @@ namespace QuateRel.Game.UI
 
             if (Company.Headquarters != null)
             {
+                Company.Headquarters.Removing -= OnHeadquartersRemoved;
                 Company.Headquarters.Removing += OnHeadquartersRemoved;
 
                 // Added once, the first time a headquarters exists; it stays if the headquarters
