@@ -1,5 +1,6 @@
 using QuateRel.Cities;
 using QuateRel.Game;
+using QuateRel.Game.Tutorials;
 using QuateRel.SceneControl;
 using QuateRel.Serialization;
 using UnityEngine;
@@ -22,9 +23,30 @@ namespace QuateRel.Tests.Game
 			Assert.NotNull(Company.Current);
 			Assert.True(Company.Current.Money > 0);
 			Assert.NotNull(GameUI.Current);
+			// The game spawns the ambient player under a hidden holder while loading, then moves it to the root.
+			var ambientPlayer = Object.FindObjectOfType<AmbientPlayer>();
+			Assert.Null(ambientPlayer.transform.parent);
+			Assert.Equal(5, ambientPlayer.transform.childCount);
 
 			double start = LazyManager<TimeManager>.Current.WorldTimeAsDouble;
 			Engine.RunFrames(() => LazyManager<TimeManager>.Current.WorldTimeAsDouble > start, 60);
+		}
+
+		[Fact]
+		public void TheRunningTutorialStartedFromScratchHasOnlyItsNewFirstStepActive()
+		{
+			// The first tutorial running, as closing the welcome window starts it, then started from
+			// scratch, as the tutorials window's button does.
+			Engine.NewGame();
+			var manager = LazyManager<TutorialManager>.Current;
+			Tutorial tutorial = manager.GetAll()[0];
+			manager.Tutorial = tutorial;
+			TutorialStep before = tutorial.CurrentStep;
+			tutorial.Reset();
+			manager.Tutorial = tutorial;
+
+			Assert.False(before.IsActive);
+			Assert.True(tutorial.CurrentStep.IsActive);
 		}
 	}
 }
