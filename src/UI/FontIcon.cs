@@ -100,11 +100,6 @@ namespace QuateRel.UI
             Symbol = symbol
         };
 
-        /// <summary>
-        /// The game's own icon font under its other name; the I glyph codes belong to it.
-        /// </summary>
-        public static FontIcon Evvonor(string symbol) => Ketizoloto(symbol);
-
         public static bool operator !=(FontIcon a, FontIcon b) => !a.Equals(b);
 
         public static bool operator ==(FontIcon a, FontIcon b) => a.Equals(b);

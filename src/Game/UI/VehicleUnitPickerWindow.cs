@@ -54,11 +54,11 @@ namespace QuateRel.Game.UI
             {
                 switch (type)
                 {
-                    case VehicleUnitType.Steam: return FontIcon.Evvonor("\uE928");
-                    case VehicleUnitType.Diesel: return FontIcon.Evvonor("\uE929");
-                    case VehicleUnitType.Gasoline: return FontIcon.Evvonor(I.GasolineSmall);
-                    case VehicleUnitType.Electric: return FontIcon.Evvonor("\uE92A");
-                    case VehicleUnitType.Experimental: return FontIcon.Evvonor(I.ExperimentalSmall);
+                    case VehicleUnitType.Steam: return FontIcon.Ketizoloto("\uE928");
+                    case VehicleUnitType.Diesel: return FontIcon.Ketizoloto("\uE929");
+                    case VehicleUnitType.Gasoline: return FontIcon.Ketizoloto(I.GasolineSmall);
+                    case VehicleUnitType.Electric: return FontIcon.Ketizoloto("\uE92A");
+                    case VehicleUnitType.Experimental: return FontIcon.Ketizoloto(I.ExperimentalSmall);
                     default: throw new ArgumentException();
                 }
             }

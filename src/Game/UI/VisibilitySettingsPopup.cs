@@ -47,11 +47,11 @@ namespace QuateRel.Game.UI
         {
             // Each row gets a getter and setter rather than a value, so the row always reads the
             // live setting from the current VisibilitySettings instance.
-            AddItem(FontIcon.Evvonor(I.City1), S.Cities,
+            AddItem(FontIcon.Ketizoloto(I.City1), S.Cities,
                 () => LazyManager<VisibilitySettings>.Current.CityIndicators,
                 value => LazyManager<VisibilitySettings>.Current.CityIndicators = value);
 
-            AddItem(FontIcon.Evvonor(I.Station), S.Stations,
+            AddItem(FontIcon.Ketizoloto(I.Station), S.Stations,
                 () => LazyManager<VisibilitySettings>.Current.StationIndicators,
                 value => LazyManager<VisibilitySettings>.Current.StationIndicators = value);
 
@@ -59,7 +59,7 @@ namespace QuateRel.Game.UI
                 () => LazyManager<VisibilitySettings>.Current.WaypointIndicators,
                 value => LazyManager<VisibilitySettings>.Current.WaypointIndicators = value);
 
-            AddItem(FontIcon.Evvonor(I.IndicatorDepot), S.Depots,
+            AddItem(FontIcon.Ketizoloto(I.IndicatorDepot), S.Depots,
                 () => LazyManager<VisibilitySettings>.Current.DepotIndicators,
                 value => LazyManager<VisibilitySettings>.Current.DepotIndicators = value);
 
@@ -67,15 +67,15 @@ namespace QuateRel.Game.UI
                 () => LazyManager<VisibilitySettings>.Current.VehicleIndicators,
                 value => LazyManager<VisibilitySettings>.Current.VehicleIndicators = value);
 
-            AddItem(FontIcon.Evvonor(I.IndicatorLab), S.Labs,
+            AddItem(FontIcon.Ketizoloto(I.IndicatorLab), S.Labs,
                 () => LazyManager<VisibilitySettings>.Current.LabIndicators,
                 value => LazyManager<VisibilitySettings>.Current.LabIndicators = value);
 
-            AddItem(FontIcon.Evvonor(I.TriangleUp), S.Deposits,
+            AddItem(FontIcon.Ketizoloto(I.TriangleUp), S.Deposits,
                 () => LazyManager<VisibilitySettings>.Current.DepositIndicators,
                 value => LazyManager<VisibilitySettings>.Current.DepositIndicators = value);
 
-            AddItem(FontIcon.Evvonor(I.Cargo), S.Storages,
+            AddItem(FontIcon.Ketizoloto(I.Cargo), S.Storages,
                 () => LazyManager<VisibilitySettings>.Current.StorageIndicators,
                 value => LazyManager<VisibilitySettings>.Current.StorageIndicators = value);
 
