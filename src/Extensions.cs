@@ -33,14 +33,6 @@ namespace QuateRel
             }
         }
 
-        /// <summary>
-        /// Another name for SetActive: sets the object active or not and returns the same value.
-        /// </summary>
-        public static bool IsActive(this Component component, bool value)
-        {
-            return component.SetActive(value);
-        }
-
         public static void DestroyGameObject(this Component component, bool immediate = false)
         {
             if (immediate)

@@ -181,7 +181,7 @@ namespace QuateRel.MainMenu.UI
         private void InvalidateBackground(RawImage background, Texture texture, float scale, float alpha)
         {
             // A fully transparent image is deactivated and skips the UV work.
-            if (background.IsActive(alpha > 0)) {
+            if (background.SetActive(alpha > 0)) {
                 background.texture = texture;
                 background.color = new Color(0.6f, 0.6f, 0.6f, alpha);
 
@@ -219,7 +219,7 @@ namespace QuateRel.MainMenu.UI
 
             _lastSave = lastSave != null ? (lastSave, SaveManager.GetFullPath(lastSave.Filename)) : ((ExtendedSaveMetadata, string)?) null;
 
-            if (_continueButton.IsActive(_lastSave != null)) {
+            if (_continueButton.SetActive(_lastSave != null)) {
                 _continueButton.SecondaryText = lastSave.GetDisplayName(S.Autosave);
             }
         }

@@ -32,7 +32,7 @@ namespace QuateRel.MainMenu.UI
                 _secondaryText = value;
 
                 // Null hides the secondary label; any other value shows it.
-                if (_secondaryTextComponent.IsActive(value != null)) {
+                if (_secondaryTextComponent.SetActive(value != null)) {
                     _secondaryTextComponent.text = value;
                 }
             }
@@ -49,7 +49,7 @@ namespace QuateRel.MainMenu.UI
 
                 _text = value;
 
-                if (_textComponent.IsActive(value != null)) {
+                if (_textComponent.SetActive(value != null)) {
                     // The main label is always shown in upper case.
                     _textComponent.text = value.ToUpper();
                 }
