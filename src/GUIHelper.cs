@@ -44,12 +44,12 @@ namespace QuateRel
     {
         public IEnumerator Start()
         {
-            var wfef = new WaitForEndOfFrame();
+            var waitForEndOfFrame = new WaitForEndOfFrame();
             var drawer = GetComponent<GUIHelperDrawer>();
 
             while (true)
             {
-                yield return wfef;
+                yield return waitForEndOfFrame;
 
                 // Waits until after the frame's GUI pass, then disables the drawer when nothing
                 // was queued and clears the list, so actions must be re-added each frame.

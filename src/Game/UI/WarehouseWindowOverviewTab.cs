@@ -34,9 +34,9 @@ namespace QuateRel.Game.UI
             _placeholder = transform.Find("Container/Placeholder");
             _body = transform.Find("Container/Body");
 
-            var raydollStorageContainer = _body.Find<ScrollRect>("InStorage/ScrollView").content;
+            var inStorageContainer = _body.Find<ScrollRect>("InStorage/ScrollView").content;
 
-            _progressResourceView = Instantiate(R.Game.UI.ProgressResourceView, raydollStorageContainer);
+            _progressResourceView = Instantiate(R.Game.UI.ProgressResourceView, inStorageContainer);
 
             _primaryButton = transform.Find<Button>("Container/SelectCapacityButton");
             _primaryButton.onClick.AddListener(OnSelectStorageButtonClicked);

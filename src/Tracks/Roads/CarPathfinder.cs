@@ -73,7 +73,7 @@ namespace QuateRel.Tracks.Roads
                 return;
             }
 
-            var utBIs = Manager<Settings>.Current.UTurnsAtIntersections;
+            var uTurnsAtIntersections = Manager<Settings>.Current.UTurnsAtIntersections;
             var outerConnection = lastConnection.InnerConnection;
             var max = outerConnection.OuterConnectionCount;
             for (var i = 0; i < max; i++)
@@ -81,7 +81,7 @@ namespace QuateRel.Tracks.Roads
                 var connection = GetLastConnection(outerConnection.GetOuterConnection(i));
                 // Exits that count as U-turns for this road type are skipped unless the setting
                 // allows U-turns at intersections.
-                if (utBIs || !LazyManager<RoadManager>.Current.IsUTurn(((Road)connection.Track).Type, connection.Path.Index))
+                if (uTurnsAtIntersections || !LazyManager<RoadManager>.Current.IsUTurn(((Road)connection.Track).Type, connection.Path.Index))
                 {
                     OpenNode(current, connection);
                 }
