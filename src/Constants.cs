@@ -16,6 +16,6 @@ namespace QuateRel
         /// raycaster reads it in: only the vertical axis Z is bounded, at the world's maximum
         /// height 31 (WorldManager.MaxHeight); the horizontal axes have no bound.
         /// </summary>
-        public static readonly Xyz UpperBound = new Xyz(int.MaxValue, int.MaxValue, 31);
+        public static readonly Xyz UpperBound = new Xyz(int.MaxValue, int.MaxValue, WorldManager.MaxHeight);
     }
 }

@@ -142,14 +142,14 @@ namespace QuateRel
             // Marches until the ray leaves the world's height range of -32 to 31 in the direction
             // it is heading; cells outside that range are passed through without asking the
             // strategy.
-            while (step.Y > 0 ? position.Y <= 31 : position.Y >= -32)
+            while (step.Y > 0 ? position.Y <= WorldManager.MaxHeight : position.Y >= WorldManager.MinHeight)
             {
                 if ((infiniteLoopProtection -= 1) < 0)
                 {
                     Debug.LogWarning($"Infinite loop detected {origin} {direction} {radius} {strategy.GetType()} {tMax} {tDelta}");
                     break;
                 }
-                if (position.Y >= -32 && position.Y <= 31)
+                if (position.Y >= WorldManager.MinHeight && position.Y <= WorldManager.MaxHeight)
                 {
                     // The normal is the face the ray entered through, and it is zero for the
                     // starting cell.

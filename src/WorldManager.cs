@@ -95,7 +95,7 @@ namespace QuateRel
             // A column never touched before takes the generator height, clamped to
             // MinHeight..MaxHeight, and is cached in the real (non-preview) map even when preview
             // is set.
-            SetHeightInternal(xz, y = Mathf.Clamp(_generator.GetOriginalHeight(xz), -32, 31), false);
+            SetHeightInternal(xz, y = Mathf.Clamp(_generator.GetOriginalHeight(xz), MinHeight, MaxHeight), false);
             return y;
         }
 
@@ -158,7 +158,7 @@ namespace QuateRel
             var height = GetHeight(xz);
             // The target is clamped to MinHeight, so lowering never goes below -32. If the column
             // is already at or below the target, nothing changes and the method returns false.
-            var index1 = Mathf.Max(xyz.Y, -32);
+            var index1 = Mathf.Max(xyz.Y, MinHeight);
             if (height <= index1)
                 return false;
             // Voxels above the new height are cleared, from the old top down to index1 + 1. The
@@ -236,7 +236,7 @@ namespace QuateRel
             var height = GetHeight(xz);
             // The target is clamped to MaxHeight (31). The new voxels take the generator body
             // colour, not the colour of the original voxel.
-            var index1 = Mathf.Min(xyz.Y, 31);
+            var index1 = Mathf.Min(xyz.Y, MaxHeight);
             if (height >= index1)
                 return false;
             var bodyColor = _generator.GetBodyColor(xz);

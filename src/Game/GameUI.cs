@@ -375,7 +375,7 @@ namespace QuateRel.Game
 				// than 5 pixels in between. For example, a release 3 pixels away opens the
 				// alternate window, while a release after 12 pixels of drag does not. The origin
 				// is cleared after every release.
-				if (_rightClickOrigin.HasValue && Vector2.Distance(_rightClickOrigin.Value, UnityEngine.Input.mousePosition) < 5f && BuildingUnderCursor != null)
+				if (_rightClickOrigin.HasValue && Vector2.Distance(_rightClickOrigin.Value, UnityEngine.Input.mousePosition) < RightClickThreshold && BuildingUnderCursor != null)
 				{
 					LazyManager<BuildingUIManager>.Current.ShowAltWindow(BuildingUnderCursor);
 				}

@@ -166,8 +166,8 @@ namespace QuateRel.Meshers
 			_waterMeshData.Clear();
 			// The cache starts 2 columns before min, so the x-1 and x+1 reads from max stay inside
 			// it.
-			_heightsMin = _min - new Xz(2);
-			_heightsMax = _heightsMin + new Xz(14) - Xz.One;
+			_heightsMin = _min - new Xz(HeightsMargin);
+			_heightsMax = _heightsMin + new Xz(HeightsSize) - Xz.One;
 			for (var i = _heightsMin.X; i <= _heightsMax.X; i++)
 			{
 				for (var j = _heightsMin.Z; j <= _heightsMax.Z; j++)
@@ -198,7 +198,7 @@ namespace QuateRel.Meshers
 
 		private int GetHeightIndex(int x, int z)
 		{
-			return x - _heightsMin.X + (z - _heightsMin.Z) * 14;
+			return x - _heightsMin.X + (z - _heightsMin.Z) * HeightsSize;
 		}
 
 		private float GetVoxelHeight(ref Voxel voxel, bool topmost)

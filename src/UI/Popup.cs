@@ -124,7 +124,7 @@ namespace QuateRel.UI
 			// Starts invisible, and AnimateShow fades it in; it is also non-interactable until
 			// then.
 			CanvasGroup.alpha = 0f;
-			Priority = 2000;
+			Priority = DefaultPriority;
 			Interactable = false;
 			ContentContainer = SetupContentContainer();
 		}

@@ -422,7 +422,7 @@ namespace QuateRel.Game.UI
 		{
 			// Buffered entries wait until 0.2 seconds have passed since the last flush; those not
 			// matching the filter are dropped rather than kept for later.
-			if (!(Time.unscaledTime - _lastFlushTime < 0.2f) && _buffer.Count != 0)
+			if (!(Time.unscaledTime - _lastFlushTime < FlushCooldown) && _buffer.Count != 0)
 			{
 				foreach (ConsoleLogEntry item in _buffer)
 				{

@@ -34,7 +34,7 @@ namespace QuateRel.Game.UI
             // highlighted.
             if (this.GridPicker.HasSelection)
                 return;
-            this.SetAlpha(this._selected ? 1f : 0.55f);
+            this.SetAlpha(this._selected ? 1f : DefaultAlpha);
         }
 
         public override void OnPointerExitGrid()
@@ -46,7 +46,7 @@ namespace QuateRel.Game.UI
         {
             // With no selection every item is opaque; with one, only the selected item is opaque
             // and the rest sit at DefaultAlpha.
-            return !this.GridPicker.HasSelection || this._selected ? 1f : 0.55f;
+            return !this.GridPicker.HasSelection || this._selected ? 1f : DefaultAlpha;
         }
 
         private void SetAlpha(float alpha)

@@ -149,7 +149,7 @@ namespace QuateRel.Tracks.Rails
 		{
 			float signalPositionT = this.GetSignalPositionT();
 			Vector3 a = Vector3.Cross(Vector3.up, this.EvaluateTangent(signalPositionT)).normalized;
-			return this.Evaluate(signalPositionT) + a * 0.72f - this.Track.CurveOffset;
+			return this.Evaluate(signalPositionT) + a * SignalOffset - this.Track.CurveOffset;
 		}
 
 		public Quaternion GetSignalRotation()

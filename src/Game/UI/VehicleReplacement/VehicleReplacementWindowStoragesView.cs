@@ -73,7 +73,7 @@ namespace QuateRel.Game.UI.VehicleReplacement
                 {
                     _capacityOverflowTextContainer.SetActive(true);
                     // Counts items beyond the three shown; five items give "+2".
-                    _capacityOverflowText.text = $"+{items.Count - 3}";
+                    _capacityOverflowText.text = $"+{items.Count - OverflowLimit}";
                 }
                 else
                 {
