@@ -424,7 +424,7 @@ namespace QuateRel
             // Collect assets for import.
             var assetInfos = new List<AssetInfo>();
             PaletteCombineStrategy = !DebugSettings.AssetPaintTool
-                ? (IPaletteCombineStrategy) new DefaultPaletteCombineStrategy()
+                ? new DefaultPaletteCombineStrategy()
                 : new AssetPaintToolPaletteCombineStrategy();
             
             var packs = _strategy.GetPacks().ToList();

@@ -44,7 +44,7 @@ namespace QuateRel
             // The lookup table is copied, so changes to the source camera's table do not reach the
             // target.
             targetColorCorrection.converted3DLut =
-                (Texture3D) UnityEngine.Object.Instantiate(sourceColorCorrection.converted3DLut);
+                UnityEngine.Object.Instantiate(sourceColorCorrection.converted3DLut);
         }
 
         protected override void OnDeinitialize()

@@ -158,11 +158,11 @@ namespace QuateRel
                     for (int i = 0; i < all2.Count; i++)
                     {
                         TrackUnit val = all2[i];
-                        if ((object)val is Car)
+                        if (val is Car)
                         {
                             num++;
                         }
-                        if ((object)val is Train)
+                        if (val is Train)
                         {
                             num2++;
                         }

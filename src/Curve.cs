@@ -31,21 +31,21 @@ namespace QuateRel
             }
             if (t < 0f)
             {
-                return Points[0] + ((Component)this).transform.InverseTransformVector(EvaluateTangent(0f)).normalized * t;
+                return Points[0] + this.transform.InverseTransformVector(EvaluateTangent(0f)).normalized * t;
             }
             if (t > 1f)
             {
                 Vector3[] points = Points;
-                return points[points.Length - 1] + ((Component)this).transform.InverseTransformVector(EvaluateTangent(1f)).normalized * (t - 1f);
+                return points[points.Length - 1] + this.transform.InverseTransformVector(EvaluateTangent(1f)).normalized * (t - 1f);
             }
             int num = Points.Length - 1;
             // Scales t to a segment index; e.g. 5 points and t 0.6 gives 2.4, so segment 2 at 40
             // percent.
-            t = Mathf.Clamp01(t) * (float)num;
+            t = Mathf.Clamp01(t) * num;
             int num2 = (int)t;
             // Keeps the upper index in range when t is exactly 1.
             int num3 = Mathf.Min(num2 + 1, num);
-            return Vector3.Lerp(Points[num2], Points[num3], t - (float)num2);
+            return Vector3.Lerp(Points[num2], Points[num3], t - num2);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace QuateRel
         }
         public Vector3 Evaluate(float t)
         {
-            return ((Component)this).transform.TransformPoint(EvaluateLocal(t));
+            return (this).transform.TransformPoint(EvaluateLocal(t));
         }
         /// <summary>
         /// Central difference over 0.002 of t, shifted inward at the ends so both samples stay in
@@ -121,11 +121,11 @@ namespace QuateRel
                 return;
             }
             // One point gives zero here, and the color lerp then divides by zero.
-            float num2 = (float)Points.Length - 1f;
+            float num2 = Points.Length - 1f;
             for (int i = 0; i < Points.Length; i++)
             {
                 Vector3 vector = transform2.TransformPoint(Points[i]) + offset;
-                Gizmos.color = Color.Lerp(color1, color2, (float)i / num2);
+                Gizmos.color = Color.Lerp(color1, color2, i / num2);
                 Gizmos.DrawSphere(vector, 0.02f);
                 if (i < Points.Length - 1)
                 {
@@ -140,7 +140,7 @@ namespace QuateRel
 
         public void OnDrawGizmos()
         {
-            DrawGizmos(((Component)this).transform, Color.green, Color.red);
+            DrawGizmos(this.transform, Color.green, Color.red);
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace QuateRel
                     {
                         num += Vector3.Distance(component.GetPointAt(array[k]), component.GetPointAt(array[k + 1]));
                     }
-                    num /= (float)num2;
+                    num /= num2;
                     float num3 = 0f;
                     for (int l = 0; l < num2; l++)
                     {
@@ -198,7 +198,7 @@ namespace QuateRel
             }
             for (int m = 0; m < Points.Length; m++)
             {
-                Points[m] = ((Component)this).transform.InverseTransformPoint(component.GetPointAt(array[m]));
+                Points[m] = this.transform.InverseTransformPoint(component.GetPointAt(array[m]));
             }
             RecalculateLength();
         }

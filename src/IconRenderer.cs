@@ -317,7 +317,7 @@ namespace QuateRel {
             camera.orthographicSize = 1f;
             // The default uses the 8 bounding-box corners; precise projects every vertex, which is
             // slower but fits tighter.
-            IEnumerable<Vector3> projectedVertices = (precise ? (IEnumerable<Vector3>)mesh.vertices : bounds.GetVertices())
+            IEnumerable<Vector3> projectedVertices = (precise ? mesh.vertices : bounds.GetVertices())
                 .Select(x => camera.WorldToViewportPoint(x));
             float min = projectedVertices.Min(p => p.y);
             float max = projectedVertices.Max(p => p.y);

@@ -446,7 +446,7 @@ namespace QuateRel
                 for (int z = -chunksRadius; z <= chunksRadius; z++)
                 {
                     Manager<WorldManager>.Current.MarkChunkDirty(new Xz(origin.X + x * step, origin.Z + z * step));
-                    progressReporter.ReportProgress((float)++remeshes / count);
+                    progressReporter.ReportProgress(++remeshes / count);
                     if (remeshes % maxPerFrame == 0)
                         yield return null;
                 }

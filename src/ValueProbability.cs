@@ -22,7 +22,7 @@ namespace QuateRel
 
     public override string ToString()
     {
-      return $"{(float)Probability} {Value}";
+      return $"{Probability} {Value}";
     }
   }
 

@@ -73,7 +73,7 @@ namespace QuateRel
 		{
 			// The shader uses the inverse step; for example, a step of 4 gives 0.25. A step of 0
 			// would give infinity.
-			this._worldGridFactor = 1f / (float)value;
+			this._worldGridFactor = 1f / value;
 			Shader.SetGlobalFloat(_worldGridFactorPropertyId, this._worldGridFactor);
 		}
 

@@ -263,7 +263,7 @@ namespace QuateRel.AssetEditing
         {
             var lightingToggleGroup = _modelControlsWindow.AddToggleGroup(EditorControlsPanel.Alignment.Right);
 
-            var dayToggle = _modelControlsWindow.AddToggle(lightingToggleGroup, "\uE90B", (string) null, isOn =>
+            var dayToggle = _modelControlsWindow.AddToggle(lightingToggleGroup, "\uE90B", null, isOn =>
             {
                 if (isOn && LegacyLightingManager.Current != null)
                 {
@@ -282,7 +282,7 @@ namespace QuateRel.AssetEditing
             dayToggle.isOn = true;
             _dayToggle = dayToggle;
 
-            var nightToggle = _modelControlsWindow.AddToggle(lightingToggleGroup, "\uE90A", (string) null, isOn =>
+            var nightToggle = _modelControlsWindow.AddToggle(lightingToggleGroup, "\uE90A", null, isOn =>
             {
                 if (isOn && LegacyLightingManager.Current != null)
                 {

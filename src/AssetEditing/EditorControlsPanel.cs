@@ -34,7 +34,7 @@ namespace QuateRel.AssetEditing
             }
 
             var control = button.GetComponent<TextWithIconContainer>();
-            control.Icon = icon != null ? FontIcon.Ketizoloto(icon) : (FontIcon?)null;
+            control.Icon = icon != null ? FontIcon.Ketizoloto(icon) : null;
             control.Text = text;
             return button;
         }
@@ -109,7 +109,7 @@ namespace QuateRel.AssetEditing
             toggle.onValueChanged.AddListener(action.Invoke);
 
             var control = toggle.GetComponent<TextWithIconContainer>();
-            control.Icon = icon != null ? FontIcon.Ketizoloto(icon) : (FontIcon?)null;
+            control.Icon = icon != null ? FontIcon.Ketizoloto(icon) : null;
             control.Text = text;
 
             return toggle;

@@ -66,7 +66,7 @@ namespace QuateRel.AssetEditing
                 // opens the dialog, but ResizePalette returns early when the size is unchanged.
                 menu.AddItem($"{resolution * resolution} colors",
                     () => ResizeWithConfirmation(resolution),
-                    _editor.Resolution == resolution ? (Color?) ContextMenu.ContextMenuStyle.Dark.ToggledColor : null);
+                    _editor.Resolution == resolution ? ContextMenu.ContextMenuStyle.Dark.ToggledColor : null);
             }
 
             AddResolution(4);

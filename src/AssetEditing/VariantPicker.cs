@@ -171,7 +171,7 @@ namespace QuateRel.AssetEditing
                 // 1, under the "default" entry at level 0.
                 menu.AddItem(new string(' ', level * 4) + GetVariantDisplayName(variant),
                     () => _editor.Variant = variant,
-                    currentVariant == variant ? (Color?) ContextMenu.ContextMenuStyle.Dark.ToggledColor : null);
+                    currentVariant == variant ? ContextMenu.ContextMenuStyle.Dark.ToggledColor : null);
                 if (variant != null)
                 {
                     foreach (var subVariant in variant.Variants)

@@ -48,9 +48,9 @@ namespace QuateRel.AssetLoading
       int index = 1;
       foreach (SubmeshInfoSurrogate submesh in submeshes)
       {
-        string name = string.Format("Submesh{0}", (object) index);
+        string name = string.Format("Submesh{0}", index);
         Mesh mesh1 = LazyManager<MeshVariantManager>.Current.Get(submesh.MeshUri);
-        Transform childTransform = AssetHandlerHelper.AddChildTransform((Component) transform1, name, mesh1, Vector3.zero);
+        Transform childTransform = AssetHandlerHelper.AddChildTransform(transform1, name, mesh1, Vector3.zero);
         meshFilters.Add(childTransform.GetComponent<MeshFilter>());
         foreach (KeyValuePair<TransformAnimationProperty, Dictionary<float, float>> keyValuePair in submesh.DefaultAnimation)
           clip.SetCurve(transform1.name + "/" + name, typeof (Transform), AssetHandlerHelper.GetPropertyName(keyValuePair.Key), Helper.ToAnimationCurve(keyValuePair.Value, false));
@@ -119,7 +119,7 @@ namespace QuateRel.AssetLoading
       int num = 1;
       foreach (ClippingPlaneInfoSurrogate clippingPlane in clippingPlanes)
       {
-        GameObject gameObject = new GameObject(string.Format("ClippingPlane{0}", (object) num));
+        GameObject gameObject = new GameObject(string.Format("ClippingPlane{0}", num));
         Transform transform = gameObject.transform;
         transform.parent = parent.transform;
         transform.localPosition = clippingPlane.Position;
@@ -138,7 +138,7 @@ namespace QuateRel.AssetLoading
       foreach (SmokeInfoSurrogate smoke in smokes)
       {
         Smoke original = Manager<AssetLibrary>.Current.Get<Smoke>(smoke.Uri);
-        Component component = (Component) UnityEngine.Object.Instantiate<Smoke>(original);
+        Component component = UnityEngine.Object.Instantiate<Smoke>(original);
         component.transform.parent = parent.transform;
         component.transform.localPosition = smoke.Position;
       }
@@ -234,26 +234,26 @@ namespace QuateRel.AssetLoading
       buildingRecipeTrack1.Position = new Xyz(0, 0, 2);
       buildingRecipeTrack1.RebuildMode = RebuildMode.Immutable;
       TBuildingRecipeTrack buildingRecipeTrack2 = buildingRecipeTrack1;
-      setType((TBuildingRecipeTrack) buildingRecipeTrack2, capType);
+      setType(buildingRecipeTrack2, capType);
       TBuildingRecipeTrack buildingRecipeTrack3 = new TBuildingRecipeTrack();
       buildingRecipeTrack3.AssetId = assetId;
       buildingRecipeTrack3.Position = new Xyz(0, 0, 1);
       buildingRecipeTrack3.RebuildMode = RebuildMode.Immutable;
       TBuildingRecipeTrack buildingRecipeTrack4 = buildingRecipeTrack3;
-      setType((TBuildingRecipeTrack) buildingRecipeTrack4, straightType);
+      setType(buildingRecipeTrack4, straightType);
       TBuildingRecipeTrack buildingRecipeTrack5 = new TBuildingRecipeTrack();
       buildingRecipeTrack5.AssetId = assetId;
       buildingRecipeTrack5.Position = new Xyz(0, 0, -1);
       buildingRecipeTrack5.RebuildMode = RebuildMode.Immutable;
       TBuildingRecipeTrack buildingRecipeTrack6 = buildingRecipeTrack5;
-      setType((TBuildingRecipeTrack) buildingRecipeTrack6, straightType);
+      setType(buildingRecipeTrack6, straightType);
       TBuildingRecipeTrack buildingRecipeTrack7 = new TBuildingRecipeTrack();
       buildingRecipeTrack7.AssetId = assetId;
       buildingRecipeTrack7.Position = new Xyz(0, 0, -2);
       buildingRecipeTrack7.Rotation = BuildingRotation.Rotate180;
       buildingRecipeTrack7.RebuildMode = RebuildMode.Immutable;
       TBuildingRecipeTrack buildingRecipeTrack8 = buildingRecipeTrack7;
-      setType((TBuildingRecipeTrack) buildingRecipeTrack8, capType);
+      setType(buildingRecipeTrack8, capType);
       return new TBuildingRecipeTrack[4]
       {
         buildingRecipeTrack2,
@@ -363,14 +363,14 @@ namespace QuateRel.AssetLoading
       building = gameObject.AddComponent<TBuilding>();
       TSharedData boxedSharedData;
       sharedData = boxedSharedData = AssetHandlerHelper.CreateBuildingSharedData<TSharedData>(assetInfo, surrogate, surrogate.Size);
-      ((Behaviour) building).enabled = false;
-      building.SharedData = (BuildingSharedData) boxedSharedData;
+      building.enabled = false;
+      building.SharedData = boxedSharedData;
       building.Size = surrogate.Size;
       // Each livery may override the display name; the override carries on to the liveries that
       // follow it in the loop.
       AssetHandlerHelper.ImportBuildingLiveries(gameObject.transform, assetInfo, surrogate, sharedData.DisplayName, sharedData.Liveries);
       building.LiveryName = "default";
-      ((Behaviour) building).enabled = true;
+      building.enabled = true;
     }
 
     /// <summary>
@@ -390,8 +390,8 @@ namespace QuateRel.AssetLoading
       GameObject gameObject = AssetHandlerHelper.CreateBuildingGameObject(assetInfo);
       building = gameObject.AddComponent<TBuilding>();
       TSharedData boxedSharedData;
-      sharedData = boxedSharedData = AssetHandlerHelper.CreateBuildingSharedData<TSharedData>(assetInfo, (PrimitiveBuildingAssetSurrogate) surrogate, Xyz.One);
-      building.SharedData = (BuildingSharedData) boxedSharedData;
+      sharedData = boxedSharedData = AssetHandlerHelper.CreateBuildingSharedData<TSharedData>(assetInfo, surrogate, Xyz.One);
+      building.SharedData = boxedSharedData;
     }
 
     public static T Instantiate<T>(T prefab, string name) where T : UnityEngine.Object
@@ -411,7 +411,7 @@ namespace QuateRel.AssetLoading
       // A null research URI leaves the recipe without a Research requirement.
       if (researchUri != null)
         instance.Research = Manager<AssetLibrary>.Current.Get<Research>(researchUri);
-      LazyManager<BuildingRecipeManager>.Current.Register((BuildingRecipe) instance);
+      LazyManager<BuildingRecipeManager>.Current.Register(instance);
       return instance;
     }
 
@@ -452,7 +452,7 @@ namespace QuateRel.AssetLoading
     {
       // 650 per occupied cell, with a minimum of one cell for degenerate sizes. Example: 3x2x1
       // gives 3900.
-      return (double) Mathf.Max(size.X * size.Z * size.Y, 1) * 650.0;
+      return Mathf.Max(size.X * size.Z * size.Y, 1) * 650.0;
     }
 
     private static double GetDefaultBaseRunningCosts(double basePrice)
@@ -479,7 +479,7 @@ namespace QuateRel.AssetLoading
     {
       // Registers the base livery under the "default" biome with no inherited mesh, then one
       // livery per biome that inherits the livery's mesh URI and variant.
-      AssetHandlerHelper.ImportBuildingLiveries(transform, name, displayName, "default", liveryInfo, (string) null, (string) null, result);
+      AssetHandlerHelper.ImportBuildingLiveries(transform, name, displayName, "default", liveryInfo, null, null, result);
       if (liveryInfo.BiomeLiveries == null)
         return;
       foreach (KeyValuePair<string, BuildingAssetSurrogate.DayLiveryInfo> biomeLivery in liveryInfo.BiomeLiveries)
@@ -490,7 +490,7 @@ namespace QuateRel.AssetLoading
     {
       // The day entry uses index 0. Night entries inherit the day mesh URI and variant when they
       // set none of their own.
-      AssetHandlerHelper.ImportBuildingLiveries(transform, name, displayName, biome, TimeOfDay.Day, 0, (BuildingAssetSurrogate.NightLiveryInfo) liveryInfo, meshUri, meshVariant, result);
+      AssetHandlerHelper.ImportBuildingLiveries(transform, name, displayName, biome, TimeOfDay.Day, 0, liveryInfo, meshUri, meshVariant, result);
       if (liveryInfo.NightLiveries == null)
         return;
       for (int index = 0; index < liveryInfo.NightLiveries.Length; ++index)
@@ -525,7 +525,7 @@ namespace QuateRel.AssetLoading
         if (lightInfo.Type != LightType.Spot && lightInfo.Type != LightType.Point)
           throw new ArgumentException("Only Point and Spot light types are supported.");
         Light light = child.transform.AddChild("Light").AddComponent<Light>();
-        Transform transform1 = ((Component) light).transform;
+        Transform transform1 = light.transform;
         transform1.localPosition = lightInfo.Position;
         transform1.localRotation = Quaternion.Euler(lightInfo.Rotation);
         light.type = lightInfo.Type;
@@ -545,7 +545,7 @@ namespace QuateRel.AssetLoading
       // Missing keys are logged only for the base pack.
       if (!(assetInfo.Pack is BasePack))
         return;
-      Debug.Log((object) message);
+      Debug.Log(message);
     }
   }
 }

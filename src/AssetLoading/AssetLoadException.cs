@@ -13,7 +13,7 @@ namespace QuateRel.AssetLoading
       AssetInfo assetInfo,
       Exception innerException,
       IJsonLineInfo lineInfo = null)
-      : base(string.Format("Can't load asset {0} ({1})", (object) assetInfo.Uri, (object) assetInfo.Pack.Id), innerException)
+      : base(string.Format("Can't load asset {0} ({1})", assetInfo.Uri, assetInfo.Pack.Id), innerException)
     {
       this.AssetInfo = assetInfo;
       this.LineInfo = lineInfo;

@@ -24,11 +24,11 @@ namespace QuateRel.AssetLoading
       for (int index = 0; index < str.Length; ++index)
       {
         char ch = str[index];
-        if ((int) ch == 34)
+        if (ch == 34)
         {
           // Outside quotes a second quote just toggles quoted mode again, so it acts as no escape
           // there.
-          if (flag && index < str.Length - 1 && (int) str[index + 1] == 34)
+          if (flag && index < str.Length - 1 && str[index + 1] == 34)
             ++index;
           else
           {

@@ -3,7 +3,7 @@ namespace QuateRel.AssetManagement {
     public static PackId CreateId(ulong publishedFileId, string packName) {
       // A published file id of 0 means "not published", so the pack is identified by its local
       // name instead.
-      return publishedFileId == 0 ? new LocalPackId(packName) : (PackId) new SteamPackId(publishedFileId);
+      return publishedFileId == 0 ? new LocalPackId(packName) : new SteamPackId(publishedFileId);
     }
   }
 }

@@ -56,7 +56,7 @@ namespace QuateRel.Buildings
         public override bool TryAcceptTransaction(NodeStoragePair source, NodeStoragePair target,
             IStorageTransaction transaction, bool preview)
         {
-            if (StorageHelper.TryAcceptTransaction((IRefitableStorageProvider)this, source, target, transaction, preview))
+            if (StorageHelper.TryAcceptTransaction(this, source, target, transaction, preview))
             {
                 // Previews must not count as stored items.
                 if (!preview)

@@ -35,7 +35,7 @@ public class Deposit
         // Radius grows linearly, e.g. multiplier 1.5 and size 2 give round(10 × 1.5 × 2) = 30
         // cells.
         Radius = Mathf.RoundToInt(10.0f * (float) recipe.RadiusMultiplier * Size);
-        Capacity = (int) Helper.LevelToValue(196602.0f * (float) recipe.CapacityMultiplier * WorldSettings.Current.DepositCapacityMultiplier * Size, 1.350000023841858, (long) region.Tier, 0.0);
+        Capacity = (int) Helper.LevelToValue(196602.0f * (float) recipe.CapacityMultiplier * WorldSettings.Current.DepositCapacityMultiplier * Size, 1.350000023841858, region.Tier, 0.0);
         // Set after Capacity because the Count setter clamps to Capacity.
         Count = Capacity;
         Manager<DepositManager>.Current.Register(this);
@@ -121,7 +121,7 @@ public class Deposit
     {
         // The surface lookup is cached for one second of unscaled time, so it is refreshed even
         // while the game is paused.
-        if ((double) Time.unscaledTime > (double) _surfacePositionTime + 1.0)
+        if ((double) Time.unscaledTime > _surfacePositionTime + 1.0)
         {
             _surfacePosition = Manager<WorldManager>.Current.GetSurface(Position);
             _surfacePositionTime = Time.unscaledTime;
@@ -246,7 +246,7 @@ public class Deposit
                         Vector3 distorted = (Vector3) xyz + vector3;
                         // Vertical offset is doubled, flattening the ore body to half its height.
                         distorted.y = Position.Y + (distorted.y - Position.Y) * 2.0f;
-                        float distance = Vector3.Distance(distorted, Position) / (float) Radius;
+                        float distance = Vector3.Distance(distorted, Position) / Radius;
                         if ((double) distance < 1.0)
                         {
                             // Cubic falloff keeps the core near full strength, e.g. distance 0.5

@@ -157,7 +157,7 @@ namespace QuateRel.Meshers
 		/// </summary>
 		public void OnGameSettingsInitialized()
 		{
-			_random = new QuickRandom((long)WorldSettings.Current.Seed, 8L);
+			_random = new QuickRandom(WorldSettings.Current.Seed, 8L);
 		}
 
 		private void Fill()

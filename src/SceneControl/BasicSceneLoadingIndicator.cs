@@ -67,7 +67,7 @@ public abstract class BasicSceneLoadingIndicator : FadeOutSceneLoadingIndicator
     this._logo.SetNativeSize();
     this._subtitle = transform.Find<Text>("Logo/Subtitle");
     this._text = transform.Find<Text>("Text");
-    this._text.text = (string) null;
+    this._text.text = null;
     this._proTip = transform.Find<Text>("ProTip/Text");
     this._progressBar = transform.Find<ProgressBar>("ProgressBar");
   }
@@ -129,23 +129,23 @@ public abstract class BasicSceneLoadingIndicator : FadeOutSceneLoadingIndicator
     string str1 = getPackTitle(assetInfo.Pack);
     string format1 = tryGetString("base/asset_load_error_title", "{0} failed to load!");
     string format2 = tryGetString("base/asset_load_error_message", "An error occured while processing {0}:");
-    frame.Title = StringHelper.Format(format1, (object) StringHelper.Boldify(str1));
+    frame.Title = StringHelper.Format(format1, StringHelper.Boldify(str1));
     RichView contents = frame.Contents;
     string str2 = StringHelper.Boldify(assetInfo.Uri);
     if (exception.LineInfo != null)
-      str2 += string.Format(" (Line: {0}, Position: {1})", (object) exception.LineInfo.LineNumber, (object) exception.LineInfo.LinePosition);
-    contents.Add((object) StringHelper.Format(format2, (object) str2));
+      str2 += string.Format(" (Line: {0}, Position: {1})", exception.LineInfo.LineNumber, exception.LineInfo.LinePosition);
+    contents.Add(StringHelper.Format(format2, str2));
     RichView.TipGroup tipGroup = new RichView.TipGroup(Array.Empty<RichView.Tip>());
     for (Exception innerException = exception.InnerException; innerException != null; innerException = innerException.InnerException)
       tipGroup.Add(new RichView.Tip(RichView.TipType.Warning, innerException.Message));
     if (tipGroup.Tips.Count > 0)
-      contents.Add((object) tipGroup);
+      contents.Add(tipGroup);
     List<RichView.Button> buttons = new List<RichView.Button>();
     if (flag)
     {
       string message = tryGetString("base/asset_load_error_base_corrupted", "The game contents got corrupted for some reason. You need to verify integrity of game files.");
       string str3 = tryGetString("base/asset_load_error_verify_integrity", "Verify integrity of game files");
-      contents.Add((object) message);
+      contents.Add(message);
       // Quits the game and then opens the help page, since verification has to happen outside the
       // running game.
       buttons.Add(new RichView.Button(str3, FontIcon.Fa6Solid("\uF7D9"), (Color) ColorHelper.FromHexString("096afbb2"), (Action) (() =>
@@ -173,12 +173,12 @@ public abstract class BasicSceneLoadingIndicator : FadeOutSceneLoadingIndicator
       }
     }
     if (buttons.Count > 0)
-      contents.Add((object) new RichView.ButtonGroup((IEnumerable<RichView.Button>) buttons));
+      contents.Add(new RichView.ButtonGroup((IEnumerable<RichView.Button>) buttons));
     // Without a scene to return to, the only way out offered is Exit.
     bool canGoBack = Helper.CanGoBack();
     string str5 = canGoBack ? tryGetString("base/asset_load_error_go_to_main_menu", "Go to main menu") : tryGetString("base/exit", "Exit");
     FontIcon fontIcon = canGoBack ? FontIcon.Fa6Solid("\uF060") : FontIcon.FaSolid("\uF057");
-    contents.Add((object) new RichView.Button(str5, fontIcon, (Action) (() => Helper.GoBack())));
+    contents.Add(new RichView.Button(str5, fontIcon, (Action) (() => Helper.GoBack())));
     frame.Show();
 
     void reveal() => FileUtils.Reveal(assetInfo.FilePath);
@@ -206,7 +206,7 @@ public abstract class BasicSceneLoadingIndicator : FadeOutSceneLoadingIndicator
   private IEnumerator SubscribeToLocalizationReady()
   {
     while (Manager<AssetLibrary>.Current == null)
-      yield return (object) null;
+      yield return null;
     Manager<AssetLibrary>.Current.AssetHandlerImportCompleted += new Action<AssetHandler>(this.OnAssetHandlerImportCompleted);
   }
 }

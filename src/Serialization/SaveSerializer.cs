@@ -225,7 +225,7 @@ namespace QuateRel.Serialization
 
 		private static TSaveMetadata ReadMetadata<TSaveMetadata>(Stream stream, int version) where TSaveMetadata : SaveMetadata, new()
 		{
-			var data = (TSaveMetadata)new TSaveMetadata();
+			var data = new TSaveMetadata();
 			using (var reader = new StateBinaryReader(stream, false))
 			{
 				// Skips the 8-byte metadata length prefix written by WriteMetadata.
@@ -253,7 +253,7 @@ namespace QuateRel.Serialization
 						// files store both values and leave the choice to the helper.
 						var id = data.Version >= 3 ?
 							reader.ReadBool()
-								? (PackId)new SteamPackId(reader.ReadULong())
+								? new SteamPackId(reader.ReadULong())
 								: new LocalPackId(reader.ReadString())
 							: LegacyPackIdHelper.CreateId(reader.ReadULong(), reader.ReadString());
 						var title = reader.ReadNullableString();

@@ -128,7 +128,7 @@ public static class StateBinaryReadWriteExtensions
 
   public static string ReadNullableString(this StateBinaryReader reader)
   {
-    return !reader.ReadBool() ? (string) null : reader.ReadString();
+    return !reader.ReadBool() ? null : reader.ReadString();
   }
 
   public static PerlinNoise ReadPerlinNoise(this StateBinaryReader reader)
@@ -230,7 +230,7 @@ public static class StateBinaryReadWriteExtensions
   /// </summary>
   public static void Skip(this StateBinaryReader reader, long count)
   {
-    for (int index = 0; (long) index < count; ++index)
+    for (int index = 0; index < count; ++index)
       reader.ReadByte();
   }
 
@@ -409,7 +409,7 @@ public static class StateBinaryReadWriteExtensions
       {
         // The payload is buffered in memory because the length must precede it and the stream
         // cannot be rewound.
-        using (StateBinaryWriter stateBinaryWriter = new StateBinaryWriter((Stream) output, false))
+        using (StateBinaryWriter stateBinaryWriter = new StateBinaryWriter(output, false))
         {
           write(stateBinaryWriter);
           writer.WriteInt((int) output.Length);

@@ -12,7 +12,7 @@ public sealed class StateBinaryWriter : IDisposable
   {
     // UTF-8 without a byte order mark, set to throw on invalid characters instead of substituting
     // them.
-    this._writer = new BinaryWriter(output, (Encoding) new UTF8Encoding(false, true), leaveOpen);
+    this._writer = new BinaryWriter(output, new UTF8Encoding(false, true), leaveOpen);
   }
 
   public Stream Stream => this._writer.BaseStream;

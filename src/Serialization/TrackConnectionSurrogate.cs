@@ -20,8 +20,8 @@ public class TrackConnectionSurrogate
     if (LazyManager<QuateRel.Buildings.BuildingManager>.Current.FindById(surrogate.TrackId) is QuateRel.Tracks.Track track)
       return track.GetConnection(surrogate.ConnectionIndex);
     if (!nullable)
-      Debug.LogWarning((object) "Track not found");
-    return (TrackConnection) null;
+      Debug.LogWarning("Track not found");
+    return null;
   }
 
   /// <summary>

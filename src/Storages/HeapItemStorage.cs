@@ -13,7 +13,7 @@ namespace QuateRel.Storages
     public HeapItemStorageSharedData SharedData
     {
       get => (HeapItemStorageSharedData) base.SharedData;
-      set => base.SharedData = (StorageSharedData) value;
+      set => base.SharedData = value;
     }
 
     public override void Attach(MonoBehaviour parent, Transform transform)
@@ -28,8 +28,8 @@ namespace QuateRel.Storages
     public override void Detach()
     {
       base.Detach();
-      Object.Destroy((Object) this._renderer.gameObject);
-      this._renderer = (HeapItemStorageRenderer) null;
+      Object.Destroy(this._renderer.gameObject);
+      this._renderer = null;
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ namespace QuateRel.Storages
       };
       if (preserveContents)
         heapItemStorage.SetCount(this.Count);
-      return (Storage) heapItemStorage;
+      return heapItemStorage;
     }
   }
 }

@@ -84,7 +84,7 @@ namespace QuateRel.Tests
     {
       TestMods testMods = new GameObject(nameof (TestAllMods)).AddComponent<TestMods>();
       // Kept across scene loads because each test starts a new game scene.
-      UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) testMods);
+      UnityEngine.Object.DontDestroyOnLoad(testMods);
       testMods.StartCoroutine(testMods.Test(packs));
     }
 
@@ -98,12 +98,12 @@ namespace QuateRel.Tests
       while (i < this._packs.Count)
       {
         // Waits a frame between packs so the previous scene change can settle.
-        yield return (object) null;
+        yield return null;
         SteamPack pack = this._packs[i];
-        string str = string.Format("Testing mods ({0}/{1})", (object) (i + 1), (object) this._packs.Count);
+        string str = string.Format("Testing mods ({0}/{1})", (object) (i + 1), this._packs.Count);
         this._logger.Log(str);
         List<Pack> packList = new List<Pack>();
-        packList.AddRange((IEnumerable<Pack>) basePacks);
+        packList.AddRange(basePacks);
         TestMods.GetDependenciesRecursive(pack, packList);
         this._logger.Log("SetEnabledPackIds: " + packList.Select<Pack, string>((Func<Pack, string>) (x => x.ToString())).JoinToString<string>(", "));
         EnabledPacksPerSaveHelper.SetEnabledPackIds(packList.Select<Pack, PackId>((Func<Pack, PackId>) (x => x.Id)));
@@ -121,7 +121,7 @@ namespace QuateRel.Tests
         // until it has loaded or its loading indicator reports an exception.
         while (true)
         {
-          yield return (object) null;
+          yield return null;
           GameController controller = SceneController.Current as GameController;
           if ((object) controller == null || controller == previousController)
             continue;
@@ -135,10 +135,10 @@ namespace QuateRel.Tests
           this._exceptions.Add((exception, pack));
         ++i;
       }
-      this._logger.Log(string.Format("TEST COMPLETED! {0} / {1} mods failed to load.", (object) this._exceptions.Count, (object) this._packs.Count));
+      this._logger.Log(string.Format("TEST COMPLETED! {0} / {1} mods failed to load.", this._exceptions.Count, this._packs.Count));
       // Each failure is logged with its pack name and workshop page.
       foreach ((Exception exception, SteamPack pack) in this._exceptions)
-        this._logger.LogError(string.Format("{0} ({1})\n{2}", (object) pack.Name, (object) SteamWorkshopHelper.GetItemUrl((ulong) pack.PublishedFileId), (object) exception));
+        this._logger.LogError(string.Format("{0} ({1})\n{2}", pack.Name, SteamWorkshopHelper.GetItemUrl((ulong) pack.PublishedFileId), exception));
     }
   }
 }

@@ -22,7 +22,7 @@ namespace QuateRel.Theming
       // Colour values are stored as Color32 and converted to Color.
       foreach (var color in data.Colors)
         theme.AddColor(color.Key, (Color) color.Value);
-      return (object) theme;
+      return theme;
     }
   }
 }

@@ -46,7 +46,7 @@ namespace QuateRel.Theming
       }
       catch
       {
-        return (Theme) null;
+        return null;
       }
     }
   }

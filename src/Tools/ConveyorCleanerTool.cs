@@ -94,7 +94,7 @@ namespace QuateRel.Tools
 
                     for (var j = 0; j < conveyor.ConnectionCount; j++)
                     {
-                        var connection = (ConveyorConnection) conveyor.GetConnection(j);
+                        var connection = conveyor.GetConnection(j);
 
                         // Each connection holds its cargo as a chain linked by NextObstacle, and
                         // every item in the chain becomes a target.

@@ -159,7 +159,7 @@ namespace QuateRel.Tools
             // cast to Rail, and UniqueList drops repeats.
             using var pooledList = PooledList<TrackConnection>.Take();
             RailElectrificationTrackNodeSelector.Current.Select(rail,
-                (List<TrackConnection>) pooledList);
+                pooledList);
             foreach (var trackConnection in pooledList)
             {
                 _targets.Add((Rail) trackConnection.Track);

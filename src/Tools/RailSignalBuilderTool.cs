@@ -597,7 +597,7 @@ namespace QuateRel.Tools
                 if (CanSetSignal(trackConnection))
                 {
                     LazyManager<HandleIndicatorManager>.Current.Show(trackConnection.GetSignalPosition(), GameColors.TrackHandleColor,
-                        (object)trackConnection != connection ? 0.6f : 0f);
+                        trackConnection != connection ? 0.6f : 0f);
                 }
             }
         }

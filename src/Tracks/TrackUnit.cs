@@ -324,7 +324,7 @@ namespace QuateRel.Tracks
             }
             StateBinaryWriter stateBinaryWriter = writer;
             Company company = Company;
-            int num = company != null ? (int)company.Id : 0;
+            int num = company != null ? company.Id : 0;
             stateBinaryWriter.WriteByte((byte)num);
         }
 

@@ -100,7 +100,7 @@ namespace QuateRel.Tracks
         {
             if (!DebugSettings.TrackUnitManager)
                 return;
-            GUIHelper.Draw(() => GUILayout.TextArea(string.Format("Last id: {0}\nRegistered track units: {1}", _lastId, (object) _trackUnits.Count)));
+            GUIHelper.Draw(() => GUILayout.TextArea(string.Format("Last id: {0}\nRegistered track units: {1}", _lastId, _trackUnits.Count)));
         }
 
         private static void ReadVehicleList<T>(

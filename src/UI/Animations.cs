@@ -13,7 +13,7 @@ namespace QuateRel.UI
 			int to = ((direction == AnimateShowHideDirection.Show) ? 1 : 0);
 			// Showing takes 0.15 s and hiding 0.1 s, before the timescale applies.
 			float duration = ((direction == AnimateShowHideDirection.Show) ? 0.15f : 0.1f);
-			return AnimateWindowScaleAndAlpha(canvasGroup, transform, duration, from, (float)to);
+			return AnimateWindowScaleAndAlpha(canvasGroup, transform, duration, from, to);
 		}
 
 		public static IEnumerator AnimatePopupShow(CanvasGroup canvasGroup)

@@ -117,7 +117,7 @@ namespace QuateRel.UI
         {
             var tool = UIManager.Current.Tool as TTrackBuilderTool;
 
-            return (object)tool != null && tool.TrackAsset == GetRecipeByItem(item).Building;
+            return tool != null && tool.TrackAsset == GetRecipeByItem(item).Building;
         }
 
         protected override bool IsSettingsDirty()

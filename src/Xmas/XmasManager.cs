@@ -61,7 +61,7 @@ namespace QuateRel.Xmas
                 var end = new XmasWire.Connection(reader);
                 var straight = reader.ReadBool();
                 var wireColors = new XmasWireColors(reader);
-                XmasWireColors? lightColors = reader.ReadBool() ? new XmasWireColors(reader) : (XmasWireColors?)null;
+                XmasWireColors? lightColors = reader.ReadBool() ? new XmasWireColors(reader) : null;
                 // A wire whose building is gone is dropped.
                 if (!start.IsValid || !end.IsValid)
                 {

@@ -30,7 +30,7 @@ namespace QuateRel.Game.UI
     {
       // Without a city hall the label sits above the surface point, offset half a tile on X and Z
       // and 5 units up.
-      return (bool) (Object) _city.CityHall ? _city.CityHall.HintPosition : (Vector3) _city.GetSurfacePosition() + new Vector3(0.5f, 5f, 0.5f);
+      return (bool) _city.CityHall ? _city.CityHall.HintPosition : (Vector3) _city.GetSurfacePosition() + new Vector3(0.5f, 5f, 0.5f);
     }
 
     protected override void InvalidateContent()

@@ -34,11 +34,11 @@ namespace QuateRel.Game.UI
     {
       base.InitializeFrame();
       this._overviewTab = Object.Instantiate<CityWindowOverviewTab>(R.Game.UI.CityWindow.OverviewTab.CityWindowOverviewTab);
-      this.AddTab((string) S.Overview, (Transform) this._overviewTab.transform, UIColors.Solid.HeroBackground, TabContentHideMode.Deactivate);
+      this.AddTab((string) S.Overview, this._overviewTab.transform, UIColors.Solid.HeroBackground, TabContentHideMode.Deactivate);
       this._demandsTab = Object.Instantiate<CityWindowDemandsTab>(R.Game.UI.CityWindow.DemandsTab.CityWindowDemandsTab);
-      this.AddTab((string) S.Demands, (Transform) this._demandsTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Deactivate);
+      this.AddTab((string) S.Demands, this._demandsTab.transform, UIColors.Solid.ContentBackground, TabContentHideMode.Deactivate);
       this._statsView = Object.Instantiate<SolidStatsView>(R.Game.UI.Stats.SolidStatsView);
-      this.AddTab((string) S.Stats, (Transform) this._statsView.transform, UIColors.Solid.HeroBackground, TabContentHideMode.Deactivate);
+      this.AddTab((string) S.Stats, this._statsView.transform, UIColors.Solid.HeroBackground, TabContentHideMode.Deactivate);
       WindowControlsHelper.AddLocateButton(this.TitleElement.transform, new System.Action(Locate)).transform.SetAsFirstSibling();
       this.TitleElement.color = Color.white;
       // The rename is charged only when the new name differs, so confirming the same name costs
@@ -52,7 +52,7 @@ namespace QuateRel.Game.UI
         // the order does not change the charge.
         Company.Current.AddMoney(-this.GetRenamePrice(), BudgetItem.Other, true);
       }), new System.Func<double>(this.GetRenamePrice));
-      Tooltip.For((Component) this.TitleElement, (string) S.ClickToRename);
+      Tooltip.For(this.TitleElement, (string) S.ClickToRename);
     }
 
     protected internal override void OnClose()
@@ -93,8 +93,8 @@ namespace QuateRel.Game.UI
     {
       // Uses the city hall as the camera target when there is one, otherwise the city's surface
       // position.
-      if ((bool) (Object) this.City.CityHall)
-        GameCameraViewHelper.TryGoTo((Building) this.City.CityHall, 70f);
+      if ((bool) this.City.CityHall)
+        GameCameraViewHelper.TryGoTo(this.City.CityHall, 70f);
       else
         GameCameraViewHelper.TryGoTo((Vector3) this.City.GetSurfacePosition(), 70f);
     }

@@ -28,7 +28,7 @@ namespace QuateRel.Game.UI
       {
         CityDemand demand = demandCollection[index];
         // One card per demand; an empty collection leaves the list empty.
-        CityWindowDemandsTabCard demandsTabCard = Object.Instantiate<CityWindowDemandsTabCard>(R.Game.UI.CityWindow.DemandsTab.CityWindowDemandsTabCard, (Transform) this._content);
+        CityWindowDemandsTabCard demandsTabCard = Object.Instantiate<CityWindowDemandsTabCard>(R.Game.UI.CityWindow.DemandsTab.CityWindowDemandsTabCard, this._content);
         demandsTabCard.Initialize(demand);
       }
     }

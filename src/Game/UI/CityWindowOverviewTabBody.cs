@@ -24,7 +24,7 @@ namespace QuateRel.Game.UI
     {
       // Each card is a shared layout prefab with the concrete card component added at runtime, so
       // one prefab serves all card kinds.
-      Object.Instantiate<VerticalLayoutGroup>(R.Game.UI.CityWindow.OverviewTab.CityWindowOverviewTabCard, (Transform) this._content).gameObject.AddComponent<T>().Initialize(this._city);
+      Object.Instantiate<VerticalLayoutGroup>(R.Game.UI.CityWindow.OverviewTab.CityWindowOverviewTabCard, this._content).gameObject.AddComponent<T>().Initialize(this._city);
     }
   }
 }

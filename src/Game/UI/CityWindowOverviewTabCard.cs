@@ -35,7 +35,7 @@ namespace QuateRel.Game.UI
       this.transform.Find<Text>("Header/Name/Icon").SetFontIcon(this.Icon);
       this.transform.Find<Text>("Header/Name/Text").text = this.Name.ToUpper();
       this._gradeGraphic = this.transform.Find<Graphic>("Header/Grade");
-      this._gradeTooltipTarget = Tooltip.For((Component) this._gradeGraphic, string.Empty);
+      this._gradeTooltipTarget = Tooltip.For(this._gradeGraphic, string.Empty);
       this._gradeText = this.transform.Find<Text>("Header/Grade/Text");
       this._itemsContainer = this.transform.Find("Items");
       this._actionsContainer = this.transform.Find("Actions");

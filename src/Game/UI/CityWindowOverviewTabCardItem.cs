@@ -27,7 +27,7 @@ namespace QuateRel.Game.UI
       // it stays hidden.
       if (deltaCounter != null)
       {
-        QuateRel.UI.Tooltip.For((Component) this._deltaText, S.CityWindowOverviewDeltaTooltip.Format((object) deltaCounter.Days));
+        QuateRel.UI.Tooltip.For((Component) this._deltaText, S.CityWindowOverviewDeltaTooltip.Format(deltaCounter.Days));
         this._deltaText.gameObject.GetOrAddComponent<InfoTrigger>();
       }
     }

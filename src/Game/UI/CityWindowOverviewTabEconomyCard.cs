@@ -7,7 +7,7 @@ namespace QuateRel.Game.UI
   {
     public override FontIcon Icon => FontIcon.FaSolid("\uF541");
 
-    public override DisplayString Name => (DisplayString) S.Economy;
+    public override DisplayString Name => S.Economy;
 
     protected override Grade GetGrade() => this.City.DemandSatisfactionGrade;
 

@@ -12,13 +12,13 @@ namespace QuateRel.Game.UI
 
     public override FontIcon Icon => FontIcon.FaSolid("\uF4D8");
 
-    public override DisplayString Name => (DisplayString) S.CityWindowOverviewGrowth;
+    public override DisplayString Name => S.CityWindowOverviewGrowth;
 
     protected override Grade GetGrade() => this.City.SatisfactionGrade;
 
     protected override string GetTooltipText()
     {
-      return S.CityWindowOverviewGrowthTooltip.Format((object) Mathf.CeilToInt(this.City.GrowIntervalDays));
+      return S.CityWindowOverviewGrowthTooltip.Format(Mathf.CeilToInt(this.City.GrowIntervalDays));
     }
 
     protected override float GetValue() => this.City.Satisfaction;
@@ -28,7 +28,7 @@ namespace QuateRel.Game.UI
       Transform row = this.AddRow();
       this.AddItem(row).Initialize((DisplayString) S.Population, (Func<string>) (() => StringHelper.Nicify(this.City.Population)), this.City.PopulationCounter);
       this.AddItem(row).Initialize((DisplayString) S.Buildings, (Func<string>) (() => StringHelper.Nicify(this.City.BuildingsCount)), this.City.BuildingsCounter);
-      this.AddAction().Initialize((DisplayString) S.FundNewBuildings, new Func<CityWindowOverviewTabCardActionState>(this.GetFundState), new Action(this.Fund));
+      this.AddAction().Initialize(S.FundNewBuildings, new Func<CityWindowOverviewTabCardActionState>(this.GetFundState), new Action(this.Fund));
     }
 
     protected override bool IsGradeChanged()
@@ -69,7 +69,7 @@ namespace QuateRel.Game.UI
       if (!this.City.AcceptsFunding)
         return new CityWindowOverviewTabCardActionState(false, (string) S.TemporaryUnavailable);
       double fundPrice = this.City.FundPrice;
-      return !Company.Current.HasEnoughMoney(fundPrice) ? new CityWindowOverviewTabCardActionState(false, string.Format("{0} - {1}", (object) UIFormat.Money.Format(fundPrice), (object) S.NotEnoughMoney)) : new CityWindowOverviewTabCardActionState(true, UIFormat.Money.Format(fundPrice));
+      return !Company.Current.HasEnoughMoney(fundPrice) ? new CityWindowOverviewTabCardActionState(false, string.Format("{0} - {1}", UIFormat.Money.Format(fundPrice), S.NotEnoughMoney)) : new CityWindowOverviewTabCardActionState(true, UIFormat.Money.Format(fundPrice));
     }
   }
 }

@@ -20,9 +20,9 @@ namespace QuateRel.Game.UI
 
 		public void Initialize(DisplayString header, Func<string> currentValueProvider, Func<string> nextValueProvider)
 		{
-			((Component)this).transform.Find<Text>("Header").text = ((string)header).ToUpper();
-			_currentValueText = ((Component)this).transform.Find<Text>("ValueContainer/CurrentValue");
-			_nextValueText = ((Component)this).transform.Find<Text>("ValueContainer/NextValue");
+			this.transform.Find<Text>("Header").text = ((string)header).ToUpper();
+			_currentValueText = this.transform.Find<Text>("ValueContainer/CurrentValue");
+			_nextValueText = this.transform.Find<Text>("ValueContainer/NextValue");
 			_currentValueProvider = currentValueProvider;
 			_nextValueProvider = nextValueProvider;
 		}

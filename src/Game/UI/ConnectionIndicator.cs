@@ -94,7 +94,7 @@ namespace QuateRel.Game.UI
 		{
 			Camera camera = CameraController.Current.Camera;
 			Vector3 worldPosition = ((StorageNetworking.IStorageNetworkVisualizationNode)node).WorldPosition;
-			float sqrMagnitude = (((Component)camera).transform.position - worldPosition).sqrMagnitude;
+			float sqrMagnitude = (camera.transform.position - worldPosition).sqrMagnitude;
 			float farClipPlaneSqr = camera.farClipPlane * camera.farClipPlane;
 			int targetOpacity = ((sqrMagnitude < farClipPlaneSqr) ? 1 : 0);
 			float fadeDuration = 0.2f;
@@ -127,7 +127,7 @@ namespace QuateRel.Game.UI
 
 		private Line SpawnLine()
 		{
-			Line line = ((Component)this).gameObject.AddComponent<Line>();
+			Line line = this.gameObject.AddComponent<Line>();
 			line.Width = 2f;
 			line.Texture = R.Textures.DashedLine;
 			line.TextureStretch = 0.2f;
@@ -135,21 +135,21 @@ namespace QuateRel.Game.UI
 			// source-target link. Default lines ignore raycasts so clicks pass through.
 			if (_appearance != Appearance.Default)
 			{
-				ButtonEx buttonEx = ((Component)this).gameObject.AddComponent<ButtonEx>();
+				ButtonEx buttonEx = this.gameObject.AddComponent<ButtonEx>();
 				// Instant transition while colours are set avoids a fade on first display, then
 				// normal transitions are restored.
 				buttonEx.ForceInstantStateTransition = true;
 				ButtonHelper.Setup(buttonEx);
 				buttonEx.SetColors(Color.white, (Color?)(Color)ColorHelper.FromHexString("cccccc"), (Color?)(Color)ColorHelper.FromHexString("b2b2b2"));
 				buttonEx.ForceInstantStateTransition = false;
-				((UnityEvent)buttonEx.onClick).AddListener(delegate
+				buttonEx.onClick.AddListener(delegate
 				{
 					LazyManager<StorageNetworkManager>.Current.SetIsEnabled(_sourceNode, _targetNode, !LazyManager<StorageNetworkManager>.Current.GetIsEnabled(_sourceNode, _targetNode));
 				});
 			}
 			else
 			{
-				((Graphic)line).raycastTarget = false;
+				line.raycastTarget = false;
 			}
 			return line;
 		}
@@ -161,7 +161,7 @@ namespace QuateRel.Game.UI
 			// A negative z means the point is behind the camera; the line is hidden unless both
 			// ends are in front.
 			bool visible = sourcePoint.z >= 0f && targetPoint.z >= 0f;
-			((Behaviour)_line).enabled = visible;
+			_line.enabled = visible;
 			if (visible)
 			{
 				bool isEnabled = LazyManager<StorageNetworkManager>.Current.GetIsEnabled(_sourceNode, _targetNode);

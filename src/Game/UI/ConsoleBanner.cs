@@ -15,15 +15,15 @@ namespace QuateRel.Game.UI
 			base.InitializeFrame();
 			// High priority keeps the banner above ordinary frames.
 			base.Priority = 900000;
-			_button = UnityEngine.Object.Instantiate(R.Game.UI.ConsoleWindow.ConsoleBanner, ((Component)this).transform).GetComponent<Button>();
-			((UnityEvent)_button.onClick).AddListener(OnClicked);
+			_button = UnityEngine.Object.Instantiate(R.Game.UI.ConsoleWindow.ConsoleBanner, this.transform).GetComponent<Button>();
+			_button.onClick.AddListener(OnClicked);
 		}
 
 		protected override void OnShow()
 		{
 			base.OnShow();
 			Locale locale = LocaleManager.FindCurrentLocale();
-			((Component)_button).transform.Find<Text>("Text").text = (StringHelper.Boldify(GetString("base/console_error_occured", "Error occured")) + " - " + GetString("base/console_click_to_open", "Click to open console")).ToUpper();
+			_button.transform.Find<Text>("Text").text = (StringHelper.Boldify(GetString("base/console_error_occured", "Error occured")) + " - " + GetString("base/console_click_to_open", "Click to open console")).ToUpper();
 
 			// Falls back to the built-in English text when there is no current locale or the key
 			// is missing.

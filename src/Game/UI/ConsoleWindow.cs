@@ -396,7 +396,7 @@ namespace QuateRel.Game.UI
 		{
 			// Choosing the active type again clears the filter; choosing another type switches to
 			// it.
-			_filterByType = ((_filterByType == type) ? ((ConsoleWindowEntryType?)null) : new ConsoleWindowEntryType?(type));
+			_filterByType = ((_filterByType == type) ? (null) : new ConsoleWindowEntryType?(type));
 			FillEntries();
 		}
 

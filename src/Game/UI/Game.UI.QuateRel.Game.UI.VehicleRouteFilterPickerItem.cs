@@ -34,7 +34,7 @@ namespace QuateRel.Game.UI
 				// mark it empty.
 				if (count == 0)
 				{
-					component5.color = (((Graphic)component4).color = UIColors.Popup.DestructiveActionText);
+					component5.color = (component4.color = UIColors.Popup.DestructiveActionText);
 				}
 			}
 			else

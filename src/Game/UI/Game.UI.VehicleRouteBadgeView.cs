@@ -17,7 +17,7 @@ namespace QuateRel.Game.UI
 			Text component3 = base.transform.Find<Text>("Name");
 			// The text must not be null, as it is upper-cased directly.
 			component3.text = text.ToUpper();
-			((Graphic)component3).color = ((backgroundColor != null) ? Color.white : UIColors.Solid.SemiTransparentText);
+			component3.color = ((backgroundColor != null) ? Color.white : UIColors.Solid.SemiTransparentText);
 			// A background colour means a real route: filled pill, no stroke. Without one only the
 			// stroke is drawn.
 			if (backgroundColor != null)

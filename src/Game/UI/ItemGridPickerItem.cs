@@ -20,7 +20,7 @@ namespace QuateRel.Game.UI
       this._button = this.transform.GetComponent<Button>();
       this._button.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.RaiseSelectedEvent()));
       this.SetAlpha(this.GetDefaultAlpha());
-      Tooltip.For((UnityEngine.Component) this.transform, (string) item.DisplayName).LockBelow(-40f);
+      Tooltip.For(this.transform, (string) item.DisplayName).LockBelow(-40f);
     }
 
     public override void OnPointerEnterGrid()

@@ -44,7 +44,7 @@ namespace QuateRel.Game.UI
     {
       bool state;
       // A forced visibility state overrides the user's lab-indicator setting.
-      return LazyManager<ForceIndicatorVisibilityManager>.Current.IsForced((WorldIndicator) this, out state) ? state : LazyManager<VisibilitySettings>.Current.LabIndicators.IsVisible();
+      return LazyManager<ForceIndicatorVisibilityManager>.Current.IsForced(this, out state) ? state : LazyManager<VisibilitySettings>.Current.LabIndicators.IsVisible();
     }
 
     private void Initialize(Lab lab)

@@ -51,7 +51,7 @@ namespace QuateRel.Game.UI
       this.TitleElement.color = Color.white;
       // The title is bound to the lab's name, so a rename changes the lab itself.
       WindowControlsHelper.MakeTextEditable(this.TitleElement, (System.Func<string>) (() => this.Lab.Name), (System.Action<string>) (s => this.Lab.Name = s));
-      Tooltip.For((Component) this.TitleElement, (string) S.ClickToRename);
+      Tooltip.For(this.TitleElement, (string) S.ClickToRename);
     }
 
     protected override void Prepare()
@@ -77,7 +77,7 @@ namespace QuateRel.Game.UI
     /// <summary>
     /// Moves the camera to the lab, using 70 as the view parameter.
     /// </summary>
-    private void Locate() => GameCameraViewHelper.TryGoTo((Building) this.Lab, 70f);
+    private void Locate() => GameCameraViewHelper.TryGoTo(this.Lab, 70f);
 
     /// <summary>
     /// Closes the window once the lab is destroyed. A Unity null check catches destroyed objects.

@@ -33,7 +33,7 @@ namespace QuateRel.Game.UI
 			// The X scale of -1 mirrors the toggle when the engine is off, independent of the
 			// wreck state used for isOn.
 			this.Toggle.transform.localScale = new Vector3((float)(this._vehicle.IsEnabled ? 1 : -1), 1f, 1f);
-			((Selectable)this.Toggle).targetGraphic.color = (flag ? (this._vehicle.IsInDepot ? this.PendingColor : this.EnabledColor) : this.DisabledColor);
+			this.Toggle.targetGraphic.color = (flag ? (this._vehicle.IsInDepot ? this.PendingColor : this.EnabledColor) : this.DisabledColor);
 			// In the depot the tooltip describes release, and interactable is left unchanged by
 			// this method.
 			if (this._vehicle.IsInDepot)
@@ -41,7 +41,7 @@ namespace QuateRel.Game.UI
 				this._tooltip.Text = (this._vehicle.IsEnabled ? S.PendingReleaseFromDepot : VehicleLocalizationHelper.GetReleaseFromDepotString(this._vehicle.Type));
 				return;
 			}
-			((Selectable)this.Toggle).interactable = !this._vehicle.IsWrecked;
+			this.Toggle.interactable = !this._vehicle.IsWrecked;
 			this._tooltip.Text = (this._vehicle.IsWrecked ? S.Wrecked : S.ToggleEngine);
 		}
         public VehicleEnabledToggle():base()

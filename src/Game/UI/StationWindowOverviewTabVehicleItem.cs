@@ -70,7 +70,7 @@ namespace QuateRel.Game.UI
             float x = arrangeResult.Width;
             // If the whole consist is wider than the tile, the strip is shrunk to the first unit's
             // scaled width, so a long train shows just its lead unit.
-            if ((double)x > (double)this._itemWidth)
+            if ((double)x > this._itemWidth)
                 x = arrangeResult.FirstIcon.Sprite.PixelRect.size.x * arrangeResult.Scale;
             rootRectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Horizontal, x);
             rootRectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Vertical, arrangeResult.Height);

@@ -79,7 +79,7 @@ namespace QuateRel.Game.UI
                         // the route's own vehicle collection during the loop.
                         List<QuateRel.Tracks.Vehicle> vehicleList = this._route.Vehicles.ToList();
                         for (int index = 0; index < vehicleList.Count; ++index)
-                            VehicleRoute.Set(vehicleList[index], (VehicleRoute)null);
+                            VehicleRoute.Set(vehicleList[index], null);
                         // The route is removed only after every vehicle has been detached from it.
                         LazyManager<VehicleRouteManager>.Current.Remove(this._route);
                     })).AlignTo(this._moreButton.GetComponent<UnityEngine.RectTransform>());

@@ -11,7 +11,7 @@ namespace QuateRel.Game.UI
         {
             this.transform.Find<UnityEngine.CanvasRenderer>("IconContainer").transform.Find("Selected").SetActive(selected);
             this.transform.Find<UnityEngine.UI.Text>("Text").text = (string)S.StorageAuto;
-            QuateRel.UI.Tooltip.For(this, (string)(DisplayString)S.SelectedCargoAutoHint);
+            QuateRel.UI.Tooltip.For(this, (string)S.SelectedCargoAutoHint);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace QuateRel.Game.UI
                 R.Game.UI.StorageIndicatorView);
             StorageIndicator storageIndicator = instance.gameObject.AddComponent<StorageIndicator>();
             storageIndicator.Initialize(target);
-            IndicatorManager.Current.AddIndicator((WorldIndicator)storageIndicator,
+            IndicatorManager.Current.AddIndicator(storageIndicator,
                 IndicatorHelper.Current.StoragesAndDevicesLayer);
             return storageIndicator;
         }
@@ -70,7 +70,7 @@ namespace QuateRel.Game.UI
             this._target.RefitableChanged -= new PropertyChangedEventHandler<object, bool>(this.OnRefitableChanged);
             if (_target.Storage == null)
                 return;
-            this.OnStorageChanged((object) this._target, this._target.Storage, (Storage) null);
+            this.OnStorageChanged(this._target, this._target.Storage, (Storage) null);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace QuateRel.Game.UI
                 return isVisible;
             bool flag1 = UIManager.Current.Tool is ConveyorConnectorBuilderTool;
             bool flag2 = VisibilitySettingsHelper.IsVisible(this._target.Visibility);
-            bool flag3 = (double) this._underCursorResetTime > (double) UnityEngine.Time.unscaledTime;
+            bool flag3 = this._underCursorResetTime > (double) UnityEngine.Time.unscaledTime;
             // Without a forced setting, any of these shows it: visibility settings, recent hover,
             // or the conveyor connector tool.
             return flag2 | flag3 | flag1;
@@ -109,7 +109,7 @@ namespace QuateRel.Game.UI
             this._target.RefitableChanged += new PropertyChangedEventHandler<object, bool>(this.OnRefitableChanged);
             // Subscribes to the current storage's counts and marks the content dirty for the first
             // draw.
-            this.OnStorageChanged((object) this._target, (Storage) null, this._target.Storage);
+            this.OnStorageChanged(this._target, (Storage) null, this._target.Storage);
         }
 
         private void InvalidateIcon()

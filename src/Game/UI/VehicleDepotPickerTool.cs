@@ -67,7 +67,7 @@ namespace QuateRel.Game.UI
             var canPick = CanPick(depot, price, out var reason);
             _tooltip.Background = canPick ? PickerToolHelper.PositiveTooltipColor : PickerToolHelper.NegativeTooltipColor;
             _tooltip.Text = canPick ? GetTooltipText(depot, price) : reason;
-            depot.SetTint(canPick ? (Color?)null : PickerToolHelper.WhiteModeNegativeTintColor, true);
+            depot.SetTint(canPick ? null : PickerToolHelper.WhiteModeNegativeTintColor, true);
             Manager<CursorManager>.Current.SetCursor(canPick ? Cursors.Pointer : Cursors.Blocked);
 
             if (!InputHelper.MouseDown)

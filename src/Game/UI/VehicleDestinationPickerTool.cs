@@ -301,7 +301,7 @@ namespace QuateRel.Game.UI
                 // Company tint is applied only while the tool is on and the building can be
                 // picked; turning it off resets it to null.
                 LazyManager<BuildingTintManager>.Current.SetDefaultColor(building,
-                    (on && condition) ? GameColors.WhiteModeCompanyTintColor : (Color?) null);
+                    (on && condition) ? GameColors.WhiteModeCompanyTintColor : null);
                 building.SetTint(null);
             }
 

@@ -311,7 +311,7 @@ namespace QuateRel.Game.UI {
             if (RequiresDepot && Depot == null) {
                 Close();
             }
-            float paddingLeft = CameraExtensions.PixelsToWorld(_vehicleRenderer.Camera, (float)_scrollViewContent.padding.left);
+            float paddingLeft = CameraExtensions.PixelsToWorld(_vehicleRenderer.Camera, _scrollViewContent.padding.left);
             float scrollOffset = CameraExtensions.PixelsToWorld(_vehicleRenderer.Camera, _scrollView.content.localPosition.x);
             // Moves the preview camera in step with the scroll position and left padding, so the
             // rendered units stay under their unit views.
@@ -421,7 +421,7 @@ namespace QuateRel.Game.UI {
             foreach (QuateRel.Tracks.VehicleRecipeInstance recipeInstance in previousSelection) {
                 // Matched by reference, because groups are rebuilt on every invalidate and only
                 // the recipe instances survive.
-                QuateRel.Game.UI.VehicleEditorWindowViews.VehicleUnitCheckboxGroup checkboxGroup = System.Linq.Enumerable.FirstOrDefault(_checkboxGroups, x => (object)x.RecipeInstance == recipeInstance);
+                QuateRel.Game.UI.VehicleEditorWindowViews.VehicleUnitCheckboxGroup checkboxGroup = System.Linq.Enumerable.FirstOrDefault(_checkboxGroups, x => x.RecipeInstance == recipeInstance);
                 if (checkboxGroup == null) {
                     continue;
                 }

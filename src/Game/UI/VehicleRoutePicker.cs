@@ -116,7 +116,7 @@ namespace QuateRel.Game.UI
             var name = transform.Find<Text>("NameWrapper/Name");
 
             name.text = (route?.Name ?? S.IndividualRoute).ToUpper();
-            name.color = (route != null) ? Color.white : (Color) UIColors.Solid.SemiTransparentText;
+            name.color = (route != null) ? Color.white : UIColors.Solid.SemiTransparentText;
 
             _moreButton = transform.Find<Button>("MoreButton");
 

@@ -54,7 +54,7 @@ namespace QuateRel.Game.UI
                 return;
             }
 
-            var targetViewRect = ((Component) targetView).GetComponent<RectTransform>();
+            var targetViewRect = targetView.GetComponent<RectTransform>();
             // Swaps only after the cursor crosses the target row's midpoint in the drag direction.
             // localY is negative below the row's top, so -localY is the depth into the row.
             // Example: a 40-high row, dragging down (direction 1), at depth 10 compares 10 with

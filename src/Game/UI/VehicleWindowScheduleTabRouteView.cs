@@ -77,7 +77,7 @@ namespace QuateRel.Game.UI
           name = suggestedName;
         LazyManager<QuateRel.Tracks.Tasks.VehicleRouteManager>.Current.Create(name, this._vehicle);
         this._scheduleTab.EditMode = false;
-      })).AddButton(S.Cancel, (Action) null, true);
+      })).AddButton(S.Cancel, null, true);
     }
 
     private QuateRel.UI.FontIcon GetTraverseOrderIcon()

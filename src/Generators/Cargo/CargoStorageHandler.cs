@@ -73,7 +73,7 @@ namespace QuateRel.Generators.Cargo
 
         private void ShowFullCargo()
         {
-            var message = string.Format("Spawn [{0}]: storage is full", (object) Item.DisplayName);
+            var message = string.Format("Spawn [{0}]: storage is full", Item.DisplayName);
             FloatingHint.ShowHint(message, _storage.Building.HintPosition, Color.white, new PanelColor(Color.black, 0.4f));
             Debug.Log(message);
         }

@@ -217,7 +217,7 @@ namespace QuateRel.MainMenu.UI
                 .Where(x => !x.IsObsolete())
                 .FirstOrDefault();
 
-            _lastSave = lastSave != null ? (lastSave, SaveManager.GetFullPath(lastSave.Filename)) : ((ExtendedSaveMetadata, string)?) null;
+            _lastSave = lastSave != null ? (lastSave, SaveManager.GetFullPath(lastSave.Filename)) : null;
 
             if (_continueButton.SetActive(_lastSave != null)) {
                 _continueButton.SecondaryText = lastSave.GetDisplayName(S.Autosave);

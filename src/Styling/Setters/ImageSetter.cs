@@ -11,9 +11,9 @@ namespace QuateRel.Styling.Setters
     protected override void Apply(Image target)
     {
       // With no colour variable set, the image colour is left alone.
-      if (!(this.Color != (ColorVariable) null))
+      if (!(this.Color != null))
         return;
-      target.color = (UnityEngine.Color) this.Color.Value;
+      target.color = this.Color.Value;
     }
   }
 }

@@ -33,13 +33,13 @@ namespace QuateRel.Styling.Setters
     {
       if (this._selectable.IsInteractable())
       {
-        if (!(this.ClickAudio != (SoundVariable) null))
+        if (!(this.ClickAudio != null))
           return;
         Manager<SoundManager>.Current.PlayOnce(this.ClickAudio.Value, new UnityEngine.Vector3?());
       }
       else
       {
-        if (!(this.DisabledClickAudio != (SoundVariable) null))
+        if (!(this.DisabledClickAudio != null))
           return;
         Manager<SoundManager>.Current.PlayOnce(this.DisabledClickAudio.Value, new UnityEngine.Vector3?());
       }
@@ -48,7 +48,7 @@ namespace QuateRel.Styling.Setters
     public void OnPointerEnter(PointerEventData eventData)
     {
       // Hover sound plays only while interactable.
-      if (!this._selectable.IsInteractable() || !(this.HoverAudio != (SoundVariable) null))
+      if (!this._selectable.IsInteractable() || !(this.HoverAudio != null))
         return;
       Manager<SoundManager>.Current.PlayOnce(this.HoverAudio.Value, new UnityEngine.Vector3?());
     }
@@ -59,16 +59,16 @@ namespace QuateRel.Styling.Setters
     /// </summary>
     protected override void Apply(T target)
     {
-      if (!(this.Colors != (ColorBlockVariable) null))
+      if (!(this.Colors != null))
         return;
       ColorBlock colors = target.colors;
-      if (this.Colors.NormalColor != (ColorVariable) null)
+      if (this.Colors.NormalColor != null)
         colors.normalColor = this.Colors.NormalColor.Value;
-      if (this.Colors.HighlightedColor != (ColorVariable) null)
+      if (this.Colors.HighlightedColor != null)
         colors.highlightedColor = this.Colors.HighlightedColor.Value;
-      if (this.Colors.PressedColor != (ColorVariable) null)
+      if (this.Colors.PressedColor != null)
         colors.pressedColor = this.Colors.PressedColor.Value;
-      if (this.Colors.DisabledColor != (ColorVariable) null)
+      if (this.Colors.DisabledColor != null)
         colors.disabledColor = this.Colors.DisabledColor.Value;
       target.colors = colors;
     }

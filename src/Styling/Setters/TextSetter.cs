@@ -18,20 +18,20 @@ namespace QuateRel.Styling.Setters
     /// </summary>
     protected override void Apply(Text target)
     {
-      if (this.FontStyle != (FontStyleVariable) null)
+      if (this.FontStyle != null)
       {
-        if (this.FontStyle.Font != (FontVariable) null)
+        if (this.FontStyle.Font != null)
           target.font = this.FontStyle.Font.Value;
-        if (this.FontStyle.FontSize != (IntVariable) null)
+        if (this.FontStyle.FontSize != null)
           target.fontSize = this.FontStyle.FontSize.Value;
-        if (this.FontStyle.Alignment != (TextAnchorVariable) null)
+        if (this.FontStyle.Alignment != null)
           target.alignment = this.FontStyle.Alignment.Value;
       }
-      if (this.Font != (FontVariable) null)
+      if (this.Font != null)
         target.font = this.Font.Value;
-      if (this.FontSize != (IntVariable) null)
+      if (this.FontSize != null)
         target.fontSize = this.FontSize.Value;
-      if (!(this.Alignment != (TextAnchorVariable) null))
+      if (!(this.Alignment != null))
         return;
       target.alignment = this.Alignment.Value;
     }

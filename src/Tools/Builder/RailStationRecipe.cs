@@ -12,7 +12,7 @@ namespace QuateRel.Tools.Builder
     public RailStationRecipe.RailStationRecipeRail[] Rails
     {
       get => (RailStationRecipe.RailStationRecipeRail[]) base.Rails;
-      set => base.Rails = (BuildingRecipeRail[]) value;
+      set => base.Rails = value;
     }
 
     public int Width { get; private set; }
@@ -56,14 +56,14 @@ namespace QuateRel.Tools.Builder
               RebuildMode = (flag3 ? RebuildMode.ThisAndConnection : RebuildMode.ThisOnly),
               DisallowSignals = !flag3,
               TrackIndex = flag3 ? new int?() : new int?(index1),
-              Stops = pooledList.Count > 0 ? pooledList.ToArray() : (int[]) null
+              Stops = pooledList.Count > 0 ? pooledList.ToArray() : null
             });
           }
         }
       }
       return new RailStationRecipe()
       {
-        Building = (Building) asset,
+        Building = asset,
         Width = width,
         Length = length,
         Rails = stationRecipeRailList.ToArray()

@@ -9,21 +9,21 @@ namespace QuateRel.Tools.Builder
     /// Road counterpart of the station tool; each override reads the road-specific recipe fields.
     /// </summary>
     public RoadStationBuilderTool(RoadStationRecipe recipe)
-      : base((StorageNetworkBuildingRecipe) recipe)
+      : base(recipe)
     {
     }
 
     protected RoadStationRecipe Recipe
     {
       get => (RoadStationRecipe) base.Recipe;
-      set => base.Recipe = (StorageNetworkBuildingRecipe) value;
+      set => base.Recipe = value;
     }
 
     /// <summary>
     /// Roads is typed as RoadStationRecipeRoad, so the later casts in GetStops and GetTrackIndex
     /// hold for these recipes.
     /// </summary>
-    protected override BuildingRecipeTrack[] GetRecipes() => (BuildingRecipeTrack[]) this.Recipe.Roads;
+    protected override BuildingRecipeTrack[] GetRecipes() => this.Recipe.Roads;
 
     protected override int[] GetStops(BuildingRecipeTrack trackRecipe) => ((RoadStationRecipe.RoadStationRecipeRoad) trackRecipe).Stops;
 

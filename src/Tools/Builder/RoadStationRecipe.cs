@@ -10,7 +10,7 @@ namespace QuateRel.Tools.Builder
     public RoadStationRecipe.RoadStationRecipeRoad[] Roads
     {
       get => (RoadStationRecipe.RoadStationRecipeRoad[]) base.Roads;
-      set => base.Roads = (BuildingRecipeRoad[]) value;
+      set => base.Roads = value;
     }
 
     public class RoadStationRecipeRoad : BuildingRecipeRoad

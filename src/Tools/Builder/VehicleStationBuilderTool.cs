@@ -37,7 +37,7 @@ namespace QuateRel.Tools.Builder
       if (this._location != null)
       {
         this._location.Indicator.Highlight = false;
-        this._location = (VehicleStationLocation) null;
+        this._location = null;
       }
       return true;
     }
@@ -52,15 +52,15 @@ namespace QuateRel.Tools.Builder
       base.BuildGhost();
       if (this._location != null)
       {
-        LazyManager<VehicleDestinationLocationManager>.Current.Resurrect((VehicleDestinationLocation) this._location, this.Ghost);
-        this.Ghost.SetLocation((VehicleDestinationLocation) this._location);
+        LazyManager<VehicleDestinationLocationManager>.Current.Resurrect(this._location, this.Ghost);
+        this.Ghost.SetLocation(this._location);
         this._location.Indicator.Highlight = false;
       }
       else
       {
         string nextName = LazyManager<VehicleDestinationLocationManager>.Current.GetNextName(this.Ghost, this.Ghost.SharedData.UseSimpleNames);
         VehicleStationLocation location = LazyManager<VehicleDestinationLocationManager>.Current.CreateLocation(this.Ghost, nextName);
-        this.Ghost.SetLocation((VehicleDestinationLocation) location);
+        this.Ghost.SetLocation(location);
       }
     }
 
@@ -76,7 +76,7 @@ namespace QuateRel.Tools.Builder
       if (this._location != null)
       {
         this._location.Indicator.Highlight = false;
-        this._location = (VehicleStationLocation) null;
+        this._location = null;
       }
       VehicleStationLocation overlappingDeadLocation = LazyManager<VehicleDestinationLocationManager>.Current.FindOverlappingDeadLocation<VehicleStationLocation>(this.Ghost, this.Ghost.VehicleType);
       if (overlappingDeadLocation != null)

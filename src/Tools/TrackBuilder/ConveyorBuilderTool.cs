@@ -122,7 +122,7 @@ namespace QuateRel.Tools.TrackBuilder
         /// </summary>
         protected override bool GetIsFlipped(Node virtualTrack)
         {
-            return (object)virtualTrack.Type == ConveyorPathfinder.SlopeRotated;
+            return virtualTrack.Type == ConveyorPathfinder.SlopeRotated;
         }
 
         protected override int GetPierExtraHeight(Conveyor track)
@@ -146,17 +146,17 @@ namespace QuateRel.Tools.TrackBuilder
             // Downhill slopes reuse the uphill slope asset turned 180 degrees and enter through
             // its other joint, Joints[1].
             var rotation2 = rotation.Add(BuildingRotation.Rotate180);
-            if ((object)virtualTrack.Type == ConveyorPathfinder.Straight)
+            if (virtualTrack.Type == ConveyorPathfinder.Straight)
             {
                 var track = ConveyorManager.Current.GetAsset(TrackAsset.AssetId, rotation, ConveyorType.Straight, false);
                 return track.Joints[0];
             }
-            else if ((object)virtualTrack.Type == ConveyorPathfinder.Slope)
+            else if (virtualTrack.Type == ConveyorPathfinder.Slope)
             {
                 var track = ConveyorManager.Current.GetAsset(TrackAsset.AssetId, rotation, ConveyorType.StraightSlope, false);
                 return track.Joints[0];
             }
-            else if ((object)virtualTrack.Type == ConveyorPathfinder.SlopeRotated)
+            else if (virtualTrack.Type == ConveyorPathfinder.SlopeRotated)
             {
                 var track = ConveyorManager.Current.GetAsset(TrackAsset.AssetId, rotation2, ConveyorType.StraightSlope, false);
                 return track.Joints[1];

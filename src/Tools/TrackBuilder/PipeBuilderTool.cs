@@ -52,37 +52,37 @@ namespace QuateRel.Tools.TrackBuilder
             // Joints[1].
             var rotation2 = rotation.Add(BuildingRotation.Rotate180);
 
-            if ((object)virtualTrack.Type == PipePathfinder.Straight)
+            if (virtualTrack.Type == PipePathfinder.Straight)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation, PipeType.Straight, false).Joints[0];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.SlopeIn)
+            if (virtualTrack.Type == PipePathfinder.SlopeIn)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation, PipeType.StraightSlopeIn, false).Joints[0];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.SlopeInRotated)
+            if (virtualTrack.Type == PipePathfinder.SlopeInRotated)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation2, PipeType.StraightSlopeIn, false).Joints[1];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.Slope)
+            if (virtualTrack.Type == PipePathfinder.Slope)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation, PipeType.StraightSlope, false).Joints[0];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.SlopeRotated)
+            if (virtualTrack.Type == PipePathfinder.SlopeRotated)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation2, PipeType.StraightSlope, false).Joints[1];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.SlopeOut)
+            if (virtualTrack.Type == PipePathfinder.SlopeOut)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation, PipeType.StraightSlopeOut, false).Joints[0];
             }
             else
-            if ((object)virtualTrack.Type == PipePathfinder.SlopeOutRotated)
+            if (virtualTrack.Type == PipePathfinder.SlopeOutRotated)
             {
                 return PipeManager.Current.GetAsset(TrackAsset.AssetId, rotation2, PipeType.StraightSlopeOut, false).Joints[1];
             }

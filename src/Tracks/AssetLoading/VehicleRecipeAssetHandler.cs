@@ -29,7 +29,7 @@ namespace QuateRel.Tracks.AssetLoading
 				Units = (from y in x.Units
 				select new VehicleRecipeSectionUnit
 				{
-					Unit = (VehicleUnit)Manager<AssetLibrary>.Current.Get<TVehicleUnit>(y.Uri),
+					Unit = Manager<AssetLibrary>.Current.Get<TVehicleUnit>(y.Uri),
 					Flipped = y.Flipped
 				}).ToArray()
 			}).ToArray();

@@ -32,7 +32,7 @@ namespace QuateRel.Tracks.Rails
 				// reaches up to the rail body. Example: with Z = 3, the sample is taken at 3 − 0.5
 				// − 1.5 = 1.
 				float num = lofterCurve.EvaluateLocal(lofterCurve.InverseEvaluateLocal((float)size.Z - 0.5f - (float)size.Z / 2f)).y;
-				return GetPierMesh((float)height + num - PierOffset);
+				return GetPierMesh(height + num - PierOffset);
 			};
 		}
 

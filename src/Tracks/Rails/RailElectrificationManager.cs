@@ -42,7 +42,7 @@ namespace QuateRel.Tracks.Rails
 			{
 				using (PooledList<bool> pooledList2 = PooledList<bool>.Take())
 				{
-					RailElectrificationTrackNodeSelector.Current.Select(rail, (List<TrackConnection>)pooledList);
+					RailElectrificationTrackNodeSelector.Current.Select(rail, pooledList);
 					float num = 0f;
 					foreach (TrackConnection connection in pooledList)
 					{

@@ -218,12 +218,12 @@ namespace QuateRel.Tracks.Rails
 				}
 				if (anchor1Count > 0)
 				{
-					anchor1Position /= (float)anchor1Count;
+					anchor1Position /= anchor1Count;
 				}
 				if (anchor2Count > 0)
 				{
-					anchor2Position /= (float)anchor2Count;
-					anchorOffset /= (float)anchor2Count;
+					anchor2Position /= anchor2Count;
+					anchorOffset /= anchor2Count;
 				}
 			}
 			// The old forward is read before the rotation is overwritten so tilt and squeal can

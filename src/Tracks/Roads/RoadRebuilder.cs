@@ -170,7 +170,7 @@ namespace QuateRel.Tracks.Roads
         /// </summary>
         private int? GetRebuildIndex(Road track)
         {
-            return track.RebuildIndex > 0 ? track.RebuildIndex : (int?)null;
+            return track.RebuildIndex > 0 ? track.RebuildIndex : null;
         }
 
         private bool IsCompact(Road track)

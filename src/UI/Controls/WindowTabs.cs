@@ -52,12 +52,12 @@ namespace QuateRel.UI.Controls
 		{
 			get
 			{
-				var group = (HorizontalLayoutGroup)VisualRoot.GetComponent<HorizontalLayoutGroup>();
+				var group = VisualRoot.GetComponent<HorizontalLayoutGroup>();
 				return group.padding.top;
 			}
 			set
 			{
-				var group = (HorizontalLayoutGroup)VisualRoot.GetComponent<HorizontalLayoutGroup>();
+				var group = VisualRoot.GetComponent<HorizontalLayoutGroup>();
 				var padding = group.padding;
 				padding.top = value;
 				group.padding = padding;

@@ -28,9 +28,9 @@ namespace QuateRel.Xmas.UI
             ((VerticalLayoutGroup)WindowContent.transform.Find<VerticalLayoutGroup>("Header")).padding =
                 new RectOffset(48, 48, 32, 18);
 
-            ((LayoutGroup)Contents).padding = new RectOffset(48, 48, 24, 24);
+            Contents.padding = new RectOffset(48, 48, 24, 24);
 
-            ((HorizontalOrVerticalLayoutGroup)Contents).spacing = 14f;
+            Contents.spacing = 14f;
 
             // Raised limit so the long intro text and image fit before scrolling starts.
             transform.GetComponentInChildren<ScrollRectAutoResizer>().MaxHeight = 2000;

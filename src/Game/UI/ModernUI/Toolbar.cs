@@ -239,7 +239,7 @@ namespace QuateRel.Game.UI.ModernUI
 
 			item.Action = action;
 			item.Button.onClick.AddListener(() => ToggleToolbarItem(item));
-			Tooltip.For(item, (FontIcon?)null, null, title, 0.3f).LockAbove(0f);
+			Tooltip.For(item, null, null, title, 0.3f).LockAbove(0f);
 			_items.Add(item);
 			return item;
 		}

@@ -25,7 +25,7 @@ namespace QuateRel.Game.UI.VehicleReplacement
 				{
 					return null;
 				}
-				return (float)_threshold / 100f;
+				return _threshold / 100f;
 			}
 		}
 

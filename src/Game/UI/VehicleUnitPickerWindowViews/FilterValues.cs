@@ -74,17 +74,17 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
         {
             // Picking the active fuel type again clears the filter. Picking a different one
             // replaces it.
-            SetValue(ref _fuelType, _fuelType == fuelType ? (VehicleUnitType?) null : fuelType);
+            SetValue(ref _fuelType, _fuelType == fuelType ? null : fuelType);
         }
 
         public void ToggleReliability(ReliabilityGrade reliability)
         {
-            SetValue(ref _reliability, _reliability == reliability ? (ReliabilityGrade?) null : reliability);
+            SetValue(ref _reliability, _reliability == reliability ? null : reliability);
         }
 
         public void ToggleVehicleRecipeType(VehicleRecipeType vehicleRecipeType)
         {
-            SetValue(ref _vehicleRecipeType, _vehicleRecipeType == vehicleRecipeType ? (VehicleRecipeType?) null : vehicleRecipeType);
+            SetValue(ref _vehicleRecipeType, _vehicleRecipeType == vehicleRecipeType ? null : vehicleRecipeType);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace QuateRel.Game.UI.VehicleUnitPickerWindowViews
 
         public void OnClick()
         {
-            var picker = GridPickerHelper.PickItem((Func<Item, bool>) null, OnItemPicked, Value);
+            var picker = GridPickerHelper.PickItem(null, OnItemPicked, Value);
             // The reference is dropped when the picker closes by itself, so OnFrameClose does not
             // close it twice.
             picker.Closed += () => _picker = null;

@@ -24,7 +24,7 @@ namespace QuateRel.Tracks.Rails.AssetLoading
             TrainAxleAssetSurrogate trainAxleAssetSurrogate = AssetHandler.LoadData<TrainAxleAssetSurrogate>(assetInfo, null, null);
             // Created without a mesh; the mesh comes from the shared data through InvalidateMeshes
             // below.
-            GameObject gameObject = AssetHandlerHelper.CreateGameObject(assetInfo.Uri, (Mesh)null);
+            GameObject gameObject = AssetHandlerHelper.CreateGameObject(assetInfo.Uri, null);
             TrainAxleSharedData trainAxleSharedData = AssetHandlerHelper.CreateSharedData<TrainAxleSharedData>(assetInfo);
             trainAxleSharedData.AssetId = assetInfo.Id;
             trainAxleSharedData.Mesh = LazyManager<MeshVariantManager>.Current.Get(trainAxleAssetSurrogate.MeshUri);
