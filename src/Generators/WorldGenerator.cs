@@ -270,8 +270,7 @@ namespace QuateRel.Generators
         private Color32 Tint(Color color, Xz xz)
         {
             var tint = 1f + Settings.BodyTintNoise.GetFloat(xz.X, xz.Z);
-            var result = (Color32)new Color(color.r * tint, color.g * tint, color.b * tint, 1f);
-            return result;
+            return (Color32)new Color(color.r * tint, color.g * tint, color.b * tint, 1f);
         }
     }
 }

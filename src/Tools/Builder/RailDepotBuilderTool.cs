@@ -28,8 +28,7 @@ namespace QuateRel.Tools.Builder
 
         protected override BuildingRecipeTrack[] GetRecipes()
         {
-            BuildingRecipeTrack[] result = Recipe.Rails;
-            return result;
+            return Recipe.Rails;
         }
 
         protected override int? GetSpawnConnectionIndex(BuildingRecipeTrack trackRecipe)

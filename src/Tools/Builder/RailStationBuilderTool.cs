@@ -71,8 +71,7 @@ namespace QuateRel.Tools.Builder
 
         protected override BuildingRecipeTrack[] GetRecipes()
         {
-            BuildingRecipeTrack[] result = Recipe.Rails;
-            return result;
+            return Recipe.Rails;
         }
 
         protected override int[] GetStops(BuildingRecipeTrack trackRecipe)

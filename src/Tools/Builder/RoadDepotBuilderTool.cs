@@ -28,8 +28,7 @@ namespace QuateRel.Tools.Builder
 
         protected override BuildingRecipeTrack[] GetRecipes()
         {
-            BuildingRecipeTrack[] result = Recipe.Roads;
-            return result;
+            return Recipe.Roads;
         }
 
         protected override int? GetSpawnConnectionIndex(BuildingRecipeTrack trackRecipe)

@@ -194,8 +194,7 @@ namespace QuateRel.Tools.TrackBuilder
         /// </summary>
         private bool CanOverlap(Rail rail)
         {
-            bool flag = rail.Type == RailType.Straight || rail.Type == RailType.StraightCap || rail.Type == RailType.Diagonal || rail.Type == RailType.DiagonalCap || rail.Type == RailType.TurnRight || rail.Type == RailType.TurnLeft;
-            return flag;
+            return rail.Type == RailType.Straight || rail.Type == RailType.StraightCap || rail.Type == RailType.Diagonal || rail.Type == RailType.DiagonalCap || rail.Type == RailType.TurnRight || rail.Type == RailType.TurnLeft;
         }
         /// <summary>
         /// The rail-specific check on the tracks to be removed runs first, and the base check runs
