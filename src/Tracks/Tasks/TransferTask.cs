@@ -31,7 +31,6 @@ namespace QuateRel.Tracks.Tasks
         /// </summary>
         int _count;
         double _money;
-        VehicleUnit _unit;
 
         protected TransferTask(VehicleStationTask parentTask) : base(parentTask)
         {
@@ -62,7 +61,6 @@ namespace QuateRel.Tracks.Tasks
             // Unloading time is scaled by the fine multiplier for the unit's position at the
             // station.
             transaction.UnloadingTime *= Vehicle.VehicleStation.GetOperationFineMultiplier(unit.Offset);
-            _unit = unit;
             return transaction;
         }
 
