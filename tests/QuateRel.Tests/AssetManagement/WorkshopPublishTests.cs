@@ -11,22 +11,9 @@ namespace QuateRel.Tests.AssetManagement {
 	public class WorkshopPublishTests {
 		[Fact]
 		public void PublishedLocalPackComesBackAsSubscribedSteamPackWithItsFiles() {
-			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
-			Engine.MainMenu();
-			// The main menu starts Steam only once per run; Init again reads the fresh Workshop folder.
-			SteamAPI.Init();
-
-			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
-			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}");
-			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
-			File.WriteAllText(Path.Combine(folder.FullName, "tram.csv"), "id;speed\ntram;60\n");
-			var pack = new LocalPack(folder);
-			pack.LoadMetadata();
-
-			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
-			Engine.RunFrames(() => publish.IsCompleted, 300);
-			ulong id = publish.Result;
+			LocalPack pack = NewPack("{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}");
+			File.WriteAllText(Path.Combine(pack.Directory.FullName, "tram.csv"), "id;speed\ntram;60\n");
+			ulong id = Publish(pack);
 			Assert.Equal(id, pack.PublishedFileId);
 			pack.LoadMetadata();
 			Assert.Equal(id, pack.PublishedFileId);
@@ -47,19 +34,8 @@ namespace QuateRel.Tests.AssetManagement {
 
 		[Fact]
 		public void APublishedPackReadsItsDependenciesBackFromItsModJson() {
-			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
-			Engine.MainMenu();
-			SteamAPI.Init();
-
-			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
-			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles'],'Dependencies':['trains',42]}");
-			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
-			var pack = new LocalPack(folder);
-			pack.LoadMetadata();
-
-			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
-			Engine.RunFrames(() => publish.IsCompleted, 300);
+			LocalPack pack = NewPack("{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles'],'Dependencies':['trains',42]}");
+			Publish(pack);
 			pack.LoadMetadata();
 			Assert.Equal(new PackId[] { new LocalPackId("trains"), new SteamPackId(42) }, pack.GetDependencies());
 			Engine.RunFrames(() => !PackManager.Current.Loading, 300);
@@ -67,30 +43,42 @@ namespace QuateRel.Tests.AssetManagement {
 
 		[Fact]
 		public void ASubscribedItemWithoutMetadataIsSkippedByTheFetch() {
-			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
-			Engine.MainMenu();
-			SteamAPI.Init();
-
-			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
-			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), "{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}");
-			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
-			var pack = new LocalPack(folder);
-			pack.LoadMetadata();
-			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
-			Engine.RunFrames(() => publish.IsCompleted, 300);
+			ulong id = Publish(NewPack("{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}"));
 			// the item's metadata emptied, as an item not published by the game has it
-			UGCUpdateHandle_t update = SteamUGC.StartItemUpdate(SteamUtils.GetAppID(), new PublishedFileId_t(publish.Result));
+			UGCUpdateHandle_t update = SteamUGC.StartItemUpdate(SteamUtils.GetAppID(), new PublishedFileId_t(id));
 			SteamUGC.SetItemMetadata(update, "");
 			SteamUGC.SubmitItemUpdate(update, null);
 
-			SteamUGC.SubscribeItem(new PublishedFileId_t(publish.Result));
+			SteamUGC.SubscribeItem(new PublishedFileId_t(id));
 			Promise<List<SteamPack>> fetch = SteamWorkshopHelper.FetchSubscribedPacks();
 			Engine.RunFrames(() => fetch.IsCompleted, 300);
 			Assert.Empty(fetch.Result);
 
-			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(publish.Result));
+			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(id));
 			Engine.RunFrames(() => !PackManager.Current.Loading, 300);
+		}
+
+		/// <summary>A pack folder with its mod.json and a preview, under a fresh Workshop folder, loaded from the main menu.</summary>
+		private static LocalPack NewPack(string modJson) {
+			string root = Path.Combine(Path.GetTempPath(), "QuateRel.Tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("QUATEREL_WORKSHOP", Path.Combine(root, "workshop"));
+			Engine.MainMenu();
+			// The main menu starts Steam only once per run; Init again reads the fresh Workshop folder.
+			SteamAPI.Init();
+
+			var folder = Directory.CreateDirectory(Path.Combine(root, "trams"));
+			File.WriteAllText(Path.Combine(folder.FullName, "mod.json"), modJson);
+			File.WriteAllBytes(Path.Combine(folder.FullName, "preview.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+			var pack = new LocalPack(folder);
+			pack.LoadMetadata();
+			return pack;
+		}
+
+		/// <summary>The pack published as its window's Publish button does; the item's id.</summary>
+		private static ulong Publish(LocalPack pack) {
+			Promise<ulong> publish = SteamWorkshopHelper.Publish(pack, new Progress<float>());
+			Engine.RunFrames(() => publish.IsCompleted, 300);
+			return publish.Result;
 		}
 	}
 }
