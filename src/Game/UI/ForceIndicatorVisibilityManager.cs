@@ -6,7 +6,7 @@ namespace QuateRel.Game.UI
 {
     /// <summary>
     /// Tracks indicators forced visible, grouped by layer, or by concrete type when the layer is
-    /// None.
+    /// NotSet.
     /// </summary>
     public class ForceIndicatorVisibilityManager : LazyManager<ForceIndicatorVisibilityManager>
     {
@@ -43,8 +43,8 @@ namespace QuateRel.Game.UI
         }
 
         /// <summary>
-        /// Indicators with layer None share a set with others of the same runtime type, not with
-        /// other None indicators.
+        /// Indicators with layer NotSet share a set with others of the same runtime type, not with
+        /// other NotSet indicators.
         /// </summary>
         private HashSet<Indicator> GetSet(Indicator indicator)
         {

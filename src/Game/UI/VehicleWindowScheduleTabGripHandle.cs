@@ -57,8 +57,9 @@ namespace QuateRel.Game.UI
             var targetViewRect = targetView.GetComponent<RectTransform>();
             // Swaps only after the cursor crosses the target row's midpoint in the drag direction.
             // localY is negative below the row's top, so -localY is the depth into the row.
-            // Example: a 40-high row, dragging down (direction 1), at depth 10 compares 10 with
-            // 20, giving -1, so it swaps; at depth 30 the result is 1 and it returns.
+            // Example: a 40-high row, dragging down (direction -1, screen y grows upward), at depth
+            // 10 compares 10 with 20, giving -1, so it returns; at depth 30 the result is 1 and it
+            // swaps.
             if (Comparer<float>.Default.Compare(-localY, targetViewRect.rect.height / 2) == direction)
             {
                 return;
@@ -72,7 +73,8 @@ namespace QuateRel.Game.UI
             _targetIndex = targetView.Task.GetIndex();
             // When the target lies on the opposite side from the drag direction relative to the
             // start, the drop lands one step back toward the original. Example: original 2, drag
-            // down over task 5 gives target 5; dragging back up over 3 gives 3+1=4.
+            // down over task 5 gives target 5; dragging back up over 3 puts the placeholder above
+            // task 3 and gives 3-1=2.
             if (Mathf.Sign(_originalIndex - _targetIndex) != direction)
             {
                 _targetIndex -= direction;
