@@ -46,6 +46,7 @@ namespace QuateRel
 				_sprites.Remove(oldPath);
 
 			_indices[_index] = path;
+			var slot = _index;
 			var itemWidth = _itemSize.x + _padding * 2;
 			var itemHeight = _itemSize.y + _padding * 2;
 			// Example: a 1024 wide texture with 64 items and padding 0 gives 16 columns.
@@ -63,7 +64,8 @@ namespace QuateRel
 
 			// The sprite is returned at once and its pixels arrive later when the download
 			// completes.
-			LazyManager<RingAtlasManager>.Current.DownloadAndBlit(path, _texture, sprite);
+			LazyManager<RingAtlasManager>.Current.DownloadAndBlit(path, _texture, sprite,
+				() => _indices.TryGetValue(slot, out var slotPath) && slotPath == path);
 			return sprite;
 		}
 	}

@@ -9,9 +9,9 @@ namespace QuateRel
 	{
 		private Material _blitMaterial;
 
-		public void DownloadAndBlit(string path, RenderTexture atlasTexture, RawSprite sprite)
+		public void DownloadAndBlit(string path, RenderTexture atlasTexture, RawSprite sprite, System.Func<bool> slotHoldsPath)
 		{
-			StartCoroutine(DownloadAndBlitInternal(path, atlasTexture, sprite));
+			StartCoroutine(DownloadAndBlitInternal(path, atlasTexture, sprite, slotHoldsPath));
 		}
 
 		protected override void OnInitialize()
@@ -19,7 +19,7 @@ namespace QuateRel
 			_blitMaterial = new Material(R.Shaders.BlitShader);
 		}
 
-		private IEnumerator DownloadAndBlitInternal(string path, RenderTexture atlasTexture, RawSprite sprite)
+		private IEnumerator DownloadAndBlitInternal(string path, RenderTexture atlasTexture, RawSprite sprite, System.Func<bool> slotHoldsPath)
 		{
 			// The path is turned into an absolute URI, so a local file path also loads through the
 			// web request.
@@ -29,6 +29,10 @@ namespace QuateRel
 				yield return www.SendWebRequest();
 				if (www.result == UnityWebRequest.Result.Success)
 				{
+					// The ring may have handed the slot to another path while this download ran; its
+					// image must not be overwritten by this older one.
+					if (!slotHoldsPath())
+						yield break;
 					var texture = DownloadHandlerTexture.GetContent(www);
 					// Clamp stops edge pixels from wrapping round when the image is blitted into
 					// its slot.
