@@ -78,6 +78,7 @@ namespace QuateRel.AssetManagement.UI {
       // Base packs are left out; only workshop and local mods are listed, including ones that are
       // disabled or not installed.
       var packs = LazyManager<PackManager>.Current.GetPacks(PacksQuery.IncludeDisabled | PacksQuery.IncludeNotInstalled).Where(x => x is SteamPack || x is LocalPack).ToList();
+      _content.content.Clear(false);
       if (packs.Count == 0) {
         _placeholder.SetActive(true);
       } else {

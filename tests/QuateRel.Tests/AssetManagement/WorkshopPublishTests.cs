@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QuateRel.AssetManagement;
+using QuateRel.AssetManagement.UI;
+using QuateRel.UI;
 using Steamworks;
 using Xunit;
 
@@ -30,6 +32,25 @@ namespace QuateRel.Tests.AssetManagement {
 			Engine.RunFrames(() => !PackManager.Current.Loading && listed(), 300);
 			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(id));
 			Engine.RunFrames(() => !PackManager.Current.Loading && !listed(), 300);
+		}
+
+		[Fact]
+		public void UnsubscribingTheOnlyPackInTheOpenModsWindowLeavesNoRowOfIt() {
+			ulong id = Publish(NewPack("{'Title':'Trams','Description':'Some trams.','Tags':['Vehicles']}"));
+			SteamUGC.SubscribeItem(new PublishedFileId_t(id));
+			Func<bool> listed = () => PackManager.Current.GetPacks(PacksQuery.IncludeDisabled).OfType<SteamPack>().Any();
+			Engine.RunFrames(() => !PackManager.Current.Loading && listed(), 300);
+			// opened as the main menu's Mods button opens it
+			PackBrowser window = UIManager.Current.CreateFrame<PackBrowser>(Anchoring.Center);
+			window.Show();
+			Engine.RunFrames(5);
+			Assert.Single(window.GetComponentsInChildren<PackBrowserItem>(true));
+
+			SteamWorkshopHelper.Unsubscribe(new PublishedFileId_t(id));
+			Engine.RunFrames(() => !PackManager.Current.Loading && !listed(), 300);
+			Engine.RunFrames(5);
+			Assert.Empty(window.GetComponentsInChildren<PackBrowserItem>(true));
+			window.Close();
 		}
 
 		[Fact]
